@@ -1,0 +1,132 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Ixvatro.Biml.AdfEmitter.IR;
+using Ixvatro.Biml.AdfEmitter.Model;
+using Ixvatro.Flow.FlowFramework.Model;
+using Ixvatro.Languages.Biml;
+using Ixvatro.Languages.Biml.DataFactory;
+
+namespace Ixvatro.Biml.AdfEmitter.Translators.Activities
+{
+	/// <summary>
+	/// Flattens a group container into its child activities, with no wrapping activity emitted, and
+	/// rewires dependencies on and from the group onto those children.
+	/// </summary>
+	internal static class GroupContainerActivityTranslator
+	{
+		internal static IEnumerable<Activity> GetActivity(Context context, IFrameworkItem parentItem, AstAdfGroupContainerActivityNode activityNode)
+		{
+			var activityLookup = new Dictionary<AstAdfActivityBaseNode, Activity>();
+
+			// Dependency-mode dependencies are added to the child nodes first, so that the root
+			// and leaf passes below see them.
+			ContainerActivityBaseTranslator.AddGroupActivityDependencyModeDependencies(context, activityNode.Activities, activityNode.DependencyMode);
+
+			List<Activity> activities = new List<Activity>();
+
+			// One child node can translate into several activities, for example a nested group;
+			// each one gets the prefix.
+			foreach (var childActivityNode in activityNode.Activities)
+				foreach (var childActivity in ActivityBaseTranslator.Translate(context, parentItem, childActivityNode))
+				{
+					// Prepend activity name with group activity name
+					childActivity.Name = $"{activityNode.Name}_{childActivity.Name}";
+
+					activities.Add(childActivity);
+					activityLookup[activityNode] = childActivity;
+				}
+
+			// These run after translation but before EmitActivityDependencies, so the added
+			// dependency nodes are still emitted.
+			ProcessRootDependencies(activityNode);
+			ProcessLeafDependencies(activityNode);
+
+			// Also map any internal dependencies
+			ContainerActivityBaseTranslator.EmitActivityDependencies(activityNode.Activities, activityLookup);
+
+			return activities;
+		}
+
+		/// <summary>
+		/// Roots are children with no dependency of their own. Each root inherits every dependency
+		/// of the group, keeping its condition. A group with no dependencies adds nothing.
+		/// </summary>
+		private static void ProcessRootDependencies(AstAdfGroupContainerActivityNode groupActivityNode)
+		{
+			var rootActivities = groupActivityNode
+					.Activities
+					.Where(i => i.Dependencies.Count == 0);
+
+			foreach (var root in rootActivities)
+			{
+				foreach (var dependencyNode in groupActivityNode.Dependencies)
+					root.Dependencies.Add
+					(
+						new AstAdfActivityDependencyNode(root) 
+						{ 
+							DependsOnActivity = dependencyNode.DependsOnActivity,
+							Condition = dependencyNode.Condition
+						}
+					);
+			}
+		}
+
+		/// <summary>
+		/// Leaves are children that no sibling depends on. Any sibling of the group that depends on
+		/// the group also gets a dependency on every leaf, with the same condition.
+		/// </summary>
+		private static void ProcessLeafDependencies(AstAdfGroupContainerActivityNode groupActivityNode)
+		{
+			var leaves = groupActivityNode
+					.Activities
+					.Where(i => !groupActivityNode.Activities.Any(j => j.Dependencies.Any(k => k.DependsOnActivity == i)))
+					.ToList();
+
+			// Siblings are looked up in the parent. For an if-condition parent, only the branch
+			// that holds this group is used. With any other parent, no leaf dependencies are
+			// added.
+			IEnumerable<AstAdfActivityBaseNode> nextActivities = null;
+
+			var pipelineNode = groupActivityNode.ParentItem as AstAdfPipelineNode;
+			var containerActivityNode = groupActivityNode.ParentItem as AstAdfContainerActivityBaseNode;
+			var ifConditionActivityNode = groupActivityNode.ParentItem as AstAdfIfConditionActivityNode;
+
+			if (pipelineNode != null)
+				nextActivities = pipelineNode.Activities;
+			else if (containerActivityNode != null)
+				nextActivities = containerActivityNode.Activities;
+			else if (ifConditionActivityNode != null)
+			{
+				if (ifConditionActivityNode.IfTrueActivities.Contains(groupActivityNode))
+					nextActivities = ifConditionActivityNode.IfTrueActivities;
+				else if (ifConditionActivityNode.IfFalseActivities.Contains(groupActivityNode))
+					nextActivities = ifConditionActivityNode.IfFalseActivities;
+			}
+
+			if (nextActivities != null)
+			{
+				foreach (var nextActivity in nextActivities)
+				{
+					foreach (var potentialDependencyNode in nextActivity.Dependencies)
+					{
+						if (potentialDependencyNode.DependsOnActivity == groupActivityNode)
+						{
+							foreach (var leaf in leaves)
+							{
+								nextActivity.Dependencies.Add
+								(
+									new AstAdfActivityDependencyNode(nextActivity) 
+									{ 
+										DependsOnActivity = leaf,
+										Condition = potentialDependencyNode.Condition
+									}
+								);
+							}
+						}
+					}
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,36 @@
+namespace Ixvatro.Biml.AdfEmitter.Translators.Datasets;
+
+using Ixvatro.Languages.Biml.DataFactory;
+using Ixvatro.Biml.AdfEmitter.IR;
+using Ixvatro.Utility.Logging;
+using Ixvatro.Biml.AdfEmitter.Model;
+using Ixvatro.Biml.Hierarchy.Parent;
+using Ixvatro.Data.Hierarchy;
+
+/// <summary>
+/// Generates ADF content for SalesforceMarketingCloud dataset objects.
+/// </summary>
+internal class SalesforceMarketingCloudDatasetTranslator
+{
+    /// <summary>
+    /// Emits through the relational base translator with no source-specific properties; the log
+    /// event's end is recorded on success and exception alike.
+    /// </summary>
+    internal static Dataset GetDataset(Context context, AstAdfSalesforceMarketingCloudDatasetNode datasetNode)
+    {
+        LogEvent logEvent = null;
+        try
+        {
+            logEvent = LoggingManager.TryDefaultLogStart(false, "Emit ADF Dataset", new[] { nameof(AstAdfSalesforceMarketingCloudDatasetNode), datasetNode.ScopedName });
+            Dataset dataset = RelationalDatasetBaseTranslator.GetDataset(context, datasetNode, datasetNode.LinkedService);            
+
+            return dataset;
+        }
+        finally
+        {
+            // If TryDefaultLogStart throws, logEvent is still null here and this call throws in
+            // its place.
+            logEvent.LogEnd();
+        }
+    }
+}

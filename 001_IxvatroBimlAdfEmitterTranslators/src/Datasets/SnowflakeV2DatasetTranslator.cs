@@ -1,0 +1,40 @@
+using Ixvatro.Hadron.CoreLowerer.SchemaManagement;
+using Ixvatro.Hadron.Extensions.SsisPipelineExtensions;
+using Ixvatro.Languages.Biml;
+using Ixvatro.Languages.Biml.ADF;
+using Ixvatro.Languages.Biml.DataFactory;
+using Ixvatro.Languages.Biml.Json;
+using Ixvatro.Languages.Biml.Table;
+using Ixvatro.Languages.Core.Globalization;
+using Ixvatro.Languages.Json;
+using Ixvatro.Utility.Logging;
+using Ixvatro.Biml.AdfEmitter.IR;
+using Ixvatro.Biml.AdfEmitter.Model;
+
+namespace Ixvatro.Biml.AdfEmitter.Translators.Datasets
+{
+    /// <summary>
+    /// Snowflake V2 datasets are emitted exactly like the first Snowflake version, through the
+    /// schema base.
+    /// </summary>
+    internal class SnowflakeV2DatasetTranslator
+    {
+        internal static Dataset GetDataset(Context context, AstAdfSnowflakeV2DatasetNode datasetNode)
+        {
+            LogEvent logEvent = null;
+            try
+            {
+                logEvent = LoggingManager.TryDefaultLogStart(false, "Emit ADF Dataset", nameof(AstAdfSnowflakeV2DatasetNode), datasetNode.ScopedName);
+
+                // Nothing type-specific is added on top of the base result.
+                var dataset = SchemaDatasetBaseTranslator.GetDataset(context, datasetNode, datasetNode.LinkedService);
+
+                return dataset;
+            }
+            finally
+            {
+                logEvent.LogEnd();
+            }
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using Ixvatro.Languages.Biml.DataFactory;
+using Context = Ixvatro.Biml.AdfEmitter.IR.Context;
+using IFrameworkItem = Ixvatro.Flow.FlowFramework.Model.IFrameworkItem;
+using NestedTypeProperty = Ixvatro.Biml.AdfEmitter.Model.NestedTypeProperty;
+
+namespace Ixvatro.Biml.AdfEmitter.Translators.Sinks
+{
+    /// <summary>
+    /// Warehouse sink: has no options of its own and emits the plain dataset sink tree.
+    /// </summary>
+    internal class DataWarehouseSinkTranslator
+    {
+        internal static NestedTypeProperty GetSink(Context context, IFrameworkItem parentItem, AstAdfDataWarehouseSinkNode sinkNode)
+        {
+            return DatasetSinkBaseTranslator.GetSink(context, parentItem, sinkNode);
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using Ixvatro.Biml.CoreLowerer;
+using Ixvatro.Biml.CoreLowerer.SchemaManagement;
+using Ixvatro.Languages.Biml;
+using Ixvatro.Languages.Biml.Connection;
+using Ixvatro.Languages.Biml.DataFactory;
+using Ixvatro.Languages.DataTransformationModel;
+using Ixvatro.Biml.AdfEmitter.IR;
+using Ixvatro.Biml.AdfEmitter.Model;
+using Ixvatro.Utility;
+
+namespace Ixvatro.Biml.AdfEmitter.Translators.Sources
+{
+    /// <summary>
+    /// SQL Server sources use the shared SQL Server base settings without additions.
+    /// </summary>
+    internal class SqlServerSourceTranslator
+    {
+        internal static NestedTypeProperty GetSource(Context context, Flow.FlowFramework.Model.IFrameworkItem parentItem, AstAdfSqlServerSourceNode sourceNode)
+        {
+            return SqlServerSourceBaseTranslator.GetSource(context, parentItem, sourceNode);
+        }
+    }
+}

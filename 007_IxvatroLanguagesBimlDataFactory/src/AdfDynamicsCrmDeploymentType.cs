@@ -1,0 +1,11 @@
+namespace Ixvatro.Languages.Biml.DataFactory
+{
+    /// <summary>
+    /// Deployment types for a Dynamics CRM connection.
+    /// </summary>
+    public enum AdfDynamicsCrmDeploymentType
+    {
+        Online,
+        OnPremisesWithIfd
+    }
+}

@@ -1,0 +1,7 @@
+namespace Ixvatro.Utility.Online
+{
+	public class VersionResponse : Response
+	{
+		public string Version {get; set; }
+	}
+}

@@ -1,0 +1,78 @@
+namespace Ixvatro.Biml.SsisImporter.Translator.Tasks
+{
+    using Ixvatro.Biml.SsisImporter.IR;
+    using Ixvatro.Biml.SsisEmitter.Model.Interfaces.ControlFlow;
+    using Ixvatro.Flow.FlowFramework.Model;
+    using Ixvatro.Languages.Biml;
+    using Ixvatro.Biml.SsisImporter.Translator.PlugIns;
+    using Ixvatro.Languages.Biml.Connection;
+    using Ixvatro.Languages.Biml.Task;
+
+    /// <summary>
+    /// Turns a stored Pig job task into a node with its cluster and storage connections, log folder
+    /// and script.
+    /// </summary>
+    internal static class AzureHDInsightPigTranslator
+    {
+        [ComponentTranslatorMapping("")]
+        public static AstNode Translate(IExecutable executable, IFrameworkItem parentItem, Context context)
+        {
+            return TranslateAzureHDInsightPigTask(executable, parentItem, context);
+        }
+
+        public static AstAzureHDInsightPigTaskNode TranslateAzureHDInsightPigTask(IExecutable executable, IFrameworkItem parentItem, Context context)
+        {
+            var xmlInfo = executable.ObjectData.Xml.GetObjectDataElement(out _);
+            // Without a "PigTask" element there is nothing to read, and the method returns null.
+            var task = xmlInfo.Element("PigTask");
+            if (task != null)
+            {
+                var pigTask = new AstAzureHDInsightPigTaskNode(parentItem) { ForceDisableIncrementalChangeTracking = Utility.ForceDisableIncrementalChangeTracking };
+
+                ExecutableTranslator.Translate(executable, pigTask, context);
+
+                var connectionNode = task.GetAttributeValue<string>("HDInsightConnectionId");
+                // Each connection reference is resolved against a named property of the node; a
+                // wrong connection type leaves that property null.
+                pigTask.HDInsightConnection = context.ConnectionManagerTranslator.TranslateReference(context, connectionNode, pigTask, "HDInsightConnection") as AstHDInsightConnectionNode;
+
+                var storageConnectionNode = task.GetAttributeValue<string>("AzureStorageConnectionId");
+                pigTask.StorageConnection = context.ConnectionManagerTranslator.TranslateReference(context, storageConnectionNode, pigTask, "StorageConnection") as AstAzureStorageConnectionNode;
+
+                var localLogFolder = task.GetAttributeValue<string>("LocalLogFolder");
+                pigTask.LocalLogFolderPath = localLogFolder;
+
+                // The default container comes from the shared submit-job base node, the same one
+                // the Hive translator uses.
+                var blobContainer = task.GetAttributeValue<string>("BlobContainer", AstAzureHDInsightSubmitJobTaskBaseNode.BlobContainerDefaultValue);
+                pigTask.BlobContainer = blobContainer;
+
+                var blobName = task.GetAttributeValue<string>("BlobName");
+                // A non-blank blob name means the script is stored in a blob, and any inline
+                // Script attribute is then ignored.
+                if (!string.IsNullOrWhiteSpace(blobName))
+                {
+                    var blobScriptNode = new AstAzureHDInsightJobBlobScriptResourceNode(pigTask);
+
+                    blobScriptNode.Blob = blobName;
+                    blobScriptNode.BlobContainer = task.GetAttributeValue<string>("ExternalBlobContainer");
+                    blobScriptNode.StorageAccount = task.GetAttributeValue<string>("ExternalStorageAccountName");
+
+                    pigTask.Script = blobScriptNode;
+                }
+                else
+                {
+                    var script = task.GetAttributeValue<string>("Script");
+                    var scriptNode = new AstAzureHDInsightJobInlineScriptResourceNode(pigTask);
+                    scriptNode.Script = script;
+
+                    pigTask.Script = scriptNode;
+                }
+
+                return pigTask;
+            }
+
+            return null;
+        }
+    }
+}
