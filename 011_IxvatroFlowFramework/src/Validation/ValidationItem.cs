@@ -1,0 +1,60 @@
+using System;
+using System.Globalization;
+using System.Text;
+
+namespace Ixvatro.Flow.FlowFramework.Validation
+{
+    /// <summary>One message of a build: its severity, text and, where known, the file, position, phase and node it concerns.</summary>
+    public class ValidationItem
+    {
+        public Severity Severity { get; set; }
+
+        public string Message { get; set; }
+
+        public string Recommendation { get; set; }
+
+        public string FileName { get; set; }
+
+        public int Line { get; set; }
+
+        public int Offset { get; set; }
+
+        public string PhaseName { get; set; }
+
+        public Exception Exception { get; set; }
+
+        public object InvalidItem { get; set; }
+
+        public string PropertyName { get; set; }
+
+        public ValidationCode ValidationCode { get; set; }
+
+        public string ToString(bool includeDetail)
+        {
+            var builder = new StringBuilder();
+            if (!string.IsNullOrEmpty(FileName))
+            {
+                builder.Append(FileName);
+                if (Line > 0)
+                {
+                    builder.AppendFormat(CultureInfo.InvariantCulture, "({0},{1})", Line, Offset);
+                }
+
+                builder.Append(": ");
+            }
+
+            builder.Append(Severity.ToString()).Append(": ").Append(Message);
+            if (includeDetail && !string.IsNullOrEmpty(Recommendation))
+            {
+                builder.Append(" ").Append(Recommendation);
+            }
+
+            return builder.ToString();
+        }
+
+        public override string ToString()
+        {
+            return ToString(false);
+        }
+    }
+}
