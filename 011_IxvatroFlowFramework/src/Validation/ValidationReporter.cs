@@ -8,7 +8,7 @@ namespace Ixvatro.Flow.FlowFramework.Validation
     /// Collects the messages of a build and hands each to its tracer. Errors counts both Error and
     /// Fail items; warnings are dropped when WarningLevel is 0.
     /// </summary>
-    public class ValidationReporter
+    public partial class ValidationReporter
     {
         private readonly List<ValidationItem> _items = new List<ValidationItem>();
 
