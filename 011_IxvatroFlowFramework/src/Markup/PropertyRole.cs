@@ -1,0 +1,41 @@
+namespace Ixvatro.Flow.FlowFramework.Markup
+{
+    /// <summary>The role of a bound property in its node's markup, under every name the generators of the parts used; informational only.</summary>
+    public enum PropertyRole
+    {
+        None,
+        Normal,
+        Property,
+        Default,
+        Explict,
+        Standard,
+        Singleton,
+        Attribute,
+        Value,
+        TopAttribute,
+        Data,
+        Child,
+        PropertyElement,
+        Unknown,
+        Unspecified,
+        Element,
+        Backing,
+        OwnedSingleton,
+        EmptyCollectionGrouping,
+        XName,
+        Primitive,
+        General,
+        XmlAttribute,
+        Reference,
+        Collection,
+        Primary,
+        OneElement,
+        Implicit,
+        Undefined,
+        SimpleAttribute,
+        ScopedNameElement,
+        Inner,
+        ChildElement,
+        AsPropertyElement,
+    }
+}

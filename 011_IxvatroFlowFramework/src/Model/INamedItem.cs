@@ -1,0 +1,7 @@
+namespace Ixvatro.Flow.FlowFramework.Model
+{
+    public interface INamedItem
+    {
+        string Name { get; }
+    }
+}

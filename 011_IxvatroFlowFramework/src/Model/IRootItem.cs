@@ -1,0 +1,7 @@
+namespace Ixvatro.Flow.FlowFramework.Model
+{
+    /// <summary>The root of a model tree.</summary>
+    public interface IRootItem : IFrameworkItem
+    {
+    }
+}
