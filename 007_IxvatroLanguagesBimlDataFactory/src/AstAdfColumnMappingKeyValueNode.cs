@@ -8,7 +8,6 @@ namespace Ixvatro.Languages.Biml.DataFactory
     using System.Collections.Generic;
     using System.Collections.ObjectModel;
     using System.ComponentModel;
-    using System.Data;
     using System.Diagnostics.CodeAnalysis;
     using System.Linq;
     using System.Reflection;

@@ -4,7 +4,6 @@ namespace Ixvatro.Languages.Biml.DataFactory
 	using System.Collections;
 	using System.Collections.Generic;
 	using System.ComponentModel;
-	using System.Data;
 	using System.Linq;
 	using System.Reflection;
 	using System.Text;

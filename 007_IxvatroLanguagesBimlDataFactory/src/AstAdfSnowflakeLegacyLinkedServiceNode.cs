@@ -6,7 +6,6 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Collections;
 using System.Text;
-using System.Data;
 using System.ComponentModel;
 using Ixvatro.Utility.Collections;
 using Ixvatro.Utility.Collections.Generic;

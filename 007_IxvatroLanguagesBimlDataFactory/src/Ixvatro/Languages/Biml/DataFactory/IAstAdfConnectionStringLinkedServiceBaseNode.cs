@@ -1,0 +1,7 @@
+namespace Ixvatro.Languages.Biml.DataFactory
+{
+    /// <summary>A linked service that connects by connection string.</summary>
+    public interface IAstAdfConnectionStringLinkedServiceBaseNode
+    {
+    }
+}
