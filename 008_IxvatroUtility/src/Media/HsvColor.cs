@@ -65,8 +65,8 @@ namespace Ixvatro.Utility.Media
 
         public static HsvColor FromRgb(byte red, byte green, byte blue)
         {
-            var computedHue = ToByte(ComputeHSVHue((decimal)red, green, blue));
-            var computedSaturation = ToByte(ComputeHsvSaturation((decimal)red, green, blue));
+            var computedHue = ToByte(ComputeHSVHue((decimal)red, green, blue) * 255 / 360);
+            var computedSaturation = ToByte(ComputeHsvSaturation((decimal)red, green, blue) * 255);
             var computedValue = ToByte(ComputeHsvValue(red, green, blue));
             return new HsvColor(computedHue, computedSaturation, computedValue);
         }
