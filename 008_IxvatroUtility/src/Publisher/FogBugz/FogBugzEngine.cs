@@ -152,7 +152,7 @@ namespace Ixvatro.Utility.Publisher.FogBugz
             webRequest.AllowWriteStreamBuffering = true;
             webRequest.ContentType = "multipart/form-data; boundary=" + randomString;
 
-            var newLine = Environment.NewLine;
+            var newLine = "\r\n";
             var byteQueue = new Queue();
 
             // Add any fields

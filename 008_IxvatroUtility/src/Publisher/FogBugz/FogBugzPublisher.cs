@@ -149,7 +149,7 @@ namespace Ixvatro.Utility.Publisher.FogBugz
             sb.AppendLine(StartTag);
             sb.AppendLine(UniqueIdTag, uniqueId);
             sb.AppendLine(content);
-            sb.AppendLine(FinishTag);
+            sb.Append(FinishTag);
 
             return sb.ToString();
         }
