@@ -10,7 +10,6 @@ using Ixvatro.Biml.Engine;
 using Ixvatro.Flow.FlowFramework;
 using Ixvatro.Flow.FlowFramework.Engine.IR;
 using Ixvatro.Flow.FlowFramework.Engine.Kernel;
-using Ixvatro.Flow.FlowFramework.Utility;
 using Ixvatro.Flow.FlowFramework.Validation;
 using Ixvatro.Languages.Biml;
 using Ixvatro.Utility.Common;

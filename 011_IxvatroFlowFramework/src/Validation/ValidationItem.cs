@@ -43,7 +43,12 @@ namespace Ixvatro.Flow.FlowFramework.Validation
                 builder.Append(": ");
             }
 
-            builder.Append(Severity.ToString()).Append(": ").Append(Message);
+            if (Severity != Severity.Info)
+            {
+                builder.Append(SeverityName(Severity)).Append(": ");
+            }
+
+            builder.Append(Message);
             if (includeDetail && !string.IsNullOrEmpty(Recommendation))
             {
                 builder.Append(" ").Append(Recommendation);
@@ -55,6 +60,24 @@ namespace Ixvatro.Flow.FlowFramework.Validation
         public override string ToString()
         {
             return ToString(false);
+        }
+
+        /// <summary>One fixed name per level (the enum's names share values, so its own ToString may pick any).</summary>
+        private static string SeverityName(Severity severity)
+        {
+            switch (severity)
+            {
+                case Severity.Debug:
+                    return "Debug";
+                case Severity.Warning:
+                    return "Warning";
+                case Severity.Error:
+                    return "Error";
+                case Severity.Fail:
+                    return "Fatal error";
+                default:
+                    return severity.ToString();
+            }
         }
     }
 }

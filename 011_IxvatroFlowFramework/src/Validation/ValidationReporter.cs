@@ -21,6 +21,12 @@ namespace Ixvatro.Flow.FlowFramework.Validation
             Warnings = new List<ValidationItem>();
         }
 
+        /// <summary>A reporter that only collects (no tracer).</summary>
+        public ValidationReporter()
+            : this(null, false)
+        {
+        }
+
         public IValidatorTracer Tracer { get; private set; }
 
         public bool TraceImmediately { get; private set; }
@@ -67,6 +73,11 @@ namespace Ixvatro.Flow.FlowFramework.Validation
         public void Report(Severity severity, string format, params object[] args)
         {
             Report(new ValidationItem { Severity = severity, Message = args == null || args.Length == 0 ? format : string.Format(CultureInfo.InvariantCulture, format, args) });
+        }
+
+        public void Report(object invalidItem, Severity severity, string message, string recommendation)
+        {
+            Report(new ValidationItem { InvalidItem = invalidItem, Severity = severity, Message = message, Recommendation = recommendation });
         }
 
         public void Report(string fileName, string phaseName, int line, int offset, Severity severity, Exception exception, string message, string recommendation = null)

@@ -16,11 +16,17 @@ namespace Ixvatro.Flow.FlowFramework.Engine.IR
     public class XmlIR : IIR
     {
         private readonly List<XmlIRDocument> _documents;
+        private readonly List<BundleFile> _bundleFiles;
+        private readonly List<string> _bspcapRoots;
+        private readonly List<XmlIRDocument> _bimlDocSchemaGraphProfiles;
 
         public XmlIR(RunnableContext runnableContext, Stream schema)
         {
             RunnableContext = runnableContext;
             _documents = new List<XmlIRDocument>();
+            _bundleFiles = new List<BundleFile>();
+            _bspcapRoots = new List<string>();
+            _bimlDocSchemaGraphProfiles = new List<XmlIRDocument>();
             CompilerSettings = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
             if (schema != null)
             {
@@ -35,6 +41,9 @@ namespace Ixvatro.Flow.FlowFramework.Engine.IR
         {
             RunnableContext = source.RunnableContext;
             _documents = source._documents;
+            _bundleFiles = source._bundleFiles;
+            _bspcapRoots = source._bspcapRoots;
+            _bimlDocSchemaGraphProfiles = source._bimlDocSchemaGraphProfiles;
             CompilerSettings = source.CompilerSettings;
             SchemaText = source.SchemaText;
             CacheDocuments = source.CacheDocuments;
@@ -54,21 +63,65 @@ namespace Ixvatro.Flow.FlowFramework.Engine.IR
             get { return _documents; }
         }
 
+        public IEnumerable<BundleFile> BundleFiles
+        {
+            get { return _bundleFiles; }
+        }
+
+        /// <summary>BimlScript precompiled assembly packages (.bspcap) given as sources.</summary>
+        public IEnumerable<string> BspcapRoots
+        {
+            get { return _bspcapRoots; }
+        }
+
+        public IEnumerable<XmlIRDocument> BimlDocSchemaGraphProfiles
+        {
+            get { return _bimlDocSchemaGraphProfiles; }
+        }
+
+        /// <summary>Loads a bundle; its Biml documents join the build as includes named bundle!entry.</summary>
+        public BundleFile AddBundle(string filePath, bool isDebugged)
+        {
+            var bundleFile = new BundleFile(filePath, isDebugged);
+            _bundleFiles.Add(bundleFile);
+            foreach (var document in bundleFile.Documents)
+            {
+                _documents.Add(new XmlIRDocument(filePath + "!" + document.Key, XmlIRDocumentType.ModelInclude, document.Value));
+            }
+
+            return bundleFile;
+        }
+
+        public void AddBspcapRoot(string filePath)
+        {
+            _bspcapRoots.Add(filePath);
+        }
+
+        public XmlIRDocument AddBimlDocSchemaGraphProfile(string filePath, bool cacheDocument)
+        {
+            var irDocument = new XmlIRDocument(filePath, XmlIRDocumentType.ModelFile, LoadXml(filePath));
+            _bimlDocSchemaGraphProfiles.Add(irDocument);
+            return irDocument;
+        }
+
         public XmlIRDocument AddXml(string filePath, XmlIRDocumentType documentType, bool cacheDocument)
         {
-            XDocument document = null;
+            var irDocument = new XmlIRDocument(filePath, documentType, LoadXml(filePath));
+            _documents.Add(irDocument);
+            return irDocument;
+        }
+
+        private XDocument LoadXml(string filePath)
+        {
             try
             {
-                document = XDocument.Load(filePath, LoadOptions.SetLineInfo | LoadOptions.PreserveWhitespace);
+                return XDocument.Load(filePath, LoadOptions.SetLineInfo | LoadOptions.PreserveWhitespace);
             }
             catch (XmlException e)
             {
                 RunnableContext.ValidationReporter.Report(filePath, "XmlIR", e.LineNumber, e.LinePosition, Severity.Error, e, e.Message);
+                return null;
             }
-
-            var irDocument = new XmlIRDocument(filePath, documentType, document);
-            _documents.Add(irDocument);
-            return irDocument;
         }
     }
 }

@@ -437,7 +437,7 @@ namespace Ixvatro.Biml.Engine.MSBuild
                 // Global build settings are initialized from the finished options object before
                 // the runner is created. They are static, so every value parsed above has to be
                 // final by this point.
-                AstRootNode.GlobalBuildSettings.Initialize(co.Options, co.SqlVersion, co.SsasVersion, co.SsasTabularVersion, co.AdfVersion, co.SsisVersion, co.AdfBuildMode, co.DdlBuildMode, co.SsisDeploymentModel == Ixvatro.Languages.Biml.SsisDeploymentModel.PackageDeploymentModel);
+                AstRootNode.GlobalBuildSettings.Initialize(co.Options, co.SqlVersion, co.SsasVersion, co.SsasTabularVersion, co.AdfVersion, co.SsisVersion, co.AdfBuildMode, co.DdlBuildMode, co.SsisDeploymentModel == Ixvatro.Languages.Biml.SsisDeploymentModel.ProjectDeploymentModel);
 
                 // The runner gets the resolved file lists from the options, not the raw task
                 // items. WorkflowPath is passed as given, without resolution.
