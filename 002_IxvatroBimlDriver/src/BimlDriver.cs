@@ -231,6 +231,13 @@ namespace Ixvatro.Biml.Driver
                                     continue;
                                 }
 
+                                // A blank string (a path this line did not give) keeps the value of
+                                // an earlier line, as the path checks above intend.
+                                if (option.Value is string text && string.IsNullOrWhiteSpace(text) && options.Options.ContainsKey(option.Key))
+                                {
+                                    continue;
+                                }
+
                                 options.Options[option.Key] = option.Value;
                             }
                         }

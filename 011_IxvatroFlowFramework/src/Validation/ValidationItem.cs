@@ -43,7 +43,7 @@ namespace Ixvatro.Flow.FlowFramework.Validation
                 builder.Append(": ");
             }
 
-            if (Severity != Severity.Info)
+            if (includeDetail && Severity != Severity.Info)
             {
                 builder.Append(SeverityName(Severity)).Append(": ");
             }
