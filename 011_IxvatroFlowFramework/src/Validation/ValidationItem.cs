@@ -49,6 +49,11 @@ namespace Ixvatro.Flow.FlowFramework.Validation
             }
 
             builder.Append(Message);
+            if (includeDetail && Exception != null && (Message == null || !Message.Contains(Exception.Message)))
+            {
+                builder.Append(" (").Append(Exception.Message).Append(")");
+            }
+
             if (includeDetail && !string.IsNullOrEmpty(Recommendation))
             {
                 builder.Append(" ").Append(Recommendation);
