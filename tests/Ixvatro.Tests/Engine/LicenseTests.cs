@@ -5,6 +5,8 @@ using Xunit;
 
 namespace Ixvatro.Tests.Engine
 {
+    /// <summary>Shares the LicenseManager singleton with the driver tests, so runs in their collection.</summary>
+    [Collection("Console")]
     public class LicenseTests
     {
         [Theory]
