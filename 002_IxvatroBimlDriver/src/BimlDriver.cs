@@ -10,7 +10,6 @@ using Ixvatro.Biml.Engine;
 using Ixvatro.Flow.FlowFramework;
 using Ixvatro.Flow.FlowFramework.Engine.IR;
 using Ixvatro.Flow.FlowFramework.Engine.Kernel;
-using Ixvatro.Flow.FlowFramework.Utility;
 using Ixvatro.Flow.FlowFramework.Validation;
 using Ixvatro.Languages.Biml;
 using Ixvatro.Utility.Common;
@@ -228,6 +227,13 @@ namespace Ixvatro.Biml.Driver
                                 // WarnAsError is handled explicitly above, do not overwrite
                                 // any defined in the parent and continue to loop.
                                 if (option.Key == "WarnAsError")
+                                {
+                                    continue;
+                                }
+
+                                // A blank string (a path this line did not give) keeps the value of
+                                // an earlier line, as the path checks above intend.
+                                if (option.Value is string text && string.IsNullOrWhiteSpace(text) && options.Options.ContainsKey(option.Key))
                                 {
                                     continue;
                                 }
