@@ -98,8 +98,8 @@ namespace Ixvatro.Biml.Extensions.SourceControl
 
             try
             {
-                // Set before Start so the child process sees it.
-                process.StartInfo.EnvironmentVariables.Add("TF_AUTO_SAVE_CREDENTIALS", "0");                  
+                // Set before Start so the child process sees it (replacing any inherited value).
+                process.StartInfo.EnvironmentVariables["TF_AUTO_SAVE_CREDENTIALS"] = "0";
                 process.StartInfo.FileName = sccName;
                 process.StartInfo.Arguments = arguments;
                 process.StartInfo.CreateNoWindow = true;
@@ -111,18 +111,19 @@ namespace Ixvatro.Biml.Extensions.SourceControl
                     process.StartInfo.WorkingDirectory = workingDirectory;
                 }
                 process.Start();
-                if (redirectOutput)
-                {
-                    // Standard output is read to the end before error reading begins.
-                    output = process.StandardOutput.ReadToEnd();
-                }
 
                 // Error lines are appended with no separator between them, so multi-line error
-                // text arrives run together.
+                // text arrives run together. Error reading begins before standard output is read
+                // to the end, so a child filling the error pipe cannot block.
                 if (redirectError)
                 {
                     process.ErrorDataReceived += (sender, args) => errorStringBuilder.Append(args.Data);
                     process.BeginErrorReadLine();
+                }
+
+                if (redirectOutput)
+                {
+                    output = process.StandardOutput.ReadToEnd();
                 }
 
                 // Waiting here lets the asynchronous error reader finish before the collected text

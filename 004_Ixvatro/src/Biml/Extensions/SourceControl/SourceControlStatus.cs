@@ -1,11 +1,12 @@
 namespace Ixvatro.Biml.Extensions.SourceControl
 {
     /// <summary>
-    /// Invalid (0) is the default and the value for unrecognized states.
+    /// Invalid (0) is the default and the value for unrecognized states; None is its other name.
     /// </summary>
     public enum SourceControlStatus
     {
         Invalid,
+        None = Invalid,
         Add,
         Checkin,
         Checkout,
@@ -15,12 +16,15 @@ namespace Ixvatro.Biml.Extensions.SourceControl
     }
 
     /// <summary>
-    /// None (0) is the default, meaning no lock was found.
+    /// None (0) is the default, meaning no lock was found. NotLocked and Locked are the names the
+    /// Subversion provider uses; a Subversion lock blocks check-ins, as Tortoise reports it.
     /// </summary>
     public enum LockStatus
     {
         None,
         Checkin,
-        Checkout
+        Checkout,
+        NotLocked = None,
+        Locked = Checkin
     }
 }

@@ -48,9 +48,8 @@ namespace Ixvatro.Biml.Extensions.SourceControl
                 }
                 else
                 {
-                    // There is no leading space here, unlike the view variant.
-                    // BuildCommandLineArguments puts no separator after paths, so the switch
-                    // depends on the login text's trailing space.
+                    // There is no leading space here, unlike the view variant;
+                    // BuildCommandLineArguments puts one after paths.
                     var commitString = "/version:C" + commitId + " /noprompt";
                     RunProcess(
                         Options.ExeLocation,

@@ -24,11 +24,11 @@ namespace Ixvatro.Biml.Extensions.SourceControl
 
         /// <summary>
         /// Non-VSO connections send "/login:user,password" only when both values are present. VSO
-        /// sends no credentials. paths is appended with no separator after it.
+        /// sends no credentials. A space always separates paths from what follows.
         /// </summary>
         private static string BuildCommandLineArguments(SourceControlOptions options, string command, string paths, string additionalArgs, bool recursive)
         {
-            var loginStr = string.Empty;
+            var loginStr = " ";
             if (!options.IsVso && !String.IsNullOrWhiteSpace(options.Username) && !String.IsNullOrWhiteSpace(options.Password))
             {
                 loginStr = " /login:" + options.Username + "," + options.Password + " ";
