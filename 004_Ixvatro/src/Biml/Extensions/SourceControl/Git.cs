@@ -102,7 +102,7 @@ namespace Ixvatro.Biml.Extensions.SourceControl
                     location = Path.GetDirectoryName(location);
                 }
 
-                using (var repository = new Repository(Repository.Discover(path)))
+                using (var repository = new Repository(Repository.Discover(location)))
                 {
                     var status = repository.RetrieveStatus(path);
 
@@ -123,10 +123,10 @@ namespace Ixvatro.Biml.Extensions.SourceControl
                         foreach (var statusEntry in repositoryStatus.RenamedInIndex.ToList())
                         {
                             // FilePath is relative to the repository and uses forward slashes. It
-                            // is converted to backslashes so it can be found inside the absolute
-                            // Windows path. For example, "src/a.biml" becomes "src\a.biml", which
-                            // matches "C:\repo\src\a.biml".
-                            if (path.Contains(statusEntry.FilePath?.Replace("/", "\\")))
+                            // is converted to the platform's separator so it can be found inside
+                            // the absolute path. For example, on Windows "src/a.biml" becomes
+                            // "src\a.biml", which matches "C:\repo\src\a.biml".
+                            if (path.Contains(statusEntry.FilePath?.Replace('/', Path.DirectorySeparatorChar)))
                             {
                                 return new Tuple<SourceControlStatus, LockStatus>(SourceControlStatus.Rename, LockStatus.None);
                             }
@@ -135,7 +135,7 @@ namespace Ixvatro.Biml.Extensions.SourceControl
 
                         foreach (var statusEntry in repositoryStatus.RenamedInWorkDir.ToList())
                         {
-                            if (path.Contains(statusEntry.FilePath?.Replace("/", "\\")))
+                            if (path.Contains(statusEntry.FilePath?.Replace('/', Path.DirectorySeparatorChar)))
                             {
                                 return new Tuple<SourceControlStatus, LockStatus>(SourceControlStatus.Rename, LockStatus.None);
                             }
@@ -185,9 +185,9 @@ namespace Ixvatro.Biml.Extensions.SourceControl
                                                                               RecurseIgnoredDirs = false
                                                                           }).ToList())
                     {
-                        // Keys are absolute Windows paths built from the working directory and the
-                        // repository-relative path.
-                        var itemPath = Path.Combine(repository.Info.WorkingDirectory, statusEntry.FilePath?.Replace("/", "\\"));
+                        // Keys are absolute paths, with the platform's separator, built from the
+                        // working directory and the repository-relative path.
+                        var itemPath = Path.Combine(repository.Info.WorkingDirectory, statusEntry.FilePath?.Replace('/', Path.DirectorySeparatorChar));
                         var itemStatus = new Tuple<SourceControlStatus, LockStatus>(GetStatus(statusEntry.State), LockStatus.None);
 
                         // Rename detection can report the same path more than once. A Checkin
@@ -638,7 +638,7 @@ namespace Ixvatro.Biml.Extensions.SourceControl
                 {
                     changeItems.Add(new SourceControlItemChange()
                                     {
-                                        Path = change.Path?.Replace("/", "\\"),
+                                        Path = change.Path?.Replace('/', Path.DirectorySeparatorChar),
                                         Status = ConvertChangeKindToSourceControlStatus(change.Status)
                                     });
                 }
@@ -835,9 +835,9 @@ namespace Ixvatro.Biml.Extensions.SourceControl
                     {
                         var newChange = new SourceControlItemChange()
                                         {
-                                            Path = Path.Combine(parentDir , change.Path?.Replace("/", "\\")),
+                                            Path = Path.Combine(parentDir , change.Path?.Replace('/', Path.DirectorySeparatorChar)),
                                             Status = ConvertChangeKindToSourceControlStatus(change.Status),
-                                            OldPath = change.OldPath?.Replace("/", "\\") != change.Path?.Replace("/", "\\") ? Path.Combine(parentDir, change.OldPath?.Replace("/", "\\")) : string.Empty
+                                            OldPath = change.OldPath?.Replace('/', Path.DirectorySeparatorChar) != change.Path?.Replace('/', Path.DirectorySeparatorChar) ? Path.Combine(parentDir, change.OldPath?.Replace('/', Path.DirectorySeparatorChar)) : string.Empty
                                         };
 
                         // A change whose old path equals an earlier entry's path is checked
@@ -890,9 +890,9 @@ namespace Ixvatro.Biml.Extensions.SourceControl
                 string pathToDiscover = !String.IsNullOrWhiteSpace(directoryPath) ? directoryPath : path;
                 var root = Repository.Discover(pathToDiscover);
                 // Two GetDirectoryName calls turn "C:\repo\.git\" into "C:\repo". Removing that
-                // prefix plus a backslash leaves a repository-relative path such as "src\a.biml".
+                // prefix plus a separator leaves a repository-relative path such as "src\a.biml".
                 var parentDir = Path.GetDirectoryName(Path.GetDirectoryName(root));
-                var newPath = path.Replace(parentDir + "\\", "");
+                var newPath = path.Replace(parentDir + Path.DirectorySeparatorChar, "");
                 using (var repo = new Repository(root))
                 {
                     TreeEntry contents;
@@ -948,7 +948,7 @@ namespace Ixvatro.Biml.Extensions.SourceControl
                     location = Path.GetDirectoryName(location);
                 }
 
-                using (var repository = new Repository(Repository.Discover(path)))
+                using (var repository = new Repository(Repository.Discover(location)))
                 {
                     var statusOptions = new StatusOptions
                                         {
@@ -964,10 +964,10 @@ namespace Ixvatro.Biml.Extensions.SourceControl
                         // A rename staged in the index takes precedence over one detected only in
                         // the working folder. When neither exists, the exception is caught and an
                         // empty string is returned.
-                        var oldPath = status.HeadToIndexRenameDetails != null ? status.HeadToIndexRenameDetails.OldFilePath?.Replace("/", "\\") : status.IndexToWorkDirRenameDetails.OldFilePath?.Replace("/", "\\");
+                        var oldPath = status.HeadToIndexRenameDetails != null ? status.HeadToIndexRenameDetails.OldFilePath?.Replace('/', Path.DirectorySeparatorChar) : status.IndexToWorkDirRenameDetails.OldFilePath?.Replace('/', Path.DirectorySeparatorChar);
                         // The old path is returned as an absolute path under the working
                         // directory.
-                        return Path.Combine(repository.Info.WorkingDirectory?.Replace("/", "\\"), oldPath);
+                        return Path.Combine(repository.Info.WorkingDirectory?.Replace('/', Path.DirectorySeparatorChar), oldPath);
                     }
                 }
             }

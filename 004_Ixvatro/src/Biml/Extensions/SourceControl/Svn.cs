@@ -641,7 +641,7 @@ namespace Ixvatro.Biml.Extensions.SourceControl
                     var relativeRemotePath = GetRelativeRemotePath(path);
                     // The working copy root and the relative remote path are resolved once and
                     // reused for every changed path below.
-                    var parentDirectory = rootPath.EndsWith(Path.PathSeparator.ToString())
+                    var parentDirectory = rootPath.EndsWith(Path.DirectorySeparatorChar.ToString())
                         ? Path.GetDirectoryName(Path.GetDirectoryName(rootPath))
                         : Path.GetDirectoryName(rootPath);
 
@@ -660,10 +660,10 @@ namespace Ixvatro.Biml.Extensions.SourceControl
                             var changes = new List<SourceControlItemChange>();
                             foreach (var change in logEvents[0].ChangedPaths)
                             {
-                                // Repository paths use '/', so they are switched to '\' before the
-                                // repository prefix is swapped for the working copy root to give a
-                                // local path.
-                                var changePath = change.RepositoryPath.ToString().Replace("/", "\\");
+                                // Repository paths use '/', so they are switched to the platform's
+                                // separator before the repository prefix is swapped for the working
+                                // copy root to give a local path.
+                                var changePath = change.RepositoryPath.ToString().Replace('/', Path.DirectorySeparatorChar);
 
                                 var newChange = new SourceControlItemChange
                                 {
@@ -678,7 +678,7 @@ namespace Ixvatro.Biml.Extensions.SourceControl
                                         // Substring(1) drops the leading '/' of the repository
                                         // path before it is mapped onto the working copy root the
                                         // same way as Path.
-                                        var oldPath = change.CopyFromPath.Substring(1).Replace("/", "\\");
+                                        var oldPath = change.CopyFromPath.Substring(1).Replace('/', Path.DirectorySeparatorChar);
                                         newChange.OldPath = oldPath.Replace(relativeRemotePath, rootPath);
                                         newChange.Status = SourceControlStatus.Rename;
                                     }

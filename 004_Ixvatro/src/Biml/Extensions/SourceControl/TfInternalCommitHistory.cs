@@ -240,8 +240,8 @@ namespace Ixvatro.Biml.Extensions.SourceControl
                             // Remove the $/
                             path2 = path2.Substring(2);
 
-                            // Replace '/' with '\'.
-                            path2 = path2.Replace("/", "\\");
+                            // Replace '/' with the platform's separator.
+                            path2 = path2.Replace('/', Path.DirectorySeparatorChar);
                             var fullPath = GetFullPath(path, path2);
                             var change = new SourceControlItemChange
                             {
@@ -251,9 +251,9 @@ namespace Ixvatro.Biml.Extensions.SourceControl
 
                             if (change.Status == SourceControlStatus.Rename)
                             {
-                                // Rename entries are never added to the list. Their old path is
-                                // resolved and then discarded.
+                                // A rename is listed with its old path, resolved from history.
                                 change.OldPath = GetOldPath(change.Path, Convert.ToInt32(id));
+                                list.Add(change);
                             }
                             else if (change.Status != SourceControlStatus.OldPath)
                             {
@@ -371,7 +371,7 @@ namespace Ixvatro.Biml.Extensions.SourceControl
             // If the relative path begins with the root folder's own name, the path is joined one
             // level higher so the name is not doubled. For example, root C:\ws\Proj with
             // "Proj\a.txt" gives C:\ws\Proj\a.txt.
-            var dirSearch = tempPath.Substring(tempPath.LastIndexOf('\\') + 1).ToLower();
+            var dirSearch = tempPath.Substring(tempPath.LastIndexOf(Path.DirectorySeparatorChar) + 1).ToLower();
             var relativeSearch = relativePath.IndexOf('\\') >= 0 ? relativePath.Substring(0, relativePath.IndexOf('\\')).ToLower() : relativePath;
             if (relativeSearch == relativePath)
             {
@@ -395,8 +395,8 @@ namespace Ixvatro.Biml.Extensions.SourceControl
 
             // Remove the $/
             tempPath = tempPath.Substring(2);
-            // Replace '/' with '\'.
-            tempPath = tempPath.Replace("/", "\\");
+            // Replace '/' with the platform's separator.
+            tempPath = tempPath.Replace('/', Path.DirectorySeparatorChar);
             var fullPath = GetFullPath(path, tempPath);
             var sourceControlInfo = new SourceControlItemChange
             {

@@ -68,9 +68,8 @@ namespace Ixvatro.Biml.Extensions.SourceControl
                 {
                     if (!folderStatusDictionary.ContainsKey(directoryPath))
                     {
-                        // GetStatus parses tool output, so it is given a path string here, not
-                        // tool output. A null result would throw on Item1.
-                        folderStatusDictionary[directoryPath] = GetStatus(directoryPath).Item1;
+                        // A null result would throw on Item1.
+                        folderStatusDictionary[directoryPath] = Status(directoryPath).Item1;
                     }
 
                     if (folderStatusDictionary[directoryPath] == SourceControlStatus.Rename)
@@ -82,7 +81,7 @@ namespace Ixvatro.Biml.Extensions.SourceControl
                     }
 
                     // We also checkin or undo any changes on the original file if the file contains changes:
-                    if (GetStatus(path).Item1 != SourceControlStatus.Checkin && (GetStatus(path).Item1 != SourceControlStatus.None))
+                    if (Status(path).Item1 != SourceControlStatus.Checkin && (Status(path).Item1 != SourceControlStatus.None))
                     {
                         fileNames.Add(path);
                     }

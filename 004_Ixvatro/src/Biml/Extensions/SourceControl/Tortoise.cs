@@ -275,7 +275,8 @@ namespace Ixvatro.Biml.Extensions.SourceControl
             string stdInput = string.Empty;
             return new SourceControlOperationResult
             {
-                Succeeded = (RunProcess(TortoiseProc, BuildCommandLineArguments("commit", EnquotePaths(paths)), false, ref stdError, true, ref stdInput) == 0),
+                // The comment goes in as the dialog's log message, double quotes made single.
+                Succeeded = (RunProcess(TortoiseProc, BuildCommandLineArguments("commit", EnquotePaths(paths)) + " /logmsg:" + EnquotePath((comment ?? string.Empty).Replace("\"", "'")), false, ref stdError, true, ref stdInput) == 0),
                 ErrorMessage = stdInput
             };
         }
