@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 
 namespace Ixvatro.Flow.FlowFramework.Engine
@@ -13,8 +14,18 @@ namespace Ixvatro.Flow.FlowFramework.Engine
             foreach (var item in items)
             {
                 builder.Append(first ? "{" : ",{");
-                var getJson = item.GetType().GetMethod("GetJson", new[] { typeof(StringBuilder), typeof(bool).MakeByRefType(), typeof(bool), typeof(bool), typeof(bool), typeof(bool), typeof(bool), typeof(bool), typeof(bool) });
-                getJson?.Invoke(item, new object[] { builder, false, includeGuid, includeScopedName, camelCaseNames, includeObjectType, includeDefaultValues, includeNullValues, includeEmptyCollections });
+                // The form with override properties first, where a node has it: it hands on to the other.
+                var flags = new object[] { includeGuid, includeScopedName, camelCaseNames, includeObjectType, includeDefaultValues, includeNullValues, includeEmptyCollections };
+                var withOverrides = item.GetType().GetMethod("GetJson", new[] { typeof(StringBuilder), typeof(Dictionary<string, string>), typeof(bool).MakeByRefType() }.Concat(Enumerable.Repeat(typeof(bool), 7)).ToArray());
+                var plain = item.GetType().GetMethod("GetJson", new[] { typeof(StringBuilder), typeof(bool).MakeByRefType() }.Concat(Enumerable.Repeat(typeof(bool), 7)).ToArray());
+                if (withOverrides != null)
+                {
+                    withOverrides.Invoke(item, new object[] { builder, null, false }.Concat(flags).ToArray());
+                }
+                else
+                {
+                    plain?.Invoke(item, new object[] { builder, false }.Concat(flags).ToArray());
+                }
                 builder.Append("}");
                 first = false;
             }

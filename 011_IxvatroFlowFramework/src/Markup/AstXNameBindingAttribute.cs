@@ -9,7 +9,7 @@ namespace Ixvatro.Flow.FlowFramework.Markup
     /// SubtypeOverride names the node class an element of that name becomes; one attribute per
     /// element name. On a node class, XName is the element name of the class.
     /// </summary>
-    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Class, AllowMultiple = true, Inherited = false)]
+    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
     public sealed class AstXNameBindingAttribute : Attribute
     {
         public AstXNameBindingAttribute()

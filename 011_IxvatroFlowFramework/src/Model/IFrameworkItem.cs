@@ -17,5 +17,8 @@ namespace Ixvatro.Flow.FlowFramework.Model
 
         /// <summary>The number of ancestors of the item.</summary>
         int TreeDepth { get; }
+
+        /// <summary>Raises the change notification of the property as if its value had changed.</summary>
+        void ForceNotifyPropertyChanged(string propertyName);
     }
 }

@@ -231,6 +231,11 @@ namespace Ixvatro.Languages.Biml
         {
         }
 
+        void IFrameworkItem.ForceNotifyPropertyChanged(string propertyName)
+        {
+            VulcanOnPropertyChanged(propertyName, null, GetPropertyValue(propertyName));
+        }
+
         public void NotifySingletonPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             PropertyChangeNotificationTarget?.NotifySingletonPropertyChanged(sender, e);

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Ixvatro.Flow.FlowFramework.Engine.Binding;
+using Ixvatro.Flow.FlowFramework.Markup;
 using Ixvatro.Flow.FlowFramework.Model;
 
 namespace Ixvatro.Languages.Biml
@@ -10,6 +11,7 @@ namespace Ixvatro.Languages.Biml
     /// <c>[AstXNameBinding("Connection")] public VulcanCollection&lt;AstConnectionBaseNode&gt; Connections { get; private set; }</c>
     /// parses &lt;Connections&gt;&lt;...Connection .../&gt;&lt;/Connections&gt; under &lt;Biml&gt;.
     /// </summary>
+    [AstXNameBinding("Biml")]
     public partial class AstRootNode : AstNode, IRootItem, ISymbolTableProvider, IScopeBoundary
     {
         public AstRootNode(IFrameworkItem parentItem)

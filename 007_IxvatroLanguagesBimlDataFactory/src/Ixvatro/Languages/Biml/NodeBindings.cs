@@ -145,7 +145,7 @@ namespace Ixvatro.Languages.Biml
         }
     }
 
-    /// <summary>The [AstXNameBinding] properties of a node class, cached per class.</summary>
+    /// <summary>The [AstXNameBinding] properties of a node class (base classes' first), cached per class.</summary>
     internal sealed class NodeBindings
     {
         private static readonly ConcurrentDictionary<Type, NodeBindings> Cache = new ConcurrentDictionary<Type, NodeBindings>();
@@ -158,6 +158,7 @@ namespace Ixvatro.Languages.Biml
                 .Select(i => new { Property = i, Attributes = (AstXNameBindingAttribute[])Attribute.GetCustomAttributes(i, typeof(AstXNameBindingAttribute), true) })
                 .Where(i => i.Attributes.Length > 0)
                 .Select(i => new NodeBinding(i.Property, i.Attributes))
+                .OrderBy(i => Depth(i.Property.DeclaringType))
                 .ToArray();
             Lists = All.Where(i => i.Kind == BindingKind.List).ToArray();
         }
@@ -205,6 +206,11 @@ namespace Ixvatro.Languages.Biml
                 .SelectMany(GetTypes)
                 .FirstOrDefault(i => i.IsClass && !i.IsAbstract && declaredType.IsAssignableFrom(i) && ElementName(i) == localName);
             return found == null ? null : NodeClasses.GetOrAdd(key, found);
+        }
+
+        private static int Depth(Type type)
+        {
+            return type == null ? 0 : Depth(type.BaseType) + 1;
         }
 
         private static IEnumerable<Type> GetTypes(Assembly assembly)

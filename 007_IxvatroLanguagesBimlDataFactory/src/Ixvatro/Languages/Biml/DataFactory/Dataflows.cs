@@ -41,6 +41,7 @@ namespace Ixvatro.Languages.Biml.DataFactory
         }
     }
 
+    [AstXNameBinding("FixedMapping")]
     public class AstAdfDataflowFixedMappingColumnNode : AstAdfDataflowComponentColumnBaseNode
     {
         public AstAdfDataflowFixedMappingColumnNode(IFrameworkItem parentItem)
@@ -49,6 +50,7 @@ namespace Ixvatro.Languages.Biml.DataFactory
         }
     }
 
+    [AstXNameBinding("RuleMapping")]
     public class AstAdfDataflowRuleMappingColumnNode : AstAdfDataflowComponentColumnBaseNode
     {
         public AstAdfDataflowRuleMappingColumnNode(IFrameworkItem parentItem)
