@@ -96,7 +96,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter
                    "Supply either a TargetPath or SsasTabularTargetPath setting value.");
             }
 
-            var version = (SsasTabularVersion)astIR.CompilerSettings["SsasTabularVersion"];
+            var version = astIR.CompilerSettings.TryGetValue("SsasTabularVersion", out var versionObject) ? (SsasTabularVersion)versionObject : SsasTabularVersion.Sql2016;
 
             if (version < SsasTabularVersion.Sql2016)
             {
@@ -104,7 +104,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter
                    null,
                    Severity.FatalError,
                    ValidationCode.ConfigurationInformation,
-                   "Tabular model is only supported for SSAS 2016 and higher (i.e. CompatibilityLevel 1300 and higher).",
+                   "Tabular model is only supported for SSAS 2016 and higher (i.e. CompatibilityLevel 1200 and higher).",
                    string.Empty);
             }
 
@@ -243,6 +243,11 @@ namespace Ixvatro.Biml.SsasTabularEmitter
                 else if (ssasTabularVersion == SsasTabularVersion.Sql2022)
                 {
                     mainCompatibilityLevel = TabularCompatibilityLevel.Sql2022;
+                }
+                else
+                {
+                    // Versions without a Sql name (V1470) carry their compatibility level as value.
+                    mainCompatibilityLevel = (TabularCompatibilityLevel)(int)ssasTabularVersion;
                 }
             }
 

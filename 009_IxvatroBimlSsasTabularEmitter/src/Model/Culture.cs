@@ -400,9 +400,9 @@ public class Culture : NamedItem
         }
     }
 
-    public override IEnumerable<Tuple<IFrameworkItem, string, IReferenceableItem>> GetAllItemsReferencedByDefinedSuccessors()
+    public override IEnumerable<Ixvatro.Utility.Tuples.Tuple<IFrameworkItem, string, IReferenceableItem>> GetAllItemsReferencedByDefinedSuccessors()
     {
-        List<Tuple<IFrameworkItem, string, IReferenceableItem>> returnList = new List<Tuple<IFrameworkItem, string, IReferenceableItem>>();
+        List<Ixvatro.Utility.Tuples.Tuple<IFrameworkItem, string, IReferenceableItem>> returnList = new List<Ixvatro.Utility.Tuples.Tuple<IFrameworkItem, string, IReferenceableItem>>();
         // Base references come first, then those of each non-null child in the same order as
         // DefinedAstNodes.
         returnList.AddRange(base.GetAllItemsReferencedByDefinedSuccessors());

@@ -446,9 +446,9 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
             }
         }
         
-        public override IEnumerable<Tuple<IFrameworkItem, string, IReferenceableItem>> GetAllItemsReferencedByDefinedSuccessors()
+        public override IEnumerable<Ixvatro.Utility.Tuples.Tuple<IFrameworkItem, string, IReferenceableItem>> GetAllItemsReferencedByDefinedSuccessors()
         {
-            List<Tuple<IFrameworkItem, string, IReferenceableItem>> thisList = new List<Tuple<IFrameworkItem, string, IReferenceableItem>>(base.GetAllItemsReferencedByDefinedSuccessors());
+            List<Ixvatro.Utility.Tuples.Tuple<IFrameworkItem, string, IReferenceableItem>> thisList = new List<Ixvatro.Utility.Tuples.Tuple<IFrameworkItem, string, IReferenceableItem>>(base.GetAllItemsReferencedByDefinedSuccessors());
             // Unlike DefinedAstNodes, this collects references from the whole subtree by asking
             // each child for its own successors.
             foreach (ObjectTranslationTable item in this.Tables)

@@ -599,9 +599,9 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
             }
         }
         
-        public override IEnumerable<Tuple<IFrameworkItem, string, IReferenceableItem>> GetAllItemsReferencedByDefinedSuccessors()
+        public override IEnumerable<Ixvatro.Utility.Tuples.Tuple<IFrameworkItem, string, IReferenceableItem>> GetAllItemsReferencedByDefinedSuccessors()
         {
-            List<Tuple<IFrameworkItem, string, IReferenceableItem>> itemsReferencedByDefinedSuccessors = new List<Tuple<IFrameworkItem, string, IReferenceableItem>>();
+            List<Ixvatro.Utility.Tuples.Tuple<IFrameworkItem, string, IReferenceableItem>> itemsReferencedByDefinedSuccessors = new List<Ixvatro.Utility.Tuples.Tuple<IFrameworkItem, string, IReferenceableItem>>();
             // Reference lists are gathered recursively in the same base, columns, measures,
             // hierarchies order, and duplicates are kept.
             itemsReferencedByDefinedSuccessors.AddRange(base.GetAllItemsReferencedByDefinedSuccessors());

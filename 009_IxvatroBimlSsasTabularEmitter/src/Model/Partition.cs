@@ -270,34 +270,34 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
             }
         }
 
-        private string _xXXXXSourceTypeXXXXXX;
-        private bool _isXXXXXSourceTypeXXXXXXExplicitlySet;
-        private int _countSetXXXXXSourceTypeXXXXXX;
+        private string _sourceType;
+        private bool _isSourceTypeExplicitlySet;
+        private int _countSetSourceType;
         [AstXNameBinding("SourceType", PropertyRole.PropertyElement, SchemaType.Xsd)]
-        public string XXXXXSourceTypeXXXXXX
+        public string SourceType
         {
-            get { return _xXXXXSourceTypeXXXXXX; }
+            get { return _sourceType; }
             set
             {
                 if (VulcanNotifyPropertyChanged.OverrideReadOnlyFrameworkItems || (!IsAstNodeReadOnly))
                 {
-                    _countSetXXXXXSourceTypeXXXXXX++;
+                    _countSetSourceType++;
                     if (VulcanNotifyPropertyChanged.DisableAllChangedEventInfrastructure)
                     {
-                        if (_xXXXXSourceTypeXXXXXX != value)
-                            _isXXXXXSourceTypeXXXXXXExplicitlySet = true;
+                        if (_sourceType != value)
+                            _isSourceTypeExplicitlySet = true;
 
-                        _xXXXXSourceTypeXXXXXX = value;
+                        _sourceType = value;
                         return;
                     }
 
-                    if (_xXXXXSourceTypeXXXXXX != value)
+                    if (_sourceType != value)
                     {
-                        var oldValue = _xXXXXSourceTypeXXXXXX;
-                        _xXXXXSourceTypeXXXXXX = value;
-                        _isXXXXXSourceTypeXXXXXXExplicitlySet = true;
-                        VulcanOnPropertyChanged(@"XXXXXSourceTypeXXXXXX", oldValue, _xXXXXSourceTypeXXXXXX);
-                        if (PropertyChangeNotificationTarget != null) PropertyChangeNotificationTarget.NotifySingletonPropertyChanged(this, new PropertyChangedEventArgs(@"XXXXXSourceTypeXXXXXX"));
+                        var oldValue = _sourceType;
+                        _sourceType = value;
+                        _isSourceTypeExplicitlySet = true;
+                        VulcanOnPropertyChanged(@"SourceType", oldValue, _sourceType);
+                        if (PropertyChangeNotificationTarget != null) PropertyChangeNotificationTarget.NotifySingletonPropertyChanged(this, new PropertyChangedEventArgs(@"SourceType"));
                     }
                 }
             }
@@ -313,7 +313,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
             if (propertyName == @"ErrorMessage") return ErrorMessage;
             if (propertyName == @"Mode") return Mode;
             if (propertyName == @"RefreshedTime") return RefreshedTime;
-            if (propertyName == @"XXXXXSourceTypeXXXXXX") return XXXXXSourceTypeXXXXXX;
+            if (propertyName == @"SourceType") return SourceType;
             return base.GetPropertyValue(propertyName);
         }
 
@@ -340,7 +340,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
             _state = @"ready";
             _dataView = @"default";
             _mode = @"default";
-            _xXXXXSourceTypeXXXXXX = @"none";
+            _sourceType = @"none";
         }
 
         /// <summary>
@@ -438,7 +438,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
             // explicitly set only when the value changes, copying a value equal to the target's
             // current one leaves that flag as it was.
             target.RefreshedTime = this.RefreshedTime;
-            target.XXXXXSourceTypeXXXXXX = this.XXXXXSourceTypeXXXXXX;
+            target.SourceType = this.SourceType;
             
         }
 
@@ -525,11 +525,9 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
                 builder.AppendFormat("{0}\"{1}\": {2}", includeLeadingComma ? "," : string.Empty, camelCaseNames ? "refreshedTime" : "RefreshedTime", "\"" + Ixvatro.Utility.Online.JsonExtensions.JsonEscape(RefreshedTime.ToString("s", System.Globalization.CultureInfo.InvariantCulture)) + "\"");
                 includeLeadingComma = true;
             }
-            if (XXXXXSourceTypeXXXXXX != "none" || includeDefaultValues)
+            if (SourceType != "none" || includeDefaultValues)
             {
-                // The JSON key is built from the property name, not from the "SourceType" binding
-                // name used in markup.
-                builder.AppendFormat("{0}\"{1}\": {2}", includeLeadingComma ? "," : string.Empty, camelCaseNames ? "xXXXXSourceTypeXXXXXX" : "XXXXXSourceTypeXXXXXX", (XXXXXSourceTypeXXXXXX == null ? "null" : "\"" + Ixvatro.Utility.Online.JsonExtensions.JsonEscape(XXXXXSourceTypeXXXXXX.ToString()) + "\""));
+                builder.AppendFormat("{0}\"{1}\": {2}", includeLeadingComma ? "," : string.Empty, camelCaseNames ? "sourceType" : "SourceType", (SourceType == null ? "null" : "\"" + Ixvatro.Utility.Online.JsonExtensions.JsonEscape(SourceType.ToString()) + "\""));
                 includeLeadingComma = true;
             }
         }
@@ -548,7 +546,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
                 if (input == "Mode") return typeof(Partition).GetProperty("Mode");
                 if (input == "RefreshedTime") return typeof(Partition).GetProperty("RefreshedTime");
                 // The markup name "SourceType" resolves to the differently named property.
-                if (input == "SourceType") return typeof(Partition).GetProperty("XXXXXSourceTypeXXXXXX");
+                if (input == "SourceType") return typeof(Partition).GetProperty("SourceType");
             }
             else
             {
@@ -587,7 +585,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
             if (ErrorMessage != value.ErrorMessage) return false;
             if (Mode != value.Mode) return false;
             if (RefreshedTime != value.RefreshedTime) return false;
-            if (XXXXXSourceTypeXXXXXX != value.XXXXXSourceTypeXXXXXX) return false;
+            if (SourceType != value.SourceType) return false;
             return true;
         }
 
@@ -644,7 +642,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
             get { return default(DateTime); }
         }
 
-        public new static string XXXXXSourceTypeXXXXXXDefaultValue
+        public new static string SourceTypeDefaultValue
         {
             get { return "none"; }
         }
@@ -657,7 +655,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
             if (propertyName == "ErrorMessage") return ErrorMessageDefaultValue;
             if (propertyName == "Mode") return ModeDefaultValue;
             if (propertyName == "RefreshedTime") return RefreshedTimeDefaultValue;
-            if (propertyName == "XXXXXSourceTypeXXXXXX") return XXXXXSourceTypeXXXXXXDefaultValue;
+            if (propertyName == "SourceType") return SourceTypeDefaultValue;
             return NamedItem.GetDefaultValue(propertyName);
         }
 
@@ -706,7 +704,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
             if (Mode != "default") builder.Append(" Mode=\"{0}\"", UnencodedXml.EscapeXmlAttribute(Mode == null ? String.Empty : Mode.ToString()));
             // Uses the invariant "s" pattern so the attribute reads back the same in any culture.
             if (RefreshedTime != default(DateTime)) builder.Append(" RefreshedTime=\"{0}\"", UnencodedXml.EscapeXmlAttribute(RefreshedTime.ToString("s",CultureInfo.InvariantCulture)));
-            if (XXXXXSourceTypeXXXXXX != "none") builder.Append(" SourceType=\"{0}\"", UnencodedXml.EscapeXmlAttribute(XXXXXSourceTypeXXXXXX == null ? String.Empty : XXXXXSourceTypeXXXXXX.ToString()));
+            if (SourceType != "none") builder.Append(" SourceType=\"{0}\"", UnencodedXml.EscapeXmlAttribute(SourceType == null ? String.Empty : SourceType.ToString()));
         }
 
         /// <summary>

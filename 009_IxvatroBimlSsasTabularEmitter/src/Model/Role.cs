@@ -74,7 +74,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
 		/// <summary>
 		/// A description of the role.
 		/// </summary>
-		[AstXNameBinding("Description`", PropertyRole.Normal, SchemaType.Unspecified, false)]
+		[AstXNameBinding("Description", PropertyRole.Normal, SchemaType.Unspecified, false)]
 		public System.String Description 
 		{
 			get 
@@ -130,7 +130,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
 		/// <summary>
 		/// The model permission of the role.
 		/// </summary>
-		[AstXNameBinding("ConnectionString", PropertyRole.Normal, SchemaType.Unspecified, false)]
+		[AstXNameBinding("ModelPermission", PropertyRole.Normal, SchemaType.Unspecified, false)]
 		public System.String ModelPermission 
 		{
 			get 
@@ -571,13 +571,11 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
 
             if (slashIndex < 0)
             {
-                if (input == "Description`")
+                if (input == "Description")
                 {
                     return typeof(Role).GetProperty("Description");
                 }
-                // The XML name ConnectionString resolves to the ModelPermission property, matching
-                // the binding attribute on that property.
-                if (input == "ConnectionString")
+                if (input == "ModelPermission")
                 {
                     return typeof(Role).GetProperty("ModelPermission");
                 }
@@ -866,7 +864,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
 			}
 			if (this.ModelPermission != null)
 			{
-				builder.Append(" ConnectionString=\"{0}\"", new object[] { (this.ModelPermission == null ? string.Empty : this.ModelPermission.ToString()).EscapeXmlAttribute() });
+				builder.Append(" ModelPermission=\"{0}\"", new object[] { (this.ModelPermission == null ? string.Empty : this.ModelPermission.ToString()).EscapeXmlAttribute() });
 			}
         }
         protected override bool GetBimlChildFragment(Common.CulturedStringBuilder builder, int indentCount)

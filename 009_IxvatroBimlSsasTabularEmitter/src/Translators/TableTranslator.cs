@@ -66,12 +66,11 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Translators
                 {
                     Model.Relationship item = new Model.Relationship(model);
 
-                    // A fresh GUID is used as the name, so relationship names change on every run.
-                    item.Name = Guid.NewGuid().ToString("D");
                     item.FromTable = astFromTabularTable.GetRenderedName(astTabularModel);
                     item.FromColumn = sourceColumn.Name;
                     item.ToTable = astToTabularTable.GetRenderedName(astTabularModel);
                     item.ToColumn = relationship.TargetColumn.Name;
+                    item.Name = GetRelationshipName(item);
                     item.IsActive = relationship.IsActive;
 
                     // Security filtering is set to both directions only when filtering already
@@ -195,12 +194,10 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Translators
             {
                 var item = new Model.Relationship(model);
 
-                item.Name = Guid.NewGuid().ToString("D");
                 var foreignTable = col.ForeignTable;
-                // The foreign table is dereferenced here, before the null check below, and the
-                // table must have at least one key column. Only the first key column is used, so
-                // composite keys yield a single-column relationship.
-                var foreignColumn = col.ForeignTable.PreferredKey.Columns.First().Column;
+                // Only the first key column is used, so composite keys yield a single-column
+                // relationship.
+                var foreignColumn = col.ForeignTable?.PreferredKey?.Columns.FirstOrDefault()?.Column;
 
                 if (foreignTable != null && table != null && foreignColumn != null)
                 {
@@ -210,6 +207,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Translators
                     // while the source side uses the rendered name.
                     item.ToTable = foreignTable.Name;
                     item.ToColumn = foreignColumn.Name;
+                    item.Name = GetRelationshipName(item);
                     model.Relationships.Add(item);
                 }
             }
@@ -222,14 +220,24 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Translators
                 {
                     Model.Relationship item = new Model.Relationship(model);
 
-                    item.Name = Guid.NewGuid().ToString("D");
                     item.FromTable = table.GetRenderedName(astTabularModel);
                     item.FromColumn = multiCol.Name;
                     item.ToTable = foreignTable.Name;
                     item.ToColumn = foreignColumn.Name;
+                    item.Name = GetRelationshipName(item);
                     model.Relationships.Add(item);
                 }
             }
+        }
+
+        /// <summary>
+        /// A GUID computed from the relationship's two ends, so the same model gives the same
+        /// names on every run.
+        /// </summary>
+        private static string GetRelationshipName(Model.Relationship item)
+        {
+            var key = string.Join("|", item.FromTable, item.FromColumn, item.ToTable, item.ToColumn);
+            return new Guid(System.Security.Cryptography.MD5.HashData(System.Text.Encoding.UTF8.GetBytes(key))).ToString("D");
         }
 
         private static string GetMemberTypeFromPrincipalType(PrincipalType type)
@@ -443,7 +451,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Translators
             // partitions.
             if (astTable.AutoCreateSinglePartition && astUnderlyingTable != null)
             {
-                var partition = new Model.Partition(astTable);
+                var partition = new Model.Partition(table);
                 table.Partitions.Add(partition);
 
                 partition.Source = new Model.PartitionSource(partition);
@@ -462,14 +470,14 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Translators
                 {
                     var column2 = new Model.Column(table);
                     column2.Name = column.Name;
-                    // If a DbType has no entry in the mapping list, mapping is null and the next
-                    // line throws.
+                    // A DbType with no entry in the mapping list leaves the column without a data
+                    // type and provider type.
                     var mapping = DataTypeMappings.FirstOrDefault(x => x.DbType == column.DataType);
-                    column2.DataType = ToCamelCase(mapping.TabularDataType.ToString());
-                    column2.SourceProviderType = mapping.SourceProviderTypeName;
-                    // This overwrites the camel-cased value above with the enum's own casing, for
-                    // example "Int64" rather than "int64".
-                    column2.DataType = mapping.TabularDataType.ToString();
+                    if (mapping != null)
+                    {
+                        column2.DataType = ToCamelCase(mapping.TabularDataType.ToString());
+                        column2.SourceProviderType = mapping.SourceProviderTypeName;
+                    }
                     column2.State = ToCamelCase(ObjectState.ready.ToString());
                     column2.SourceColumn = column.Name;
 
@@ -596,7 +604,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Translators
                     // A column declared as Table type keeps that type instead of the
                     // source-derived one.
                     if (astColumn.DataType != TabularDataType.Table) 
-                        output.DataType = dataTypeMapping.TabularDataType.ToString();
+                        output.DataType = ToCamelCase(dataTypeMapping.TabularDataType.ToString());
                 }
             }
             else
@@ -630,10 +638,9 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Translators
                 var lookupParentObjectName = astColumn.SourceTabularColumn.FirstParent<AstTabularMetadataNode>()?.Name ?? "UNKNOWN"; 
                 output.SourceColumn = lookupParentObjectName + "[" + astColumn.SourceTabularColumn.Name + "]";
 
-                // Table-typed calculated-table columns take the source column's data type, written
-                // as raw enum text.
+                // Table-typed calculated-table columns take the source column's data type.
                 if (astColumn.DataType == TabularDataType.Table)
-                    output.DataType = astColumn.SourceTabularColumn.DataType.ToString();
+                    output.DataType = ToCamelCase(astColumn.SourceTabularColumn.DataType.ToString());
             }
             else
             {
