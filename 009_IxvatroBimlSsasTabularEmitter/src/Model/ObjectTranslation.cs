@@ -1,6 +1,7 @@
 #pragma warning disable 1591
 
 using Ixvatro.Flow.FlowFramework.ErrorDetection;
+using Ixvatro.Flow.FlowFramework;
 using Ixvatro.Flow.FlowFramework.Model;
 using System.ComponentModel;
 using System.Collections.Generic;

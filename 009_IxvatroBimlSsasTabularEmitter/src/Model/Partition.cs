@@ -12,13 +12,11 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
     using Ixvatro.Flow.FlowFramework.Engine.Parsing;
     using Ixvatro.Utility.Collections;
     using System.Linq;
-    using Runtime;
     using System.Xml;
     using System.Globalization;
     using Utility.Common;
     using Utility.ComponentModel;
     using System.Diagnostics.CodeAnalysis;
-    using BAM;
     using Utility.Xml;
     using PropertyInfo = System.Reflection.PropertyInfo;
     
