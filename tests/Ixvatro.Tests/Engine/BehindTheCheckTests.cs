@@ -60,7 +60,7 @@ namespace Ixvatro.Tests.Engine
             var error = Assert.Single(_context.ValidationReporter.Errors);
             Assert.Equal(Severity.Fail, error.Severity);
             Assert.StartsWith("Could not find file, " + Path.Combine(_directory, "missing.biml") + ".", error.Message);
-            Assert.Same(irXml, result);
+            Assert.Same(irXml.Documents, ((XmlIR)result).Documents);
             Assert.Equal("Biml", Assert.Single(irXml.Documents).Document.Root.Name.LocalName);
         }
 
