@@ -452,6 +452,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Translators
             if (astTable.AutoCreateSinglePartition && astUnderlyingTable != null)
             {
                 var partition = new Model.Partition(table);
+                partition.Name = table.Name;
                 table.Partitions.Add(partition);
 
                 partition.Source = new Model.PartitionSource(partition);

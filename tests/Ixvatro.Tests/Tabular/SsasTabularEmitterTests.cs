@@ -1,0 +1,161 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.Json;
+using Ixvatro.Biml;
+using Ixvatro.Biml.Engine;
+using Ixvatro.Flow.FlowFramework;
+using Ixvatro.Flow.FlowFramework.Engine.IR;
+using Ixvatro.Flow.FlowFramework.Engine.Kernel;
+using Ixvatro.Flow.FlowFramework.Files;
+using Ixvatro.Flow.FlowFramework.Validation;
+using Ixvatro.Languages.Biml;
+using Ixvatro.Languages.Biml.Platform;
+using Ixvatro.Languages.Biml.Validation.PhaseWorkflows;
+using Xunit;
+
+namespace Ixvatro.Tests.Tabular
+{
+    /// <summary>The tabular emitter run as BimlRunner.RunBiml runs the program once the licence check has passed.</summary>
+    public class SsasTabularEmitterTests : IDisposable
+    {
+        internal const string Model = @"<Biml xmlns=""http://schemas.ixvatro.com/biml.xsd"">
+  <Connections>
+    <OleDbConnection Name=""Dw"" ConnectionString=""Provider=SQLNCLI11;Data Source=127.0.0.1;Initial Catalog=Dw;Integrated Security=SSPI;"">
+      <AnalysisMetadata ImpersonationMode=""ImpersonateServiceAccount"" />
+    </OleDbConnection>
+  </Connections>
+  <Tables>
+    <Table Name=""Customer"" ConnectionName=""Dw"">
+      <Columns>
+        <Column Name=""CustomerKey"" DataType=""Int32"" />
+        <Column Name=""CustomerName"" DataType=""String"" />
+      </Columns>
+      <AnalysisMetadata>
+        <Tabular Name=""Customer"">
+          <Columns>
+            <Column Name=""CustomerKey"" SourceColumnName=""CustomerKey"" IsHidden=""true"" />
+            <Column Name=""Name"" SourceColumnName=""CustomerName"" />
+          </Columns>
+          <Partitions>
+            <Partition Name=""All customers"" SourceQuery=""SELECT CustomerKey, CustomerName FROM dbo.Customer"" />
+          </Partitions>
+        </Tabular>
+      </AnalysisMetadata>
+    </Table>
+    <Table Name=""Sales"" ConnectionName=""Dw"">
+      <Columns>
+        <Column Name=""CustomerKey"" DataType=""Int32"" />
+        <Column Name=""Amount"" DataType=""Decimal"" />
+      </Columns>
+      <AnalysisMetadata>
+        <Tabular Name=""Sales"" AutoCreateSinglePartition=""true"">
+          <Columns>
+            <Column Name=""CustomerKey"" SourceColumnName=""CustomerKey"" />
+            <Column Name=""Amount"" SourceColumnName=""Amount"" />
+          </Columns>
+          <Measures>
+            <Measure Name=""Total Amount"">SUM(Sales[Amount])</Measure>
+          </Measures>
+        </Tabular>
+      </AnalysisMetadata>
+    </Table>
+  </Tables>
+  <TabularModels>
+    <TabularModel Name=""SalesModel"">
+      <Tables>
+        <Table TabularTableName=""Customer.Customer"" />
+        <Table TabularTableName=""Sales.Sales"" />
+      </Tables>
+      <Relationships>
+        <Relationship SourceColumnName=""Sales.Sales.CustomerKey"" TargetColumnName=""Customer.Customer.CustomerKey"" />
+      </Relationships>
+      <Perspectives>
+        <Perspective Name=""Sales only"">
+          <Tables>
+            <Table Table=""Sales""><Measures><Measure Measure=""Total Amount"" /></Measures></Table>
+          </Tables>
+        </Perspective>
+      </Perspectives>
+      <Roles>
+        <Role PrincipalName=""Readers"" />
+      </Roles>
+    </TabularModel>
+  </TabularModels>
+  <Principals>
+    <Principal Name=""Readers"" PrincipalType=""Group"">
+      <Members><Member Name=""CONTOSO/SalesReaders"" Type=""Group"" MemberId=""S-1-5-21-1-2-3-1001"" /></Members>
+      <Permissions><TabularModelPermission TabularModelName=""SalesModel"" PermissionLevel=""Read"" /></Permissions>
+    </Principal>
+  </Principals>
+  <Projects>
+    <TabularProject Name=""SalesProject"" ServerName=""localhost"">
+      <TabularModels><TabularModel TabularModelName=""SalesModel"" /></TabularModels>
+    </TabularProject>
+  </Projects>
+</Biml>";
+
+        private readonly string _directory = Directory.CreateTempSubdirectory("tabular").FullName;
+        private readonly RunnableContext _context = new RunnableContext(new ValidationReporter());
+
+        public void Dispose()
+        {
+            Directory.Delete(_directory, true);
+        }
+
+        /// <summary>Loads one Biml text with the driver's default settings (changed by <paramref name="configure"/>) and runs the default workflow.</summary>
+        private void Run(string biml, Action<BimlCompilerOptions> configure = null)
+        {
+            var options = new BimlCompilerOptions { TargetPath = Path.Combine(_directory, "out") };
+            configure?.Invoke(options);
+            var source = Path.Combine(_directory, "model.biml");
+            File.WriteAllText(source, biml);
+            var irXml = new XmlIR(_context, null);
+            irXml.AddXml(source, XmlIRDocumentType.ModelFile, false);
+            foreach (var setting in options.Options)
+            {
+                irXml.CompilerSettings[setting.Key] = setting.Value;
+            }
+
+            var loader = new PhaseWorkflowLoader(typeof(BimlResourcesRoot).Assembly, "Ixvatro.Biml.BimlPhaseWorkflows.xml", null, _context);
+            loader.PhaseWorkflowsByName[loader.DefaultWorkflowName].ExecutePhaseWorkflowGraph(irXml);
+        }
+
+        [Fact]
+        public void TabularProjectGivesSolutionModelAndProject()
+        {
+            Run(Model);
+
+            Assert.Empty(_context.ValidationReporter.Errors);
+            var project = Path.Combine(_directory, "out", "SSAS", "SalesProject");
+            Assert.Contains("\"SalesProject.smproj\"", File.ReadAllText(Path.Combine(project, "SalesProject.sln")));
+            var smproj = File.ReadAllText(Path.Combine(project, "SalesProject.smproj"));
+            Assert.Contains("<Compile Include=\"SalesModel.bim\">", smproj);
+            Assert.Contains("<DeploymentServerCubeName>SalesModel</DeploymentServerCubeName>", smproj);
+
+            using var bim = JsonDocument.Parse(File.ReadAllText(Path.Combine(project, "SalesModel.bim")));
+            Assert.Equal(1400, bim.RootElement.GetProperty("compatibilityLevel").GetInt32());
+            var model = bim.RootElement.GetProperty("model");
+            var tables = model.GetProperty("tables").EnumerateArray().ToList();
+            Assert.Equal(new[] { "Customer", "Sales" }, tables.Select(t => t.GetProperty("name").GetString()));
+            Assert.Equal(new[] { "int64", "string" }, tables[0].GetProperty("columns").EnumerateArray().Select(c => c.GetProperty("dataType").GetString()));
+            Assert.Equal("Dw", tables[0].GetProperty("partitions")[0].GetProperty("source").GetProperty("dataSource").GetString());
+            var autoPartition = tables[1].GetProperty("partitions")[0];
+            Assert.Equal("Sales", autoPartition.GetProperty("name").GetString());
+            Assert.Equal("SELECT [dbo].[Sales].* FROM [dbo].[Sales]", autoPartition.GetProperty("source").GetProperty("query").GetString());
+            Assert.Equal("SUM(Sales[Amount])", tables[1].GetProperty("measures")[0].GetProperty("expression").GetString());
+            var relationship = model.GetProperty("relationships")[0];
+            Assert.Equal("Sales|CustomerKey|Customer|CustomerKey", string.Join("|", new[] { "fromTable", "fromColumn", "toTable", "toColumn" }.Select(p => relationship.GetProperty(p).GetString())));
+            Assert.Equal("Total Amount", model.GetProperty("perspectives")[0].GetProperty("tables")[0].GetProperty("measures")[0].GetProperty("name").GetString());
+            var role = model.GetProperty("roles")[0];
+            Assert.Equal("read", role.GetProperty("modelPermission").GetString());
+            Assert.Equal("S-1-5-21-1-2-3-1001", role.GetProperty("members")[0].GetProperty("memberId").GetString());
+            Assert.Equal("impersonateServiceAccount", model.GetProperty("dataSources")[0].GetProperty("impersonationMode").GetString());
+
+            // Relationship names are computed from their ends, so a second run writes the same model.
+            var first = File.ReadAllText(Path.Combine(project, "SalesModel.bim"));
+            Run(Model);
+            Assert.Equal(first, File.ReadAllText(Path.Combine(project, "SalesModel.bim")));
+        }
+    }
+}
