@@ -95,6 +95,53 @@ namespace Ixvatro.Tests.Tabular
   </Projects>
 </Biml>";
 
+        /// <summary>A model for the translators' rules: source data types, a culture and calculation groups.</summary>
+        private const string Rules = @"<Biml xmlns=""http://schemas.ixvatro.com/biml.xsd"">
+  <Tables>
+    <Table Name=""Event"">
+      <Columns>
+        <Column Name=""Flag"" DataType=""Boolean"" />
+        <Column Name=""At"" DataType=""DateTimeOffset"" />
+        <Column Name=""Payload"" DataType=""Xml"" />
+        <Column Name=""Price"" DataType=""Currency"" />
+      </Columns>
+      <AnalysisMetadata>
+        <Tabular Name=""Event"" AutoCreateColumns=""true"">
+          <Measures><Measure Name=""Events"">COUNTROWS(Event)</Measure></Measures>
+        </Tabular>
+      </AnalysisMetadata>
+    </Table>
+  </Tables>
+  <TabularModels>
+    <TabularModel Name=""Rules"" CompatibilityLevel=""Sql2019"">
+      <Tables><Table TabularTableName=""Event.Event"" OutputLabel=""Events"" /></Tables>
+      <CalculationGroups>
+        <CalculationGroup Name=""Time"" Precedence=""3"">
+          <CalculationItems><CalculationItem Name=""Current"" Expression=""SELECTEDMEASURE()"" Ordinal=""1"" /></CalculationItems>
+        </CalculationGroup>
+        <CalculationGroup Name=""Currency"">
+          <Columns><Column Name=""Code"" SourceColumn=""Name"" /></Columns>
+        </CalculationGroup>
+      </CalculationGroups>
+      <Translations>
+        <Culture LocaleName=""fr-FR"">
+          <Models>
+            <Model Model=""Rules"" TranslatedCaption=""Règles"">
+              <Tables>
+                <Table Table=""Events"" TranslatedCaption=""Événements"">
+                  <Columns><Column Column=""Missing"" TranslatedCaption=""Absent"" /></Columns>
+                  <Measures><Measure Measure=""Events"" TranslatedDisplayFolder=""Comptes"" /></Measures>
+                </Table>
+              </Tables>
+              <CalculationGroups><CalculationGroup CalculationGroup=""Time""><Columns><Column Column=""Name"" TranslatedCaption=""Période"" /></Columns></CalculationGroup></CalculationGroups>
+            </Model>
+          </Models>
+        </Culture>
+      </Translations>
+    </TabularModel>
+  </TabularModels>
+</Biml>";
+
         private readonly string _directory = Directory.CreateTempSubdirectory("tabular").FullName;
         private readonly RunnableContext _context = new RunnableContext(new ValidationReporter());
 
@@ -156,6 +203,76 @@ namespace Ixvatro.Tests.Tabular
             var first = File.ReadAllText(Path.Combine(project, "SalesModel.bim"));
             Run(Model);
             Assert.Equal(first, File.ReadAllText(Path.Combine(project, "SalesModel.bim")));
+        }
+        private JsonElement RunRules()
+        {
+            Run(Rules);
+            var bim = Path.Combine(_directory, "out", "SSAS", "Tabular", "Rules.bim");
+            return JsonDocument.Parse(File.ReadAllText(bim)).RootElement;
+        }
+
+        [Fact]
+        public void NoTabularModelWritesNothing()
+        {
+            Run(@"<Biml xmlns=""http://schemas.ixvatro.com/biml.xsd""><Tables><Table Name=""Customer"" /></Tables></Biml>");
+
+            Assert.Empty(_context.ValidationReporter.Errors);
+            Assert.False(Directory.Exists(Path.Combine(_directory, "out")));
+        }
+
+        [Theory]
+        [InlineData(1100, "out", "only supported for SSAS 2016 and higher")]
+        [InlineData(1400, "", "TargetPath")]
+        public void SettingsTheEmitterCannotUseAreFatalAndWriteNothing(int version, string targetPath, string message)
+        {
+            Run(Model, options =>
+            {
+                options.SsasTabularVersion = (SsasTabularVersion)version;
+                options.TargetPath = targetPath == string.Empty ? string.Empty : Path.Combine(_directory, targetPath);
+            });
+
+            var error = Assert.Single(_context.ValidationReporter.Errors);
+            Assert.Equal(Severity.FatalError, error.Severity);
+            Assert.Contains(message, error.Message);
+            Assert.False(Directory.Exists(Path.Combine(_directory, "out")));
+        }
+
+        [Fact]
+        public void SourceDataTypesMapToCamelCasedTabularTypesAndProviderTypes()
+        {
+            var model = RunRules();
+
+            Assert.Equal(1500, model.GetProperty("compatibilityLevel").GetInt32());
+            Assert.True(model.GetProperty("model").GetProperty("discourageImplicitMeasures").GetBoolean());
+            var columns = model.GetProperty("model").GetProperty("tables")[0].GetProperty("columns").EnumerateArray()
+                .Select(c => c.GetProperty("name").GetString() + ":" + c.GetProperty("dataType").GetString() + ":" + c.GetProperty("sourceProviderType").GetString());
+            Assert.Equal(new[] { "Flag:boolean:Boolean", "At:dateTime:146", "Payload:string:141", "Price:decimal:Currency" }, columns);
+        }
+
+        [Fact]
+        public void CultureTranslationsKeepEveryEntryAndWarnOfUnknownNames()
+        {
+            var translations = RunRules().GetProperty("model").GetProperty("cultures")[0].GetProperty("translations").GetProperty("model");
+
+            Assert.Equal("Règles", translations.GetProperty("translatedCaption").GetString());
+            var tables = translations.GetProperty("tables");
+            Assert.Equal("Événements", tables[0].GetProperty("translatedCaption").GetString());
+            Assert.Equal("Absent", tables[0].GetProperty("columns")[0].GetProperty("translatedCaption").GetString());
+            Assert.Equal("Comptes", tables[0].GetProperty("measures")[0].GetProperty("translatedDisplayFolder").GetString());
+            Assert.Equal("Période", tables[1].GetProperty("columns")[0].GetProperty("translatedCaption").GetString());
+            var warning = Assert.Single(_context.ValidationReporter.Warnings);
+            Assert.Equal("Tabular column with the name 'Event.Event.Missing' does not exist.", warning.Message);
+        }
+
+        [Fact]
+        public void CalculationGroupsBecomeTablesWithPrecedenceAboveTheHighestAndADefaultColumn()
+        {
+            var tables = RunRules().GetProperty("model").GetProperty("tables").EnumerateArray().Skip(1).ToList();
+
+            Assert.Equal(new[] { 3, 4 }, tables.Select(t => t.GetProperty("calculationGroup").GetProperty("precedence").GetInt32()));
+            Assert.Equal("SELECTEDMEASURE()", tables[0].GetProperty("calculationGroup").GetProperty("calculationItems")[0].GetProperty("expression").GetString());
+            Assert.Equal(new[] { "Name", "Code" }, tables.Select(t => t.GetProperty("columns")[0].GetProperty("name").GetString()));
+            Assert.All(tables, t => Assert.Equal("calculationGroup", t.GetProperty("partitions")[0].GetProperty("source").GetProperty("type").GetString()));
         }
     }
 }
