@@ -88,6 +88,11 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
             return propertyName == "Annotations" ? Annotations : null;
         }
 
+        void IFrameworkItem.ForceNotifyPropertyChanged(string propertyName)
+        {
+            VulcanOnPropertyChanged(propertyName, null, GetPropertyValue(propertyName));
+        }
+
         public virtual void NotifyCollectionPropertyChanged(object sender, string propertyName, NotifyCollectionChangedEventArgs e)
         {
         }
