@@ -237,6 +237,18 @@ namespace Ixvatro.Tests.Tabular
             Assert.False(Directory.Exists(Path.Combine(_directory, "out")));
         }
 
+        [Theory]
+        [InlineData("Sql2016", 1200)]
+        [InlineData("V1470", 1470)]
+        [InlineData("V1600", 1600)]
+        public void DriverVersionGivesTheCompatibilityLevel(string version, int compatibilityLevel)
+        {
+            Run(Model, options => options.ParseVersionString(version));
+
+            var bim = File.ReadAllText(Path.Combine(_directory, "out", "SSAS", "SalesProject", "SalesModel.bim"));
+            Assert.Equal(compatibilityLevel, JsonDocument.Parse(bim).RootElement.GetProperty("compatibilityLevel").GetInt32());
+        }
+
         [Fact]
         public void SourceDataTypesMapToCamelCasedTabularTypesAndProviderTypes()
         {
