@@ -4,13 +4,13 @@ using System.Text;
 
 namespace Ixvatro.Flow.FlowFramework.Engine
 {
-    /// <summary>Writes a list of model items as a JSON array, each item through its GetJson.</summary>
+    /// <summary>Writes the items of a JSON array, each item as an object through its GetJson.</summary>
     public static class JsonEmitter
     {
         public static void ProcessJsonPropertyList<T>(this StringBuilder builder, bool includeLeadingComma, bool includeGuid, bool includeScopedName, bool camelCaseNames, bool includeObjectType, bool includeDefaultValues, bool includeNullValues, bool includeEmptyCollections, IEnumerable<T> items)
         {
-            builder.Append(includeLeadingComma ? ",[" : "[");
-            var first = true;
+            // The callers write the brackets around the list; items are the objects between them.
+            var first = !includeLeadingComma;
             foreach (var item in items)
             {
                 builder.Append(first ? "{" : ",{");
@@ -26,11 +26,9 @@ namespace Ixvatro.Flow.FlowFramework.Engine
                 {
                     plain?.Invoke(item, new object[] { builder, false }.Concat(flags).ToArray());
                 }
-                builder.Append("}");
+                builder.AppendLine("}");
                 first = false;
             }
-
-            builder.Append("]");
         }
     }
 }
