@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json;
 using System.Runtime.CompilerServices;
@@ -28,7 +29,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators
             AddSimple(parent.Properties, context, name, value, defaultValue, isRequired, overridePropertyType);
         }
 
-        internal static void AddSimple<T>(this TypeProperties parent, Context context, string name, T value, T defaultValue, bool isRequired) where T : struct, IConvertible
+        internal static void AddSimple<T>(this TypeProperties parent, Context context, string name, T value, T defaultValue, bool isRequired = false) where T : struct, IConvertible
         {
             AddSimple<T>(parent.Properties, context, name, value, defaultValue, isRequired);
         }
@@ -140,10 +141,48 @@ namespace Ixvatro.Biml.AdfEmitter.Translators
         }
 
         /// <summary>
+        /// The other forms the translators call: trailing arguments left out, and other names for
+        /// the three last slots above (the required flag, the node type, its property name). Any
+        /// of the flags makes the value required; the first type and name given are used.
+        /// </summary>
+        internal static void AddSimple(this TypeProperties parent, Context context, string name = null, string value = null, string defaultValue = null, bool isRequired = false, Type bimlType = null, string bimlPropertyName = null, bool required = false, bool notNull = false, bool isLiteral = false, bool isStringLiteral = false, bool hardCodedValue = false, bool forceSimpleValue = false, bool isExpression = false, Type propertyOf = null, Type customType = null, Type containingType = null, Type securityContextType = null, Type containingNodeType = null, string propertyName = null, string nameOfProperty = null, string containingProperty = null, string text = null)
+        {
+            ((IList<TypePropertyBase>)parent.Properties).AddSimple(context, name, value, defaultValue, isRequired, bimlType, bimlPropertyName, required, notNull, isLiteral, isStringLiteral, hardCodedValue, forceSimpleValue, isExpression, propertyOf, customType, containingType, securityContextType, containingNodeType, propertyName, nameOfProperty, containingProperty, text);
+        }
+
+        internal static void AddSimple(this IList<TypePropertyBase> parent, Context context, string name = null, string value = null, string defaultValue = null, bool isRequired = false, Type bimlType = null, string bimlPropertyName = null, bool required = false, bool notNull = false, bool isLiteral = false, bool isStringLiteral = false, bool hardCodedValue = false, bool forceSimpleValue = false, bool isExpression = false, Type propertyOf = null, Type customType = null, Type containingType = null, Type securityContextType = null, Type containingNodeType = null, string propertyName = null, string nameOfProperty = null, string containingProperty = null, string text = null)
+        {
+            var collection = (VulcanCollection<TypePropertyBase>)parent;
+            isRequired |= required || notNull || isLiteral || isStringLiteral || hardCodedValue || forceSimpleValue || isExpression;
+            bimlType = bimlType ?? propertyOf ?? customType ?? containingType ?? securityContextType ?? containingNodeType;
+            bimlPropertyName = bimlPropertyName ?? propertyName ?? nameOfProperty ?? containingProperty;
+            // A type without a property name is the override type itself, as in the six-argument form.
+            if (bimlPropertyName == null)
+            {
+                AddSimple(collection, context, name, value ?? text, defaultValue, isRequired, bimlType);
+            }
+            else
+            {
+                AddSimple(collection, context, name, value ?? text, defaultValue, isRequired, bimlType, bimlPropertyName);
+            }
+        }
+
+        // The same forms where the flag, named isLiteral or forceSimpleValue, is followed by positional arguments.
+        internal static void AddSimple(this ICollection<TypePropertyBase> parent, Context context, string name, string value, string defaultValue, bool isLiteral, Type bimlType = null, string propertyName = null)
+        {
+            ((IList<TypePropertyBase>)parent).AddSimple(context, name, value, defaultValue, isLiteral, bimlType, propertyName);
+        }
+
+        internal static void AddSimple(this IEnumerable<TypePropertyBase> parent, Context context, string name, string value, string defaultValue, bool forceSimpleValue, Type bimlType = null, string propertyName = null)
+        {
+            ((IList<TypePropertyBase>)parent).AddSimple(context, name, value, defaultValue, forceSimpleValue, bimlType, propertyName);
+        }
+
+        /// <summary>
         /// Value-type overload. An optional value is skipped only when it equals its default. Value
         /// holds the ToString form and RawData holds the typed value.
         /// </summary>
-        internal static void AddSimple<T>(this VulcanCollection<TypePropertyBase> parent, Context context, string name, T value, T defaultValue, bool isRequired) where T : struct, IConvertible
+        internal static void AddSimple<T>(this VulcanCollection<TypePropertyBase> parent, Context context, string name, T value, T defaultValue, bool isRequired = false) where T : struct, IConvertible
         {
             if (!isRequired)
             {
@@ -191,7 +230,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators
         /// Writes the value as a SecureString object. In template mode the same name and value are
         /// also registered as a template parameter, with the value as its default.
         /// </summary>
-        internal static void AddSecureString(this VulcanCollection<TypePropertyBase> parent, Context context, string name, string value, bool isRequired)
+        internal static void AddSecureString(this VulcanCollection<TypePropertyBase> parent, Context context, string name, string value, bool isRequired = false)
         {
             if (!isRequired)
             {
@@ -223,7 +262,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators
             AddArmTemplateParameter(context, parent.ParentItem as FlowForge.IFrameworkItem, name, value);
         }
 
-        internal static void AddSecureString(this TypeProperties parent, Context context, string name, string value, bool isRequired)
+        internal static void AddSecureString(this TypeProperties parent, Context context, string name, string value, bool isRequired = false)
         {
             AddSecureString(parent.Properties, context, name, value, isRequired);
         }
@@ -373,7 +412,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators
             }
         }
 
-        internal static string DataTypeEnumToString(string dataType)
+        internal static string DataTypeEnumToString(this string dataType)
         {
             switch(dataType)
             {
@@ -392,7 +431,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators
         /// the enum name is mapped, with Unspecified becoming an empty string and ByteArray
         /// becoming "Byte[]".
         /// </summary>
-        internal static string AdfCopyActivityMappingDataTypeEnumToString(string dataType, string rawDataType, string rawLength, string rawPrecision, string rawScale, out string length, out string precision, out string scale)
+        internal static string AdfCopyActivityMappingDataTypeEnumToString(this string dataType, string rawDataType, string rawLength, string rawPrecision, string rawScale, out string length, out string precision, out string scale)
         {
             if(!string.IsNullOrWhiteSpace(rawDataType))
             {
@@ -700,7 +739,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators
         /// <summary>
         /// A required secret must not be null, because its Name and Store are read without a check.
         /// </summary>
-        internal static void AddKeyVaultSecret(this TypeProperties parent, Context context, string name, AstAdfKeyVaultSecretNode secretNode, bool isRequired)
+        internal static void AddKeyVaultSecret(this TypeProperties parent, Context context, string name, AstAdfKeyVaultSecretNode secretNode, bool isRequired = false)
         {
             if (!isRequired)
             {
@@ -924,7 +963,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators
                 }
                 else
                 {
-                    Dataflow dataflow = parentItem.FirstThisOrParent<Dataflow>();
+                    Model.Dataflow dataflow = parentItem.FirstThisOrParent<Model.Dataflow>();
                     if (dataflow != null)
                     {
                         if (!dataflow.ArmTemplateDependencies.Contains(dependencyId))
