@@ -13,7 +13,6 @@ using Ixvatro.Utility.ComponentModel;
 using Ixvatro.Utility.Common;
 using Ixvatro.Utility.Exceptions;
 using Ixvatro.Utility.Logging;
-using XmlTextWriter = Ixvatro.Utility.Xml.XmlTextWriter;
 using UnencodedXml = Ixvatro.Utility.Xml.UnencodedXml;
 using System.ComponentModel.Design;
 

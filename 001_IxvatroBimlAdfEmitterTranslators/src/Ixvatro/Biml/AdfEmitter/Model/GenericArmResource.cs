@@ -1216,9 +1216,9 @@ namespace Ixvatro.Biml.AdfEmitter.Model
         /// Gathers references from the base and from every non-null child, in the same order as
         /// DefinedAstNodes.
         /// </summary>
-        public override IEnumerable<Tuple<IFrameworkItem, string, IReferenceableItem>> GetAllItemsReferencedByDefinedSuccessors()
+        public override IEnumerable<Ixvatro.Utility.Tuples.Tuple<IFrameworkItem, string, IReferenceableItem>> GetAllItemsReferencedByDefinedSuccessors()
         {
-            var retVal = new List<Tuple<IFrameworkItem, string, IReferenceableItem>>();
+            var retVal = new List<Ixvatro.Utility.Tuples.Tuple<IFrameworkItem, string, IReferenceableItem>>();
 
             retVal.AddRange(base.GetAllItemsReferencedByDefinedSuccessors());
             if(this.Properties != null)

@@ -25,7 +25,6 @@ using Ixvatro.Utility.Online;
 using Ixvatro.Utility.ProgressivePackages.Serialization;
 using Ixvatro.Utility.Reflection;
 using Ixvatro.Utility.Xml;
-using TextWriter = Ixvatro.Utility.IO.TextWriter;
 using System.Diagnostics.CodeAnalysis;
 
 namespace Ixvatro.Biml.AdfEmitter.Model

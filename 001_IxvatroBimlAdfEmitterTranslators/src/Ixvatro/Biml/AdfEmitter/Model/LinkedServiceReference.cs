@@ -497,9 +497,9 @@ namespace Ixvatro.Biml.AdfEmitter.Model
             }
         }
 
-        public override IEnumerable<Tuple<IFrameworkItem, string, IReferenceableItem>> GetAllItemsReferencedByDefinedSuccessors()
+        public override IEnumerable<Ixvatro.Utility.Tuples.Tuple<IFrameworkItem, string, IReferenceableItem>> GetAllItemsReferencedByDefinedSuccessors()
         {
-            List<Tuple<IFrameworkItem, string, IReferenceableItem>> itemsReferenced = new List<Tuple<IFrameworkItem, string, IReferenceableItem>>();
+            List<Ixvatro.Utility.Tuples.Tuple<IFrameworkItem, string, IReferenceableItem>> itemsReferenced = new List<Ixvatro.Utility.Tuples.Tuple<IFrameworkItem, string, IReferenceableItem>>();
             itemsReferenced.AddRange(base.GetAllItemsReferencedByDefinedSuccessors());
             if ((this.Parameters != null))
             {

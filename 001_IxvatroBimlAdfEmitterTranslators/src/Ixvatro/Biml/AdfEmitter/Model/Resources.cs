@@ -334,9 +334,9 @@ public class IntegrationRuntime
     #region Referenceable Items
 
     /// <inheritdoc />
-    public override System.Collections.Generic.IEnumerable<Tuple<IFrameworkItem, string, IReferenceableItem>> GetAllItemsReferencedByDefinedSuccessors()
+    public override System.Collections.Generic.IEnumerable<Ixvatro.Utility.Tuples.Tuple<IFrameworkItem, string, IReferenceableItem>> GetAllItemsReferencedByDefinedSuccessors()
     {
-        System.Collections.Generic.List<Tuple<IFrameworkItem, string, IReferenceableItem>> itemList = new System.Collections.Generic.List<Tuple<IFrameworkItem, string, IReferenceableItem>>();
+        System.Collections.Generic.List<Ixvatro.Utility.Tuples.Tuple<IFrameworkItem, string, IReferenceableItem>> itemList = new System.Collections.Generic.List<Ixvatro.Utility.Tuples.Tuple<IFrameworkItem, string, IReferenceableItem>>();
         itemList.AddRange(base.GetAllItemsReferencedByDefinedSuccessors());
         // References found inside the definition are appended after the base ones.
         if (this.Properties != null) itemList.AddRange(this.Properties.GetAllItemsReferencedByDefinedSuccessors());
@@ -729,9 +729,9 @@ public class LinkedService
     #region Referenceable Items
 
     /// <inheritdoc />
-    public override System.Collections.Generic.IEnumerable<Tuple<IFrameworkItem, string, IReferenceableItem>> GetAllItemsReferencedByDefinedSuccessors()
+    public override System.Collections.Generic.IEnumerable<Ixvatro.Utility.Tuples.Tuple<IFrameworkItem, string, IReferenceableItem>> GetAllItemsReferencedByDefinedSuccessors()
     {
-        System.Collections.Generic.List<Tuple<IFrameworkItem, string, IReferenceableItem>> itemList = new System.Collections.Generic.List<Tuple<IFrameworkItem, string, IReferenceableItem>>();
+        System.Collections.Generic.List<Ixvatro.Utility.Tuples.Tuple<IFrameworkItem, string, IReferenceableItem>> itemList = new System.Collections.Generic.List<Ixvatro.Utility.Tuples.Tuple<IFrameworkItem, string, IReferenceableItem>>();
         itemList.AddRange(base.GetAllItemsReferencedByDefinedSuccessors());
         if (this.Properties != null) itemList.AddRange(this.Properties.GetAllItemsReferencedByDefinedSuccessors());
         return itemList;

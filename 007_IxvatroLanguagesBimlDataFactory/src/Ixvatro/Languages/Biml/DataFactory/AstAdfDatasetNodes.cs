@@ -356,8 +356,9 @@ namespace Ixvatro.Languages.Biml.DataFactory
     {
         public AstAdfGoogleBigQueryDatasetNode(IFrameworkItem parentItem) : base(parentItem) { }
 
-        [AstXNameBinding("DatasetName")] public AstAdfDatasetBaseNode Dataset { get; set; }
+        [AstXNameBinding] public string Dataset { get; set; }
         [AstXNameBinding] public string Table { get; set; }
+        public static string DatasetDefaultValue => null;
         public static string TableDefaultValue => null;
     }
 

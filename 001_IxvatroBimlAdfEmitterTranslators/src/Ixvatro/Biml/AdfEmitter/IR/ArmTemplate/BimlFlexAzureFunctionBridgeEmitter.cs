@@ -6,7 +6,6 @@ namespace Ixvatro.Biml.AdfEmitter.IR.ArmTemplate
     using System.Linq;
     using System.Text;
     using Translators;
-    using ZModel;
 
     /// <summary>
     /// Emitter class for ARM template content for BimlFlex Azure Function Bridge resources
