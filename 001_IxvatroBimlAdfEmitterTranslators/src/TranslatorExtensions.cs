@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text.Json;
 using System.Runtime.CompilerServices;
 using FlowForge = Ixvatro.Flow.FlowFramework.Model;
+using Ixvatro.Flow.FlowFramework.Model;
 using Ixvatro.Biml.AdfEmitter.Model;
 using Ixvatro.Biml.AdfEmitter.IR;
 using Ixvatro.Utility.Collections;
@@ -198,6 +199,12 @@ namespace Ixvatro.Biml.AdfEmitter.Translators
             prop.RawData = value;
 
             parent.Add(prop);
+        }
+
+        /// <summary>A value-type value given without a default is always written.</summary>
+        internal static void AddSimple<T>(this VulcanCollection<TypePropertyBase> parent, Context context, string name, T value) where T : struct, IConvertible
+        {
+            AddSimple<T>(parent, context, name, value, value, true);
         }
 
         private static bool HasExpression(string value)
@@ -795,7 +802,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators
                 {
                     AddSimple(authenticationProperty.Properties, context, @"type", @"ClientCertificate", null, true, typeof(string));
                     AddSimple(authenticationProperty.Properties, context, @"pfx", authenticationNode.Pfx, null, true, typeof(AstAdfWebActivityAuthenticationNode), nameof(AstAdfWebActivityAuthenticationNode.Pfx));
-                    AddSimple(authenticationProperty.Properties, context, @"password", authenticationNode.Password, null, true, typeof(AstAdfDatasetBaseNode), nameof(AstAdfDatasetBaseNode.Password));
+                    AddSimple(authenticationProperty.Properties, context, @"password", authenticationNode.Password, null, true, typeof(AstAdfWebActivityAuthenticationNode), nameof(AstAdfWebActivityAuthenticationNode.Password));
                 }
 
                 parent.Properties.Add(authenticationProperty);

@@ -17,7 +17,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.LinkedServices {
                 // The log event is started inside the try so the finally block closes it on every
                 // exit path, including a throw from a later step.
                 logEvent = LoggingManager.TryDefaultLogStart(false, "Emit ADF LinkedService", $"{nameof(AstAdfApacheLinkedServiceBaseNode)}", linkedServiceNode.ScopedName);
-                LinkedService linkedService = AuthenticatedLinkedServiceBaseTranslator.GetLinkedService(context: context, linkedServiceNode: linkedServiceNode, usernameProperty: "username", passwordProperty: "password");
+                LinkedService linkedService = AuthenticatedLinkedServiceBaseTranslator.GetLinkedService(context: context, linkedServiceNode: linkedServiceNode, usernamePropertyName: "username", passwordPropertyName: "password");
 
                 // The boolean argument marks the field as required; host and authenticationType
                 // are required here, while port and the SSL settings are optional.

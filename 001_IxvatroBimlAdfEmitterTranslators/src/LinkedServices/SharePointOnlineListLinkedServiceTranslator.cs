@@ -21,7 +21,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.LinkedServices
 				// The model's Url property is written as "siteUrl", with true in the flag
 				// position.
 				baseLinkedService.Properties.TypeProperties.AddSimple(context, @"siteUrl", linkedServiceNode.Url, AstAdfSharePointOnlineListLinkedServiceNode.UrlDefaultValue, true, linkedServiceNode?.GetType()
-						, nameof(AstAdfSharePointOnlineListLinkedService.Url));
+						, nameof(AstAdfSharePointOnlineListLinkedServiceNode.Url));
 				return baseLinkedService;
 			}
 			finally

@@ -43,12 +43,17 @@ namespace Ixvatro.Flow.FlowFramework.Validation
                 builder.Append(": ");
             }
 
-            if (Severity != Severity.Info)
+            if (includeDetail && Severity != Severity.Info)
             {
                 builder.Append(SeverityName(Severity)).Append(": ");
             }
 
             builder.Append(Message);
+            if (includeDetail && Exception != null && (Message == null || !Message.Contains(Exception.Message)))
+            {
+                builder.Append(" (").Append(Exception.Message).Append(")");
+            }
+
             if (includeDetail && !string.IsNullOrEmpty(Recommendation))
             {
                 builder.Append(" ").Append(Recommendation);

@@ -6,7 +6,7 @@ namespace Ixvatro.Languages.Biml
 {
     public partial class AstRootNode
     {
-        /// <summary>&lt;DataFactories&gt;&lt;DataFactory Name="..."&gt;...&lt;/DataFactory&gt;&lt;/DataFactories&gt;, emitted by the ADF emitter.</summary>
-        [AstXNameBinding("DataFactory")] public VulcanCollection<AstAdfDataFactoryNode> DataFactories { get; private set; }
+        [AstXNameBinding("DataFactory")]
+        public VulcanCollection<AstAdfDataFactoryNode> DataFactories { get; private set; }
     }
 }

@@ -1,73 +1,42 @@
-// The Data Factory enums the translators name; node properties keep their values as text.
 namespace Ixvatro.Languages.Biml.DataFactory
 {
-    public enum AdfAzureBlobStorageAuthenticationMethod
+    public enum AdfDataflowSinkTableAction
     {
-        ConnectionString,
-        ManagedSystemAssignedIdentity,
-        SASUri,
-        ServicePrincipal,
+        None,
+        Recreate,
+        Truncate,
     }
 
-    public enum AdfAzureDataLakeStoreGen2AuthenticationMethod
+    public enum AdfDataflowSourceIsolationLevel
     {
-        ServicePrincipal,
-        SharedKey,
+        ReadUncommitted,
+        None,
+        ReadCommitted,
+        RepeatableRead,
+        Serializable,
     }
 
-    public enum AdfAzureDatabricksAuthenticationType
+    public enum AdfDataflowWindowSortDirection
     {
-        AccessToken,
-        ManagedSystemAssignedIdentity,
+        Ascending,
+        Descending,
     }
 
-    public enum AdfCopyActivityMappingDataType
+    public enum AdfExecutionPriorityOrder
     {
-        ByteArray,
-        Char,
-        String,
-        Unspecified,
+        OldestFirst,
+        NewestFirst,
     }
 
-    public enum AdfMySqlLinkedServiceSslMode
+    public enum AdfLogSettingsLogLevel
     {
-        Disabled,
-        Preferred,
-        Required,
-        VerifyCa,
-        VerifyIdentity,
+        Info,
+        Warning,
     }
 
-    public enum AdfOAuth2AuthenticationType
+    public enum AdfReadBehavior
     {
-        UserAuthentication,
-    }
-
-    public enum AdfPostgreSqlLinkedServiceSslMode
-    {
-        Disable,
-        Allow,
-        Prefer,
-        Require,
-        VerifyCa,
-        VerifyFull,
-    }
-
-    public enum AdfS3AuthenticationType
-    {
-        TemporarySecurityCredentials,
-    }
-
-    public enum AdfScriptParameterDirection
-    {
-        Input,
-        InputOutput,
-        Output,
-    }
-
-    public enum AdfWebActivityAuthenticationType
-    {
-        Basic,
-        ClientCertificate,
+        Query,
+        QueryAll,
     }
 }

@@ -95,7 +95,7 @@ namespace Ixvatro.Languages.Biml.DataFactory
         [AstXNameBinding("LinkedServiceName")] public AstAdfLinkedServiceBaseNode LinkedService { get; set; }
     }
 
-    public partial class AstAdfNameValueNode : AstNode
+    public partial class AstAdfNameValueNode : AstNamedNode
     {
         public AstAdfNameValueNode(IFrameworkItem parentItem) : base(parentItem) { }
 
@@ -110,6 +110,7 @@ namespace Ixvatro.Languages.Biml.DataFactory
         [AstXNameBinding] public string LogicalId { get; set; }
         public string ArmTemplateName => "[concat(parameters('factoryName'), '/" + Name.TrimEnd() + "')]";
         public string ArmTemplateId => "[concat(variables('factoryId'), '/pipelines/" + Name.TrimEnd() + "')]";
+        public static string LogicalIdDefaultValue => null;
     }
 
     public partial class AstAdfRbacAuthorizationLinkedInfoNode : AstNode

@@ -188,6 +188,7 @@ namespace Ixvatro.Languages.Biml.DataFactory
     {
         public AstAdfDatasetParameterNode(IFrameworkItem parentItem) : base(parentItem) { }
 
+        [AstXNameBinding] public string DataType { get; set; }
         [AstXNameBinding] public string Value { get; set; }
     }
 
@@ -198,9 +199,15 @@ namespace Ixvatro.Languages.Biml.DataFactory
         [AstXNameBinding] public string Value { get; set; }
     }
 
-    public partial class AstAdfDatasetSchemaElementNode : AstNode
+    public partial class AstAdfDatasetSchemaElementNode : AstNamedNode
     {
         public AstAdfDatasetSchemaElementNode(IFrameworkItem parentItem) : base(parentItem) { }
+
+        [AstXNameBinding] public string DataType { get; set; }
+        [AstXNameBinding] public string RawDataType { get; set; }
+        [AstXNameBinding] public string RawLength { get; set; }
+        [AstXNameBinding] public string RawPrecision { get; set; }
+        [AstXNameBinding] public string RawScale { get; set; }
     }
 
     public partial class AstAdfDatasetStructureColumnNode : AstNamedNode
@@ -208,7 +215,7 @@ namespace Ixvatro.Languages.Biml.DataFactory
         public AstAdfDatasetStructureColumnNode(IFrameworkItem parentItem) : base(parentItem) { }
 
         [AstXNameBinding] public string DataType { get; set; }
-        [AstXNameBinding] public AstAdfFormatBaseNode Format { get; set; }
+        [AstXNameBinding] public string Format { get; set; }
     }
 
     public partial class AstAdfDb2DatasetNode : AstAdfSchemaDatasetBaseNode

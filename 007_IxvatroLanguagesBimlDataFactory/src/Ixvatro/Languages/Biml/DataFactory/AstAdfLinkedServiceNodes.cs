@@ -751,7 +751,7 @@ namespace Ixvatro.Languages.Biml.DataFactory
         public static string ZookeeperNodeSizeDefaultValue => null;
     }
 
-    public partial class AstAdfHdInsightScriptActionNode : AstNode
+    public partial class AstAdfHdInsightScriptActionNode : AstNamedNode
     {
         public AstAdfHdInsightScriptActionNode(IFrameworkItem parentItem) : base(parentItem) { }
 
@@ -1418,7 +1418,6 @@ namespace Ixvatro.Languages.Biml.DataFactory
     {
         public AstAdfSqlServerLinkedServiceNode(IFrameworkItem parentItem) : base(parentItem) { }
 
-        [AstXNameBinding] public string ConnectionStringHasKeys { get; set; }
         [AstXNameBinding] public string Password { get; set; }
         [AstXNameBinding] public string Username { get; set; } = UsernameDefaultValue;
         public static string UsernameDefaultValue => "false";

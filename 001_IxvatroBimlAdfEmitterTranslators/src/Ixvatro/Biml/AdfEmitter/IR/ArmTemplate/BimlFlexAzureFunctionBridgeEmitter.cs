@@ -113,7 +113,7 @@ namespace Ixvatro.Biml.AdfEmitter.IR.ArmTemplate
 
         private static GenericArmResource GetAzureFunctionBridge_AppInsightsObj(Context context, string azureBridgeFunctionName, string uniqueString)
         {
-            var genericResource = new GenericArmResource();
+            var genericResource = new GenericArmResource(null);
 
             genericResource.ObjectTag["apiVersion"] = "2015-05-01";
 
@@ -159,7 +159,7 @@ namespace Ixvatro.Biml.AdfEmitter.IR.ArmTemplate
 
         private static GenericArmResource GetAzureFunctionBridge_WebFarmObj(Context context, string azureBridgeFunctionName, string uniqueString)
         {
-            var genericResource = new GenericArmResource();
+            var genericResource = new GenericArmResource(null);
 
             genericResource.ObjectTag["apiVersion"] = "2016-09-01";
 
@@ -204,7 +204,7 @@ namespace Ixvatro.Biml.AdfEmitter.IR.ArmTemplate
         }
         private static GenericArmResource GetAzureFunctionBridge_StorageAccountObj(Context context, string azureBridgeFunctionName, string uniqueString)
         {
-            var genericResource = new GenericArmResource();
+            var genericResource = new GenericArmResource(null);
 
             genericResource.ObjectTag["apiVersion"] = "2019-04-01";
 
@@ -235,7 +235,7 @@ namespace Ixvatro.Biml.AdfEmitter.IR.ArmTemplate
         }
         private static GenericArmResource GetAzureFunctionBridge_AppObj(Context context, string azureBridgeFunctionName, string uniqueString)
         {
-            var genericResource = new GenericArmResource();
+            var genericResource = new GenericArmResource(null);
 
             genericResource.ObjectTag["apiVersion"] = "2016-08-01";
 
@@ -332,7 +332,7 @@ namespace Ixvatro.Biml.AdfEmitter.IR.ArmTemplate
         }
         private static GenericArmResource GetAzureFunctionBridge_KeyObj(Context context, string azureBridgeFunctionName, string azureBridgeFunctionKey, string uniqueString)
         {
-            var genericResource = new GenericArmResource();
+            var genericResource = new GenericArmResource(null);
 
             genericResource.ObjectTag["apiVersion"] = "2018-11-01";
 
