@@ -1,0 +1,158 @@
+using System;
+using System.IO;
+using System.Linq;
+using Ixvatro.Biml;
+using Ixvatro.Flow.FlowFramework.Engine.IR;
+using Ixvatro.Flow.FlowFramework.Engine.Kernel;
+using Ixvatro.Flow.FlowFramework.Files;
+using Ixvatro.Flow.FlowFramework.Validation;
+using Ixvatro.Languages.Biml;
+using Ixvatro.Languages.Biml.Platform;
+using Ixvatro.Languages.Biml.Validation.PhaseWorkflows;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace Ixvatro.Tests.Adf
+{
+    /// <summary>The ADF emitter run as BimlRunner.RunBiml runs it behind the licence check: the default workflow on a Biml file.</summary>
+    public class AdfEmitterTests : IDisposable
+    {
+        private const string Factory = @"<Biml xmlns=""http://schemas.ixvatro.com/biml.xsd"">
+  <DataFactories>
+    <DataFactory Name=""Sales"">
+      <GlobalParameters><GlobalParameter Name=""env"" DataType=""String"" Value=""&quot;prod&quot;"" /></GlobalParameters>
+      <IntegrationRuntimes>
+        <AdfSelfHostedIntegrationRuntime Name=""OnPremIr"" Description=""office network"" />
+        <AdfLinkedSelfHostedIntegrationRuntime Name=""SharedIr"">
+          <LinkedInfo ResourceId=""/subscriptions/s/resourceGroups/g/providers/Microsoft.DataFactory/factories/hub/integrationruntimes/ir"" />
+        </AdfLinkedSelfHostedIntegrationRuntime>
+      </IntegrationRuntimes>
+      <LinkedServices>
+        <AdfAzureKeyVaultLinkedService Name=""Vault"" Url=""https://vault.example/"" />
+        <AdfAzureSqlDatabaseLinkedService Name=""Warehouse"" ConnectionString=""Server=db.example;Database=dw"" AzureCloudType=""AzurePublic"" ServicePrincipalId=""app"" ServicePrincipalKey=""sp-secret"">
+          <ConnectVia><IntegrationRuntimeReference IntegrationRuntimeName=""OnPremIr"" /></ConnectVia>
+          <PasswordKVS Name=""dw-password"" StoreName=""Vault"" />
+        </AdfAzureSqlDatabaseLinkedService>
+        <AdfAzureBlobStorageLinkedService Name=""Lake"" ConnectionString=""@{linkedService().cs}"">
+          <ConnectVia><ExternalIntegrationRuntime IntegrationRuntime=""AutoResolveIntegrationRuntime"" /></ConnectVia>
+        </AdfAzureBlobStorageLinkedService>
+      </LinkedServices>
+      <Datasets>
+        <AdfAzureSqlDatabaseDataset Name=""Orders"" LinkedServiceName=""Warehouse"" Schema=""dbo"" Table=""Orders"" />
+        <AdfAzureBlobDataset Name=""OrdersCsv"" LinkedServiceName=""Lake"" Container=""raw"" FolderPath=""[archive]"" File=""orders.csv"">
+          <DelimitedTextFormat ColumnDelimiter="","" FirstRowAsHeader=""true"" />
+        </AdfAzureBlobDataset>
+      </Datasets>
+    </DataFactory>
+  </DataFactories>
+</Biml>";
+
+        private readonly string _directory = Directory.CreateTempSubdirectory("adf").FullName;
+        private readonly RunnableContext _context = new RunnableContext(new ValidationReporter());
+
+        public void Dispose()
+        {
+            Directory.Delete(_directory, true);
+        }
+
+        private string Run(string biml, AdfBuildMode buildMode)
+        {
+            var source = Path.Combine(_directory, "factory.biml");
+            File.WriteAllText(source, biml);
+            var irXml = new XmlIR(_context, null);
+            irXml.AddXml(source, XmlIRDocumentType.ModelFile, false);
+            irXml.CompilerSettings["AdfVersion"] = AdfVersion.AdfNative;
+            irXml.CompilerSettings["AdfBuildMode"] = buildMode;
+            irXml.CompilerSettings["AdfTargetPath"] = Path.Combine(_directory, "out");
+            var loader = new PhaseWorkflowLoader(typeof(BimlResourcesRoot).Assembly, "Ixvatro.Biml.BimlPhaseWorkflows.xml", null, _context);
+            loader.PhaseWorkflowsByName[loader.DefaultWorkflowName].ExecutePhaseWorkflowGraph(irXml);
+            return Path.Combine(_directory, "out", "Sales");
+        }
+
+        private static JObject Read(string path)
+        {
+            return JObject.Parse(File.ReadAllText(path));
+        }
+
+        [Fact]
+        public void FactoryBecomesJsonFilesAndAnArmTemplate()
+        {
+            var output = Run(Factory, AdfBuildMode.MultipleJsonFiles | AdfBuildMode.ArmTemplate);
+
+            Assert.Empty(_context.ValidationReporter.Errors);
+            Assert.Equal("\"prod\"", Read(Path.Combine(output, "factory", "Sales.json"))["properties"]["globalParameters"]["env"]["value"].ToString(Newtonsoft.Json.Formatting.None));
+            Assert.Equal("SelfHosted", Read(Path.Combine(output, "integrationRuntime", "OnPremIr.json"))["properties"]["type"]);
+            Assert.Equal("Rbac", Read(Path.Combine(output, "integrationRuntime", "SharedIr.json"))["properties"]["typeProperties"]["linkedInfo"]["authorizationType"]);
+            Assert.Equal("https://vault.example/", Read(Path.Combine(output, "linkedService", "Vault.json"))["properties"]["typeProperties"]["baseUrl"]);
+            var warehouse = Read(Path.Combine(output, "linkedService", "Warehouse.json"))["properties"];
+            Assert.Equal("AzureSqlDatabase", warehouse["type"]);
+            Assert.Equal("OnPremIr", warehouse["connectVia"]["referenceName"]);
+            Assert.Equal("dw-password", warehouse["typeProperties"]["password"]["secretName"]);
+            Assert.Equal("Vault", warehouse["typeProperties"]["password"]["store"]["referenceName"]);
+            var lake = Read(Path.Combine(output, "linkedService", "Lake.json"))["properties"];
+            Assert.Equal("AzureBlobStorage", lake["type"]);
+            Assert.Equal("AutoResolveIntegrationRuntime", lake["connectVia"]["referenceName"]);
+            var orders = Read(Path.Combine(output, "dataset", "Orders.json"))["properties"];
+            Assert.Equal("AzureSqlTable", orders["type"]);
+            Assert.Equal("Warehouse", orders["linkedServiceName"]["referenceName"]);
+            Assert.Equal("Orders", orders["typeProperties"]["table"]);
+            var csv = Read(Path.Combine(output, "dataset", "OrdersCsv.json"))["properties"];
+            Assert.Equal("DelimitedText", csv["type"]);
+            Assert.Equal("AzureBlobStorageLocation", csv["typeProperties"]["location"]["type"]);
+            Assert.Equal("raw", csv["typeProperties"]["location"]["container"]);
+
+            var template = Read(Path.Combine(output, "ArmTemplate", "arm_template.json"));
+            var resources = template["resources"].ToDictionary(r => (string)r["name"]);
+            Assert.Equal(8, resources.Count);
+            Assert.Equal("Microsoft.DataFactory/factories/datasets", resources["[concat(parameters('factoryName'), '/Orders')]"]["type"]);
+            var parameters = Read(Path.Combine(output, "ArmTemplate", "arm_template_parameters.json"))["parameters"];
+            Assert.Equal("Server=db.example;Database=dw", parameters["Warehouse_connectionString"]["value"]);
+            Assert.Equal("https://vault.example/", parameters["Vault_settings"]["value"]["url"]);
+        }
+
+        [Fact]
+        public void DatasetNamingAMissingLinkedServiceIsReported()
+        {
+            var output = Run(Factory.Replace("LinkedServiceName=\"Lake\"", "LinkedServiceName=\"Nowhere\""), AdfBuildMode.MultipleJsonFiles);
+
+            var error = Assert.Single(_context.ValidationReporter.Errors);
+            Assert.Equal(ValidationCode.UnresolvedReference, error.ValidationCode);
+            Assert.Contains("'Nowhere'", error.Message);
+            Assert.False(Directory.Exists(output));
+        }
+
+        /// <summary>Defaults left out, typed values, expressions, secure strings, ARM parameters, escapes and dependencies.</summary>
+        [Fact]
+        public void TypePropertiesFollowTheirRules()
+        {
+            var output = Run(Factory, AdfBuildMode.MultipleJsonFiles | AdfBuildMode.ArmTemplate);
+
+            var warehouse = (JObject)Read(Path.Combine(output, "linkedService", "Warehouse.json"))["properties"]["typeProperties"];
+            Assert.Null(warehouse["azureCloudType"]);
+            Assert.Equal(new JObject { ["type"] = "SecureString", ["value"] = "sp-secret" }, warehouse["servicePrincipalKey"]);
+            Assert.Equal(new JObject { ["type"] = "Expression", ["value"] = "@{linkedService().cs}" }, Read(Path.Combine(output, "linkedService", "Lake.json"))["properties"]["typeProperties"]["connectionString"]);
+            var csv = (JObject)Read(Path.Combine(output, "dataset", "OrdersCsv.json"))["properties"]["typeProperties"];
+            Assert.Null(csv["columnDelimiter"]);
+            Assert.Equal(JTokenType.Boolean, csv["firstRowAsHeader"].Type);
+            Assert.Equal("[archive]", csv["location"]["folderPath"]);
+
+            var template = Read(Path.Combine(output, "ArmTemplate", "arm_template.json"));
+            Assert.Equal("secureString", template["parameters"]["Warehouse_servicePrincipalKey"]["type"]);
+            var resources = template["resources"].ToDictionary(r => (string)r["name"]);
+            Assert.Equal("[[archive]", resources["[concat(parameters('factoryName'), '/OrdersCsv')]"]["properties"]["typeProperties"]["location"]["folderPath"]);
+            Assert.Equal("[parameters('Warehouse_connectionString')]", resources["[concat(parameters('factoryName'), '/Warehouse')]"]["properties"]["typeProperties"]["connectionString"]);
+            Assert.Equal(new[] { "[concat(variables('factoryId'), '/integrationRuntimes/OnPremIr')]", "[resourceId('Microsoft.DataFactory/factories/linkedServices', parameters('factoryName'), 'Vault')]", "[resourceId('Microsoft.DataFactory/factories', parameters('factoryName'))]" },
+                resources["[concat(parameters('factoryName'), '/Warehouse')]"]["dependsOn"].Select(d => (string)d));
+            Assert.Equal("[concat(variables('factoryId'), '/linkedServices/Warehouse')]", resources["[concat(parameters('factoryName'), '/Orders')]"]["dependsOn"][0]);
+            Assert.Equal("sp-secret", Read(Path.Combine(output, "ArmTemplate", "arm_template_parameters.json"))["parameters"]["Warehouse_servicePrincipalKey"]["value"]);
+        }
+
+        [Fact]
+        public void NormalizeJsonIndentsKeepsTheLastOfARepeatedNameAndReportsBadJson()
+        {
+            Assert.Equal("{\n  \"a\": 2\n}".Replace("\n", Environment.NewLine), Ixvatro.Biml.AdfEmitter.IR.DataFactoryManager.NormalizeJson("{ \"a\": 1, \"a\": 2, }"));
+            Assert.StartsWith("error: ", Ixvatro.Biml.AdfEmitter.IR.DataFactoryManager.NormalizeJson("{ \"a\": "));
+            Assert.EndsWith("Json:\n{ \"a\": ", Ixvatro.Biml.AdfEmitter.IR.DataFactoryManager.NormalizeJson("{ \"a\": "));
+        }
+    }
+}
