@@ -41,9 +41,9 @@ namespace Ixvatro.Languages.Biml.DataFactory
         public AstAdfFileNamePrefixFormatSinkBaseNode(IFrameworkItem parentItem) : base(parentItem) { }
 
         [AstXNameBinding] public string FileNamePrefix { get; set; }
-        [AstXNameBinding] public string MaxRowsPerFile { get; set; } = MaxRowsPerFileDefaultValue;
+        [AstXNameBinding] public string MaxRowsPerFile { get; set; }
         public static string FileNamePrefixDefaultValue => null;
-        public static string MaxRowsPerFileDefaultValue => "0";
+        public static string MaxRowsPerFileDefaultValue => null;
     }
 
     public abstract partial class AstAdfFormatSinkBaseNode : AstNode

@@ -236,7 +236,7 @@ namespace Ixvatro.Languages.Biml.DataFactory
         [AstXNameBinding] public string NullValue { get; set; }
         [AstXNameBinding] public string QuoteChar { get; set; } = QuoteCharDefaultValue;
         [AstXNameBinding] public string RowDelimiter { get; set; }
-        [AstXNameBinding] public string SkipLineCount { get; set; } = SkipLineCountDefaultValue;
+        [AstXNameBinding] public string SkipLineCount { get; set; }
         [AstXNameBinding] public string TreatEmptyAsNull { get; set; } = TreatEmptyAsNullDefaultValue;
         public static string ColumnDelimiterDefaultValue => ",";
         public static string CompressionCodecDefaultValue => null;
@@ -247,7 +247,7 @@ namespace Ixvatro.Languages.Biml.DataFactory
         public static string NullValueDefaultValue => null;
         public static string QuoteCharDefaultValue => "\"";
         public static string RowDelimiterDefaultValue => null;
-        public static string SkipLineCountDefaultValue => "0";
+        public static string SkipLineCountDefaultValue => null;
         public static string TreatEmptyAsNullDefaultValue => "true";
     }
 
@@ -580,11 +580,11 @@ namespace Ixvatro.Languages.Biml.DataFactory
         [AstXNameBinding("Header")] public VulcanCollection<AstAdfNameValueNode> AdditionalHeaders { get; private set; }
         [AstXNameBinding("Rule")] public VulcanCollection<AstAdfNameValueNode> PaginationRules { get; private set; }
         [AstXNameBinding] public string RelativeUrl { get; set; }
-        [AstXNameBinding] public string RequestBody { get; set; } = RequestBodyDefaultValue;
-        [AstXNameBinding] public string RequestMethod { get; set; } = RequestMethodDefaultValue;
+        [AstXNameBinding] public string RequestBody { get; set; }
+        [AstXNameBinding] public string RequestMethod { get; set; }
         public static string RelativeUrlDefaultValue => null;
-        public static string RequestBodyDefaultValue => "false";
-        public static string RequestMethodDefaultValue => "false";
+        public static string RequestBodyDefaultValue => null;
+        public static string RequestMethodDefaultValue => null;
     }
 
     public abstract partial class AstAdfSalesforceDatasetBaseNode : AstAdfDatasetBaseNode

@@ -46,8 +46,8 @@ namespace Ixvatro.Languages.Biml.DataFactory
     {
         public AstAdfAmazonRedshiftLinkedServiceNode(IFrameworkItem parentItem) : base(parentItem) { }
 
-        [AstXNameBinding] public string Port { get; set; } = PortDefaultValue;
-        public static string PortDefaultValue => "0";
+        [AstXNameBinding] public string Port { get; set; }
+        public static string PortDefaultValue => null;
     }
 
     public partial class AstAdfAmazonS3CompatibleLinkedServiceNode : AstAdfCloudStorageLinkedServiceBaseNode
@@ -77,14 +77,14 @@ namespace Ixvatro.Languages.Biml.DataFactory
         [AstXNameBinding] public string AuthenticationType { get; set; }
         [AstXNameBinding] public string EnableSsl { get; set; } = EnableSslDefaultValue;
         [AstXNameBinding] public string Host { get; set; }
-        [AstXNameBinding] public string Port { get; set; } = PortDefaultValue;
+        [AstXNameBinding] public string Port { get; set; }
         [AstXNameBinding] public string TrustedCertPath { get; set; }
         public static string AllowHostNameCNMistmatchDefaultValue => "false";
         public static string AllowSelfSignedServerCertDefaultValue => "false";
         public static string AuthenticationTypeDefaultValue => null;
         public static string EnableSslDefaultValue => "false";
         public static string HostDefaultValue => null;
-        public static string PortDefaultValue => "0";
+        public static string PortDefaultValue => null;
         public static string TrustedCertPathDefaultValue => null;
     }
 
@@ -102,8 +102,8 @@ namespace Ixvatro.Languages.Biml.DataFactory
 
         [AstXNameBinding] public string Password { get; set; }
         [AstXNameBinding] public AstAdfKeyVaultSecretNode PasswordKVS { get; set; }
-        [AstXNameBinding] public string Username { get; set; } = UsernameDefaultValue;
-        public static string UsernameDefaultValue => "false";
+        [AstXNameBinding] public string Username { get; set; }
+        public static string UsernameDefaultValue => null;
     }
 
     public partial class AstAdfAzureBatchLinkedServiceNode : AstAdfLinkedServiceBaseNode
@@ -295,12 +295,12 @@ namespace Ixvatro.Languages.Biml.DataFactory
         [AstXNameBinding] public string Password { get; set; }
         [AstXNameBinding] public AstAdfKeyVaultSecretNode PasswordKVS { get; set; }
         [AstXNameBinding] public string Snapshot { get; set; }
-        [AstXNameBinding] public string Username { get; set; } = UsernameDefaultValue;
+        [AstXNameBinding] public string Username { get; set; }
         public static string AzureCloudTypeDefaultValue => "AzurePublic";
         public static string FileShareDefaultValue => null;
         public static string HostDefaultValue => null;
         public static string SnapshotDefaultValue => null;
-        public static string UsernameDefaultValue => "false";
+        public static string UsernameDefaultValue => null;
     }
 
     public partial class AstAdfAzureFunctionLinkedServiceNode : AstAdfLinkedServiceBaseNode
@@ -440,8 +440,8 @@ namespace Ixvatro.Languages.Biml.DataFactory
 
         [AstXNameBinding] public string Password { get; set; }
         [AstXNameBinding] public AstAdfKeyVaultSecretNode PasswordKVS { get; set; }
-        [AstXNameBinding] public string Username { get; set; } = UsernameDefaultValue;
-        public static string UsernameDefaultValue => "false";
+        [AstXNameBinding] public string Username { get; set; }
+        public static string UsernameDefaultValue => null;
     }
 
     public partial class AstAdfCassandraLinkedServiceNode : AstAdfAuthenticatedLinkedServiceBaseNode
@@ -450,10 +450,10 @@ namespace Ixvatro.Languages.Biml.DataFactory
 
         [AstXNameBinding] public string AuthenticationType { get; set; }
         [AstXNameBinding] public string Host { get; set; }
-        [AstXNameBinding] public string Port { get; set; } = PortDefaultValue;
+        [AstXNameBinding] public string Port { get; set; }
         public static string AuthenticationTypeDefaultValue => null;
         public static string HostDefaultValue => null;
-        public static string PortDefaultValue => "0";
+        public static string PortDefaultValue => null;
     }
 
     public abstract partial class AstAdfClientAuthenticationRetailLinkedServiceBaseNode : AstAdfRetailServicesLinkedServiceBaseNode
@@ -513,12 +513,12 @@ namespace Ixvatro.Languages.Biml.DataFactory
         [AstXNameBinding] public string Password { get; set; }
         [AstXNameBinding] public AstAdfKeyVaultSecretNode PasswordKVS { get; set; }
         [AstXNameBinding] public string Server { get; set; }
-        [AstXNameBinding] public string Username { get; set; } = UsernameDefaultValue;
+        [AstXNameBinding] public string Username { get; set; }
         public static string CertificateCommonDefaultValue => null;
         public static string DatabaseDefaultValue => null;
         public static string PackageCollectionDefaultValue => null;
         public static string ServerDefaultValue => null;
-        public static string UsernameDefaultValue => "false";
+        public static string UsernameDefaultValue => null;
     }
 
     public partial class AstAdfDrillLinkedServiceNode : AstAdfLinkedServiceBaseNode, IAstAdfConnectionStringLinkedServiceBaseNode
@@ -553,7 +553,7 @@ namespace Ixvatro.Languages.Biml.DataFactory
         [AstXNameBinding] public string DeploymentType { get; set; }
         [AstXNameBinding] public string Host { get; set; }
         [AstXNameBinding] public string Organization { get; set; }
-        [AstXNameBinding] public string Port { get; set; } = PortDefaultValue;
+        [AstXNameBinding] public string Port { get; set; }
         [AstXNameBinding] public string ServicePrincipalCredential { get; set; }
         [AstXNameBinding] public AstAdfKeyVaultSecretNode ServicePrincipalCredentialKVS { get; set; }
         [AstXNameBinding] public string ServicePrincipalCredentialType { get; set; }
@@ -563,7 +563,7 @@ namespace Ixvatro.Languages.Biml.DataFactory
         public static string DeploymentTypeDefaultValue => null;
         public static string HostDefaultValue => null;
         public static string OrganizationDefaultValue => null;
-        public static string PortDefaultValue => "0";
+        public static string PortDefaultValue => null;
         public static string ServicePrincipalCredentialTypeDefaultValue => null;
         public static string ServicePrincipalIdDefaultValue => null;
         public static string ServiceUriDefaultValue => null;
@@ -598,12 +598,12 @@ namespace Ixvatro.Languages.Biml.DataFactory
         [AstXNameBinding] public string EnableServerCertificateValidation { get; set; } = EnableServerCertificateValidationDefaultValue;
         [AstXNameBinding] public string EnableSsl { get; set; } = EnableSslDefaultValue;
         [AstXNameBinding] public string Host { get; set; }
-        [AstXNameBinding] public string Port { get; set; } = PortDefaultValue;
+        [AstXNameBinding] public string Port { get; set; }
         public static string AuthenticationTypeDefaultValue => null;
         public static string EnableServerCertificateValidationDefaultValue => "true";
         public static string EnableSslDefaultValue => "false";
         public static string HostDefaultValue => null;
-        public static string PortDefaultValue => "0";
+        public static string PortDefaultValue => null;
     }
 
     public partial class AstAdfGoogleAdWordsLinkedServiceNode : AstAdfLinkedServiceBaseNode
@@ -687,11 +687,11 @@ namespace Ixvatro.Languages.Biml.DataFactory
         [AstXNameBinding] public string IsEspEnabled { get; set; } = IsEspEnabledDefaultValue;
         [AstXNameBinding("LinkedServiceName")] public AstAdfLinkedServiceBaseNode LinkedService { get; set; }
         [AstXNameBinding] public string Password { get; set; }
-        [AstXNameBinding] public string Username { get; set; } = UsernameDefaultValue;
+        [AstXNameBinding] public string Username { get; set; }
         public static string ClusterUriDefaultValue => null;
         public static string FileSystemDefaultValue => null;
         public static string IsEspEnabledDefaultValue => "false";
-        public static string UsernameDefaultValue => "false";
+        public static string UsernameDefaultValue => null;
     }
 
     public partial class AstAdfHdInsightOnDemandLinkedServiceNode : AstAdfLinkedServiceBaseNode
@@ -838,9 +838,9 @@ namespace Ixvatro.Languages.Biml.DataFactory
         public AstAdfJiraLinkedServiceNode(IFrameworkItem parentItem) : base(parentItem) { }
 
         [AstXNameBinding] public string Host { get; set; }
-        [AstXNameBinding] public string Port { get; set; } = PortDefaultValue;
+        [AstXNameBinding] public string Port { get; set; }
         public static string HostDefaultValue => null;
-        public static string PortDefaultValue => "0";
+        public static string PortDefaultValue => null;
     }
 
     public partial class AstAdfLinkedServiceAuthHeaderNode : AstNamedNode
@@ -911,10 +911,10 @@ namespace Ixvatro.Languages.Biml.DataFactory
 
         [AstXNameBinding] public string AuthSource { get; set; }
         [AstXNameBinding] public string AuthenticationType { get; set; }
-        [AstXNameBinding] public string Port { get; set; } = PortDefaultValue;
+        [AstXNameBinding] public string Port { get; set; }
         public static string AuthSourceDefaultValue => null;
         public static string AuthenticationTypeDefaultValue => null;
-        public static string PortDefaultValue => "0";
+        public static string PortDefaultValue => null;
     }
 
     public partial class AstAdfMongoDbV2LinkedServiceNode : AstAdfLinkedServiceBaseNode, IAstAdfConnectionStringLinkedServiceBaseNode
@@ -1016,10 +1016,10 @@ namespace Ixvatro.Languages.Biml.DataFactory
         [AstXNameBinding] public string Password { get; set; }
         [AstXNameBinding] public AstAdfKeyVaultSecretNode PasswordKVS { get; set; }
         [AstXNameBinding] public string Server { get; set; }
-        [AstXNameBinding] public string Username { get; set; } = UsernameDefaultValue;
+        [AstXNameBinding] public string Username { get; set; }
         public static string AuthenticationTypeDefaultValue => null;
         public static string ServerDefaultValue => null;
-        public static string UsernameDefaultValue => "false";
+        public static string UsernameDefaultValue => null;
     }
 
     public partial class AstAdfOracleServiceCloudLinkedServiceNode : AstAdfRetailServicesLinkedServiceBaseNode
@@ -1028,8 +1028,8 @@ namespace Ixvatro.Languages.Biml.DataFactory
 
         [AstXNameBinding] public string Password { get; set; }
         [AstXNameBinding] public AstAdfKeyVaultSecretNode PasswordKVS { get; set; }
-        [AstXNameBinding] public string Username { get; set; } = UsernameDefaultValue;
-        public static string UsernameDefaultValue => "false";
+        [AstXNameBinding] public string Username { get; set; }
+        public static string UsernameDefaultValue => null;
     }
 
     public partial class AstAdfPaypalLinkedServiceNode : AstAdfClientAuthenticationRetailLinkedServiceBaseNode
@@ -1067,12 +1067,12 @@ namespace Ixvatro.Languages.Biml.DataFactory
         [AstXNameBinding] public string Database { get; set; }
         [AstXNameBinding] public string Password { get; set; }
         [AstXNameBinding] public AstAdfKeyVaultSecretNode PasswordKVS { get; set; }
-        [AstXNameBinding] public string Port { get; set; } = PortDefaultValue;
+        [AstXNameBinding] public string Port { get; set; }
         [AstXNameBinding] public string Server { get; set; }
         [AstXNameBinding] public string SslMode { get; set; }
         [AstXNameBinding] public string Username { get; set; }
         public static string DatabaseDefaultValue => null;
-        public static string PortDefaultValue => "0";
+        public static string PortDefaultValue => null;
         public static string ServerDefaultValue => null;
     }
 
@@ -1134,13 +1134,13 @@ namespace Ixvatro.Languages.Biml.DataFactory
         [AstXNameBinding] public AstAdfKeyVaultSecretNode ServicePrincipalKeyKVS { get; set; }
         [AstXNameBinding] public string Tenant { get; set; }
         [AstXNameBinding] public string Url { get; set; }
-        [AstXNameBinding] public string Username { get; set; } = UsernameDefaultValue;
+        [AstXNameBinding] public string Username { get; set; }
         public static string AadResourceIdDefaultValue => null;
         public static string AuthenticationTypeDefaultValue => null;
         public static string AzureCloudTypeDefaultValue => "AzurePublic";
         public static string EnableServerCertificateValidationDefaultValue => "true";
         public static string UrlDefaultValue => null;
-        public static string UsernameDefaultValue => "false";
+        public static string UsernameDefaultValue => null;
     }
 
     public abstract partial class AstAdfRetailServicesLinkedServiceBaseNode : AstAdfLinkedServiceBaseNode
@@ -1292,10 +1292,10 @@ namespace Ixvatro.Languages.Biml.DataFactory
         [AstXNameBinding] public string Endpoint { get; set; }
         [AstXNameBinding] public string Password { get; set; }
         [AstXNameBinding] public AstAdfKeyVaultSecretNode PasswordKVS { get; set; }
-        [AstXNameBinding] public string Username { get; set; } = UsernameDefaultValue;
+        [AstXNameBinding] public string Username { get; set; }
         public static string AuthenticationTypeDefaultValue => null;
         public static string EndpointDefaultValue => null;
-        public static string UsernameDefaultValue => "false";
+        public static string UsernameDefaultValue => null;
     }
 
     public abstract partial class AstAdfServicePrincipalLinkedServiceBaseNode : AstAdfLinkedServiceBaseNode
@@ -1319,7 +1319,7 @@ namespace Ixvatro.Languages.Biml.DataFactory
         [AstXNameBinding] public string HostKeyFingerprint { get; set; }
         [AstXNameBinding] public string PassPhrase { get; set; }
         [AstXNameBinding] public AstAdfKeyVaultSecretNode PassPhraseKVS { get; set; }
-        [AstXNameBinding] public string Port { get; set; } = PortDefaultValue;
+        [AstXNameBinding] public string Port { get; set; }
         [AstXNameBinding] public string PrivateKeyContent { get; set; }
         [AstXNameBinding] public AstAdfKeyVaultSecretNode PrivateKeyContentKVS { get; set; }
         [AstXNameBinding] public string PrivateKeyPath { get; set; }
@@ -1327,7 +1327,7 @@ namespace Ixvatro.Languages.Biml.DataFactory
         public static string AuthenticationTypeDefaultValue => null;
         public static string HostDefaultValue => null;
         public static string HostKeyFingerprintDefaultValue => null;
-        public static string PortDefaultValue => "0";
+        public static string PortDefaultValue => null;
         public static string PrivateKeyPathDefaultValue => null;
         public static string SkipHostKeyValidationDefaultValue => "false";
     }
@@ -1373,7 +1373,7 @@ namespace Ixvatro.Languages.Biml.DataFactory
         [AstXNameBinding] public string PrivateKey { get; set; }
         [AstXNameBinding] public AstAdfKeyVaultSecretNode PrivateKeyKVS { get; set; }
         [AstXNameBinding] public string Role { get; set; }
-        [AstXNameBinding] public string Username { get; set; } = UsernameDefaultValue;
+        [AstXNameBinding] public string Username { get; set; }
         [AstXNameBinding] public string Version { get; set; }
         [AstXNameBinding] public string Warehouse { get; set; }
         public static string AccountDefaultValue => null;
@@ -1381,7 +1381,7 @@ namespace Ixvatro.Languages.Biml.DataFactory
         public static string DatabaseDefaultValue => null;
         public static string HostDefaultValue => null;
         public static string RoleDefaultValue => null;
-        public static string UsernameDefaultValue => "false";
+        public static string UsernameDefaultValue => null;
         public static string WarehouseDefaultValue => null;
     }
 
@@ -1419,8 +1419,8 @@ namespace Ixvatro.Languages.Biml.DataFactory
         public AstAdfSqlServerLinkedServiceNode(IFrameworkItem parentItem) : base(parentItem) { }
 
         [AstXNameBinding] public string Password { get; set; }
-        [AstXNameBinding] public string Username { get; set; } = UsernameDefaultValue;
-        public static string UsernameDefaultValue => "false";
+        [AstXNameBinding] public string Username { get; set; }
+        public static string UsernameDefaultValue => null;
     }
 
     public partial class AstAdfSquareLinkedServiceNode : AstAdfClientAuthenticationRetailLinkedServiceBaseNode
