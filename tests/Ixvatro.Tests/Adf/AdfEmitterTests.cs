@@ -148,6 +148,23 @@ namespace Ixvatro.Tests.Adf
         }
 
         [Fact]
+        public void LinkedTemplatesFollowTheDependencyWaves()
+        {
+            var tags = "<Annotations><Annotation AnnotationType=\"Tag\" Tag=\"AzureDeploymentAccountName\">store</Annotation><Annotation AnnotationType=\"Tag\" Tag=\"AzureDeploymentContainer\">arm</Annotation></Annotations>";
+            var output = Path.Combine(Run(Factory.Replace("<DataFactory Name=\"Sales\">", "<DataFactory Name=\"Sales\">" + tags), AdfBuildMode.ArmTemplate), "ArmTemplate");
+
+            // the factory; what needs only the factory; what needs those (Warehouse: its runtime and vault; OrdersCsv: Lake); Orders (Warehouse)
+            var waves = Enumerable.Range(0, 4).Select(i => Read(Path.Combine(output, "ArmTemplate_" + i + ".json"))["resources"].Select(r => (string)r["name"]).ToList()).ToList();
+            Assert.Equal(new[] { "[parameters('factoryName')]" }, waves[0]);
+            Assert.Equal(4, waves[1].Count);
+            Assert.Equal(new[] { "[concat(parameters('factoryName'), '/Warehouse')]", "[concat(parameters('factoryName'), '/OrdersCsv')]" }, waves[2]);
+            Assert.Equal(new[] { "[concat(parameters('factoryName'), '/Orders')]" }, waves[3]);
+            var master = Read(Path.Combine(output, "ArmTemplate_master.json"));
+            Assert.Equal("[resourceId('Microsoft.Resources/deployments', 'Sales_ArmTemplate_2')]", master["resources"][3]["dependsOn"].Single());
+            Assert.Equal("https://store.blob.core.windows.net/arm", Read(Path.Combine(output, "ArmTemplateParameters_master.json"))["parameters"]["linkedTemplateContainerUri"]["value"]);
+        }
+
+        [Fact]
         public void NormalizeJsonIndentsKeepsTheLastOfARepeatedNameAndReportsBadJson()
         {
             Assert.Equal("{\n  \"a\": 2\n}".Replace("\n", Environment.NewLine), Ixvatro.Biml.AdfEmitter.IR.DataFactoryManager.NormalizeJson("{ \"a\": 1, \"a\": 2, }"));
