@@ -100,6 +100,11 @@ namespace Ixvatro.Biml.AdfEmitter.Model
             return new List<Ixvatro.Utility.Tuples.Tuple<IFrameworkItem, string, IReferenceableItem>>();
         }
 
+        void IFrameworkItem.ForceNotifyPropertyChanged(string propertyName)
+        {
+            VulcanOnPropertyChanged(propertyName, null, GetPropertyValue(propertyName));
+        }
+
         public virtual void NotifySingletonPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             PropertyChangeNotificationTarget?.NotifySingletonPropertyChanged(sender, e);

@@ -23,6 +23,7 @@ namespace Ixvatro.Languages.Biml.DataFactory
     {
         public AstAdfDataFactoryNode(IFrameworkItem parentItem) : base(parentItem) { }
 
+        [AstXNameBinding("MappingDataflow")] public VulcanCollection<AstAdfMappingDataflowNode> Dataflows { get; private set; }
         [AstXNameBinding("Dataset")] public VulcanCollection<AstAdfDatasetBaseNode> Datasets { get; private set; }
         [AstXNameBinding("GlobalParameter")] public VulcanCollection<AstAdfGlobalParameterNode> GlobalParameters { get; private set; }
         [AstXNameBinding("IntegrationRuntime")] public VulcanCollection<AstAdfIntegrationRuntimeBaseNode> IntegrationRuntimes { get; private set; }
