@@ -21,7 +21,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.LinkedServices
 				// The flag is compared with ForcePathStyleDefaultValue, and the node type and
 				// property name are passed for that lookup.
 				baseLinkedService.Properties.TypeProperties.AddSimple(context, "forcePathStyle", linkedServiceNode.ForcePathStyle, AstAdfAmazonS3CompatibleLinkedServiceNode.ForcePathStyleDefaultValue, false, linkedServiceNode?.GetType()
-						, nameof(AstAdfAmazonS3CompatibleLinkedService.ForcePathStyle));
+						, nameof(AstAdfAmazonS3CompatibleLinkedServiceNode.ForcePathStyle));
 				return baseLinkedService;
 			}
 			finally

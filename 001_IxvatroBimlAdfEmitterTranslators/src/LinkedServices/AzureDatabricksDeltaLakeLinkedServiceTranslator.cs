@@ -22,10 +22,10 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.LinkedServices
 				logEvent = LoggingManager.TryDefaultLogStart(false, "Emit ADF LinkedService", typeof(AstAdfAzureDatabricksDeltaLakeLinkedServiceNode).Name, linkedServiceNode.ScopedName);
 				var baseLinkedService = LinkedServiceBaseTranslator.GetLinkedService(context, linkedServiceNode);
 				baseLinkedService.Properties.TypeProperties.AddSimple(context, @"clusterId", linkedServiceNode.ClusterId, AstAdfAzureDatabricksDeltaLakeLinkedServiceNode.ClusterIdDefaultValue, false, linkedServiceNode?.GetType()
-						, nameof(AstAdfAzureDatabricksDeltaLakeLinkedService.ClusterId));
+						, nameof(AstAdfAzureDatabricksDeltaLakeLinkedServiceNode.ClusterId));
 				// Domain passes true in the flag position, unlike clusterId which passes false.
 				baseLinkedService.Properties.TypeProperties.AddSimple(context, @"domain", linkedServiceNode.Domain, AstAdfAzureDatabricksDeltaLakeLinkedServiceNode.DomainDefaultValue, true, linkedServiceNode?.GetType()
-						, nameof(AstAdfAzureDatabricksDeltaLakeLinkedService.Domain));
+						, nameof(AstAdfAzureDatabricksDeltaLakeLinkedServiceNode.Domain));
 				baseLinkedService.Properties.TypeProperties.AddSecureString(context, @"accessToken", linkedServiceNode.AccessToken);
 				// Both token forms are written under the same "accessToken" name.
 				baseLinkedService.Properties.TypeProperties.AddKeyVaultSecret(context, "accessToken", linkedServiceNode.AccessTokenKVS);

@@ -20,21 +20,21 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.LinkedServices
 				logEvent = LoggingManager.TryDefaultLogStart(false, "Emit ADF LinkedService", typeof(AstAdfAzureFileStorageLinkedServiceNode).Name, linkedServiceNode.ScopedName);
 				var baseLinkedService = AzureStorageLinkedServiceBaseTranslator.GetLinkedService(context, linkedServiceNode);
 				baseLinkedService.Properties.TypeProperties.AddSimple(context, @"fileShare", linkedServiceNode.FileShare, AstAdfAzureFileStorageLinkedServiceNode.FileShareDefaultValue, false, linkedServiceNode?.GetType()
-						, nameof(AstAdfAzureFileStorageLinkedService.FileShare));
+						, nameof(AstAdfAzureFileStorageLinkedServiceNode.FileShare));
 				baseLinkedService.Properties.TypeProperties.AddSimple(context, @"host", linkedServiceNode.Host, AstAdfAzureFileStorageLinkedServiceNode.HostDefaultValue, false, linkedServiceNode?.GetType()
-						, nameof(AstAdfAzureFileStorageLinkedService.Host));
+						, nameof(AstAdfAzureFileStorageLinkedServiceNode.Host));
 				// The model's Username property is written under the JSON name "userId".
 				baseLinkedService.Properties.TypeProperties.AddSimple(context, @"userId", linkedServiceNode.Username, AstAdfAzureFileStorageLinkedServiceNode.UsernameDefaultValue, false, linkedServiceNode?.GetType()
-						, nameof(AstAdfAzureFileStorageLinkedService.Username));
+						, nameof(AstAdfAzureFileStorageLinkedServiceNode.Username));
 				baseLinkedService.Properties.TypeProperties.AddSimple(context, "azureCloudType", linkedServiceNode.AzureCloudType, AstAdfAzureFileStorageLinkedServiceNode.AzureCloudTypeDefaultValue, false, linkedServiceNode?.GetType()
-						, nameof(AstAdfAzureFileStorageLinkedService.AzureCloudType));
+						, nameof(AstAdfAzureFileStorageLinkedServiceNode.AzureCloudType));
 				baseLinkedService.Properties.TypeProperties.AddSecureString(context, @"password", linkedServiceNode.Password);
 				// Both password forms are written under "password".
 				baseLinkedService.Properties.TypeProperties.AddKeyVaultSecret(context, "password", linkedServiceNode.PasswordKVS);
 				// Snapshot is written after the password, so the properties come out in that
 				// order.
 				baseLinkedService.Properties.TypeProperties.AddSimple(context, @"snapshot", linkedServiceNode.Snapshot, AstAdfAzureFileStorageLinkedServiceNode.SnapshotDefaultValue, false, linkedServiceNode?.GetType()
-						, nameof(AstAdfAzureFileStorageLinkedService.Snapshot));
+						, nameof(AstAdfAzureFileStorageLinkedServiceNode.Snapshot));
 				return baseLinkedService;
 			}
 			finally

@@ -22,20 +22,20 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.LinkedServices
 				// Subscription, resource group and workspace pass true in the flag position;
 				// principal id and tenant pass false.
 				baseLinkedService.Properties.TypeProperties.AddSimple(context, @"subscriptionId", linkedServiceNode.SubscriptionId, AstAdfAzureMLServiceLinkedServiceNode.SubscriptionIdDefaultValue, true, linkedServiceNode?.GetType()
-						, nameof(AstAdfAzureMLServiceLinkedService.SubscriptionId));
+						, nameof(AstAdfAzureMLServiceLinkedServiceNode.SubscriptionId));
 				// The model's ResourceGroup property is written as "resourceGroupName".
 				baseLinkedService.Properties.TypeProperties.AddSimple(context, @"resourceGroupName", linkedServiceNode.ResourceGroup, AstAdfAzureMLServiceLinkedServiceNode.ResourceGroupDefaultValue, true, linkedServiceNode?.GetType()
-						, nameof(AstAdfAzureMLServiceLinkedService.ResourceGroup));
+						, nameof(AstAdfAzureMLServiceLinkedServiceNode.ResourceGroup));
 				// The model's MlWorkspace property is written as "mlWorkspaceName".
 				baseLinkedService.Properties.TypeProperties.AddSimple(context, @"mlWorkspaceName", linkedServiceNode.MlWorkspace, AstAdfAzureMLServiceLinkedServiceNode.MlWorkspaceDefaultValue, true, linkedServiceNode?.GetType()
-						, nameof(AstAdfAzureMLServiceLinkedService.MlWorkspace));
+						, nameof(AstAdfAzureMLServiceLinkedServiceNode.MlWorkspace));
 				baseLinkedService.Properties.TypeProperties.AddSimple(context, @"servicePrincipalId", linkedServiceNode.ServicePrincipalId, AstAdfAzureMLServiceLinkedServiceNode.ServicePrincipalIdDefaultValue, false, linkedServiceNode?.GetType()
-						, nameof(AstAdfAzureMLServiceLinkedService.ServicePrincipalId));
+						, nameof(AstAdfAzureMLServiceLinkedServiceNode.ServicePrincipalId));
 				baseLinkedService.Properties.TypeProperties.AddSecureString(context, @"servicePrincipalKey", linkedServiceNode.ServicePrincipalKey);
 				// Both forms of the principal key are written under "servicePrincipalKey".
 				baseLinkedService.Properties.TypeProperties.AddKeyVaultSecret(context, "servicePrincipalKey", linkedServiceNode.ServicePrincipalKeyKVS);
 				baseLinkedService.Properties.TypeProperties.AddSimple(context, @"tenant", linkedServiceNode.Tenant, AstAdfAzureMLServiceLinkedServiceNode.TenantDefaultValue, false, linkedServiceNode?.GetType()
-						, nameof(AstAdfAzureMLServiceLinkedService.Tenant));
+						, nameof(AstAdfAzureMLServiceLinkedServiceNode.Tenant));
 				return baseLinkedService;
 			}
 			finally

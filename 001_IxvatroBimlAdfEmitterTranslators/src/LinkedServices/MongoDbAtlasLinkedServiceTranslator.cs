@@ -21,7 +21,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.LinkedServices
 				// Database default and property name come from the MongoDbV2 node types, not the
 				// Atlas ones.
 				baseLinkedService.Properties.TypeProperties.AddSimple(context, @"database", linkedServiceNode.Database, AstAdfMongoDbV2LinkedServiceNode.DatabaseDefaultValue, true, linkedServiceNode?.GetType()
-						, nameof(AstAdfMongoDbV2LinkedService.Database));
+						, nameof(AstAdfMongoDbV2LinkedServiceNode.Database));
 				return baseLinkedService;
 			}
 			finally

@@ -42,6 +42,8 @@ namespace Ixvatro.Tests.Language
                 irXml.AddXml(path, file.Type, false);
             }
 
+            irXml.CompilerSettings["TargetPath"] = Path.Combine(_directory, "out");
+
             var loader = new PhaseWorkflowLoader(typeof(BimlResourcesRoot).Assembly, "Ixvatro.Biml.BimlPhaseWorkflows.xml", compilerSettings: null, runnableContext: _context);
             var result = Assert.IsType<AstIR>(loader.PhaseWorkflowsByName[loader.DefaultWorkflowName].ExecutePhaseWorkflowGraph(irXml));
             Assert.Same(irXml.CompilerSettings, result.CompilerSettings);

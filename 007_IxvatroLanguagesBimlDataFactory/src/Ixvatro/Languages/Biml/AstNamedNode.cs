@@ -21,6 +21,8 @@ namespace Ixvatro.Languages.Biml
             References = new VulcanCollection<FrameworkItemReference> { ParentItem = this, PropertyName = "References" };
         }
 
+        public static string NameDefaultValue => null;
+
         [AstXNameBinding("Name")]
         public virtual string Name
         {

@@ -45,14 +45,6 @@ namespace Ixvatro.Languages.Biml.DataFactory
         }
     }
 
-    public abstract class AstAdfLogSettingsBaseNode : AstNode
-    {
-        protected AstAdfLogSettingsBaseNode(IFrameworkItem parentItem)
-            : base(parentItem)
-        {
-        }
-    }
-
     public abstract class AstAdfTabularTranslatorBaseNode : AstNode
     {
         protected AstAdfTabularTranslatorBaseNode(IFrameworkItem parentItem)

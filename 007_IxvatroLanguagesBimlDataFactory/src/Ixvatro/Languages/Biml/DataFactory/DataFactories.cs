@@ -5,23 +5,6 @@ using Ixvatro.Utility.Collections;
 namespace Ixvatro.Languages.Biml.DataFactory
 {
     /// <summary>&lt;DataFactory Name=""&gt; under &lt;DataFactories&gt;: the Data Factory objects.</summary>
-    public class AstAdfDataFactoryNode : AstNamedNode
-    {
-        public AstAdfDataFactoryNode(IFrameworkItem parentItem)
-            : base(parentItem)
-        {
-        }
-
-        [AstXNameBinding("LinkedService")]
-        public VulcanCollection<AstAdfLinkedServiceBaseNode> LinkedServices { get; private set; }
-
-        [AstXNameBinding("Dataset")]
-        public VulcanCollection<AstAdfDatasetBaseNode> Datasets { get; private set; }
-
-        [AstXNameBinding("MappingDataflow")]
-        public VulcanCollection<AstAdfMappingDataflowNode> Dataflows { get; private set; }
-    }
-
     public class AstAdfMappingDataflowNode : AstNamedNode
     {
         public AstAdfMappingDataflowNode(IFrameworkItem parentItem)

@@ -6,7 +6,6 @@ namespace Ixvatro.Biml.AdfEmitter.IR.ArmTemplate
     using System.Linq;
     using System.Text;
     using Translators;
-    using ZModel;
 
     /// <summary>
     /// Emitter class for ARM template content for BimlFlex Azure Function Bridge resources
@@ -114,7 +113,7 @@ namespace Ixvatro.Biml.AdfEmitter.IR.ArmTemplate
 
         private static GenericArmResource GetAzureFunctionBridge_AppInsightsObj(Context context, string azureBridgeFunctionName, string uniqueString)
         {
-            var genericResource = new GenericArmResource();
+            var genericResource = new GenericArmResource(null);
 
             genericResource.ObjectTag["apiVersion"] = "2015-05-01";
 
@@ -160,7 +159,7 @@ namespace Ixvatro.Biml.AdfEmitter.IR.ArmTemplate
 
         private static GenericArmResource GetAzureFunctionBridge_WebFarmObj(Context context, string azureBridgeFunctionName, string uniqueString)
         {
-            var genericResource = new GenericArmResource();
+            var genericResource = new GenericArmResource(null);
 
             genericResource.ObjectTag["apiVersion"] = "2016-09-01";
 
@@ -205,7 +204,7 @@ namespace Ixvatro.Biml.AdfEmitter.IR.ArmTemplate
         }
         private static GenericArmResource GetAzureFunctionBridge_StorageAccountObj(Context context, string azureBridgeFunctionName, string uniqueString)
         {
-            var genericResource = new GenericArmResource();
+            var genericResource = new GenericArmResource(null);
 
             genericResource.ObjectTag["apiVersion"] = "2019-04-01";
 
@@ -236,7 +235,7 @@ namespace Ixvatro.Biml.AdfEmitter.IR.ArmTemplate
         }
         private static GenericArmResource GetAzureFunctionBridge_AppObj(Context context, string azureBridgeFunctionName, string uniqueString)
         {
-            var genericResource = new GenericArmResource();
+            var genericResource = new GenericArmResource(null);
 
             genericResource.ObjectTag["apiVersion"] = "2016-08-01";
 
@@ -333,7 +332,7 @@ namespace Ixvatro.Biml.AdfEmitter.IR.ArmTemplate
         }
         private static GenericArmResource GetAzureFunctionBridge_KeyObj(Context context, string azureBridgeFunctionName, string azureBridgeFunctionKey, string uniqueString)
         {
-            var genericResource = new GenericArmResource();
+            var genericResource = new GenericArmResource(null);
 
             genericResource.ObjectTag["apiVersion"] = "2018-11-01";
 

@@ -1,7 +1,0 @@
-namespace Ixvatro.Languages.Biml.DataFactory
-{
-    /// <summary>A linked service that connects by connection string.</summary>
-    public interface IAstAdfConnectionStringLinkedServiceBaseNode
-    {
-    }
-}
