@@ -25,7 +25,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Dataflow
         /// <param name="conditions">condition list</param>
         /// <param name="leftInputName">left input alias</param>
         /// <param name="rightInputName">right input alias</param>
-        internal static void AddTransformationConditions(StringBuilder builder, VulcanCollection<AstAdfDataflowConditionNode> conditions, string leftInputName, string rightInputName)
+        internal static void AddTransformationConditions(this StringBuilder builder, VulcanCollection<AstAdfDataflowConditionNode> conditions, string leftInputName, string rightInputName)
         {
             // This copies the typed condition list into a base-typed collection, so that both
             // condition kinds can share the overload below.
@@ -42,7 +42,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Dataflow
         /// <param name="conditions">condition list</param>
         /// <param name="leftInputName">left input alias</param>
         /// <param name="rightInputName">right input alias</param>
-        internal static void AddTransformationConditions(StringBuilder builder, VulcanCollection<AstAdfDataflowConditionBaseNode> conditions, string leftInputName, string rightInputName)
+        internal static void AddTransformationConditions(this StringBuilder builder, VulcanCollection<AstAdfDataflowConditionBaseNode> conditions, string leftInputName, string rightInputName)
         {
             // The stream aliases are wrapped before they are used as "alias@column" prefixes. This
             // way an alias containing spaces is emitted as {my stream}@col.
@@ -140,9 +140,14 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Dataflow
         /// <param name="defaultValue">default script property value</param>
         /// <param name="overrideDefaultValue">override default script property value</param>
         /// <param name="isRequired">whether the property is required</param>
-        /// <param name="isString">whether the property is a string</param>
-        internal static void AddScriptProperty(StringBuilder stringBuilder, string propertyName, string propertyValue, string defaultValue, string overrideDefaultValue, bool isRequired, bool isString)
+        /// <param name="isString">whether the property is a string (quoted); callers also name it quoteText or hasEscapedValue. Left out, the value is text unless a typed override default is given or it is true or false</param>
+        /// <param name="required">the same as isRequired</param>
+        /// <param name="isExpression">whether the value is a data-flow expression: written in parentheses, as {{...}} is</param>
+        internal static void AddScriptProperty(this StringBuilder stringBuilder, string propertyName, string propertyValue, string defaultValue = null, string overrideDefaultValue = null, bool isRequired = false, bool? isString = null, bool required = false, bool? quoteText = null, bool? hasEscapedValue = null, bool isExpression = false)
         {
+            isRequired |= required;
+            bool isText = isString ?? quoteText ?? hasEscapedValue ?? (isExpression || (overrideDefaultValue == null && !bool.TryParse(propertyValue, out _)));
+            propertyValue = isExpression && propertyValue != null ? "{{" + propertyValue + "}}" : propertyValue;
             // When both defaults are given, defaultValue takes precedence over
             // overrideDefaultValue. The override is only used when defaultValue is null.
             defaultValue = defaultValue ?? overrideDefaultValue;
@@ -164,10 +169,10 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Dataflow
             // Non-string values are lowercased before the comparison. This way "True" and "true"
             // both match a default of "true", and an optional property equal to its default is
             // left out.
-            if (!isString)
+            if (!isText)
             {
                 propertyValue = propertyValue.ToLower();
-                defaultValue = defaultValue.ToLower();
+                defaultValue = defaultValue?.ToLower();
             }
 
             // Optional properties that equal the default are not emitted, which keeps the script
@@ -179,16 +184,8 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Dataflow
 
             // Only adds a comma when the builder does not already end in "," or "(", with or
             // without a trailing newline. This keeps the first property inside an opening
-            // parenthesis from getting a leading comma. The three-character test assumes a
-            // two-character newline ("\r\n"). A builder holding only one or two characters throws
-            // on the index, because only Length > 0 is checked.
-            if (stringBuilder.Length > 0 &&
-                string.Format("{0}{1}{2}", stringBuilder[stringBuilder.Length - 3], stringBuilder[stringBuilder.Length - 2], stringBuilder[stringBuilder.Length - 1]) != ("," + Environment.NewLine) &&
-                stringBuilder[stringBuilder.Length - 1] != ','
-                &&
-                string.Format("{0}{1}{2}", stringBuilder[stringBuilder.Length - 3], stringBuilder[stringBuilder.Length - 2], stringBuilder[stringBuilder.Length - 1]) != "(" + Environment.NewLine
-                &&
-                stringBuilder[stringBuilder.Length - 1] != '(')
+            // parenthesis from getting a leading comma.
+            if (stringBuilder.Length > 0 && !EndsInCommaOrParenthesis(stringBuilder))
             {
                 stringBuilder.AppendLine(",");
             }
@@ -202,7 +199,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Dataflow
             {
                 propertyValue = "(" + propertyValue.Substring(2, propertyValue.Length - 4) + ")";
             }
-            else if (isString)
+            else if (isText)
             {
                 propertyValue = "'" + propertyValue + "'";
             }
@@ -216,6 +213,13 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Dataflow
             stringBuilder.Append(propertyName + ": " + propertyValue);
             stringBuilder.AppendLine(",");
         }
+
+        /// <summary>Whether the script ends in "," or "(" before any trailing newlines ("\n" or "\r\n").</summary>
+        private static bool EndsInCommaOrParenthesis(StringBuilder builder)
+        {
+            var text = builder.ToString().TrimEnd('\r', '\n');
+            return text.EndsWith(",") || text.EndsWith("(");
+        }
         #endregion
         #region Columns
 
@@ -224,7 +228,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Dataflow
         /// Id}. Null, empty or all-whitespace values are returned unchanged. Values starting with
         /// "@" are also left alone, so stream-qualified references keep their form.
         /// </summary>
-        public static string WrapColumnsContainingSpaces(string value)
+        public static string WrapColumnsContainingSpaces(this string value)
         {
             if (!string.IsNullOrWhiteSpace(value) && value.Any(char.IsWhiteSpace) && !value.StartsWith("@"))
             {
@@ -254,7 +258,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Dataflow
             }
         }
 
-        internal static void AddSortColumns(StringBuilder builder, VulcanCollection<AstAdfDataflowGenericSortColumnNode> columns, string lookupStreamName = null)
+        internal static void AddSortColumns(this StringBuilder builder, VulcanCollection<AstAdfDataflowGenericSortColumnNode> columns, string lookupStreamName = null)
         {
             if (columns == null)
             {
@@ -286,7 +290,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Dataflow
             }
         }
 
-        internal static void AddColumnMatchingPatterns(StringBuilder builder, VulcanCollection<AstAdfDataflowComponentColumnBaseNode> columns)
+        internal static void AddColumnMatchingPatterns(this StringBuilder builder, VulcanCollection<AstAdfDataflowComponentColumnBaseNode> columns)
         {
             bool isFirst = true;
             foreach (AstAdfDataflowComponentColumnBaseNode column in columns)
@@ -322,7 +326,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Dataflow
             }
         }
 
-        internal static void AddNameAsColumns(StringBuilder builder, VulcanCollection<AstAdfDataflowNameAsColumnNode> columns)
+        internal static void AddNameAsColumns(this StringBuilder builder, VulcanCollection<AstAdfDataflowNameAsColumnNode> columns)
         {
             bool isFirst = true;
 
@@ -358,7 +362,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Dataflow
         /// listed inline source type produces a "linkedService" reference. A source type that
         /// matches none of the branches adds nothing, and it is not even added to the parent list.
         /// </summary>
-        internal static void ParseDataflowSource(Context context, IFrameworkItem parentItem, AstAdfDataflowDatasetSourceBaseNode sourceNode, Dataflow dataflow)
+        internal static void ParseDataflowSource(Context context, IFrameworkItem parentItem, AstAdfDataflowDatasetSourceBaseNode sourceNode, Model.Dataflow dataflow)
         {
             NestedTypeProperty outputProperty = new NestedTypeProperty(parentItem);
             TypePropertyList parentList = parentItem as TypePropertyList;
@@ -529,7 +533,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Dataflow
         /// This mirrors ParseDataflowSource for sinks. Only defined-dataset sinks may add a
         /// rejectedDataLinkedService reference as well. Unmatched sink types add nothing.
         /// </summary>
-        internal static void ParseDataflowSink(Context context, IFrameworkItem parentItem, AstAdfDataflowDatasetSinkBaseNode sinkNode, Dataflow dataflow)
+        internal static void ParseDataflowSink(Context context, IFrameworkItem parentItem, AstAdfDataflowDatasetSinkBaseNode sinkNode, Model.Dataflow dataflow)
         {
             NestedTypeProperty outputProperty = new NestedTypeProperty(parentItem);
             TypePropertyList parentList = parentItem as TypePropertyList;
@@ -690,7 +694,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Dataflow
             }
         }
 
-        internal static void AddInputOutputDatasetColumns(StringBuilder builder, VulcanCollection<AstAdfDataflowDatasetColumnNode> columns)
+        internal static void AddInputOutputDatasetColumns(this StringBuilder builder, VulcanCollection<AstAdfDataflowDatasetColumnNode> columns)
         {
             bool isFirst = true;
             foreach (AstAdfDataflowDatasetColumnNode column in columns)
@@ -708,7 +712,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Dataflow
             }
         }
 
-        internal static void AddPartitionSettings(StringBuilder builder, AstAdfDataflowPartitionSettingsBaseNode partitionSettingNode, string partitionOption)
+        internal static void AddPartitionSettings(this StringBuilder builder, AstAdfDataflowPartitionSettingsBaseNode partitionSettingNode, string partitionOption)
         {
             // Unset adds nothing at all, not even a separator.
             if (partitionOption == AdfDataflowPartitionOption.Unset.ToString())
@@ -717,15 +721,8 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Dataflow
             }
 
             // This uses the same separator rule as AddScriptProperty, so the comma is only added
-            // when the builder does not already end in "," or "(". Builders of one or two
-            // characters have the same index hazard.
-            if (builder.Length > 0 &&
-                string.Format("{0}{1}{2}", builder[builder.Length - 3], builder[builder.Length - 2], builder[builder.Length - 1]) != ("," + Environment.NewLine) &&
-                builder[builder.Length - 1] != ','
-                &&
-                string.Format("{0}{1}{2}", builder[builder.Length - 3], builder[builder.Length - 2], builder[builder.Length - 1]) != "(" + Environment.NewLine
-                &&
-                builder[builder.Length - 1] != '(')
+            // when the builder does not already end in "," or "(".
+            if (builder.Length > 0 && !EndsInCommaOrParenthesis(builder))
             {
                 builder.AppendLine(",");
             }
@@ -827,7 +824,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Dataflow
             }
         }
 
-        internal static void AddRuleBaseMapping(StringBuilder builder, VulcanCollection<AstAdfDataflowComponentColumnBaseNode> columns, bool includeLeadComma)
+        internal static void AddRuleBaseMapping(this StringBuilder builder, VulcanCollection<AstAdfDataflowComponentColumnBaseNode> columns, bool includeLeadComma = false)
         {
             // The caller decides whether a comma is needed before mapColumn(, because this method
             // does not inspect the builder.
@@ -902,7 +899,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Dataflow
             builder.Append(")");
         }
 
-        internal static void AddOutputPostfix(StringBuilder builder, string outputName)
+        internal static void AddOutputPostfix(this StringBuilder builder, string outputName)
         {
             // remove a trailing comma
             for (int i = builder.Length - 1; i >= 0; i--)

@@ -117,22 +117,20 @@ namespace Ixvatro.Tests.Language
         public void ElementsBecomeTheirNodeClassesAndReferencesResolveFromTheNearestScope()
         {
             var root = Run(("factory.biml", XmlIRDocumentType.ModelFile,
-                "<Biml xmlns=\"" + Ns + "\"><DataFactories><DataFactory Name=\"Adf\"><Dataflows><MappingDataflow Name=\"Flow\">"
-                + "<Sources><Source Name=\"Src\" RowsLimit=\"notanumber\" IsolationLevel=\"Serializable\"><Query>select 1</Query></Source></Sources>"
-                + "<Sinks><Sink Name=\"Out\" InputStreamName=\"Src.Output\" TableAction=\"Truncate\"><ColumnMappings><RuleMapping /><FixedMapping /></ColumnMappings></Sink></Sinks>"
+                "<Biml xmlns=\"" + Ns + "\"><DataFactories><DataFactory Name=\"Adf\"><LinkedServices><AdfAzureBlobStorageLinkedService Name=\"Lake\" /></LinkedServices><Dataflows><MappingDataflow Name=\"Flow\">"
+                + "<Sources><AdfDataflowInlineDelimitedSource Name=\"Src\" LinkedServiceName=\"Lake\" RowsLimit=\"10\"><Columns><Column Name=\"Id\" /></Columns></AdfDataflowInlineDelimitedSource></Sources>"
+                + "<Sinks><AdfDataflowInlineDelimitedSink Name=\"Out\" LinkedServiceName=\"Lake\" InputStreamName=\"Src.Output\"><ColumnMappings><RuleMapping /><FixedMapping /></ColumnMappings></AdfDataflowInlineDelimitedSink></Sinks>"
                 + "</MappingDataflow></Dataflows></DataFactory></DataFactories>"
                 + "<MetadataModels><MetadataModel Name=\"M\"><Annotations><Annotation Tag=\"Owner\">data team</Annotation></Annotations><Entities><Unknown /></Entities></MetadataModel></MetadataModels></Biml>"));
 
             Assert.Empty(_context.ValidationReporter.Errors);
             var flow = root.DataFactories[0].Dataflows[0];
-            var source = flow.Sources[0];
-            Assert.Equal(-1, source.RowsLimit);
-            Assert.Equal(AdfDataflowSourceIsolationLevel.Serializable, source.IsolationLevel);
-            Assert.Equal("select 1", source.Query);
-            var sink = flow.Sinks[0];
+            var source = Assert.IsType<AstAdfDataflowInlineDelimitedSourceNode>(flow.Sources[0]);
+            Assert.Equal("10", source.RowsLimit);
+            Assert.Equal("Id", Assert.Single(source.Columns).Name);
+            var sink = Assert.IsType<AstAdfDataflowInlineDelimitedSinkNode>(flow.Sinks[0]);
             Assert.Same(source.OutputStream, sink.InputStream);
             Assert.Equal("Adf.Flow.Src.Output", sink.InputStream.ScopedName);
-            Assert.Equal(AdfDataflowSinkTableAction.Truncate, sink.TableAction);
             Assert.IsType<AstAdfDataflowRuleMappingColumnNode>(sink.ColumnMappings[0]);
             Assert.IsType<AstAdfDataflowFixedMappingColumnNode>(sink.ColumnMappings[1]);
 

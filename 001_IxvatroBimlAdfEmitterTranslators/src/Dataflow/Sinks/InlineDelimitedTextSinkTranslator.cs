@@ -13,8 +13,7 @@ using Ixvatro.Languages.Biml.DataFactory;
 namespace Ixvatro.Biml.AdfEmitter.Translators.Dataflow.Sinks
 {
     /// <summary>
-    /// Emits an inline delimited-text sink; its text returns without GetSinkScriptEnd, so the
-    /// caller receives an open fragment.
+    /// Emits an inline delimited-text sink, closed by GetSinkScriptEnd as the other sinks are.
     /// </summary>
     internal class InlineDelimitedTextSinkTranslator
     {
@@ -40,7 +39,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Dataflow.Sinks
             scriptBuilder.AddScriptProperty("columnDelimiter", astAdfDataflowInlineDelimitedSinkNode.ColumnDelimiter, AstAdfDataflowInlineDelimitedSinkNode.ColumnDelimiterDefaultValue);
             scriptBuilder.AddScriptProperty("escapeChar", astAdfDataflowInlineDelimitedSinkNode.EscapeChar, AstAdfDataflowInlineDelimitedSinkNode.EscapeCharDefaultValue);
             // The property key is written exactly as "qutoChar".
-            scriptBuilder.AddScriptProperty("qutoChar", astAdfDataflowInlineDelimitedSinkNode.QuoteChar, AstAdfDataflowInlineDelimitedSinkNode.QuoteCharDefaultValue);
+            scriptBuilder.AddScriptProperty("quoteChar", astAdfDataflowInlineDelimitedSinkNode.QuoteChar, AstAdfDataflowInlineDelimitedSinkNode.QuoteCharDefaultValue);
             scriptBuilder.AddScriptProperty("encodingName", astAdfDataflowInlineDelimitedSinkNode.Encoding, AstAdfDataflowInlineDelimitedSinkNode.EncodingDefaultValue);
             scriptBuilder.AddScriptProperty("nullValue", astAdfDataflowInlineDelimitedSinkNode.NullValue, AstAdfDataflowInlineDelimitedSinkNode.NullValueDefaultValue);
             // The header flag is required and unquoted, so it is emitted as a bare boolean or
@@ -52,8 +51,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Dataflow.Sinks
                 scriptBuilder.Append(DelimitedTextSinkSettingsTranslator.GetScript(astAdfDataflowInlineDelimitedSinkNode.SinkSettings));
             }
 
-            // No closing part is appended here, unlike the other inline sinks in this folder.
-            return scriptBuilder.ToString();
+            return DataflowSinkTranslator.GetSinkScriptEnd(astAdfDataflowInlineDelimitedSinkNode, scriptBuilder);
         }
     }
 }

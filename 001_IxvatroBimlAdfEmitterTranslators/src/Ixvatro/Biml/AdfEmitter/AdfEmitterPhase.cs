@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Ixvatro.Biml.AdfEmitter.IR;
+using Ixvatro.Biml.AdfEmitter.Translators.Dataflow;
 using Ixvatro.Biml.AdfEmitter.Translators.Datasets;
 using Ixvatro.Biml.AdfEmitter.Translators.IntegrationRuntimes;
 using Ixvatro.Biml.AdfEmitter.Translators.LinkedServices;
@@ -124,6 +125,11 @@ namespace Ixvatro.Biml.AdfEmitter
                 foreach (var node in dataFactory.Datasets)
                 {
                     manager.Register(DatasetBaseTranslator.Translate(context, node));
+                }
+
+                foreach (var node in dataFactory.Dataflows)
+                {
+                    manager.Register(DataflowBaseTranslator.Translate(context, node));
                 }
             }
             catch (Exception e) when (e is NotSupportedException || e is ArgumentException)

@@ -4,43 +4,6 @@ using Ixvatro.Utility.Collections;
 
 namespace Ixvatro.Languages.Biml.DataFactory
 {
-    /// <summary>&lt;DataFactory Name=""&gt; under &lt;DataFactories&gt;: the Data Factory objects.</summary>
-    public class AstAdfMappingDataflowNode : AstNamedNode
-    {
-        public AstAdfMappingDataflowNode(IFrameworkItem parentItem)
-            : base(parentItem)
-        {
-        }
-
-        [AstXNameBinding("Source")]
-        public VulcanCollection<AstAdfDataflowDatasetSourceNode> Sources { get; private set; }
-
-        [AstXNameBinding("Sink")]
-        public VulcanCollection<AstAdfDataflowDatasetSinkNode> Sinks { get; private set; }
-    }
-
-    public class AstAdfDataflowSortTransformationNode : AstNamedNode
-    {
-        public AstAdfDataflowSortTransformationNode(IFrameworkItem parentItem)
-            : base(parentItem)
-        {
-        }
-
-        [AstXNameBinding("Column")]
-        public VulcanCollection<AstAdfDataflowWindowSortColumnNode> Columns { get; private set; }
-    }
-
-    public class AstAdfDataflowWindowTransformationNode : AstNamedNode
-    {
-        public AstAdfDataflowWindowTransformationNode(IFrameworkItem parentItem)
-            : base(parentItem)
-        {
-        }
-
-        [AstXNameBinding("Column")]
-        public VulcanCollection<AstAdfDataflowWindowSortColumnNode> SortColumns { get; private set; }
-    }
-
     public class AstAdfCopyActivityNode : AstNamedNode
     {
         public AstAdfCopyActivityNode(IFrameworkItem parentItem)

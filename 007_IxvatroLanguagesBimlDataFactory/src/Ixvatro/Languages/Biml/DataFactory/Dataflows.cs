@@ -4,12 +4,26 @@ using Ixvatro.Utility.Collections;
 
 namespace Ixvatro.Languages.Biml.DataFactory
 {
+    /// <summary>A data-flow source or sink (AstAdfDataflowNodes.cs, and 007's generated variant).</summary>
     public abstract class AstAdfDataflowDatasetBaseNode : AstNamedNode
     {
         protected AstAdfDataflowDatasetBaseNode(IFrameworkItem parentItem)
             : base(parentItem)
         {
         }
+
+        [AstXNameBinding] public string AllowSchemaDrift { get; set; } = AllowSchemaDriftDefaultValue;
+        [AstXNameBinding] public string PartitionOption { get; set; } = "Unset";
+        [AstXNameBinding("AdfDynamicRangePartitionSettings", SubtypeOverride = typeof(AstAdfDynamicRangePartitionSettingsNode))]
+        [AstXNameBinding("AdfFixedRangePartitionSettings", SubtypeOverride = typeof(AstAdfFixedRangePartitionSettingsNode))]
+        [AstXNameBinding("AdfHashPartitionSettings", SubtypeOverride = typeof(AstAdfHashPartitionSettingsNode))]
+        [AstXNameBinding("AdfKeyPartitionSettings", SubtypeOverride = typeof(AstAdfKeyPartitionSettingsNode))]
+        [AstXNameBinding("AdfRoundRobinPartitionSettings", SubtypeOverride = typeof(AstAdfRoundRobinPartitionSettingsNode))] public AstAdfDataflowPartitionSettingsBaseNode PartitionSettings { get; set; }
+        [AstXNameBinding] public string ValidateSchema { get; set; } = ValidateSchemaDefaultValue;
+        public static string AllowSchemaDriftDefaultValue => "true";
+        public static string AllowSchemaDriftDataflowOverrideTypeDefaultValue => "true";
+        public static string ValidateSchemaDefaultValue => "false";
+        public static string ValidateSchemaDataflowOverrideTypeDefaultValue => "false";
 
         /// <summary>The output streams of the node, each named for its scoped name under the node.</summary>
         public VulcanCollection<AstAdfDataflowOutputStreamNode> OutputStreams { get; private set; }
@@ -31,6 +45,12 @@ namespace Ixvatro.Languages.Biml.DataFactory
             : base(parentItem)
         {
         }
+
+        /// <summary>The stream's name in data-flow script lines: the name of the source or transformation writing it, split@condition for a conditional split's output.</summary>
+        public string StreamName
+        {
+            get { return ParentItem is AstAdfDataflowConditionalSplitTransformationNode split ? split.Name + "@" + Name : (ParentItem as AstNamedNode)?.Name; }
+        }
     }
 
     public abstract class AstAdfDataflowComponentColumnBaseNode : AstNode
@@ -48,6 +68,9 @@ namespace Ixvatro.Languages.Biml.DataFactory
             : base(parentItem)
         {
         }
+
+        [AstXNameBinding] public string SourceColumn { get; set; }
+        [AstXNameBinding] public string TargetColumn { get; set; }
     }
 
     [AstXNameBinding("RuleMapping")]
@@ -57,5 +80,9 @@ namespace Ixvatro.Languages.Biml.DataFactory
             : base(parentItem)
         {
         }
+
+        [AstXNameBinding] public AstAdfDataflowExpressionNode SourceColumnNameExpression { get; set; }
+        [AstXNameBinding] public AstAdfDataflowExpressionNode SourceColumnNameRegEx { get; set; }
+        [AstXNameBinding] public AstAdfDataflowExpressionNode TargetColumnNameExpression { get; set; }
     }
 }
