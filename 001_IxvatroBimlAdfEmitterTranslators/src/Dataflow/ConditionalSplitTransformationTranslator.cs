@@ -31,17 +31,18 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Dataflow
             // pairs with its stream by position.
             DataflowExtensions.AddOutputPostfix(sb, outputSchemaName + "@(" + string.Join(", ", transformationNode.SplitConditions
                 .Where(sc => !sc.IsDefault.ToBoolean())
-                .Select(sc => sc.Name)) + ")");
+                .Select(sc => sc.Name)));
 
             var defaultOutput = transformationNode.SplitConditions.FirstOrDefault(sc => sc.IsDefault.ToBoolean());
             if (defaultOutput != null)
             {
                 // A comma is needed only when named streams precede the default one.
                 var addComma = (transformationNode.SplitConditions.Any(sc => !sc.IsDefault.ToBoolean())) ? ", " : "";
-                // The closing parenthesis is added only here, so it appears only when a default
-                // condition exists.
-                sb.Append(addComma + defaultOutput.Name + ")");
+                sb.Append(addComma + defaultOutput.Name);
             }
+
+            // The list of output names closes after the default stream, when there is one.
+            sb.Append(")");
 
             return sb.ToString();
         }

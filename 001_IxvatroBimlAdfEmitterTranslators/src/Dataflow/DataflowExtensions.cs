@@ -214,10 +214,10 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Dataflow
             stringBuilder.AppendLine(",");
         }
 
-        /// <summary>Whether the script ends in "," or "(" before any trailing newlines ("\n" or "\r\n").</summary>
+        /// <summary>Whether the script ends in "," or "(" before any trailing white space (newlines "\n" or "\r\n").</summary>
         private static bool EndsInCommaOrParenthesis(StringBuilder builder)
         {
-            var text = builder.ToString().TrimEnd('\r', '\n');
+            var text = builder.ToString().TrimEnd();
             return text.EndsWith(",") || text.EndsWith("(");
         }
         #endregion
@@ -826,9 +826,9 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Dataflow
 
         internal static void AddRuleBaseMapping(this StringBuilder builder, VulcanCollection<AstAdfDataflowComponentColumnBaseNode> columns, bool includeLeadComma = false)
         {
-            // The caller decides whether a comma is needed before mapColumn(, because this method
-            // does not inspect the builder.
-            if (includeLeadComma)
+            // The caller asks for a comma before mapColumn(; it is left out where the script
+            // already ends in one or in "(".
+            if (includeLeadComma && !EndsInCommaOrParenthesis(builder))
             {
                 builder.AppendLine(",");
             }

@@ -205,7 +205,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Dataflow.Sources.SourceSettings
 
             if (settingsNode.PrefixPairs != null && settingsNode.PrefixPairs.Count > 0)
             {
-                var namespacesScript = ", namespacePrefixes: [";
+                var namespacesScript = "namespacePrefixes: [";
                 var first = true;
 
                 foreach (var pp in settingsNode.PrefixPairs)
