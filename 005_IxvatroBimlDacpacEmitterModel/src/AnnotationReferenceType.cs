@@ -1,10 +1,8 @@
 using System.ComponentModel;
 using Ixvatro.Utility.ComponentModel;
 
-#line 625 "DacpacEmitter.vbimlasm"
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.IO.Compression;
 using System.Text;
 using System.Xml.Linq;
@@ -33,7 +31,6 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
-    using System.Data;
     using System.IO.Compression;
     using System.Text;
     using System.Xml.Linq;
@@ -361,7 +358,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
             // The default namespace is written only when the caller asks, typically for the
             // outermost element.
             if (includeDefaultNamespace) {
-                builder.Append(@" xmlns=""http://schemas.microsoft.com/analysisservices/2003/engine""");
+                builder.Append(@" xmlns=""http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02""");
             }
             if ((HasAnyBimlChildNodes() == false)) {
                 builder.AppendLine(" />");
@@ -381,5 +378,3 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
         #endregion
     }
 }
-#line default
-#line hidden

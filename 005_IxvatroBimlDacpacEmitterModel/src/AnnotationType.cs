@@ -350,7 +350,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             var target = XmlEmitter.GetTargetCollectionXElement(listElement, index, false);
             var node = Properties[index];
 
-            var ns = "http://schemas.microsoft.com/analysisservices/2003/engine";
+            var ns = "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02";
             var xName1 = XName.Get("Property", ns);
 			node.ParentItem = this;
 			XObject addNode = null;
@@ -438,7 +438,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 
         private void Properties_EmitCollectionAddWithWrapperXml(int startingIndex, int count)
         {
-            var listElement = XmlEmitter.GetListElement(this.XmlMapping, this.BimlFile, "Properties", "http://schemas.microsoft.com/analysisservices/2003/engine", this.Properties.Count, count);
+            var listElement = XmlEmitter.GetListElement(this.XmlMapping, this.BimlFile, "Properties", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02", this.Properties.Count, count);
             for (int i = 0; i < count; i++)
             {
                 this.Properties_EmitCollectionAddXml(startingIndex + i, listElement);
@@ -449,7 +449,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 		{
             var parentElement = XmlMapping != null && BimlFile != null ? XmlMapping.GetXObject() as XElement : null;
             if (parentElement != null) {
-				var collectionElement = parentElement.Element(XName.Get("Properties", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+				var collectionElement = parentElement.Element(XName.Get("Properties", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                 if (collectionElement != null) {
 					var target = XmlEmitter.GetTargetCollectionXElement(collectionElement, action.OldStartingIndex + index, true);
 	                if (target != null) {
@@ -472,7 +472,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 		{
             var parentElement = XmlMapping != null && BimlFile != null ? XmlMapping.GetXObject() as XElement : null;
             if (parentElement != null) {
-                var collectionElement = parentElement.Element(XName.Get("Properties", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                var collectionElement = parentElement.Element(XName.Get("Properties", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                 if (collectionElement != null) {
                     collectionElement.Remove();
                 }
@@ -483,7 +483,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 		{
             var parentElement = XmlMapping != null && BimlFile != null ? XmlMapping.GetXObject() as XElement : null;
 			if (parentElement != null) {
-				var collectionElement = parentElement.Element(XName.Get("Properties", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+				var collectionElement = parentElement.Element(XName.Get("Properties", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
 				// A move with a single item or with equal indices changes nothing, so it is
 				// skipped.
 				if (collectionElement != null && Properties.Count > 1 && oldIndex != newIndex) {
@@ -504,11 +504,11 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
         {
             var parentElement = XmlMapping != null && BimlFile != null ? XmlMapping.GetXObject() as XElement : null;
             if (parentElement != null) {
-                var collectionElement = parentElement.Element(XName.Get("Properties", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                var collectionElement = parentElement.Element(XName.Get("Properties", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                 if (collectionElement != null) {
                     var target = XmlEmitter.GetTargetCollectionXElement(collectionElement, index, true);
                     var node = Properties[index];
-                    var xName1 = XName.Get("Property", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xName1 = XName.Get("Property", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                     node.ParentItem = this;
                     var xObject = XmlEmitter.ChangeXObjectName(node.XmlMapping.GetXObject(), xName1);
                     node.XmlMapping = new XmlMapping(xObject, "Properties", BimlFile);
@@ -575,7 +575,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
         {
             var parentElement = XmlMapping != null && BimlFile != null ? XmlMapping.GetXObject() as XElement : null;
             if (parentElement != null) {
-                var collectionElement = parentElement.Element(XName.Get(propertyName, "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                var collectionElement = parentElement.Element(XName.Get(propertyName, "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                 if (collectionElement != null) {
                     XText refElement = collectionElement.PreviousNode as XText;
                     // Every text node before the wrapper is removed, not only whitespace. After
@@ -888,7 +888,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             GetBimlAttributeFragment(builder);               //         Type="" />  
 			
 			if (includeDefaultNamespace) {
-                builder.Append(" xmlns=\"{0}\"", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                builder.Append(" xmlns=\"{0}\"", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 			}
 			
 			// Without child nodes the element is closed on the same line. Otherwise the children

@@ -1470,7 +1470,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
             // The namespace attribute is written only when asked. EmitAllXml never asks, so its
             // fragment carries no default namespace.
             if (includeDefaultNamespace) {
-                builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+                builder.Append(" xmlns=\"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02\"");
             }
             if (!HasAnyBimlChildNodes()) {
                 builder.AppendLine(" />");

@@ -5,7 +5,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
     #region Using Directives
     using System.Linq;
     using Ixvatro.Utility.Common;
-    using NodeModel = Ixvatro.Flow.FlowFramework.Model;
+    using NodeModel = Ixvatro.Biml.DacpacEmitter.Model;
     #endregion
 
     public class Checksum : NodeModel.AstNode
@@ -555,7 +555,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             
             if ((includeDefaultNamespace == true))
             {
-                builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+                builder.Append(" xmlns=\"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02\"");
             }
             // A null Value, with no base child nodes, gives a self-closing element; an empty but
             // non-null Value produces an open and close pair with no content.

@@ -467,7 +467,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             // placed before it at index 0 and after it otherwise.
             XElement previousElement = XmlEmitter.GetTargetCollectionXElement(listElement, index, false);
             Metadata newItem = this.Metadatas[index];
-            XName xName = XName.Get("Metadata", "http://schemas.microsoft.com/analysisservices/2003/engine");
+            XName xName = XName.Get("Metadata", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
             newItem.ParentItem = this;
             XObject newXObject = null;
             // An item that is already bound to XML has its existing XObject renamed into this
@@ -485,7 +485,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 // moved into the engine namespace to match its siblings.
                 if (string.IsNullOrWhiteSpace(fragmentXElement.Name.NamespaceName))
                 {
-                    fragmentXElement.Name = XName.Get(fragmentXElement.Name.LocalName, "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    fragmentXElement.Name = XName.Get(fragmentXElement.Name.LocalName, "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 }
                 newXObject = fragmentXElement;
             }
@@ -570,7 +570,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
         {
             // The wrapper is looked up or created before any items are added, so every add has a
             // list element to go into.
-            XElement listXElement = XmlEmitter.GetListElement(this.XmlMapping, this.BimlFile, "Metadatas", "http://schemas.microsoft.com/analysisservices/2003/engine", this.Metadatas.Count, count);
+            XElement listXElement = XmlEmitter.GetListElement(this.XmlMapping, this.BimlFile, "Metadatas", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02", this.Metadatas.Count, count);
             for (int i = 0; (i < count); i = (i + 1))
             {
                 this.Metadatas_EmitCollectionAddXml((startingIndex + i), listXElement);
@@ -585,7 +585,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement parentXElement = (this.XmlMapping.GetXObject() as XElement);
                 if ((parentXElement != null))
                 {
-                    XElement listXElement = parentXElement.Element(XName.Get("Metadatas", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement listXElement = parentXElement.Element(XName.Get("Metadatas", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if ((listXElement != null))
                     {
                         XElement elementToEmit = XmlEmitter.GetTargetCollectionXElement(listXElement, (action.OldStartingIndex + index), true);
@@ -615,7 +615,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement parentXElement = (this.XmlMapping.GetXObject() as XElement);
                 if ((parentXElement != null))
                 {
-                    XElement listElement = parentXElement.Element(XName.Get("Metadatas", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement listElement = parentXElement.Element(XName.Get("Metadatas", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if ((listElement != null))
                     {
                         listElement.Remove();
@@ -632,7 +632,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement parentXElement = (this.XmlMapping.GetXObject() as XElement);
                 if ((parentXElement != null))
                 {
-                    XElement listElement = parentXElement.Element(XName.Get("Metadatas", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement listElement = parentXElement.Element(XName.Get("Metadatas", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (((listElement != null) 
                                 && ((this.Metadatas.Count > 1) 
                                 && (oldIndex != newIndex))))
@@ -662,12 +662,12 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement parentXElement = (this.XmlMapping.GetXObject() as XElement);
                 if ((parentXElement != null))
                 {
-                    XElement listElement = parentXElement.Element(XName.Get("Metadatas", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement listElement = parentXElement.Element(XName.Get("Metadatas", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if ((listElement != null))
                     {
                         XElement elementToReplace = XmlEmitter.GetTargetCollectionXElement(listElement, index, true);
                         Metadata newItem = this.Metadatas[index];
-                        XName xName = XName.Get("Metadata", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                        XName xName = XName.Get("Metadata", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                         newItem.ParentItem = this;
                         XObject newXObject = XmlEmitter.ChangeXObjectName(newItem.XmlMapping.GetXObject(), xName);
                         newItem.XmlMapping = new XmlMapping(newXObject, "Metadatas", BimlFile);
@@ -687,7 +687,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement parentXElement = (this.XmlMapping.GetXObject() as XElement);
                 if ((parentXElement != null))
                 {
-                    XElement listElement = parentXElement.Element(XName.Get(propertyName, "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement listElement = parentXElement.Element(XName.Get(propertyName, "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if ((listElement != null))
                     {
                         XText whitespace = listElement.PreviousNode as XText;
@@ -1084,7 +1084,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             GetBimlAttributeFragment(builder);
             if (includeDefaultNamespace)
             {
-                builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+                builder.Append(" xmlns=\"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02\"");
             }
             if ((HasAnyBimlChildNodes() == false))
             {

@@ -470,7 +470,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 {
                     // Always looks up the element in the fixed engine namespace, not in the
                     // language default namespace that the parser uses.
-                    XElement node = xobj.Element(XName.Get("PackageProperties", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement node = xobj.Element(XName.Get("PackageProperties", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (node != null)
                     {
                         {
@@ -500,7 +500,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 else
                 {
-                    XName xName = XName.Get("PackageProperties", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    XName xName = XName.Get("PackageProperties", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                     PackageProperties.ParentItem = this;
                     XObject updatedXmlNode = null;
                     // A child that already has an XPath is bound to existing XML. That node is
@@ -514,7 +514,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                     {
                         updatedXmlNode = new XElement(xName);
                     }
-                    XElement existingNode = xobj.Element(XName.Get("PackageProperties", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement existingNode = xobj.Element(XName.Get("PackageProperties", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (existingNode != null)
                     {
                         // Replacing in place keeps the element's position among its siblings. In
@@ -558,7 +558,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             {
                 if (Operation == null)
                 {
-                    XElement node = xobj.Element(XName.Get("Operation", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement node = xobj.Element(XName.Get("Operation", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (node != null)
                     {
                         {
@@ -581,7 +581,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 else
                 {
-                    XName xName = XName.Get("Operation", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    XName xName = XName.Get("Operation", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                     Operation.ParentItem = this;
                     XObject updatedXmlNode = null;
                     if (Operation.XmlMapping.XPath != null)
@@ -592,7 +592,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                     {
                         updatedXmlNode = new XElement(xName);
                     }
-                    XElement existingNode = xobj.Element(XName.Get("Operation", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement existingNode = xobj.Element(XName.Get("Operation", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (existingNode != null)
                     {
                         existingNode.ReplaceWith(updatedXmlNode);
@@ -623,7 +623,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             {
                 if (Server == null)
                 {
-                    XElement node = xobj.Element(XName.Get("Server", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement node = xobj.Element(XName.Get("Server", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (node != null)
                     {
                         {
@@ -646,7 +646,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 else
                 {
-                    XName xName = XName.Get("Server", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    XName xName = XName.Get("Server", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                     Server.ParentItem = this;
                     XObject updatedXmlNode = null;
                     if (Server.XmlMapping.XPath != null)
@@ -657,7 +657,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                     {
                         updatedXmlNode = new XElement(xName);
                     }
-                    XElement existingNode = xobj.Element(XName.Get("Server", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement existingNode = xobj.Element(XName.Get("Server", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (existingNode != null)
                     {
                         existingNode.ReplaceWith(updatedXmlNode);
@@ -688,7 +688,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             {
                 if (ExportStatistics == null)
                 {
-                    XElement node = xobj.Element(XName.Get("ExportStatistics", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement node = xobj.Element(XName.Get("ExportStatistics", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (node != null)
                     {
                         {
@@ -711,7 +711,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 else
                 {
-                    XName xName = XName.Get("ExportStatistics", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    XName xName = XName.Get("ExportStatistics", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                     ExportStatistics.ParentItem = this;
                     XObject updatedXmlNode = null;
                     if (ExportStatistics.XmlMapping.XPath != null)
@@ -722,7 +722,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                     {
                         updatedXmlNode = new XElement(xName);
                     }
-                    XElement existingNode = xobj.Element(XName.Get("ExportStatistics", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement existingNode = xobj.Element(XName.Get("ExportStatistics", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (existingNode != null)
                     {
                         existingNode.ReplaceWith(updatedXmlNode);
@@ -753,7 +753,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             {
                 if (Checksums == null)
                 {
-                    XElement node = xobj.Element(XName.Get("Checksums", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement node = xobj.Element(XName.Get("Checksums", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (node != null)
                     {
                         {
@@ -776,7 +776,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 else
                 {
-                    XName xName = XName.Get("Checksums", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    XName xName = XName.Get("Checksums", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                     Checksums.ParentItem = this;
                     XObject updatedXmlNode = null;
                     if (Checksums.XmlMapping.XPath != null)
@@ -787,7 +787,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                     {
                         updatedXmlNode = new XElement(xName);
                     }
-                    XElement existingNode = xobj.Element(XName.Get("Checksums", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement existingNode = xobj.Element(XName.Get("Checksums", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (existingNode != null)
                     {
                         existingNode.ReplaceWith(updatedXmlNode);
@@ -1231,6 +1231,11 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             }
         }
 
+        public override string GetSchemaLocalName()
+        {
+            return "DacOrigin";
+        }
+
         /// <summary>
         /// Collects references from the base and then from each non-null child, in a fixed order:
         /// PackageProperties, Operation, Server, ExportStatistics, Checksums. Duplicates across
@@ -1356,7 +1361,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             GetBimlAttributeFragment(builder);
             if (includeDefaultNamespace)
             {
-                builder.Append(@" xmlns=""http://schemas.microsoft.com/analysisservices/2003/engine""");
+                builder.Append(@" xmlns=""http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02""");
             }
 
             // The self-closing form is used exactly when HasAnyBimlChildNodes is false. That

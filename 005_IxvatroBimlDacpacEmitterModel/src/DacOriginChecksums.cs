@@ -211,7 +211,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
                 // Parsed fragments with no namespace are placed in the engine namespace, so they
                 // match the names the parser expects.
                 if (string.IsNullOrWhiteSpace(itemXElement.Name.NamespaceName)) {
-                    itemXElement.Name = XName.Get(itemXElement.Name.LocalName, "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    itemXElement.Name = XName.Get(itemXElement.Name.LocalName, "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 }
                 newObject = itemXElement;
             }
@@ -354,7 +354,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
                 if ((parent != null)) {
                     // This lookup uses the engine namespace, while the other helpers look up
                     // "Checksums" with no namespace.
-                    XElement removing = parent.Element(XName.Get(propertyName, "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement removing = parent.Element(XName.Get(propertyName, "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if ((removing != null)) {
                         XText node = (removing.PreviousNode as XText);
                         // Only adjacent text nodes in front of the element are removed. The loop
@@ -579,7 +579,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
             builder.Append(indentCount, "<{0}", schemaName);
             this.GetBimlAttributeFragment(builder);
             if (includeDefaultNamespace) {
-                builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+                builder.Append(" xmlns=\"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02\"");
             }
             // A node with no children is written as a self-closing element.
             if ((this.HasAnyBimlChildNodes() == false)) {

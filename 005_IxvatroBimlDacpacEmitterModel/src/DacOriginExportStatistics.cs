@@ -117,7 +117,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XName xName;
                 if (e != null)
                 {
-                    xName = XName.Get("SourceDatabaseSize", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    xName = XName.Get("SourceDatabaseSize", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                     var xElement = e.Element(xName);
                         if (xElement != null)
                         {
@@ -134,7 +134,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 
                 if (e != null)
                 {
-                    xName = XName.Get("TableRowCountTotalTag", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    xName = XName.Get("TableRowCountTotalTag", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                     var xElement = e.Element(xName);
                         if (xElement != null)
                         {
@@ -196,7 +196,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             var el = XmlMapping.GetXObject() as XElement;
             if (el != null)
             {
-                var xName = XName.Get("SourceDatabaseSize", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                var xName = XName.Get("SourceDatabaseSize", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 // Nothing is written unless a setter actually changed the value, so a value that
                 // stayed at its default of 0 never creates an element in the bound XML.
                 if (_isSourceDatabaseSizeExplicitlySet)
@@ -235,7 +235,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             var el = XmlMapping.GetXObject() as XElement;
             if (el != null)
             {
-                var xName = XName.Get("TableRowCountTotalTag", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                var xName = XName.Get("TableRowCountTotalTag", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 if (_isTableRowCountTotalTagExplicitlySet)
                 {
                     var emittedXmlObject = el.Element(xName);
@@ -610,7 +610,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             {
                 // The default namespace is added only when the caller asks for it, usually for a
                 // fragment emitted on its own.
-                builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+                builder.Append(" xmlns=\"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02\"");
             }
             if(!this.HasAnyBimlChildNodes())
             {
@@ -649,6 +649,11 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
 
             return n;
+        }
+
+        public override bool HasAnyBimlChildNodes()
+        {
+            return SourceDatabaseSize != 0 || TableRowCountTotalTag != 0 || base.HasAnyBimlChildNodes();
         }
         #endregion Boilerplate
 

@@ -417,7 +417,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                     XElement xObj = XmlMapping.GetXObject() as XElement;
 
                     // Identity
-                    System.Xml.Linq.XName _Identity_xName = System.Xml.Linq.XName.Get("Identity", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    System.Xml.Linq.XName _Identity_xName = System.Xml.Linq.XName.Get("Identity", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                     
                     if (xObj != null)
                     {
@@ -437,7 +437,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                     Identity = typedFrameworkItem.Identity;
 
                     // Start
-                    System.Xml.Linq.XName _Start_xName = System.Xml.Linq.XName.Get("Start", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    System.Xml.Linq.XName _Start_xName = System.Xml.Linq.XName.Get("Start", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                     
                     if (xObj != null)
                     {
@@ -452,7 +452,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                     Start = typedFrameworkItem.Start;
 
                     // End
-                    System.Xml.Linq.XName _End_xName = System.Xml.Linq.XName.Get("End", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    System.Xml.Linq.XName _End_xName = System.Xml.Linq.XName.Get("End", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                     
                     if (xObj != null)
                     {
@@ -467,7 +467,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                     End = typedFrameworkItem.End;
 
                     // ProductName
-                    System.Xml.Linq.XName _ProductName_xName = System.Xml.Linq.XName.Get("ProductName", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    System.Xml.Linq.XName _ProductName_xName = System.Xml.Linq.XName.Get("ProductName", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                     
                     if (xObj != null)
                     {
@@ -482,7 +482,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                     ProductName = typedFrameworkItem.ProductName;
 
                     // ProductVersion
-                    System.Xml.Linq.XName _ProductVersion_xName = System.Xml.Linq.XName.Get("ProductVersion", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    System.Xml.Linq.XName _ProductVersion_xName = System.Xml.Linq.XName.Get("ProductVersion", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                     
                     if (xObj != null)
                     {
@@ -497,7 +497,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                     ProductVersion = typedFrameworkItem.ProductVersion;
 
                     // ProductSchema
-                    System.Xml.Linq.XName _ProductSchema_xName = System.Xml.Linq.XName.Get("ProductSchema", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    System.Xml.Linq.XName _ProductSchema_xName = System.Xml.Linq.XName.Get("ProductSchema", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                     
                     if (xObj != null)
                     {
@@ -605,7 +605,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             // value.
             if (xObj != null && Identity == null)
             {
-                System.Xml.Linq.XElement oldxObj = xObj.Element(System.Xml.Linq.XName.Get("Identity", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                System.Xml.Linq.XElement oldxObj = xObj.Element(System.Xml.Linq.XName.Get("Identity", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                 if (oldxObj != null)
                 {
                     // The whitespace text nodes directly before the element are its indentation.
@@ -637,7 +637,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                {
                     
                     
-                System.Xml.Linq.XName xEleMonik = System.Xml.Linq.XName.Get("Identity", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                System.Xml.Linq.XName xEleMonik = System.Xml.Linq.XName.Get("Identity", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 
                     // An element is written only when the property was explicitly set, meaning its
                     // setter once stored a value different from the one held. A property that
@@ -691,7 +691,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             
             if (xObj != null && Start == null)
             {
-                System.Xml.Linq.XElement oldxObj = xObj.Element(System.Xml.Linq.XName.Get("Start", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                System.Xml.Linq.XElement oldxObj = xObj.Element(System.Xml.Linq.XName.Get("Start", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                 if (oldxObj != null)
                 {
                     System.Xml.Linq.XText _prevNode = oldxObj.PreviousNode as System.Xml.Linq.XText;
@@ -716,7 +716,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                {
                     
                     
-                System.Xml.Linq.XName xEleMonik = System.Xml.Linq.XName.Get("Start", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                System.Xml.Linq.XName xEleMonik = System.Xml.Linq.XName.Get("Start", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 
                     if (_isStartExplicitlySet)
                     {
@@ -754,7 +754,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             
             if (xObj != null && End == null)
             {
-                System.Xml.Linq.XElement oldxObj = xObj.Element(System.Xml.Linq.XName.Get("End", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                System.Xml.Linq.XElement oldxObj = xObj.Element(System.Xml.Linq.XName.Get("End", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                 if (oldxObj != null)
                 {
                     System.Xml.Linq.XText _prevNode = oldxObj.PreviousNode as System.Xml.Linq.XText;
@@ -779,7 +779,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                {
                     
                     
-                System.Xml.Linq.XName xEleMonik = System.Xml.Linq.XName.Get("End", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                System.Xml.Linq.XName xEleMonik = System.Xml.Linq.XName.Get("End", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 
                     if (_isEndExplicitlySet)
                     {
@@ -817,7 +817,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             
             if (xObj != null && ProductName == null)
             {
-                System.Xml.Linq.XElement oldxObj = xObj.Element(System.Xml.Linq.XName.Get("ProductName", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                System.Xml.Linq.XElement oldxObj = xObj.Element(System.Xml.Linq.XName.Get("ProductName", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                 if (oldxObj != null)
                 {
                     System.Xml.Linq.XText _prevNode = oldxObj.PreviousNode as System.Xml.Linq.XText;
@@ -842,7 +842,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                {
                     
                     
-                System.Xml.Linq.XName xEleMonik = System.Xml.Linq.XName.Get("ProductName", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                System.Xml.Linq.XName xEleMonik = System.Xml.Linq.XName.Get("ProductName", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 
                     if (_isProductNameExplicitlySet)
                     {
@@ -880,7 +880,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             
             if (xObj != null && ProductVersion == null)
             {
-                System.Xml.Linq.XElement oldxObj = xObj.Element(System.Xml.Linq.XName.Get("ProductVersion", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                System.Xml.Linq.XElement oldxObj = xObj.Element(System.Xml.Linq.XName.Get("ProductVersion", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                 if (oldxObj != null)
                 {
                     System.Xml.Linq.XText _prevNode = oldxObj.PreviousNode as System.Xml.Linq.XText;
@@ -905,7 +905,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                {
                     
                     
-                System.Xml.Linq.XName xEleMonik = System.Xml.Linq.XName.Get("ProductVersion", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                System.Xml.Linq.XName xEleMonik = System.Xml.Linq.XName.Get("ProductVersion", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 
                     if (_isProductVersionExplicitlySet)
                     {
@@ -943,7 +943,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             
             if (xObj != null && ProductSchema == null)
             {
-                System.Xml.Linq.XElement oldxObj = xObj.Element(System.Xml.Linq.XName.Get("ProductSchema", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                System.Xml.Linq.XElement oldxObj = xObj.Element(System.Xml.Linq.XName.Get("ProductSchema", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                 if (oldxObj != null)
                 {
                     System.Xml.Linq.XText _prevNode = oldxObj.PreviousNode as System.Xml.Linq.XText;
@@ -968,7 +968,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                {
                     
                     
-                System.Xml.Linq.XName xEleMonik = System.Xml.Linq.XName.Get("ProductSchema", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                System.Xml.Linq.XName xEleMonik = System.Xml.Linq.XName.Get("ProductSchema", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 
                     if (_isProductSchemaExplicitlySet)
                     {
@@ -1461,7 +1461,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 GetBimlAttributeFragment(builder);
                 // The default namespace attribute is written only when requested. Nested fragments
                 // rely on their parent element to carry it.
-                const string defaultNamespaceXmlAttribute = " xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"";
+                const string defaultNamespaceXmlAttribute = " xmlns=\"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02\"";
                 if (includeDefaultNamespace) builder.Append(defaultNamespaceXmlAttribute);
                 // With no child content, the element is closed as self-closing on the same line,
                 // so no separate end tag is written.

@@ -185,7 +185,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 				// is copied. Re-pointing the annotation first keeps the XML element tied to the
 				// merge target when the setter later updates it.
 				var xNode = XmlMapping.GetXObject() as XElement;
-				XName versionPropertyName = XName.Get("Version", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName versionPropertyName = XName.Get("Version", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 				if (xNode != null)
 				{
 					var xElement = xNode.Element(versionPropertyName);
@@ -198,7 +198,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 				// This assignment goes through the setter, so read-only and notification rules
 				// apply to merged values.
 				Version = typedFrameworkItem.Version;
-				XName containsExportedDataPropertyName = XName.Get("ContainsExportedData", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName containsExportedDataPropertyName = XName.Get("ContainsExportedData", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 				if (xNode != null)
 				{
 					var xElement = xNode.Element(containsExportedDataPropertyName);
@@ -254,7 +254,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 				// element.
 				if (Version == null)
 				{
-					var xElement = parentElement.Element(XName.Get("Version", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+					var xElement = parentElement.Element(XName.Get("Version", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
 					if (xElement != null)
 					{
 						XText previousText;
@@ -278,7 +278,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 				}
 				else
 				{
-					XName versionName = XName.Get("Version", "http://schemas.microsoft.com/analysisservices/2003/engine");
+					XName versionName = XName.Get("Version", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 					XElement versionElement = parentElement.Element(versionName);
 					
 					if (versionElement == null)
@@ -320,7 +320,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 				// Null removes the element and the whitespace before it, the same way as Version.
 				if (ContainsExportedData == null)
 				{
-					var xElement = parentElement.Element(XName.Get("ContainsExportedData", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+					var xElement = parentElement.Element(XName.Get("ContainsExportedData", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
 					if (xElement != null)
 					{
 						XText previousText;
@@ -340,7 +340,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 				}
 				else
 				{
-					XName containsExportedDataName = XName.Get("ContainsExportedData", "http://schemas.microsoft.com/analysisservices/2003/engine");
+					XName containsExportedDataName = XName.Get("ContainsExportedData", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 					XElement containsExportedDataElement = parentElement.Element(containsExportedDataName);
 					
 					if (containsExportedDataElement == null)
@@ -649,7 +649,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			{
 				// The namespace attribute is written only when requested, usually on the outermost
 				// element.
-				builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+				builder.Append(" xmlns=\"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02\"");
 			}
 			// With no values set, a self-closing tag is written instead of an open and close pair.
 			if (!HasAnyBimlChildNodes())

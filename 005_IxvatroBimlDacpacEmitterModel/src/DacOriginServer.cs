@@ -218,7 +218,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
         {
           // The existing ServerVersion element is re-annotated with this node so that lookups from
           // the markup resolve here rather than to the merge source.
-          var xObject = xElement.Element(XName.Get("ServerVersion", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+          var xObject = xElement.Element(XName.Get("ServerVersion", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
           if (xObject != null)
           {
             xObject.RemoveAnnotations<IFrameworkItem>();
@@ -299,7 +299,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
           // consulted on this path.
           if (ServerVersion == null)
           {
-            var xObject = xElement.Element(XName.Get("ServerVersion", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+            var xObject = xElement.Element(XName.Get("ServerVersion", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
             if (xObject != null)
             {
               // Whitespace text nodes in front of the element are removed first, walking
@@ -325,7 +325,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
           }
           else
           {
-            var xName = XName.Get("ServerVersion", "http://schemas.microsoft.com/analysisservices/2003/engine");
+            var xName = XName.Get("ServerVersion", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
             
             // NOTE: This is looking at the explicitly set flag rather than comparing to the backing field.  This is because of the fact that there is mutation of the object after it has been assigned into the property.
             // This only happens in generated code and will always guarantee to be set after the value has been set completely. So we optimized it to notice reference change only rather than contents of value.
@@ -368,7 +368,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
         {
           if (ObjectCounts == null)
           {
-            var xObject = xElement.Element(XName.Get("ObjectCounts", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+            var xObject = xElement.Element(XName.Get("ObjectCounts", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
             if (xObject != null)
             {
               XText previousSiblingText = xObject.PreviousNode as XText;
@@ -389,7 +389,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
           }
           else
           {
-            var xName = XName.Get("ObjectCounts", "http://schemas.microsoft.com/analysisservices/2003/engine");
+            var xName = XName.Get("ObjectCounts", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
             // The child is re-parented before its markup is built, so it belongs to this node even
             // if it was assigned while owned elsewhere.
@@ -406,7 +406,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
               xObject = new XElement(xName);
             }
             
-            var xReplacingTarget = xElement.Element(XName.Get("ObjectCounts", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+            var xReplacingTarget = xElement.Element(XName.Get("ObjectCounts", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
             if (xReplacingTarget != null)
             {
               // This path returns early, so the child's XmlMapping is not rebuilt here. Only a
@@ -742,7 +742,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
         GetBimlAttributeFragment(builder);
 
         if (includeDefaultNamespace) {
-            builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+            builder.Append(" xmlns=\"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02\"");
         }
 
         // A node with no children is written as a self-closing tag.

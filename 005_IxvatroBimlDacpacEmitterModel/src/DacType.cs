@@ -255,7 +255,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 				// item. The annotation happens before the value is assigned so the setter's
 				// emission sees the rebound element.
 				XElement xParentElement = XmlMapping.GetXObject() as XElement;
-				XName xVersion = XName.Get("Version", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName xVersion = XName.Get("Version", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 			
 				if (xParentElement != null) 
 				{
@@ -269,7 +269,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 				}
 
 				this.Version = sourceT.Version;
-				XName xDescription = XName.Get("Description", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName xDescription = XName.Get("Description", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 			
 				if (xParentElement != null) 
 				{
@@ -283,7 +283,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 				}
 
 				this.Description = sourceT.Description;
-				XName xName = XName.Get("Name", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName xName = XName.Get("Name", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 			
 				if (xParentElement != null) 
 				{
@@ -346,7 +346,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			{
 				if (this.Version == null)
 				{
-					XElement xPropertyValueElement = xParentElement.Element(XName.Get("Version", "http://schemas.microsoft.com/analysisservices/2003/engine")); // Biml Attribute
+					XElement xPropertyValueElement = xParentElement.Element(XName.Get("Version", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02")); // Biml Attribute
 					
 					if (xPropertyValueElement != null)
 					{
@@ -372,7 +372,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 				}
 				else
 				{
-					XName xPropertyValueElementName = XName.Get("Version", "http://schemas.microsoft.com/analysisservices/2003/engine");// Biml Attribute
+					XName xPropertyValueElementName = XName.Get("Version", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");// Biml Attribute
 					XElement xPropertyValueElement = xParentElement.Element(xPropertyValueElementName);
 					
 					if (xPropertyValueElement == null)
@@ -412,7 +412,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			{
 				if (this.Description == null)
 				{
-					XElement xPropertyValueElement = xParentElement.Element(XName.Get("Description", "http://schemas.microsoft.com/analysisservices/2003/engine")); // Biml Attribute
+					XElement xPropertyValueElement = xParentElement.Element(XName.Get("Description", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02")); // Biml Attribute
 					
 					if (xPropertyValueElement != null)
 					{
@@ -433,7 +433,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 				}
 				else
 				{
-					XName xPropertyValueElementName = XName.Get("Description", "http://schemas.microsoft.com/analysisservices/2003/engine");// Biml Attribute
+					XName xPropertyValueElementName = XName.Get("Description", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");// Biml Attribute
 					
 					// This is to take care of the setting a property value with the default value
 					if (_isDescriptionExplicitlySet)
@@ -472,7 +472,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			{
 				if (this.Name == null)
 				{
-					XElement xPropertyValueElement = xParentElement.Element(XName.Get("Name", "http://schemas.microsoft.com/analysisservices/2003/engine")); // Biml Attribute
+					XElement xPropertyValueElement = xParentElement.Element(XName.Get("Name", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02")); // Biml Attribute
 					
 					if (xPropertyValueElement != null)
 					{
@@ -493,7 +493,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 				}
 				else
 				{
-					XName xPropertyValueElementName = XName.Get("Name", "http://schemas.microsoft.com/analysisservices/2003/engine");// Biml Attribute
+					XName xPropertyValueElementName = XName.Get("Name", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");// Biml Attribute
 					XElement xPropertyValueElement = xParentElement.Element(xPropertyValueElementName);
 					
 					if (xPropertyValueElement == null)
@@ -719,6 +719,11 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 				return FriendlyTypeNameStatic;
 			}
 		}
+
+		public override string GetSchemaLocalName()
+		{
+			return "DacType";
+		}
 		#endregion FriendlyTypeName
 
 		#region Protected Methods
@@ -800,7 +805,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			this.GetBimlAttributeFragment(builder);
 			if (includeDefaultNamespace)
 			{
-				builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+				builder.Append(" xmlns=\"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02\"");
 			}
 			// With no child content the element is written self-closing, so an item with all three
 			// values null emits one line.

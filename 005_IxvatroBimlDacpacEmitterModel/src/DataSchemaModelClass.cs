@@ -688,7 +688,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			
 			if (Model == null)
 			{
-				var oldNode = oldRoot.Element(System.Xml.Linq.XName.Get("Model", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+				var oldNode = oldRoot.Element(System.Xml.Linq.XName.Get("Model", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
 				if (oldNode != null)
 				{
 					// Whitespace text nodes just before the removed element are deleted too, so
@@ -716,7 +716,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 				return;
 			} // if (Model == null) 
 			
-			var name = System.Xml.Linq.XName.Get("Model", "http://schemas.microsoft.com/analysisservices/2003/engine");				
+			var name = System.Xml.Linq.XName.Get("Model", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");				
 			// The child is re-parented before its XML is built, so the emitted element sits under
 			// this node in the model as well.
 			Model.ParentItem = this;
@@ -733,7 +733,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 				newRootObject = new System.Xml.Linq.XElement(name);
 			}
 			
-			var oldElement = oldRoot.Element(System.Xml.Linq.XName.Get("Model", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+			var oldElement = oldRoot.Element(System.Xml.Linq.XName.Get("Model", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
 			if (oldElement != null)
 			{
 				oldElement.ReplaceWith(newRootObject);
@@ -773,7 +773,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			
 			if (Header == null)
 			{
-				var oldNode = oldRoot.Element(System.Xml.Linq.XName.Get("Header", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+				var oldNode = oldRoot.Element(System.Xml.Linq.XName.Get("Header", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
 				if (oldNode != null)
 				{
 					if (oldNode.PreviousNode is System.Xml.Linq.XText text)
@@ -797,7 +797,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 				return;
 			} // if (Header == null) 
 			
-			var name = System.Xml.Linq.XName.Get("Header", "http://schemas.microsoft.com/analysisservices/2003/engine");				
+			var name = System.Xml.Linq.XName.Get("Header", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");				
 			Header.ParentItem = this;
 			
 			System.Xml.Linq.XObject newRootObject = null;
@@ -810,7 +810,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 				newRootObject = new System.Xml.Linq.XElement(name);
 			}
 			
-			var oldElement = oldRoot.Element(System.Xml.Linq.XName.Get("Header", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+			var oldElement = oldRoot.Element(System.Xml.Linq.XName.Get("Header", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
 			if (oldElement != null)
 			{
 				oldElement.ReplaceWith(newRootObject);
@@ -1649,7 +1649,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			GetBimlAttributeFragment(builder);
 			if (includeDefaultNamespace)
 			{
-				builder.Append(@" xmlns=""http://schemas.microsoft.com/analysisservices/2003/engine""");
+				builder.Append(@" xmlns=""http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02""");
 			}
 			// Without children the element self-closes, so no empty closing tag is written.
 			if (!HasAnyBimlChildNodes())

@@ -935,7 +935,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 
             PropertyType copiedItem = Properties[index];
 
-            XName newName = XName.Get(@"Property", @"http://schemas.microsoft.com/analysisservices/2003/engine");
+            XName newName = XName.Get(@"Property", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
             copiedItem.ParentItem = this;
             XObject newItem = null;
 
@@ -954,7 +954,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 // namespace to match their siblings.
                 if (string.IsNullOrWhiteSpace(newElement.Name.NamespaceName))
                 {
-                    newElement.Name = XName.Get(((XElement)newElement).Name.LocalName, @"http://schemas.microsoft.com/analysisservices/2003/engine");
+                    newElement.Name = XName.Get(((XElement)newElement).Name.LocalName, @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 }
                 newItem = newElement;
             }
@@ -1040,7 +1040,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
         {
             // The wrapper is located or created once for the whole batch. The counts let the
             // helper decide whether a new wrapper is needed.
-            XElement listElement = XmlEmitter.GetListElement(XmlMapping, BimlFile, "Properties", @"http://schemas.microsoft.com/analysisservices/2003/engine", Properties.Count, count);
+            XElement listElement = XmlEmitter.GetListElement(XmlMapping, BimlFile, "Properties", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02", Properties.Count, count);
             for (int i = 0; i < count; i++)
             {
                 Properties_EmitCollectionAddXml(startingIndex + i, listElement);
@@ -1054,7 +1054,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement OwnerXObject = XmlMapping.GetXObject() as XElement;
                 if (OwnerXObject != null)
                 {
-                    XElement listElement = OwnerXObject.Element(XName.Get(@"Properties", @"http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement listElement = OwnerXObject.Element(XName.Get(@"Properties", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (listElement != null)
                     {
                         XElement targetNode = XmlEmitter.GetTargetCollectionXElement(listElement, action.OldStartingIndex + index, true);
@@ -1085,7 +1085,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement OwnerXObject = XmlMapping.GetXObject() as XElement;
                 if (OwnerXObject != null)
                 {
-                    XElement listElement = OwnerXObject.Element(XName.Get(@"Properties", @"http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement listElement = OwnerXObject.Element(XName.Get(@"Properties", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (listElement != null)
                     {
                         listElement.Remove();
@@ -1101,7 +1101,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement OwnerXObject = XmlMapping.GetXObject() as XElement;
                 if (OwnerXObject != null)
                 {
-                    XElement listElement = OwnerXObject.Element(XName.Get(@"Properties", @"http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement listElement = OwnerXObject.Element(XName.Get(@"Properties", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     // Moves with fewer than two items, or with equal indexes, change nothing in
                     // the XML.
                     if (listElement != null && Properties.Count > 1 && oldIndex != newIndex)
@@ -1132,14 +1132,14 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement OwnerXObject = XmlMapping.GetXObject() as XElement;
                 if (OwnerXObject != null)
                 {
-                    XElement listElement = OwnerXObject.Element(XName.Get(@"Properties", @"http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement listElement = OwnerXObject.Element(XName.Get(@"Properties", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (listElement != null)
                     {
                         XElement targetNode = XmlEmitter.GetTargetCollectionXElement(listElement, index, true);
 
                         PropertyType copiedItem = Properties[index];
 
-                        XName newName = XName.Get(@"Property", @"http://schemas.microsoft.com/analysisservices/2003/engine");
+                        XName newName = XName.Get(@"Property", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                         copiedItem.ParentItem = this;
                         // Replace assumes the item already has bound XML and reuses that node
                         // under the list's item name.
@@ -1216,7 +1216,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 
             AnnotationType copiedItem = Annotations[index];
 
-            XName newName = XName.Get(@"Annotation", @"http://schemas.microsoft.com/analysisservices/2003/engine");
+            XName newName = XName.Get(@"Annotation", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
             copiedItem.ParentItem = this;
             XObject newItem = null;
 
@@ -1231,7 +1231,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement newElement = XElement.Parse(sb.ToString());
                 if (string.IsNullOrWhiteSpace(newElement.Name.NamespaceName))
                 {
-                    newElement.Name = XName.Get(((XElement)newElement).Name.LocalName, @"http://schemas.microsoft.com/analysisservices/2003/engine");
+                    newElement.Name = XName.Get(((XElement)newElement).Name.LocalName, @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 }
                 newItem = newElement;
             }
@@ -1305,7 +1305,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 
         private void Annotations_EmitCollectionAddWithWrapperXml(int startingIndex, int count)
         {
-            XElement listElement = XmlEmitter.GetListElement(XmlMapping, BimlFile, "Annotations", @"http://schemas.microsoft.com/analysisservices/2003/engine", Annotations.Count, count);
+            XElement listElement = XmlEmitter.GetListElement(XmlMapping, BimlFile, "Annotations", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02", Annotations.Count, count);
             for (int i = 0; i < count; i++)
             {
                 Annotations_EmitCollectionAddXml(startingIndex + i, listElement);
@@ -1319,7 +1319,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement OwnerXObject = XmlMapping.GetXObject() as XElement;
                 if (OwnerXObject != null)
                 {
-                    XElement listElement = OwnerXObject.Element(XName.Get(@"Annotations", @"http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement listElement = OwnerXObject.Element(XName.Get(@"Annotations", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (listElement != null)
                     {
                         XElement targetNode = XmlEmitter.GetTargetCollectionXElement(listElement, action.OldStartingIndex + index, true);
@@ -1347,7 +1347,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement OwnerXObject = XmlMapping.GetXObject() as XElement;
                 if (OwnerXObject != null)
                 {
-                    XElement listElement = OwnerXObject.Element(XName.Get(@"Annotations", @"http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement listElement = OwnerXObject.Element(XName.Get(@"Annotations", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (listElement != null)
                     {
                         listElement.Remove();
@@ -1363,7 +1363,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement OwnerXObject = XmlMapping.GetXObject() as XElement;
                 if (OwnerXObject != null)
                 {
-                    XElement listElement = OwnerXObject.Element(XName.Get(@"Annotations", @"http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement listElement = OwnerXObject.Element(XName.Get(@"Annotations", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (listElement != null && Annotations.Count > 1 && oldIndex != newIndex)
                     {
                         XElement oldNode = XmlEmitter.GetTargetCollectionXElement(listElement, oldIndex, true);
@@ -1388,14 +1388,14 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement OwnerXObject = XmlMapping.GetXObject() as XElement;
                 if (OwnerXObject != null)
                 {
-                    XElement listElement = OwnerXObject.Element(XName.Get(@"Annotations", @"http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement listElement = OwnerXObject.Element(XName.Get(@"Annotations", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (listElement != null)
                     {
                         XElement targetNode = XmlEmitter.GetTargetCollectionXElement(listElement, index, true);
 
                         AnnotationType copiedItem = Annotations[index];
 
-                        XName newName = XName.Get(@"Annotation", @"http://schemas.microsoft.com/analysisservices/2003/engine");
+                        XName newName = XName.Get(@"Annotation", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                         copiedItem.ParentItem = this;
                         XObject newItem = XmlEmitter.ChangeXObjectName(copiedItem.XmlMapping.GetXObject(), newName);
 
@@ -1443,7 +1443,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 
             AnnotationReferenceType copiedItem = AttachedAnnotations[index];
 
-            XName newName = XName.Get(@"AttachedAnnotation", @"http://schemas.microsoft.com/analysisservices/2003/engine");
+            XName newName = XName.Get(@"AttachedAnnotation", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
             copiedItem.ParentItem = this;
             XObject newItem = null;
 
@@ -1458,7 +1458,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement newElement = XElement.Parse(sb.ToString());
                 if (string.IsNullOrWhiteSpace(newElement.Name.NamespaceName))
                 {
-                    newElement.Name = XName.Get(((XElement)newElement).Name.LocalName, @"http://schemas.microsoft.com/analysisservices/2003/engine");
+                    newElement.Name = XName.Get(((XElement)newElement).Name.LocalName, @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 }
                 newItem = newElement;
             }
@@ -1532,7 +1532,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 
         private void AttachedAnnotations_EmitCollectionAddWithWrapperXml(int startingIndex, int count)
         {
-            XElement listElement = XmlEmitter.GetListElement(XmlMapping, BimlFile, "AttachedAnnotations", @"http://schemas.microsoft.com/analysisservices/2003/engine", AttachedAnnotations.Count, count);
+            XElement listElement = XmlEmitter.GetListElement(XmlMapping, BimlFile, "AttachedAnnotations", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02", AttachedAnnotations.Count, count);
             for (int i = 0; i < count; i++)
             {
                 AttachedAnnotations_EmitCollectionAddXml(startingIndex + i, listElement);
@@ -1546,7 +1546,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement OwnerXObject = XmlMapping.GetXObject() as XElement;
                 if (OwnerXObject != null)
                 {
-                    XElement listElement = OwnerXObject.Element(XName.Get(@"AttachedAnnotations", @"http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement listElement = OwnerXObject.Element(XName.Get(@"AttachedAnnotations", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (listElement != null)
                     {
                         XElement targetNode = XmlEmitter.GetTargetCollectionXElement(listElement, action.OldStartingIndex + index, true);
@@ -1574,7 +1574,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement OwnerXObject = XmlMapping.GetXObject() as XElement;
                 if (OwnerXObject != null)
                 {
-                    XElement listElement = OwnerXObject.Element(XName.Get(@"AttachedAnnotations", @"http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement listElement = OwnerXObject.Element(XName.Get(@"AttachedAnnotations", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (listElement != null)
                     {
                         listElement.Remove();
@@ -1590,7 +1590,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement OwnerXObject = XmlMapping.GetXObject() as XElement;
                 if (OwnerXObject != null)
                 {
-                    XElement listElement = OwnerXObject.Element(XName.Get(@"AttachedAnnotations", @"http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement listElement = OwnerXObject.Element(XName.Get(@"AttachedAnnotations", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (listElement != null && AttachedAnnotations.Count > 1 && oldIndex != newIndex)
                     {
                         XElement oldNode = XmlEmitter.GetTargetCollectionXElement(listElement, oldIndex, true);
@@ -1615,14 +1615,14 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement OwnerXObject = XmlMapping.GetXObject() as XElement;
                 if (OwnerXObject != null)
                 {
-                    XElement listElement = OwnerXObject.Element(XName.Get(@"AttachedAnnotations", @"http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement listElement = OwnerXObject.Element(XName.Get(@"AttachedAnnotations", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (listElement != null)
                     {
                         XElement targetNode = XmlEmitter.GetTargetCollectionXElement(listElement, index, true);
 
                         AnnotationReferenceType copiedItem = AttachedAnnotations[index];
 
-                        XName newName = XName.Get(@"AttachedAnnotation", @"http://schemas.microsoft.com/analysisservices/2003/engine");
+                        XName newName = XName.Get(@"AttachedAnnotation", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                         copiedItem.ParentItem = this;
                         XObject newItem = XmlEmitter.ChangeXObjectName(copiedItem.XmlMapping.GetXObject(), newName);
 
@@ -1670,7 +1670,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 
             PositionType copiedItem = Positions[index];
 
-            XName newName = XName.Get(@"Position", @"http://schemas.microsoft.com/analysisservices/2003/engine");
+            XName newName = XName.Get(@"Position", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
             copiedItem.ParentItem = this;
             XObject newItem = null;
 
@@ -1685,7 +1685,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement newElement = XElement.Parse(sb.ToString());
                 if (string.IsNullOrWhiteSpace(newElement.Name.NamespaceName))
                 {
-                    newElement.Name = XName.Get(((XElement)newElement).Name.LocalName, @"http://schemas.microsoft.com/analysisservices/2003/engine");
+                    newElement.Name = XName.Get(((XElement)newElement).Name.LocalName, @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 }
                 newItem = newElement;
             }
@@ -1759,7 +1759,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 
         private void Positions_EmitCollectionAddWithWrapperXml(int startingIndex, int count)
         {
-            XElement listElement = XmlEmitter.GetListElement(XmlMapping, BimlFile, "Positions", @"http://schemas.microsoft.com/analysisservices/2003/engine", Positions.Count, count);
+            XElement listElement = XmlEmitter.GetListElement(XmlMapping, BimlFile, "Positions", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02", Positions.Count, count);
             for (int i = 0; i < count; i++)
             {
                 Positions_EmitCollectionAddXml(startingIndex + i, listElement);
@@ -1773,7 +1773,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement OwnerXObject = XmlMapping.GetXObject() as XElement;
                 if (OwnerXObject != null)
                 {
-                    XElement listElement = OwnerXObject.Element(XName.Get(@"Positions", @"http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement listElement = OwnerXObject.Element(XName.Get(@"Positions", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (listElement != null)
                     {
                         XElement targetNode = XmlEmitter.GetTargetCollectionXElement(listElement, action.OldStartingIndex + index, true);
@@ -1801,7 +1801,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement OwnerXObject = XmlMapping.GetXObject() as XElement;
                 if (OwnerXObject != null)
                 {
-                    XElement listElement = OwnerXObject.Element(XName.Get(@"Positions", @"http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement listElement = OwnerXObject.Element(XName.Get(@"Positions", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (listElement != null)
                     {
                         listElement.Remove();
@@ -1817,7 +1817,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement OwnerXObject = XmlMapping.GetXObject() as XElement;
                 if (OwnerXObject != null)
                 {
-                    XElement listElement = OwnerXObject.Element(XName.Get(@"Positions", @"http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement listElement = OwnerXObject.Element(XName.Get(@"Positions", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (listElement != null && Positions.Count > 1 && oldIndex != newIndex)
                     {
                         XElement oldNode = XmlEmitter.GetTargetCollectionXElement(listElement, oldIndex, true);
@@ -1842,14 +1842,14 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement OwnerXObject = XmlMapping.GetXObject() as XElement;
                 if (OwnerXObject != null)
                 {
-                    XElement listElement = OwnerXObject.Element(XName.Get(@"Positions", @"http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement listElement = OwnerXObject.Element(XName.Get(@"Positions", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (listElement != null)
                     {
                         XElement targetNode = XmlEmitter.GetTargetCollectionXElement(listElement, index, true);
 
                         PositionType copiedItem = Positions[index];
 
-                        XName newName = XName.Get(@"Position", @"http://schemas.microsoft.com/analysisservices/2003/engine");
+                        XName newName = XName.Get(@"Position", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                         copiedItem.ParentItem = this;
                         XObject newItem = XmlEmitter.ChangeXObjectName(copiedItem.XmlMapping.GetXObject(), newName);
 
@@ -1897,7 +1897,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 
             RelationshipType copiedItem = Relationships[index];
 
-            XName newName = XName.Get(@"Relationship", @"http://schemas.microsoft.com/analysisservices/2003/engine");
+            XName newName = XName.Get(@"Relationship", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
             copiedItem.ParentItem = this;
             XObject newItem = null;
 
@@ -1912,7 +1912,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement newElement = XElement.Parse(sb.ToString());
                 if (string.IsNullOrWhiteSpace(newElement.Name.NamespaceName))
                 {
-                    newElement.Name = XName.Get(((XElement)newElement).Name.LocalName, @"http://schemas.microsoft.com/analysisservices/2003/engine");
+                    newElement.Name = XName.Get(((XElement)newElement).Name.LocalName, @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 }
                 newItem = newElement;
             }
@@ -1986,7 +1986,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 
         private void Relationships_EmitCollectionAddWithWrapperXml(int startingIndex, int count)
         {
-            XElement listElement = XmlEmitter.GetListElement(XmlMapping, BimlFile, "Relationships", @"http://schemas.microsoft.com/analysisservices/2003/engine", Relationships.Count, count);
+            XElement listElement = XmlEmitter.GetListElement(XmlMapping, BimlFile, "Relationships", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02", Relationships.Count, count);
             for (int i = 0; i < count; i++)
             {
                 Relationships_EmitCollectionAddXml(startingIndex + i, listElement);
@@ -2000,7 +2000,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement OwnerXObject = XmlMapping.GetXObject() as XElement;
                 if (OwnerXObject != null)
                 {
-                    XElement listElement = OwnerXObject.Element(XName.Get(@"Relationships", @"http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement listElement = OwnerXObject.Element(XName.Get(@"Relationships", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (listElement != null)
                     {
                         XElement targetNode = XmlEmitter.GetTargetCollectionXElement(listElement, action.OldStartingIndex + index, true);
@@ -2028,7 +2028,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement OwnerXObject = XmlMapping.GetXObject() as XElement;
                 if (OwnerXObject != null)
                 {
-                    XElement listElement = OwnerXObject.Element(XName.Get(@"Relationships", @"http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement listElement = OwnerXObject.Element(XName.Get(@"Relationships", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (listElement != null)
                     {
                         listElement.Remove();
@@ -2044,7 +2044,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement OwnerXObject = XmlMapping.GetXObject() as XElement;
                 if (OwnerXObject != null)
                 {
-                    XElement listElement = OwnerXObject.Element(XName.Get(@"Relationships", @"http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement listElement = OwnerXObject.Element(XName.Get(@"Relationships", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (listElement != null && Relationships.Count > 1 && oldIndex != newIndex)
                     {
                         XElement oldNode = XmlEmitter.GetTargetCollectionXElement(listElement, oldIndex, true);
@@ -2069,14 +2069,14 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement OwnerXObject = XmlMapping.GetXObject() as XElement;
                 if (OwnerXObject != null)
                 {
-                    XElement listElement = OwnerXObject.Element(XName.Get(@"Relationships", @"http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement listElement = OwnerXObject.Element(XName.Get(@"Relationships", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (listElement != null)
                     {
                         XElement targetNode = XmlEmitter.GetTargetCollectionXElement(listElement, index, true);
 
                         RelationshipType copiedItem = Relationships[index];
 
-                        XName newName = XName.Get(@"Relationship", @"http://schemas.microsoft.com/analysisservices/2003/engine");
+                        XName newName = XName.Get(@"Relationship", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                         copiedItem.ParentItem = this;
                         XObject newItem = XmlEmitter.ChangeXObjectName(copiedItem.XmlMapping.GetXObject(), newName);
 
@@ -2099,7 +2099,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement OwnerXObject = XmlMapping.GetXObject() as XElement;
                 if (OwnerXObject != null)
                 {
-                    XElement listElement = OwnerXObject.Element(XName.Get(propertyName, @"http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement listElement = OwnerXObject.Element(XName.Get(propertyName, @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (listElement != null)
                     {
                         XText elementPadding = listElement.PreviousNode as XText;
@@ -2849,7 +2849,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             {
                 // The namespace is declared only when it is asked for. The child fragments below
                 // are always built without it and inherit it from this element.
-                builder.Append(@" xmlns=""http://schemas.microsoft.com/analysisservices/2003/engine""");
+                builder.Append(@" xmlns=""http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02""");
             }
             if (!HasAnyBimlChildNodes())
             {

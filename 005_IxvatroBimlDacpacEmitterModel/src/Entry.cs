@@ -761,7 +761,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
 
             // find the correct sibling and add this AST node as an XObject sibling
             var insertedItem = this.References[index];
-            var elementName = XName.Get("Reference", "http://schemas.microsoft.com/analysisservices/2003/engine");
+            var elementName = XName.Get("Reference", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
             // The parent is set before building XML, so GetBimlFragment and the schema name are
             // computed under this node.
             insertedItem.ParentItem = this;
@@ -780,7 +780,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
 
                 // if the parsed element has no namespace, it was constructed inside of Visual Studio, and must be buttoned up
                 if (string.IsNullOrWhiteSpace(newXml.Name.NamespaceName)) {
-                    newXml.Name = XName.Get(newXml.Name.LocalName, "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    newXml.Name = XName.Get(newXml.Name.LocalName, "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 }
                 xobjectToAdd = newXml;
             }
@@ -872,7 +872,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
         private void References_EmitCollectionAddWithWrapperXml(int startingIndex, int count) {
             // GetListElement receives the current count and the batch size, so it can tell whether
             // this insert is what makes the list non-empty.
-            var listElement = Ixvatro.Flow.FlowFramework.Engine.XmlEmitter.GetListElement(XmlMapping, BimlFile, "References", "http://schemas.microsoft.com/analysisservices/2003/engine", this.References.Count, count);
+            var listElement = Ixvatro.Flow.FlowFramework.Engine.XmlEmitter.GetListElement(XmlMapping, BimlFile, "References", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02", this.References.Count, count);
 
             // Items are added in ascending index order, so each one finds its predecessors already
             // in the XML.
@@ -890,7 +890,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
             if (XmlMapping != null && BimlFile != null) {
                 var parentXObject = XmlMapping.GetXObject() as XElement;
                 if (parentXObject != null) {
-                    var listElement = parentXObject.Element(XName.Get("References", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    var listElement = parentXObject.Element(XName.Get("References", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (listElement != null) {
                         var nodeToRemove = Ixvatro.Flow.FlowFramework.Engine.XmlEmitter.GetTargetCollectionXElement(listElement, action.OldStartingIndex + index, true);
                         if (nodeToRemove != null) { 
@@ -918,7 +918,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
             if (XmlMapping != null && BimlFile != null) {
                 var parentXObject = XmlMapping.GetXObject() as XElement;
                 if (parentXObject != null) {
-                    var listElement = parentXObject.Element(XName.Get("References", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    var listElement = parentXObject.Element(XName.Get("References", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (listElement != null) {
                         listElement.Remove();
                     }
@@ -934,7 +934,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
             if (XmlMapping != null && BimlFile != null) {
                 var parentXObject = XmlMapping.GetXObject() as XElement;
                 if (parentXObject != null) {
-                    var listElement = parentXObject.Element(XName.Get("References", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    var listElement = parentXObject.Element(XName.Get("References", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (listElement != null) {
                         // With one item, or no change in position, there is nothing to move.
                         if (this.References.Count > 1 && oldIndex != newIndex) {
@@ -968,14 +968,14 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
             if (XmlMapping != null && BimlFile != null) {
                 var parentXObject = XmlMapping.GetXObject() as XElement;
                 if (parentXObject != null) {
-                    var listElement = parentXObject.Element(XName.Get("References", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    var listElement = parentXObject.Element(XName.Get("References", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (listElement != null) {
                         // The old node is looked up before the new one is attached.
                         var nodeToReplace = Ixvatro.Flow.FlowFramework.Engine.XmlEmitter.GetTargetCollectionXElement(listElement, index, true);
 
                         // find the correct sibling and add this AST node as an XObject sibling
                         var replacedItem = this.References[index];
-                        var elementName = XName.Get("Reference", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                        var elementName = XName.Get("Reference", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                         replacedItem.ParentItem = this;
                         // The replacing item must already have an XML mapping, because its node is
@@ -1028,7 +1028,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
 
             // find the correct sibling and add this AST node as an XObject sibling
             var insertedItem = this.Elements[index];
-            var elementName = XName.Get("Element", "http://schemas.microsoft.com/analysisservices/2003/engine");
+            var elementName = XName.Get("Element", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
             insertedItem.ParentItem = this;
 
             System.Xml.Linq.XObject xobjectToAdd = null;
@@ -1044,7 +1044,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
 
                 // if the parsed element has no namespace, it was constructed inside of Visual Studio, and must be buttoned up
                 if (string.IsNullOrWhiteSpace(newXml.Name.NamespaceName)) {
-                    newXml.Name = XName.Get(newXml.Name.LocalName, "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    newXml.Name = XName.Get(newXml.Name.LocalName, "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 }
                 xobjectToAdd = newXml;
             }
@@ -1116,7 +1116,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
 
         private void Elements_EmitCollectionAddWithWrapperXml(int startingIndex, int count) {
             // Fetches the Elements wrapper using the current and added counts.
-            var listElement = Ixvatro.Flow.FlowFramework.Engine.XmlEmitter.GetListElement(XmlMapping, BimlFile, "Elements", "http://schemas.microsoft.com/analysisservices/2003/engine", this.Elements.Count, count);
+            var listElement = Ixvatro.Flow.FlowFramework.Engine.XmlEmitter.GetListElement(XmlMapping, BimlFile, "Elements", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02", this.Elements.Count, count);
 
             // Items are added in ascending index order within the batch.
             for (int i = 0; i < count; i++) {
@@ -1131,7 +1131,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
             if (XmlMapping != null && BimlFile != null) {
                 var parentXObject = XmlMapping.GetXObject() as XElement;
                 if (parentXObject != null) {
-                    var listElement = parentXObject.Element(XName.Get("Elements", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    var listElement = parentXObject.Element(XName.Get("Elements", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (listElement != null) {
                         var nodeToRemove = Ixvatro.Flow.FlowFramework.Engine.XmlEmitter.GetTargetCollectionXElement(listElement, action.OldStartingIndex + index, true);
                         if (nodeToRemove != null) { 
@@ -1155,7 +1155,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
             if (XmlMapping != null && BimlFile != null) {
                 var parentXObject = XmlMapping.GetXObject() as XElement;
                 if (parentXObject != null) {
-                    var listElement = parentXObject.Element(XName.Get("Elements", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    var listElement = parentXObject.Element(XName.Get("Elements", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (listElement != null) {
                         listElement.Remove();
                     }
@@ -1170,7 +1170,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
             if (XmlMapping != null && BimlFile != null) {
                 var parentXObject = XmlMapping.GetXObject() as XElement;
                 if (parentXObject != null) {
-                    var listElement = parentXObject.Element(XName.Get("Elements", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    var listElement = parentXObject.Element(XName.Get("Elements", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (listElement != null) {
                         if (this.Elements.Count > 1 && oldIndex != newIndex) {
                             var nodeToMove = Ixvatro.Flow.FlowFramework.Engine.XmlEmitter.GetTargetCollectionXElement(listElement, oldIndex, true);
@@ -1197,13 +1197,13 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
             if (XmlMapping != null && BimlFile != null) {
                 var parentXObject = XmlMapping.GetXObject() as XElement;
                 if (parentXObject != null) {
-                    var listElement = parentXObject.Element(XName.Get("Elements", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    var listElement = parentXObject.Element(XName.Get("Elements", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (listElement != null) {
                         var nodeToReplace = Ixvatro.Flow.FlowFramework.Engine.XmlEmitter.GetTargetCollectionXElement(listElement, index, true);
 
                         // find the correct sibling and add this AST node as an XObject sibling
                         var replacedItem = this.Elements[index];
-                        var elementName = XName.Get("Element", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                        var elementName = XName.Get("Element", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                         replacedItem.ParentItem = this;
                         // Requires the replacing item to already have an XML mapping.
@@ -1252,7 +1252,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
 
             // find the correct sibling and add this AST node as an XObject sibling
             var insertedItem = this.Annotations[index];
-            var elementName = XName.Get("Annotation", "http://schemas.microsoft.com/analysisservices/2003/engine");
+            var elementName = XName.Get("Annotation", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
             insertedItem.ParentItem = this;
 
             System.Xml.Linq.XObject xobjectToAdd = null;
@@ -1268,7 +1268,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
 
                 // if the parsed element has no namespace, it was constructed inside of Visual Studio, and must be buttoned up
                 if (string.IsNullOrWhiteSpace(newXml.Name.NamespaceName)) {
-                    newXml.Name = XName.Get(newXml.Name.LocalName, "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    newXml.Name = XName.Get(newXml.Name.LocalName, "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 }
                 xobjectToAdd = newXml;
             }
@@ -1337,7 +1337,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
 
         private void Annotations_EmitCollectionAddWithWrapperXml(int startingIndex, int count) {
             // Fetches the Annotations wrapper for this batch of inserts.
-            var listElement = Ixvatro.Flow.FlowFramework.Engine.XmlEmitter.GetListElement(XmlMapping, BimlFile, "Annotations", "http://schemas.microsoft.com/analysisservices/2003/engine", this.Annotations.Count, count);
+            var listElement = Ixvatro.Flow.FlowFramework.Engine.XmlEmitter.GetListElement(XmlMapping, BimlFile, "Annotations", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02", this.Annotations.Count, count);
 
             for (int i = 0; i < count; i++) {
                 this.Annotations_EmitCollectionAddXml(startingIndex + i, listElement);
@@ -1351,7 +1351,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
             if (XmlMapping != null && BimlFile != null) {
                 var parentXObject = XmlMapping.GetXObject() as XElement;
                 if (parentXObject != null) {
-                    var listElement = parentXObject.Element(XName.Get("Annotations", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    var listElement = parentXObject.Element(XName.Get("Annotations", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (listElement != null) {
                         var nodeToRemove = Ixvatro.Flow.FlowFramework.Engine.XmlEmitter.GetTargetCollectionXElement(listElement, action.OldStartingIndex + index, true);
                         if (nodeToRemove != null) { 
@@ -1374,7 +1374,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
             if (XmlMapping != null && BimlFile != null) {
                 var parentXObject = XmlMapping.GetXObject() as XElement;
                 if (parentXObject != null) {
-                    var listElement = parentXObject.Element(XName.Get("Annotations", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    var listElement = parentXObject.Element(XName.Get("Annotations", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (listElement != null) {
                         listElement.Remove();
                     }
@@ -1389,7 +1389,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
             if (XmlMapping != null && BimlFile != null) {
                 var parentXObject = XmlMapping.GetXObject() as XElement;
                 if (parentXObject != null) {
-                    var listElement = parentXObject.Element(XName.Get("Annotations", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    var listElement = parentXObject.Element(XName.Get("Annotations", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (listElement != null) {
                         if (this.Annotations.Count > 1 && oldIndex != newIndex) {
                             var nodeToMove = Ixvatro.Flow.FlowFramework.Engine.XmlEmitter.GetTargetCollectionXElement(listElement, oldIndex, true);
@@ -1414,13 +1414,13 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
             if (XmlMapping != null && BimlFile != null) {
                 var parentXObject = XmlMapping.GetXObject() as XElement;
                 if (parentXObject != null) {
-                    var listElement = parentXObject.Element(XName.Get("Annotations", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    var listElement = parentXObject.Element(XName.Get("Annotations", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (listElement != null) {
                         var nodeToReplace = Ixvatro.Flow.FlowFramework.Engine.XmlEmitter.GetTargetCollectionXElement(listElement, index, true);
 
                         // find the correct sibling and add this AST node as an XObject sibling
                         var replacedItem = this.Annotations[index];
-                        var elementName = XName.Get("Annotation", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                        var elementName = XName.Get("Annotation", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                         replacedItem.ParentItem = this;
                         var newXObject = Ixvatro.Flow.FlowFramework.Engine.XmlEmitter.ChangeXObjectName(replacedItem.XmlMapping.GetXObject(), elementName);
@@ -1470,7 +1470,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
 
             // find the correct sibling and add this AST node as an XObject sibling
             var insertedItem = this.AttachedAnnotations[index];
-            var elementName = XName.Get("AttachedAnnotation", "http://schemas.microsoft.com/analysisservices/2003/engine");
+            var elementName = XName.Get("AttachedAnnotation", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
             insertedItem.ParentItem = this;
 
             System.Xml.Linq.XObject xobjectToAdd = null;
@@ -1486,7 +1486,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
 
                 // if the parsed element has no namespace, it was constructed inside of Visual Studio, and must be buttoned up
                 if (string.IsNullOrWhiteSpace(newXml.Name.NamespaceName)) {
-                    newXml.Name = XName.Get(newXml.Name.LocalName, "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    newXml.Name = XName.Get(newXml.Name.LocalName, "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 }
                 xobjectToAdd = newXml;
             }
@@ -1553,7 +1553,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
 
         private void AttachedAnnotations_EmitCollectionAddWithWrapperXml(int startingIndex, int count) {
             // Fetches the AttachedAnnotations wrapper for this batch of inserts.
-            var listElement = Ixvatro.Flow.FlowFramework.Engine.XmlEmitter.GetListElement(XmlMapping, BimlFile, "AttachedAnnotations", "http://schemas.microsoft.com/analysisservices/2003/engine", this.AttachedAnnotations.Count, count);
+            var listElement = Ixvatro.Flow.FlowFramework.Engine.XmlEmitter.GetListElement(XmlMapping, BimlFile, "AttachedAnnotations", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02", this.AttachedAnnotations.Count, count);
 
             for (int i = 0; i < count; i++) {
                 this.AttachedAnnotations_EmitCollectionAddXml(startingIndex + i, listElement);
@@ -1567,7 +1567,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
             if (XmlMapping != null && BimlFile != null) {
                 var parentXObject = XmlMapping.GetXObject() as XElement;
                 if (parentXObject != null) {
-                    var listElement = parentXObject.Element(XName.Get("AttachedAnnotations", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    var listElement = parentXObject.Element(XName.Get("AttachedAnnotations", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (listElement != null) {
                         var nodeToRemove = Ixvatro.Flow.FlowFramework.Engine.XmlEmitter.GetTargetCollectionXElement(listElement, action.OldStartingIndex + index, true);
                         if (nodeToRemove != null) { 
@@ -1590,7 +1590,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
             if (XmlMapping != null && BimlFile != null) {
                 var parentXObject = XmlMapping.GetXObject() as XElement;
                 if (parentXObject != null) {
-                    var listElement = parentXObject.Element(XName.Get("AttachedAnnotations", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    var listElement = parentXObject.Element(XName.Get("AttachedAnnotations", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (listElement != null) {
                         listElement.Remove();
                     }
@@ -1605,7 +1605,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
             if (XmlMapping != null && BimlFile != null) {
                 var parentXObject = XmlMapping.GetXObject() as XElement;
                 if (parentXObject != null) {
-                    var listElement = parentXObject.Element(XName.Get("AttachedAnnotations", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    var listElement = parentXObject.Element(XName.Get("AttachedAnnotations", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (listElement != null) {
                         if (this.AttachedAnnotations.Count > 1 && oldIndex != newIndex) {
                             var nodeToMove = Ixvatro.Flow.FlowFramework.Engine.XmlEmitter.GetTargetCollectionXElement(listElement, oldIndex, true);
@@ -1630,13 +1630,13 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
             if (XmlMapping != null && BimlFile != null) {
                 var parentXObject = XmlMapping.GetXObject() as XElement;
                 if (parentXObject != null) {
-                    var listElement = parentXObject.Element(XName.Get("AttachedAnnotations", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    var listElement = parentXObject.Element(XName.Get("AttachedAnnotations", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (listElement != null) {
                         var nodeToReplace = Ixvatro.Flow.FlowFramework.Engine.XmlEmitter.GetTargetCollectionXElement(listElement, index, true);
 
                         // find the correct sibling and add this AST node as an XObject sibling
                         var replacedItem = this.AttachedAnnotations[index];
-                        var elementName = XName.Get("AttachedAnnotation", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                        var elementName = XName.Get("AttachedAnnotation", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                         replacedItem.ParentItem = this;
                         var newXObject = Ixvatro.Flow.FlowFramework.Engine.XmlEmitter.ChangeXObjectName(replacedItem.XmlMapping.GetXObject(), elementName);
@@ -1684,7 +1684,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
 
             // find the correct sibling and add this AST node as an XObject sibling
             var insertedItem = this.Positions[index];
-            var elementName = XName.Get("Position", "http://schemas.microsoft.com/analysisservices/2003/engine");
+            var elementName = XName.Get("Position", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
             insertedItem.ParentItem = this;
 
             System.Xml.Linq.XObject xobjectToAdd = null;
@@ -1700,7 +1700,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
 
                 // if the parsed element has no namespace, it was constructed inside of Visual Studio, and must be buttoned up
                 if (string.IsNullOrWhiteSpace(newXml.Name.NamespaceName)) {
-                    newXml.Name = XName.Get(newXml.Name.LocalName, "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    newXml.Name = XName.Get(newXml.Name.LocalName, "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 }
                 xobjectToAdd = newXml;
             }
@@ -1767,7 +1767,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
 
         private void Positions_EmitCollectionAddWithWrapperXml(int startingIndex, int count) {
             // Fetches the Positions wrapper for this batch of inserts.
-            var listElement = Ixvatro.Flow.FlowFramework.Engine.XmlEmitter.GetListElement(XmlMapping, BimlFile, "Positions", "http://schemas.microsoft.com/analysisservices/2003/engine", this.Positions.Count, count);
+            var listElement = Ixvatro.Flow.FlowFramework.Engine.XmlEmitter.GetListElement(XmlMapping, BimlFile, "Positions", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02", this.Positions.Count, count);
 
             for (int i = 0; i < count; i++) {
                 this.Positions_EmitCollectionAddXml(startingIndex + i, listElement);
@@ -1781,7 +1781,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
             if (XmlMapping != null && BimlFile != null) {
                 var parentXObject = XmlMapping.GetXObject() as XElement;
                 if (parentXObject != null) {
-                    var listElement = parentXObject.Element(XName.Get("Positions", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    var listElement = parentXObject.Element(XName.Get("Positions", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (listElement != null) {
                         var nodeToRemove = Ixvatro.Flow.FlowFramework.Engine.XmlEmitter.GetTargetCollectionXElement(listElement, action.OldStartingIndex + index, true);
                         if (nodeToRemove != null) { 
@@ -1804,7 +1804,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
             if (XmlMapping != null && BimlFile != null) {
                 var parentXObject = XmlMapping.GetXObject() as XElement;
                 if (parentXObject != null) {
-                    var listElement = parentXObject.Element(XName.Get("Positions", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    var listElement = parentXObject.Element(XName.Get("Positions", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (listElement != null) {
                         listElement.Remove();
                     }
@@ -1819,7 +1819,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
             if (XmlMapping != null && BimlFile != null) {
                 var parentXObject = XmlMapping.GetXObject() as XElement;
                 if (parentXObject != null) {
-                    var listElement = parentXObject.Element(XName.Get("Positions", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    var listElement = parentXObject.Element(XName.Get("Positions", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (listElement != null) {
                         if (this.Positions.Count > 1 && oldIndex != newIndex) {
                             var nodeToMove = Ixvatro.Flow.FlowFramework.Engine.XmlEmitter.GetTargetCollectionXElement(listElement, oldIndex, true);
@@ -1844,13 +1844,13 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
             if (XmlMapping != null && BimlFile != null) {
                 var parentXObject = XmlMapping.GetXObject() as XElement;
                 if (parentXObject != null) {
-                    var listElement = parentXObject.Element(XName.Get("Positions", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    var listElement = parentXObject.Element(XName.Get("Positions", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (listElement != null) {
                         var nodeToReplace = Ixvatro.Flow.FlowFramework.Engine.XmlEmitter.GetTargetCollectionXElement(listElement, index, true);
 
                         // find the correct sibling and add this AST node as an XObject sibling
                         var replacedItem = this.Positions[index];
-                        var elementName = XName.Get("Position", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                        var elementName = XName.Get("Position", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                         replacedItem.ParentItem = this;
                         var newXObject = Ixvatro.Flow.FlowFramework.Engine.XmlEmitter.ChangeXObjectName(replacedItem.XmlMapping.GetXObject(), elementName);
@@ -1871,7 +1871,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
             if (this.XmlMapping != null && this.BimlFile != null) {
                 var parentXObject = this.XmlMapping.GetXObject() as XElement;
                 if (parentXObject != null) {
-                    var listElement = parentXObject.Element(XName.Get(propertyName, "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    var listElement = parentXObject.Element(XName.Get(propertyName, "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (listElement != null) {
                         var preceedingXObject = listElement.PreviousNode as XText;
                         // Every consecutive XText node before the wrapper is removed, whatever its
@@ -2586,7 +2586,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
             // Only the outermost fragment should declare the namespace. Children are always
             // written with false.
             if (includeDefaultNamespace)
-                builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+                builder.Append(" xmlns=\"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02\"");
 
             // determine if the element is effectively empty and write out the 
             // terminating end of tag bits if it is

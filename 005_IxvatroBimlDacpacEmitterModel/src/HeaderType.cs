@@ -360,7 +360,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
         // siblings in the document.
         if (string.IsNullOrWhiteSpace(xElement.Name.NamespaceName))
         {
-          xElement.Name = XName.Get(xElement.Name.LocalName, "http://schemas.microsoft.com/analysisservices/2003/engine");
+          xElement.Name = XName.Get(xElement.Name.LocalName, "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
         }
 
         elementXObject = xElement;
@@ -519,7 +519,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
         XElement parent = this.XmlMapping.GetXObject() as XElement;
         if (parent != null)
         {
-          XElement wrapper = parent.Element(XName.Get(propertyName, "http://schemas.microsoft.com/analysisservices/2003/engine"));
+          XElement wrapper = parent.Element(XName.Get(propertyName, "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
           if (wrapper != null)
           {
             // Every text node directly before the wrapper is removed, whitespace or not, up to the
@@ -692,7 +692,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 
         if (includeDefaultNamespace)
         {
-          builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+          builder.Append(" xmlns=\"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02\"");
         }
     
         // A node with no children is written as a self-closing element and the closing tag is

@@ -388,7 +388,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 
             if (includeDefaultNamespace)
             {
-                builder.Append(@" xmlns=""http://schemas.microsoft.com/analysisservices/2003/engine""");
+                builder.Append(@" xmlns=""http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02""");
             }
 
             // Elements with no child nodes are written self-closing.

@@ -703,7 +703,7 @@ using Ixvatro.Biml.DacpacEmitter;
             // The item is read back from the collection rather than from the action, so its XML
             // reflects its current state.
             var item = Unattacheds[index];
-            var xName = XName.Get("Unattached", "http://schemas.microsoft.com/analysisservices/2003/engine");
+            var xName = XName.Get("Unattached", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
             item.ParentItem = this;
             // Emit the item's Xml
             XObject itemXml = null;
@@ -725,7 +725,7 @@ using Ixvatro.Biml.DacpacEmitter;
                 
                 if (string.IsNullOrWhiteSpace(bimlXml.Name.NamespaceName))
                 {
-                    bimlXml.Name = XName.Get(bimlXml.Name.LocalName, "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    bimlXml.Name = XName.Get(bimlXml.Name.LocalName, "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 }
                 
                 itemXml = bimlXml;
@@ -830,7 +830,7 @@ using Ixvatro.Biml.DacpacEmitter;
         private void Unattacheds_EmitCollectionAddWithWrapperXml(int startingIndex, int count)
         {
             // Make sure the parent element has been added (we don't know the sequence of add property names will exist should we need to add elements with xpaths)
-            var targetElement = XmlEmitter.GetListElement(XmlMapping, BimlFile, "Unattacheds", "http://schemas.microsoft.com/analysisservices/2003/engine", Unattacheds.Count, count);
+            var targetElement = XmlEmitter.GetListElement(XmlMapping, BimlFile, "Unattacheds", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02", Unattacheds.Count, count);
 
             for (var i = 0; i < count; i++)
             {
@@ -850,7 +850,7 @@ using Ixvatro.Biml.DacpacEmitter;
                 var xModel = XmlMapping.GetXObject() as XElement;
                 if (xModel != null)
                 {
-                    var xUnattacheds = xModel.Element(XName.Get("Unattacheds", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    var xUnattacheds = xModel.Element(XName.Get("Unattacheds", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (xUnattacheds != null)
                     {
                         var targetElement = XmlEmitter.GetTargetCollectionXElement(xUnattacheds, action.OldStartingIndex + index, true);
@@ -885,7 +885,7 @@ using Ixvatro.Biml.DacpacEmitter;
                 var xModel = XmlMapping.GetXObject() as XElement;
                 if (xModel != null)
                 {
-                    var xUnattacheds = xModel.Element(XName.Get("Unattacheds", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    var xUnattacheds = xModel.Element(XName.Get("Unattacheds", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (xUnattacheds != null)
                     {
                         xUnattacheds.Remove();
@@ -905,7 +905,7 @@ using Ixvatro.Biml.DacpacEmitter;
                 var xModel = XmlMapping.GetXObject() as XElement;
                 if (xModel != null)
                 {
-                    var xUnattacheds = xModel.Element(XName.Get("Unattacheds", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    var xUnattacheds = xModel.Element(XName.Get("Unattacheds", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (xUnattacheds != null && Unattacheds.Count > 1 & oldIndex != newIndex)
                     {
                         var targetElement = XmlEmitter.GetTargetCollectionXElement(xUnattacheds, oldIndex, true);
@@ -941,12 +941,12 @@ using Ixvatro.Biml.DacpacEmitter;
                 var xModel = XmlMapping.GetXObject() as XElement;
                 if (xModel != null)
                 {
-                    var xUnattacheds = xModel.Element(XName.Get("Unattacheds", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    var xUnattacheds = xModel.Element(XName.Get("Unattacheds", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (xUnattacheds != null)
                     {
                         var oldElement = XmlEmitter.GetTargetCollectionXElement(xUnattacheds, index, true);
                         var item = Unattacheds[index];
-                        var xName = XName.Get("Unattached", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                        var xName = XName.Get("Unattached", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                         item.ParentItem = this;
                         var newElement = XmlEmitter.ChangeXObjectName(item.XmlMapping.GetXObject(), xName);
                         // The mapping is rebuilt before ReplaceWith, so the item points at the
@@ -1001,7 +1001,7 @@ using Ixvatro.Biml.DacpacEmitter;
             // Get the target location and the Xml for the item
             var targetElement = XmlEmitter.GetTargetCollectionXElement(listElement, index, false);
             var item = Annotations[index];
-            var xName = XName.Get("Annotation", "http://schemas.microsoft.com/analysisservices/2003/engine");
+            var xName = XName.Get("Annotation", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
             item.ParentItem = this;
             // Emit the item's Xml
             XObject itemXml = null;
@@ -1020,7 +1020,7 @@ using Ixvatro.Biml.DacpacEmitter;
                 
                 if (string.IsNullOrWhiteSpace(bimlXml.Name.NamespaceName))
                 {
-                    bimlXml.Name = XName.Get(bimlXml.Name.LocalName, "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    bimlXml.Name = XName.Get(bimlXml.Name.LocalName, "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 }
                 
                 itemXml = bimlXml;
@@ -1107,7 +1107,7 @@ using Ixvatro.Biml.DacpacEmitter;
         private void Annotations_EmitCollectionAddWithWrapperXml(int startingIndex, int count)
         {
             // Make sure the parent element has been added (we don't know the sequence of add property names will exist should we need to add elements with xpaths)
-            var targetElement = XmlEmitter.GetListElement(XmlMapping, BimlFile, "Annotations", "http://schemas.microsoft.com/analysisservices/2003/engine", Annotations.Count, count);
+            var targetElement = XmlEmitter.GetListElement(XmlMapping, BimlFile, "Annotations", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02", Annotations.Count, count);
 
             for (var i = 0; i < count; i++)
             {
@@ -1125,7 +1125,7 @@ using Ixvatro.Biml.DacpacEmitter;
                 var xModel = XmlMapping.GetXObject() as XElement;
                 if (xModel != null)
                 {
-                    var xAnnotations = xModel.Element(XName.Get("Annotations", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    var xAnnotations = xModel.Element(XName.Get("Annotations", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (xAnnotations != null)
                     {
                         var targetElement = XmlEmitter.GetTargetCollectionXElement(xAnnotations, action.OldStartingIndex + index, true);
@@ -1155,7 +1155,7 @@ using Ixvatro.Biml.DacpacEmitter;
                 var xModel = XmlMapping.GetXObject() as XElement;
                 if (xModel != null)
                 {
-                    var xAnnotations = xModel.Element(XName.Get("Annotations", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    var xAnnotations = xModel.Element(XName.Get("Annotations", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (xAnnotations != null)
                     {
                         xAnnotations.Remove();
@@ -1175,7 +1175,7 @@ using Ixvatro.Biml.DacpacEmitter;
                 var xModel = XmlMapping.GetXObject() as XElement;
                 if (xModel != null)
                 {
-                    var xAnnotations = xModel.Element(XName.Get("Annotations", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    var xAnnotations = xModel.Element(XName.Get("Annotations", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (xAnnotations != null && Annotations.Count > 1 & oldIndex != newIndex)
                     {
                         var targetElement = XmlEmitter.GetTargetCollectionXElement(xAnnotations, oldIndex, true);
@@ -1204,12 +1204,12 @@ using Ixvatro.Biml.DacpacEmitter;
                 var xModel = XmlMapping.GetXObject() as XElement;
                 if (xModel != null)
                 {
-                    var xAnnotations = xModel.Element(XName.Get("Annotations", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    var xAnnotations = xModel.Element(XName.Get("Annotations", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (xAnnotations != null)
                     {
                         var oldElement = XmlEmitter.GetTargetCollectionXElement(xAnnotations, index, true);
                         var item = Annotations[index];
-                        var xName = XName.Get("Annotation", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                        var xName = XName.Get("Annotation", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                         item.ParentItem = this;
                         var newElement = XmlEmitter.ChangeXObjectName(item.XmlMapping.GetXObject(), xName);
                         item.XmlMapping = new XmlMapping(newElement, "Annotations", BimlFile);
@@ -1262,7 +1262,7 @@ using Ixvatro.Biml.DacpacEmitter;
             // Get the target location and the Xml for the item
             var targetElement = XmlEmitter.GetTargetCollectionXElement(listElement, index, false);
             var item = AttachedAnnotations[index];
-            var xName = XName.Get("AttachedAnnotation", "http://schemas.microsoft.com/analysisservices/2003/engine");
+            var xName = XName.Get("AttachedAnnotation", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
             item.ParentItem = this;
             // Emit the item's Xml
             XObject itemXml = null;
@@ -1279,7 +1279,7 @@ using Ixvatro.Biml.DacpacEmitter;
                 
                 if (string.IsNullOrWhiteSpace(bimlXml.Name.NamespaceName))
                 {
-                    bimlXml.Name = XName.Get(bimlXml.Name.LocalName, "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    bimlXml.Name = XName.Get(bimlXml.Name.LocalName, "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 }
                 
                 itemXml = bimlXml;
@@ -1365,7 +1365,7 @@ using Ixvatro.Biml.DacpacEmitter;
         private void AttachedAnnotations_EmitCollectionAddWithWrapperXml(int startingIndex, int count)
         {
             // Make sure the parent element has been added (we don't know the sequence of add property names will exist should we need to add elements with xpaths)
-            var targetElement = XmlEmitter.GetListElement(XmlMapping, BimlFile, "AttachedAnnotations", "http://schemas.microsoft.com/analysisservices/2003/engine", AttachedAnnotations.Count, count);
+            var targetElement = XmlEmitter.GetListElement(XmlMapping, BimlFile, "AttachedAnnotations", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02", AttachedAnnotations.Count, count);
 
             for (var i = 0; i < count; i++)
             {
@@ -1384,7 +1384,7 @@ using Ixvatro.Biml.DacpacEmitter;
                 var xModel = XmlMapping.GetXObject() as XElement;
                 if (xModel != null)
                 {
-                    var xAttachedAnnotations = xModel.Element(XName.Get("AttachedAnnotations", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    var xAttachedAnnotations = xModel.Element(XName.Get("AttachedAnnotations", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (xAttachedAnnotations != null)
                     {
                         var targetElement = XmlEmitter.GetTargetCollectionXElement(xAttachedAnnotations, action.OldStartingIndex + index, true);
@@ -1414,7 +1414,7 @@ using Ixvatro.Biml.DacpacEmitter;
                 var xModel = XmlMapping.GetXObject() as XElement;
                 if (xModel != null)
                 {
-                    var xAttachedAnnotations = xModel.Element(XName.Get("AttachedAnnotations", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    var xAttachedAnnotations = xModel.Element(XName.Get("AttachedAnnotations", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (xAttachedAnnotations != null)
                     {
                         xAttachedAnnotations.Remove();
@@ -1434,7 +1434,7 @@ using Ixvatro.Biml.DacpacEmitter;
                 var xModel = XmlMapping.GetXObject() as XElement;
                 if (xModel != null)
                 {
-                    var xAttachedAnnotations = xModel.Element(XName.Get("AttachedAnnotations", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    var xAttachedAnnotations = xModel.Element(XName.Get("AttachedAnnotations", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (xAttachedAnnotations != null && AttachedAnnotations.Count > 1 & oldIndex != newIndex)
                     {
                         var targetElement = XmlEmitter.GetTargetCollectionXElement(xAttachedAnnotations, oldIndex, true);
@@ -1463,12 +1463,12 @@ using Ixvatro.Biml.DacpacEmitter;
                 var xModel = XmlMapping.GetXObject() as XElement;
                 if (xModel != null)
                 {
-                    var xAttachedAnnotations = xModel.Element(XName.Get("AttachedAnnotations", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    var xAttachedAnnotations = xModel.Element(XName.Get("AttachedAnnotations", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (xAttachedAnnotations != null)
                     {
                         var oldElement = XmlEmitter.GetTargetCollectionXElement(xAttachedAnnotations, index, true);
                         var item = AttachedAnnotations[index];
-                        var xName = XName.Get("AttachedAnnotation", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                        var xName = XName.Get("AttachedAnnotation", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                         item.ParentItem = this;
                         var newElement = XmlEmitter.ChangeXObjectName(item.XmlMapping.GetXObject(), xName);
                         item.XmlMapping = new XmlMapping(newElement, "AttachedAnnotations", BimlFile);
@@ -1521,7 +1521,7 @@ using Ixvatro.Biml.DacpacEmitter;
             // Get the target location and the Xml for the item
             var targetElement = XmlEmitter.GetTargetCollectionXElement(listElement, index, false);
             var item = Elements[index];
-            var xName = XName.Get("Element", "http://schemas.microsoft.com/analysisservices/2003/engine");
+            var xName = XName.Get("Element", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
             item.ParentItem = this;
             // Emit the item's Xml
             XObject itemXml = null;
@@ -1538,7 +1538,7 @@ using Ixvatro.Biml.DacpacEmitter;
                 
                 if (string.IsNullOrWhiteSpace(bimlXml.Name.NamespaceName))
                 {
-                    bimlXml.Name = XName.Get(bimlXml.Name.LocalName, "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    bimlXml.Name = XName.Get(bimlXml.Name.LocalName, "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 }
                 
                 itemXml = bimlXml;
@@ -1623,7 +1623,7 @@ using Ixvatro.Biml.DacpacEmitter;
         private void Elements_EmitCollectionAddWithWrapperXml(int startingIndex, int count)
         {
             // Make sure the parent element has been added (we don't know the sequence of add property names will exist should we need to add elements with xpaths)
-            var targetElement = XmlEmitter.GetListElement(XmlMapping, BimlFile, "Elements", "http://schemas.microsoft.com/analysisservices/2003/engine", Elements.Count, count);
+            var targetElement = XmlEmitter.GetListElement(XmlMapping, BimlFile, "Elements", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02", Elements.Count, count);
 
             for (var i = 0; i < count; i++)
             {
@@ -1641,7 +1641,7 @@ using Ixvatro.Biml.DacpacEmitter;
                 var xModel = XmlMapping.GetXObject() as XElement;
                 if (xModel != null)
                 {
-                    var xElements = xModel.Element(XName.Get("Elements", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    var xElements = xModel.Element(XName.Get("Elements", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (xElements != null)
                     {
                         var targetElement = XmlEmitter.GetTargetCollectionXElement(xElements, action.OldStartingIndex + index, true);
@@ -1671,7 +1671,7 @@ using Ixvatro.Biml.DacpacEmitter;
                 var xModel = XmlMapping.GetXObject() as XElement;
                 if (xModel != null)
                 {
-                    var xElements = xModel.Element(XName.Get("Elements", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    var xElements = xModel.Element(XName.Get("Elements", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (xElements != null)
                     {
                         xElements.Remove();
@@ -1691,7 +1691,7 @@ using Ixvatro.Biml.DacpacEmitter;
                 var xModel = XmlMapping.GetXObject() as XElement;
                 if (xModel != null)
                 {
-                    var xElements = xModel.Element(XName.Get("Elements", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    var xElements = xModel.Element(XName.Get("Elements", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (xElements != null && Elements.Count > 1 & oldIndex != newIndex)
                     {
                         var targetElement = XmlEmitter.GetTargetCollectionXElement(xElements, oldIndex, true);
@@ -1720,12 +1720,12 @@ using Ixvatro.Biml.DacpacEmitter;
                 var xModel = XmlMapping.GetXObject() as XElement;
                 if (xModel != null)
                 {
-                    var xElements = xModel.Element(XName.Get("Elements", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    var xElements = xModel.Element(XName.Get("Elements", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (xElements != null)
                     {
                         var oldElement = XmlEmitter.GetTargetCollectionXElement(xElements, index, true);
                         var item = Elements[index];
-                        var xName = XName.Get("Element", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                        var xName = XName.Get("Element", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                         item.ParentItem = this;
                         var newElement = XmlEmitter.ChangeXObjectName(item.XmlMapping.GetXObject(), xName);
                         item.XmlMapping = new XmlMapping(newElement, "Elements", BimlFile);
@@ -1746,7 +1746,7 @@ using Ixvatro.Biml.DacpacEmitter;
                 var xModel = XmlMapping.GetXObject() as XElement;
                 if (xModel != null)
                 {
-                    var xPropName = xModel.Element(XName.Get(propertyName, "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    var xPropName = xModel.Element(XName.Get(propertyName, "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (xPropName != null)
                     {
                         // Remove padding
@@ -2450,7 +2450,7 @@ using Ixvatro.Biml.DacpacEmitter;
             if (includeDefaultNamespace)
             {
                 // Only the outermost fragment declares the namespace. Nested fragments inherit it.
-                builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+                builder.Append(" xmlns=\"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02\"");
             }
 
             // With no children, the element is written as a self-closing tag.

@@ -19,7 +19,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
             // nothing is written.
             XElement element = XmlMapping.GetXObject() as XElement;
             if (element != null) {
-                XName name = XName.Get("DatabaseAuditSpecification", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                XName name = XName.Get("DatabaseAuditSpecification", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 // Only an explicitly set count is written. When it is unset, an existing child is
                 // left as it is, neither removed nor reset.
                 if (_isDatabaseAuditSpecificationExplicitlySet) {
@@ -68,7 +68,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
         private void DatabaseDdlTrigger_EmitSingletonXml() {
             XElement element = XmlMapping.GetXObject() as XElement;
             if (element != null) {
-                XName name = XName.Get("DatabaseDdlTrigger", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                XName name = XName.Get("DatabaseDdlTrigger", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 if (_isDatabaseDdlTriggerExplicitlySet) {
                     XElement child = element.Element(name);
                     if (child == null) {
@@ -93,7 +93,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
         private void DatabaseEncryptionKey_EmitSingletonXml() {
             XElement element = XmlMapping.GetXObject() as XElement;
             if (element != null) {
-                XName name = XName.Get("DatabaseEncryptionKey", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                XName name = XName.Get("DatabaseEncryptionKey", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 if (_isDatabaseEncryptionKeyExplicitlySet) {
                     XElement child = element.Element(name);
                     if (child == null) {
@@ -118,7 +118,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
         private void DatabaseEventNotification_EmitSingletonXml() {
             XElement element = XmlMapping.GetXObject() as XElement;
             if (element != null) {
-                XName name = XName.Get("DatabaseEventNotification", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                XName name = XName.Get("DatabaseEventNotification", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 if (_isDatabaseEventNotificationExplicitlySet) {
                     XElement child = element.Element(name);
                     if (child == null) {
@@ -146,7 +146,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
                 // The XML name here is plural while the property is singular. The lookup matches
                 // only "DatabaseOptions" in the engine namespace, so an existing singular
                 // "DatabaseOption" element is not found and a second child is appended.
-                XName name = XName.Get("DatabaseOptions", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                XName name = XName.Get("DatabaseOptions", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 if (_isDatabaseOptionExplicitlySet) {
                     XElement child = element.Element(name);
                     if (child == null) {
@@ -171,7 +171,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
         private void DataCompressionOption_EmitSingletonXml() {
             XElement element = XmlMapping.GetXObject() as XElement;
             if (element != null) {
-                XName name = XName.Get("DataCompressionOption", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                XName name = XName.Get("DataCompressionOption", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 if (_isDataCompressionOptionExplicitlySet) {
                     XElement child = element.Element(name);
                     if (child == null) {
@@ -196,7 +196,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
         private void Default_EmitSingletonXml() {
             XElement element = XmlMapping.GetXObject() as XElement;
             if (element != null) {
-                XName name = XName.Get("Default", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                XName name = XName.Get("Default", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 if (_isDefaultExplicitlySet) {
                     XElement child = element.Element(name);
                     if (child == null) {
@@ -221,7 +221,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
         private void DefaultConstraint_EmitSingletonXml() {
             XElement element = XmlMapping.GetXObject() as XElement;
             if (element != null) {
-                XName name = XName.Get("DefaultConstraint", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                XName name = XName.Get("DefaultConstraint", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 if (_isDefaultConstraintExplicitlySet) {
                     XElement child = element.Element(name);
                     if (child == null) {
@@ -246,7 +246,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
         private void DmlTrigger_EmitSingletonXml() {
             XElement element = XmlMapping.GetXObject() as XElement;
             if (element != null) {
-                XName name = XName.Get("DmlTrigger", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                XName name = XName.Get("DmlTrigger", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 if (_isDmlTriggerExplicitlySet) {
                     XElement child = element.Element(name);
                     if (child == null) {
@@ -271,7 +271,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
         private void DynamicColumnSource_EmitSingletonXml() {
             XElement element = XmlMapping.GetXObject() as XElement;
             if (element != null) {
-                XName name = XName.Get("DynamicColumnSource", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                XName name = XName.Get("DynamicColumnSource", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 if (_isDynamicColumnSourceExplicitlySet) {
                     XElement child = element.Element(name);
                     if (child == null) {
@@ -296,7 +296,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
         private void Endpoint_EmitSingletonXml() {
             XElement element = XmlMapping.GetXObject() as XElement;
             if (element != null) {
-                XName name = XName.Get("Endpoint", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                XName name = XName.Get("Endpoint", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 if (_isEndpointExplicitlySet) {
                     XElement child = element.Element(name);
                     if (child == null) {
@@ -321,7 +321,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
         private void ErrorMessage_EmitSingletonXml() {
             XElement element = XmlMapping.GetXObject() as XElement;
             if (element != null) {
-                XName name = XName.Get("ErrorMessage", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                XName name = XName.Get("ErrorMessage", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 if (_isErrorMessageExplicitlySet) {
                     XElement child = element.Element(name);
                     if (child == null) {
@@ -346,7 +346,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
         private void EventSession_EmitSingletonXml() {
             XElement element = XmlMapping.GetXObject() as XElement;
             if (element != null) {
-                XName name = XName.Get("EventSession", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                XName name = XName.Get("EventSession", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 if (_isEventSessionExplicitlySet) {
                     XElement child = element.Element(name);
                     if (child == null) {
@@ -371,7 +371,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
         private void EventSessionAction_EmitSingletonXml() {
             XElement element = XmlMapping.GetXObject() as XElement;
             if (element != null) {
-                XName name = XName.Get("EventSessionAction", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                XName name = XName.Get("EventSessionAction", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 if (_isEventSessionActionExplicitlySet) {
                     XElement child = element.Element(name);
                     if (child == null) {
@@ -399,7 +399,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
                 // This element name is also plural ("EventSessionDefinitions") while the property
                 // is singular. Renaming either side breaks the match with files already written,
                 // and a second child is then added.
-                XName name = XName.Get("EventSessionDefinitions", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                XName name = XName.Get("EventSessionDefinitions", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 if (_isEventSessionDefinitionExplicitlySet) {
                     XElement child = element.Element(name);
                     if (child == null) {
@@ -424,7 +424,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
         private void EventSessionSetting_EmitSingletonXml() {
             XElement element = XmlMapping.GetXObject() as XElement;
             if (element != null) {
-                XName name = XName.Get("EventSessionSetting", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                XName name = XName.Get("EventSessionSetting", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 if (_isEventSessionSettingExplicitlySet) {
                     XElement child = element.Element(name);
                     if (child == null) {
@@ -449,7 +449,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
         private void EventSessionTarget_EmitSingletonXml() {
             XElement element = XmlMapping.GetXObject() as XElement;
             if (element != null) {
-                XName name = XName.Get("EventSessionTarget", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                XName name = XName.Get("EventSessionTarget", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 if (_isEventSessionTargetExplicitlySet) {
                     XElement child = element.Element(name);
                     if (child == null) {
@@ -474,7 +474,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
         private void ExtendedProcedure_EmitSingletonXml() {
             XElement element = XmlMapping.GetXObject() as XElement;
             if (element != null) {
-                XName name = XName.Get("ExtendedProcedure", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                XName name = XName.Get("ExtendedProcedure", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 if (_isExtendedProcedureExplicitlySet) {
                     XElement child = element.Element(name);
                     if (child == null) {
@@ -499,7 +499,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
         private void ExtendedProperty_EmitSingletonXml() {
             XElement element = XmlMapping.GetXObject() as XElement;
             if (element != null) {
-                XName name = XName.Get("ExtendedProperty", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                XName name = XName.Get("ExtendedProperty", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 if (_isExtendedPropertyExplicitlySet) {
                     XElement child = element.Element(name);
                     if (child == null) {
@@ -525,7 +525,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
         private void File_EmitSingletonXml() {
             XElement element = XmlMapping.GetXObject() as XElement;
             if (element != null) {
-                XName name = XName.Get("File", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                XName name = XName.Get("File", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 if (_isFileExplicitlySet) {
                     XElement child = element.Element(name);
                     if (child == null) {
@@ -550,7 +550,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
         private void Filegroup_EmitSingletonXml() {
             XElement element = XmlMapping.GetXObject() as XElement;
             if (element != null) {
-                XName name = XName.Get("Filegroup", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                XName name = XName.Get("Filegroup", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 if (_isFilegroupExplicitlySet) {
                     XElement child = element.Element(name);
                     if (child == null) {

@@ -44,7 +44,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 // The name carries the same namespace as every other count element, so a lookup by
                 // local name alone would miss it. Changing the namespace here would hide the
                 // existing element, and a second one would be appended.
-                var elementName = XName.Get("FileTable", @"http://schemas.microsoft.com/analysisservices/2003/engine"); 
+                var elementName = XName.Get("FileTable", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"); 
                 // An unset count leaves the XML exactly as it is, including any element already
                 // present with its old text. Nothing is ever removed here.
                 if (_isFileTableExplicitlySet)
@@ -94,7 +94,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             var parentObject = XmlMapping.GetXObject() as XElement;
             if (parentObject != null)
             {
-                var elementName = XName.Get("ForeignKeyConstraint", @"http://schemas.microsoft.com/analysisservices/2003/engine"); 
+                var elementName = XName.Get("ForeignKeyConstraint", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"); 
                 // Same rule as FileTable: with the flag clear, an existing ForeignKeyConstraint
                 // element keeps its stale value.
                 if (_isForeignKeyConstraintExplicitlySet)
@@ -132,7 +132,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             var parentObject = XmlMapping.GetXObject() as XElement;
             if (parentObject != null)
             {
-                var elementName = XName.Get("FullTextCatalog", @"http://schemas.microsoft.com/analysisservices/2003/engine"); 
+                var elementName = XName.Get("FullTextCatalog", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"); 
                 // FullTextCatalog is written only when explicitly set, so a default value never
                 // creates an element.
                 if (_isFullTextCatalogExplicitlySet)
@@ -171,7 +171,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             var parentObject = XmlMapping.GetXObject() as XElement;
             if (parentObject != null)
             {
-                var elementName = XName.Get("FullTextIndex", @"http://schemas.microsoft.com/analysisservices/2003/engine"); 
+                var elementName = XName.Get("FullTextIndex", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"); 
                 // FullTextIndex follows the same insert-or-update order: the element is found or
                 // attached first, then its value is set.
                 if (_isFullTextIndexExplicitlySet)
@@ -208,7 +208,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             var parentObject = XmlMapping.GetXObject() as XElement;
             if (parentObject != null)
             {
-                var elementName = XName.Get("FullTextStopList", @"http://schemas.microsoft.com/analysisservices/2003/engine"); 
+                var elementName = XName.Get("FullTextStopList", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"); 
                 // An element for FullTextStopList already in the file is left as is when the flag
                 // is clear.
                 if (_isFullTextStopListExplicitlySet)
@@ -245,7 +245,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             var parentObject = XmlMapping.GetXObject() as XElement;
             if (parentObject != null)
             {
-                var elementName = XName.Get("Index", @"http://schemas.microsoft.com/analysisservices/2003/engine"); 
+                var elementName = XName.Get("Index", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"); 
                 // Index shares the rule that only an explicit set adds or changes XML.
                 if (_isIndexExplicitlySet)
                 {
@@ -281,7 +281,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             var parentObject = XmlMapping.GetXObject() as XElement;
             if (parentObject != null)
             {
-                var elementName = XName.Get("InlineTableValuedFunction", @"http://schemas.microsoft.com/analysisservices/2003/engine"); 
+                var elementName = XName.Get("InlineTableValuedFunction", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"); 
                 // InlineTableValuedFunction is skipped entirely unless explicitly set.
                 if (_isInlineTableValuedFunctionExplicitlySet)
                 {
@@ -317,7 +317,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             var parentObject = XmlMapping.GetXObject() as XElement;
             if (parentObject != null)
             {
-                var elementName = XName.Get("LinkedServer", @"http://schemas.microsoft.com/analysisservices/2003/engine"); 
+                var elementName = XName.Get("LinkedServer", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"); 
                 // With the flag clear, LinkedServer leaves any existing element and its text
                 // unchanged.
                 if (_isLinkedServerExplicitlySet)
@@ -354,7 +354,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             var parentObject = XmlMapping.GetXObject() as XElement;
             if (parentObject != null)
             {
-                var elementName = XName.Get("LinkedServerLogin", @"http://schemas.microsoft.com/analysisservices/2003/engine"); 
+                var elementName = XName.Get("LinkedServerLogin", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"); 
                 // LinkedServerLogin is written only when explicitly set. An existing element is
                 // updated in place.
                 if (_isLinkedServerLoginExplicitlySet)
@@ -389,7 +389,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             var parentObject = XmlMapping.GetXObject() as XElement;
             if (parentObject != null)
             {
-                var elementName = XName.Get("Login", @"http://schemas.microsoft.com/analysisservices/2003/engine"); 
+                var elementName = XName.Get("Login", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"); 
                 // Login follows the same rule: an unset count never adds, changes or removes an
                 // element.
                 if (_isLoginExplicitlySet)
@@ -426,7 +426,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             var parentObject = XmlMapping.GetXObject() as XElement;
             if (parentObject != null)
             {
-                var elementName = XName.Get("MasterKey", @"http://schemas.microsoft.com/analysisservices/2003/engine"); 
+                var elementName = XName.Get("MasterKey", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"); 
                 // MasterKey is emitted only when explicitly set. Absent elements are appended at
                 // the end of the parent.
                 if (_isMasterKeyExplicitlySet)
@@ -461,7 +461,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             var parentObject = XmlMapping.GetXObject() as XElement;
             if (parentObject != null)
             {
-                var elementName = XName.Get("MessageType", @"http://schemas.microsoft.com/analysisservices/2003/engine"); 
+                var elementName = XName.Get("MessageType", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"); 
                 // MessageType follows the same insert-or-update pattern. Only the first matching
                 // child is touched.
                 if (_isMessageTypeExplicitlySet)
@@ -496,7 +496,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             var parentObject = XmlMapping.GetXObject() as XElement;
             if (parentObject != null)
             {
-                var elementName = XName.Get("MultiStatementTableValuedFunction", @"http://schemas.microsoft.com/analysisservices/2003/engine"); 
+                var elementName = XName.Get("MultiStatementTableValuedFunction", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"); 
                 // MultiStatementTableValuedFunction is skipped unless explicitly set.
                 if (_isMultiStatementTableValuedFunctionExplicitlySet)
                 {
@@ -532,7 +532,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             var parentObject = XmlMapping.GetXObject() as XElement;
             if (parentObject != null)
             {
-                var elementName = XName.Get("PartitionFunction", @"http://schemas.microsoft.com/analysisservices/2003/engine"); 
+                var elementName = XName.Get("PartitionFunction", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"); 
                 // PartitionFunction is written only when explicitly set, so a default never
                 // creates an element.
                 if (_isPartitionFunctionExplicitlySet)
@@ -567,7 +567,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             var parentObject = XmlMapping.GetXObject() as XElement;
             if (parentObject != null)
             {
-                var elementName = XName.Get("PartitionScheme", @"http://schemas.microsoft.com/analysisservices/2003/engine"); 
+                var elementName = XName.Get("PartitionScheme", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"); 
                 // PartitionScheme leaves any existing element alone unless the flag is set.
                 if (_isPartitionSchemeExplicitlySet)
                 {
@@ -601,7 +601,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             var parentObject = XmlMapping.GetXObject() as XElement;
             if (parentObject != null)
             {
-                var elementName = XName.Get("PartitionValue", @"http://schemas.microsoft.com/analysisservices/2003/engine"); 
+                var elementName = XName.Get("PartitionValue", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"); 
                 // PartitionValue is emitted only when explicitly set. The value replaces all prior
                 // content of the element.
                 if (_isPartitionValueExplicitlySet)
@@ -636,7 +636,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             var parentObject = XmlMapping.GetXObject() as XElement;
             if (parentObject != null)
             {
-                var elementName = XName.Get("PrimaryKeyConstraint", @"http://schemas.microsoft.com/analysisservices/2003/engine"); 
+                var elementName = XName.Get("PrimaryKeyConstraint", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"); 
                 // PrimaryKeyConstraint updates the first matching child, or appends one with
                 // padding when none exists.
                 if (_isPrimaryKeyConstraintExplicitlySet)
@@ -671,7 +671,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             var parentObject = XmlMapping.GetXObject() as XElement;
             if (parentObject != null)
             {
-                var elementName = XName.Get("Procedure", @"http://schemas.microsoft.com/analysisservices/2003/engine"); 
+                var elementName = XName.Get("Procedure", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"); 
                 // Procedure follows the same rule: no explicit set, no change to the XML.
                 if (_isProcedureExplicitlySet)
                 {
@@ -705,7 +705,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             var parentObject = XmlMapping.GetXObject() as XElement;
             if (parentObject != null)
             {
-                var elementName = XName.Get("Queue", @"http://schemas.microsoft.com/analysisservices/2003/engine"); 
+                var elementName = XName.Get("Queue", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"); 
                 // Queue is written only when explicitly set. Repeated calls reuse the element
                 // rather than adding another.
                 if (_isQueueExplicitlySet)
@@ -740,7 +740,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             var parentObject = XmlMapping.GetXObject() as XElement;
             if (parentObject != null)
             {
-                var elementName = XName.Get("QueueEventNotification", @"http://schemas.microsoft.com/analysisservices/2003/engine"); 
+                var elementName = XName.Get("QueueEventNotification", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"); 
                 // QueueEventNotification is emitted only when explicitly set. Its element is
                 // appended after all existing children when missing.
                 if (_isQueueEventNotificationExplicitlySet)
@@ -775,7 +775,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             var parentObject = XmlMapping.GetXObject() as XElement;
             if (parentObject != null)
             {
-                var elementName = XName.Get("RemoteServiceBinding", @"http://schemas.microsoft.com/analysisservices/2003/engine"); 
+                var elementName = XName.Get("RemoteServiceBinding", @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"); 
                 // RemoteServiceBinding follows the same insert-or-update pattern. When the flag is
                 // clear, nothing is written.
                 if (_isRemoteServiceBindingExplicitlySet)

@@ -39,7 +39,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 				// Only a child in the engine namespace matches. An element with the same local
 				// name in another namespace is ignored, and a second element would be added beside
 				// it.
-				XName name = XName.Get("ResourceGovernor", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName name = XName.Get("ResourceGovernor", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 				// When the count was never set explicitly, nothing is written. A child that is
 				// already present is left as it is, not removed.
 				if (this._isResourceGovernorExplicitlySet)
@@ -93,7 +93,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			XElement xobj = XmlMapping.GetXObject() as XElement;
 			if (xobj != null)
 			{
-				XName name = XName.Get("ResourcePool", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName name = XName.Get("ResourcePool", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 				if (this._isResourcePoolExplicitlySet)
 				{
 					XElement child = xobj.Element(name);
@@ -130,7 +130,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			XElement xobj = XmlMapping.GetXObject() as XElement;
 			if (xobj != null)
 			{
-				XName name = XName.Get("Role", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName name = XName.Get("Role", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 				if (this._isRoleExplicitlySet)
 				{
 					XElement child = xobj.Element(name);
@@ -168,7 +168,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			XElement xobj = XmlMapping.GetXObject() as XElement;
 			if (xobj != null)
 			{
-				XName name = XName.Get("RoleMembership", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName name = XName.Get("RoleMembership", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 				if (this._isRoleMembershipExplicitlySet)
 				{
 					XElement child = xobj.Element(name);
@@ -205,7 +205,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			XElement xobj = XmlMapping.GetXObject() as XElement;
 			if (xobj != null)
 			{
-				XName name = XName.Get("Route", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName name = XName.Get("Route", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 				if (this._isRouteExplicitlySet)
 				{
 					XElement child = xobj.Element(name);
@@ -242,7 +242,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			XElement xobj = XmlMapping.GetXObject() as XElement;
 			if (xobj != null)
 			{
-				XName name = XName.Get("Rule", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName name = XName.Get("Rule", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 				if (this._isRuleExplicitlySet)
 				{
 					XElement child = xobj.Element(name);
@@ -280,7 +280,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			XElement xobj = XmlMapping.GetXObject() as XElement;
 			if (xobj != null)
 			{
-				XName name = XName.Get("ScalarFunction", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName name = XName.Get("ScalarFunction", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 				if (this._isScalarFunctionExplicitlySet)
 				{
 					XElement child = xobj.Element(name);
@@ -317,7 +317,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			XElement xobj = XmlMapping.GetXObject() as XElement;
 			if (xobj != null)
 			{
-				XName name = XName.Get("Schema", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName name = XName.Get("Schema", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 				if (this._isSchemaExplicitlySet)
 				{
 					XElement child = xobj.Element(name);
@@ -354,7 +354,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			XElement xobj = XmlMapping.GetXObject() as XElement;
 			if (xobj != null)
 			{
-				XName name = XName.Get("Script", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName name = XName.Get("Script", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 				if (this._isScriptExplicitlySet)
 				{
 					XElement child = xobj.Element(name);
@@ -391,7 +391,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			XElement xobj = XmlMapping.GetXObject() as XElement;
 			if (xobj != null)
 			{
-				XName name = XName.Get("ScriptFunctionImplementation", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName name = XName.Get("ScriptFunctionImplementation", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 				if (this._isScriptFunctionImplementationExplicitlySet)
 				{
 					XElement child = xobj.Element(name);
@@ -429,7 +429,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			XElement xobj = XmlMapping.GetXObject() as XElement;
 			if (xobj != null)
 			{
-				XName name = XName.Get("SearchProperty", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName name = XName.Get("SearchProperty", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 				if (this._isSearchPropertyExplicitlySet)
 				{
 					XElement child = xobj.Element(name);
@@ -466,7 +466,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			XElement xobj = XmlMapping.GetXObject() as XElement;
 			if (xobj != null)
 			{
-				XName name = XName.Get("SearchPropertyList", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName name = XName.Get("SearchPropertyList", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 				if (this._isSearchPropertyListExplicitlySet)
 				{
 					XElement child = xobj.Element(name);
@@ -503,7 +503,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			XElement xobj = XmlMapping.GetXObject() as XElement;
 			if (xobj != null)
 			{
-				XName name = XName.Get("Sequence", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName name = XName.Get("Sequence", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 				if (this._isSequenceExplicitlySet)
 				{
 					XElement child = xobj.Element(name);
@@ -541,7 +541,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			XElement xobj = XmlMapping.GetXObject() as XElement;
 			if (xobj != null)
 			{
-				XName name = XName.Get("ServerAudit", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName name = XName.Get("ServerAudit", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 				if (this._isServerAuditExplicitlySet)
 				{
 					XElement child = xobj.Element(name);
@@ -578,7 +578,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			XElement xobj = XmlMapping.GetXObject() as XElement;
 			if (xobj != null)
 			{
-				XName name = XName.Get("ServerAuditSpecification", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName name = XName.Get("ServerAuditSpecification", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 				if (this._isServerAuditSpecificationExplicitlySet)
 				{
 					XElement child = xobj.Element(name);
@@ -615,7 +615,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			XElement xobj = XmlMapping.GetXObject() as XElement;
 			if (xobj != null)
 			{
-				XName name = XName.Get("ServerDdlTrigger", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName name = XName.Get("ServerDdlTrigger", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 				if (this._isServerDdlTriggerExplicitlySet)
 				{
 					XElement child = xobj.Element(name);
@@ -652,7 +652,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			XElement xobj = XmlMapping.GetXObject() as XElement;
 			if (xobj != null)
 			{
-				XName name = XName.Get("ServerEventNotification", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName name = XName.Get("ServerEventNotification", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 				if (this._isServerEventNotificationExplicitlySet)
 				{
 					XElement child = xobj.Element(name);
@@ -692,7 +692,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 				// The element is named ServerOptions, plural, while the member and flag are
 				// singular. Renaming either side independently changes which element is found or
 				// created.
-				XName name = XName.Get("ServerOptions", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName name = XName.Get("ServerOptions", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 				if (this._isServerOptionExplicitlySet)
 				{
 					XElement child = xobj.Element(name);
@@ -730,7 +730,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			XElement xobj = XmlMapping.GetXObject() as XElement;
 			if (xobj != null)
 			{
-				XName name = XName.Get("ServerRoleMembership", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName name = XName.Get("ServerRoleMembership", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 				if (this._isServerRoleMembershipExplicitlySet)
 				{
 					XElement child = xobj.Element(name);
@@ -767,7 +767,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			XElement xobj = XmlMapping.GetXObject() as XElement;
 			if (xobj != null)
 			{
-				XName name = XName.Get("Service", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName name = XName.Get("Service", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 				if (this._isServiceExplicitlySet)
 				{
 					XElement child = xobj.Element(name);
@@ -804,7 +804,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			XElement xobj = XmlMapping.GetXObject() as XElement;
 			if (xobj != null)
 			{
-				XName name = XName.Get("Signature", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName name = XName.Get("Signature", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 				if (this._isSignatureExplicitlySet)
 				{
 					XElement child = xobj.Element(name);

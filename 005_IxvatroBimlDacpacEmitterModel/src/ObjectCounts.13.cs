@@ -23,181 +23,6 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 
     public partial class ObjectCounts : AstNode
     {
-        #region Backing Fields
-
-        /// <summary>
-        /// Each flag gates the property with the matching name. While a flag is false, its emit
-        /// method leaves the XML untouched: an existing element keeps its old text and no element
-        /// is created. The auto-properties below do not change these flags.
-        /// </summary>
-        private bool _isSignatureEncryptionMechanismExplicitlySet;
-
-        private bool _isSimpleColumnExplicitlySet;
-
-        private bool _isSoapMethodSpecificationExplicitlySet;
-
-        private bool _isSpatialIndexExplicitlySet;
-
-        private bool _isStatisticExplicitlySet;
-
-        private bool _isSubroutineParameterExplicitlySet;
-
-        private bool _isSymmetricKeyExplicitlySet;
-
-        private bool _isSymmetricKeyEncryptionPasswordExplicitlySet;
-
-        private bool _isSynonymExplicitlySet;
-
-        private bool _isTableExplicitlySet;
-
-        private bool _isTableTypeExplicitlySet;
-
-        private bool _isTableTypeCheckConstraintExplicitlySet;
-
-        private bool _isTableTypeComputedColumnExplicitlySet;
-
-        private bool _isTableTypeDefaultConstraintExplicitlySet;
-
-        private bool _isTableTypeIndexedColumnSpecificationExplicitlySet;
-
-        private bool _isTableTypePrimaryKeyConstraintExplicitlySet;
-
-        private bool _isTableTypeSimpleColumnExplicitlySet;
-
-        private bool _isTableTypeUniqueConstraintExplicitlySet;
-
-        private bool _isUniqueConstraintExplicitlySet;
-
-        private bool _isUserExplicitlySet;
-
-        #endregion
-
-        #region Public Scalar Properties
-
-        /// <summary>
-        /// Plain counts that default to 0. Once its flag is true, a 0 is written like any other
-        /// value, so the same 0 produces an element or no element depending on the flag.
-        /// </summary>
-        public int SignatureEncryptionMechanism
-        {
-            get;
-            set;
-        }
-
-        public int SimpleColumn
-        {
-            get;
-            set;
-        }
-
-        public int SoapMethodSpecification
-        {
-            get;
-            set;
-        }
-
-        public int SpatialIndex
-        {
-            get;
-            set;
-        }
-
-        public int Statistic
-        {
-            get;
-            set;
-        }
-
-        public int SubroutineParameter
-        {
-            get;
-            set;
-        }
-
-        public int SymmetricKey
-        {
-            get;
-            set;
-        }
-
-        public int SymmetricKeyEncryptionPassword
-        {
-            get;
-            set;
-        }
-
-        public int Synonym
-        {
-            get;
-            set;
-        }
-
-        public int Table
-        {
-            get;
-            set;
-        }
-
-        public int TableType
-        {
-            get;
-            set;
-        }
-
-        public int TableTypeCheckConstraint
-        {
-            get;
-            set;
-        }
-
-        public int TableTypeComputedColumn
-        {
-            get;
-            set;
-        }
-
-        public int TableTypeDefaultConstraint
-        {
-            get;
-            set;
-        }
-
-        public int TableTypeIndexedColumnSpecification
-        {
-            get;
-            set;
-        }
-
-        public int TableTypePrimaryKeyConstraint
-        {
-            get;
-            set;
-        }
-
-        public int TableTypeSimpleColumn
-        {
-            get;
-            set;
-        }
-
-        public int TableTypeUniqueConstraint
-        {
-            get;
-            set;
-        }
-
-        public int UniqueConstraint
-        {
-            get;
-            set;
-        }
-        /// <summary>
-        /// Same rule as the other counts: written only when _isUserExplicitlySet is true.
-        /// </summary>
-        public int User { get;set; }
-
-        #endregion
-
         #region XML Emitting
 
         /// <summary>
@@ -219,7 +44,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 // The lookup matches the namespace as well as the local name. An element with this
                 // local name in no namespace or another namespace is not found, and a second
                 // element is added beside it.
-                System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("SignatureEncryptionMechanism", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("SignatureEncryptionMechanism", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 System.Xml.Linq.XElement child;
 
                 if (this._isSignatureEncryptionMechanismExplicitlySet)
@@ -280,7 +105,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 
             if (parent != null)
             {
-                System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("SimpleColumn", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("SimpleColumn", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 System.Xml.Linq.XElement child;
 
                 if (this._isSimpleColumnExplicitlySet)
@@ -321,7 +146,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 
             if (parent != null)
             {
-                System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("SoapMethodSpecification", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("SoapMethodSpecification", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 System.Xml.Linq.XElement child;
 
                 if (this._isSoapMethodSpecificationExplicitlySet)
@@ -361,7 +186,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 
             if (parent != null)
             {
-                System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("SpatialIndex", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("SpatialIndex", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 System.Xml.Linq.XElement child;
 
                 if (this._isSpatialIndexExplicitlySet)
@@ -401,7 +226,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 
             if (parent != null)
             {
-                System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("Statistic", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("Statistic", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 System.Xml.Linq.XElement child;
 
                 if (this._isStatisticExplicitlySet)
@@ -441,7 +266,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 
             if (parent != null)
             {
-                System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("SubroutineParameter", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("SubroutineParameter", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 System.Xml.Linq.XElement child;
 
                 if (this._isSubroutineParameterExplicitlySet)
@@ -481,7 +306,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 
             if (parent != null)
             {
-                System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("SymmetricKey", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("SymmetricKey", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 System.Xml.Linq.XElement child;
 
                 if (this._isSymmetricKeyExplicitlySet)
@@ -522,7 +347,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 
             if (parent != null)
             {
-                System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("SymmetricKeyEncryptionPassword", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("SymmetricKeyEncryptionPassword", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 System.Xml.Linq.XElement child;
 
                 if (this._isSymmetricKeyEncryptionPasswordExplicitlySet)
@@ -562,7 +387,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 
             if (parent != null)
             {
-                System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("Synonym", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("Synonym", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 System.Xml.Linq.XElement child;
 
                 if (this._isSynonymExplicitlySet)
@@ -602,7 +427,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 
             if (parent != null)
             {
-                System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("Table", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("Table", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 System.Xml.Linq.XElement child;
 
                 if (this._isTableExplicitlySet)
@@ -642,7 +467,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 
             if (parent != null)
             {
-                System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("TableType", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("TableType", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 System.Xml.Linq.XElement child;
 
                 if (this._isTableTypeExplicitlySet)
@@ -682,7 +507,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 
             if (parent != null)
             {
-                System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("TableTypeCheckConstraint", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("TableTypeCheckConstraint", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 System.Xml.Linq.XElement child;
 
                 if (this._isTableTypeCheckConstraintExplicitlySet)
@@ -722,7 +547,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 
             if (parent != null)
             {
-                System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("TableTypeComputedColumn", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("TableTypeComputedColumn", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 System.Xml.Linq.XElement child;
 
                 if (this._isTableTypeComputedColumnExplicitlySet)
@@ -762,7 +587,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 
             if (parent != null)
             {
-                System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("TableTypeDefaultConstraint", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("TableTypeDefaultConstraint", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 System.Xml.Linq.XElement child;
 
                 if (this._isTableTypeDefaultConstraintExplicitlySet)
@@ -802,7 +627,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 
             if (parent != null)
             {
-                System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("TableTypeIndexedColumnSpecification", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("TableTypeIndexedColumnSpecification", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 System.Xml.Linq.XElement child;
 
                 if (this._isTableTypeIndexedColumnSpecificationExplicitlySet)
@@ -842,7 +667,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 
             if (parent != null)
             {
-                System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("TableTypePrimaryKeyConstraint", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("TableTypePrimaryKeyConstraint", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 System.Xml.Linq.XElement child;
 
                 if (this._isTableTypePrimaryKeyConstraintExplicitlySet)
@@ -882,7 +707,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 
             if (parent != null)
             {
-                System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("TableTypeSimpleColumn", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("TableTypeSimpleColumn", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 System.Xml.Linq.XElement child;
 
                 if (this._isTableTypeSimpleColumnExplicitlySet)
@@ -923,7 +748,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 
             if (parent != null)
             {
-                System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("TableTypeUniqueConstraint", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("TableTypeUniqueConstraint", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 System.Xml.Linq.XElement child;
 
                 if (this._isTableTypeUniqueConstraintExplicitlySet)
@@ -962,7 +787,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 
             if (parent != null)
             {
-                System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("UniqueConstraint", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("UniqueConstraint", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 System.Xml.Linq.XElement child;
 
                 if (this._isUniqueConstraintExplicitlySet)
@@ -1002,7 +827,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 
             if (parent != null)
             {
-                System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("User", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("User", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 System.Xml.Linq.XElement child;
 
                 if (this._isUserExplicitlySet)

@@ -28,7 +28,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 // The namespace and local name must match those in the package XML exactly.
                 // Otherwise Element() finds no match and a second child is appended beside the
                 // existing one.
-                var elementName = XName.Get("UserDefinedDataType", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                var elementName = XName.Get("UserDefinedDataType", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 // Counts that were never set explicitly are left alone. An element already present
                 // for them is neither updated nor removed.
                 if (_isUserDefinedDataTypeExplicitlySet)
@@ -72,7 +72,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
         {
             if (XmlMapping.GetXObject() as XElement is { } xmlElement)
             {
-                var elementName = XName.Get("UserDefinedServerRole", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                var elementName = XName.Get("UserDefinedServerRole", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 if (_isUserDefinedServerRoleExplicitlySet)
                 {
                     if (xmlElement.Element(elementName) is not { } element)
@@ -103,7 +103,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
         {
             if (XmlMapping.GetXObject() as XElement is { } xmlElement)
             {
-                var elementName = XName.Get("UserDefinedType", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                var elementName = XName.Get("UserDefinedType", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 if (_isUserDefinedTypeExplicitlySet)
                 {
                     if (xmlElement.Element(elementName) is not { } element)
@@ -134,7 +134,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
         {
             if (XmlMapping.GetXObject() as XElement is { } xmlElement)
             {
-                var elementName = XName.Get("View", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                var elementName = XName.Get("View", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 if (_isViewExplicitlySet)
                 {
                     if (xmlElement.Element(elementName) is not { } element)
@@ -165,7 +165,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
         {
             if (XmlMapping.GetXObject() as XElement is { } xmlElement)
             {
-                var elementName = XName.Get("WorkloadGroup", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                var elementName = XName.Get("WorkloadGroup", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 if (_isWorkloadGroupExplicitlySet)
                 {
                     if (xmlElement.Element(elementName) is not { } element)
@@ -196,7 +196,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
         {
             if (XmlMapping.GetXObject() as XElement is { } xmlElement)
             {
-                var elementName = XName.Get("XmlIndex", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                var elementName = XName.Get("XmlIndex", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 if (_isXmlIndexExplicitlySet)
                 {
                     if (xmlElement.Element(elementName) is not { } element)
@@ -227,7 +227,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
         {
             if (XmlMapping.GetXObject() as XElement is { } xmlElement)
             {
-                var elementName = XName.Get("XmlSchemaCollection", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                var elementName = XName.Get("XmlSchemaCollection", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 if (_isXmlSchemaCollectionExplicitlySet)
                 {
                     if (xmlElement.Element(elementName) is not { } element)
@@ -258,7 +258,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
         {
             if (XmlMapping.GetXObject() as XElement is { } xmlElement)
             {
-                var elementName = XName.Get("PermissionStatement", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                var elementName = XName.Get("PermissionStatement", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 if (_isPermissionStatementExplicitlySet)
                 {
                     if (xmlElement.Element(elementName) is not { } element)

@@ -1150,7 +1150,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 // node. It is appended after the attributes, so it appears last inside the opening
                 // tag.
                 builder.Append(
-                    " xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+                    " xmlns=\"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02\"");
             }
 
             // A node with no child nodes is closed in place as an empty element, as in <Name

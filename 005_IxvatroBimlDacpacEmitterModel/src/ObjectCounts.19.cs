@@ -646,6 +646,16 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             return hasNodes;
         }
 
+        /// <summary>
+        /// True when GetBimlChildFragment would write any count element.
+        /// </summary>
+        public override bool HasAnyBimlChildNodes()
+        {
+            var builder = new Ixvatro.Utility.Common.CulturedStringBuilder();
+            GetBimlChildFragment(builder, 0);
+            return builder.ToString().Length > 0;
+        }
+
         #endregion
     }
 }

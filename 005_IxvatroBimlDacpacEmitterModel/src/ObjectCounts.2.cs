@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using System.Data;
 using System.Runtime.CompilerServices;
 using System.Xml.Schema;
 using System.Xml.Serialization;

@@ -8,7 +8,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 	/// <summary>
 	/// ObjectCounts
 	/// </summary>
-	public partial class ObjectCounts : Ixvatro.Biml.CoreLowerer.SchemaManagement.AstNode
+	public partial class ObjectCounts : AstNode
 	{
 		/// <summary>
 		/// Bound under the name TableTypePrimaryKeyConstraint. The same string is used in both

@@ -44,7 +44,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                     // shared, atomized instance for a given name, so calling it once per block on
                     // each merge creates no duplicate names. XName comparison is then by
                     // reference.
-                    var xn = XName.Get("Aggregate", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("Aggregate", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     // Element returns only the first direct child with this exact name.
                     // Grandchildren are not searched, and if several children share the name, the
@@ -77,7 +77,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 // matching element was found above, and every block below behaves the same way.
                 Aggregate = source.Aggregate;
                 {
-                    var xn = XName.Get("ApplicationRole", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("ApplicationRole", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -87,7 +87,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 ApplicationRole = source.ApplicationRole;
                 {
-                    var xn = XName.Get("Assembly", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("Assembly", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -102,7 +102,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                     // being paired in the same block; neither name is derived from the other.
                     // Renaming one does not rename the other, and both must be kept in step by
                     // hand.
-                    var xn = XName.Get("AssemblyFiles", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("AssemblyFiles", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -112,7 +112,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 AssemblyFile = source.AssemblyFile;
                 {
-                    var xn = XName.Get("AssemblySources", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("AssemblySources", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -122,7 +122,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 AssemblySource = source.AssemblySource;
                 {
-                    var xn = XName.Get("AsymmetricKeys", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("AsymmetricKeys", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -132,7 +132,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 AsymmetricKey = source.AsymmetricKey;
                 {
-                    var xn = XName.Get("AuditActions", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("AuditActions", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -142,7 +142,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 AuditAction = source.AuditAction;
                 {
-                    var xn = XName.Get("AuditActionGroups", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("AuditActionGroups", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -152,7 +152,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 AuditActionGroup = source.AuditActionGroup;
                 {
-                    var xn = XName.Get("AuditActionSpecifications", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("AuditActionSpecifications", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -165,7 +165,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                     // Plural element BrokerPriorities, singular property BrokerPriority. The "ies"
                     // spelling has to match the XML exactly; BrokerPrioritys would find nothing,
                     // and this kind's element would stay linked to its previous owner.
-                    var xn = XName.Get("BrokerPriorities", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("BrokerPriorities", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -175,7 +175,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 BrokerPriority = source.BrokerPriority;
                 {
-                    var xn = XName.Get("BuiltInServerRoles", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("BuiltInServerRoles", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -188,7 +188,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                     // This element name is singular, unlike BuiltInServerRoles just above. There
                     // is no naming rule to rely on, so each block's name has to be checked against
                     // the XML on its own.
-                    var xn = XName.Get("BuiltInType", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("BuiltInType", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -198,7 +198,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 BuiltInType = source.BuiltInType;
                 {
-                    var xn = XName.Get("Certificate", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("Certificate", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -208,7 +208,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 Certificate = source.Certificate;
                 {
-                    var xn = XName.Get("CheckConstraint", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("CheckConstraint", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -218,7 +218,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 CheckConstraint = source.CheckConstraint;
                 {
-                    var xn = XName.Get("ClrFunctionImplementation", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("ClrFunctionImplementation", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -228,7 +228,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 ClrFunctionImplementation = source.ClrFunctionImplementation;
                 {
-                    var xn = XName.Get("ClrFunctionOrderedColumnSpecification", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("ClrFunctionOrderedColumnSpecification", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -238,7 +238,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 ClrFunctionOrderedColumnSpecification = source.ClrFunctionOrderedColumnSpecification;
                 {
-                    var xn = XName.Get("ClrMethod", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("ClrMethod", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -248,7 +248,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 ClrMethod = source.ClrMethod;
                 {
-                    var xn = XName.Get("ClrMethodParameter", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("ClrMethodParameter", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -258,7 +258,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 ClrMethodParameter = source.ClrMethodParameter;
                 {
-                    var xn = XName.Get("ClrProperty", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("ClrProperty", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -268,7 +268,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 ClrProperty = source.ClrProperty;
                 {
-                    var xn = XName.Get("ColumnSet", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("ColumnSet", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -278,7 +278,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 ColumnSet = source.ColumnSet;
                 {
-                    var xn = XName.Get("ColumnStoreIndex", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("ColumnStoreIndex", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -288,7 +288,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 ColumnStoreIndex = source.ColumnStoreIndex;
                 {
-                    var xn = XName.Get("ComputedColumn", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("ComputedColumn", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -298,7 +298,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 ComputedColumn = source.ComputedColumn;
                 {
-                    var xn = XName.Get("Contract", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("Contract", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -308,7 +308,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 Contract = source.Contract;
                 {
-                    var xn = XName.Get("Credential", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("Credential", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -318,7 +318,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 Credential = source.Credential;
                 {
-                    var xn = XName.Get("CryptographicProvider", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("CryptographicProvider", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -328,7 +328,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 CryptographicProvider = source.CryptographicProvider;
                 {
-                    var xn = XName.Get("DatabaseAuditSpecification", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("DatabaseAuditSpecification", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -338,7 +338,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 DatabaseAuditSpecification = source.DatabaseAuditSpecification;
                 {
-                    var xn = XName.Get("DatabaseDdlTrigger", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("DatabaseDdlTrigger", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -348,7 +348,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 DatabaseDdlTrigger = source.DatabaseDdlTrigger;
                 {
-                    var xn = XName.Get("DatabaseEncryptionKey", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("DatabaseEncryptionKey", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -358,7 +358,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 DatabaseEncryptionKey = source.DatabaseEncryptionKey;
                 {
-                    var xn = XName.Get("DatabaseEventNotification", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("DatabaseEventNotification", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -370,7 +370,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 {
                     // The element is DatabaseOptions, but the property assigned below is
                     // DatabaseOption. The pairing is fixed only by this block.
-                    var xn = XName.Get("DatabaseOptions", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("DatabaseOptions", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -380,7 +380,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 DatabaseOption = source.DatabaseOption;
                 {
-                    var xn = XName.Get("DataCompressionOption", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("DataCompressionOption", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -392,7 +392,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 {
                     // Names match exactly, so Default never picks up a DefaultConstraint element.
                     // The two kinds are re-linked and copied independently.
-                    var xn = XName.Get("Default", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("Default", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -402,7 +402,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 Default = source.Default;
                 {
-                    var xn = XName.Get("DefaultConstraint", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("DefaultConstraint", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -412,7 +412,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 DefaultConstraint = source.DefaultConstraint;
                 {
-                    var xn = XName.Get("DmlTrigger", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("DmlTrigger", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -422,7 +422,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 DmlTrigger = source.DmlTrigger;
                 {
-                    var xn = XName.Get("DynamicColumnSource", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("DynamicColumnSource", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -432,7 +432,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 DynamicColumnSource = source.DynamicColumnSource;
                 {
-                    var xn = XName.Get("Endpoint", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("Endpoint", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -442,7 +442,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 Endpoint = source.Endpoint;
                 {
-                    var xn = XName.Get("ErrorMessage", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("ErrorMessage", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -452,7 +452,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 ErrorMessage = source.ErrorMessage;
                 {
-                    var xn = XName.Get("EventSession", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("EventSession", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -462,7 +462,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 EventSession = source.EventSession;
                 {
-                    var xn = XName.Get("EventSessionAction", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("EventSessionAction", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -475,7 +475,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                     // Among the EventSession kinds only this element name is plural; EventSession,
                     // EventSessionAction, EventSessionSetting and EventSessionTarget are singular.
                     // The property below is the singular EventSessionDefinition.
-                    var xn = XName.Get("EventSessionDefinitions", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("EventSessionDefinitions", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -485,7 +485,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 EventSessionDefinition = source.EventSessionDefinition;
                 {
-                    var xn = XName.Get("EventSessionSetting", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("EventSessionSetting", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -495,7 +495,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 EventSessionSetting = source.EventSessionSetting;
                 {
-                    var xn = XName.Get("EventSessionTarget", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("EventSessionTarget", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -505,7 +505,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 EventSessionTarget = source.EventSessionTarget;
                 {
-                    var xn = XName.Get("ExtendedProcedure", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("ExtendedProcedure", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -515,7 +515,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 ExtendedProcedure = source.ExtendedProcedure;
                 {
-                    var xn = XName.Get("ExtendedProperty", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("ExtendedProperty", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -525,7 +525,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 ExtendedProperty = source.ExtendedProperty;
                 {
-                    var xn = XName.Get("File", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("File", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -537,7 +537,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 {
                     // XML names are case-sensitive. This matches Filegroup with a lower-case g,
                     // not FileGroup, and it is a separate element from FileTable below.
-                    var xn = XName.Get("Filegroup", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("Filegroup", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -547,7 +547,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 Filegroup = source.Filegroup;
                 {
-                    var xn = XName.Get("FileTable", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("FileTable", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -557,7 +557,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 FileTable = source.FileTable;
                 {
-                    var xn = XName.Get("ForeignKeyConstraint", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("ForeignKeyConstraint", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -567,7 +567,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 ForeignKeyConstraint = source.ForeignKeyConstraint;
                 {
-                    var xn = XName.Get("FullTextCatalog", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("FullTextCatalog", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -577,7 +577,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 FullTextCatalog = source.FullTextCatalog;
                 {
-                    var xn = XName.Get("FullTextIndex", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("FullTextIndex", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -587,7 +587,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 FullTextIndex = source.FullTextIndex;
                 {
-                    var xn = XName.Get("FullTextStopList", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("FullTextStopList", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -600,7 +600,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                     // Index matches only an element with exactly that name. ColumnStoreIndex,
                     // FullTextIndex, SpatialIndex and XmlIndex each have their own element and
                     // block.
-                    var xn = XName.Get("Index", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("Index", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -610,7 +610,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 Index = source.Index;
                 {
-                    var xn = XName.Get("InlineTableValuedFunction", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("InlineTableValuedFunction", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -620,7 +620,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 InlineTableValuedFunction = source.InlineTableValuedFunction;
                 {
-                    var xn = XName.Get("LinkedServer", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("LinkedServer", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -630,7 +630,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 LinkedServer = source.LinkedServer;
                 {
-                    var xn = XName.Get("LinkedServerLogin", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("LinkedServerLogin", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -640,7 +640,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 LinkedServerLogin = source.LinkedServerLogin;
                 {
-                    var xn = XName.Get("Login", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("Login", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -650,7 +650,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 Login = source.Login;
                 {
-                    var xn = XName.Get("MasterKey", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("MasterKey", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -660,7 +660,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 MasterKey = source.MasterKey;
                 {
-                    var xn = XName.Get("MessageType", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("MessageType", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -670,7 +670,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 MessageType = source.MessageType;
                 {
-                    var xn = XName.Get("MultiStatementTableValuedFunction", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("MultiStatementTableValuedFunction", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -680,7 +680,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 MultiStatementTableValuedFunction = source.MultiStatementTableValuedFunction;
                 {
-                    var xn = XName.Get("PartitionFunction", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("PartitionFunction", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -690,7 +690,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 PartitionFunction = source.PartitionFunction;
                 {
-                    var xn = XName.Get("PartitionScheme", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("PartitionScheme", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -700,7 +700,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 PartitionScheme = source.PartitionScheme;
                 {
-                    var xn = XName.Get("PartitionValue", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("PartitionValue", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -710,7 +710,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 PartitionValue = source.PartitionValue;
                 {
-                    var xn = XName.Get("PrimaryKeyConstraint", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("PrimaryKeyConstraint", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -720,7 +720,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 PrimaryKeyConstraint = source.PrimaryKeyConstraint;
                 {
-                    var xn = XName.Get("Procedure", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("Procedure", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -730,7 +730,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 Procedure = source.Procedure;
                 {
-                    var xn = XName.Get("Queue", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("Queue", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -740,7 +740,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 Queue = source.Queue;
                 {
-                    var xn = XName.Get("QueueEventNotification", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("QueueEventNotification", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -750,7 +750,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 QueueEventNotification = source.QueueEventNotification;
                 {
-                    var xn = XName.Get("RemoteServiceBinding", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("RemoteServiceBinding", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -760,7 +760,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 RemoteServiceBinding = source.RemoteServiceBinding;
                 {
-                    var xn = XName.Get("ResourceGovernor", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("ResourceGovernor", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -770,7 +770,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 ResourceGovernor = source.ResourceGovernor;
                 {
-                    var xn = XName.Get("ResourcePool", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("ResourcePool", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -780,7 +780,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 ResourcePool = source.ResourcePool;
                 {
-                    var xn = XName.Get("Role", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("Role", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -790,7 +790,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 Role = source.Role;
                 {
-                    var xn = XName.Get("RoleMembership", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("RoleMembership", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -800,7 +800,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 RoleMembership = source.RoleMembership;
                 {
-                    var xn = XName.Get("Route", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("Route", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -810,7 +810,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 Route = source.Route;
                 {
-                    var xn = XName.Get("Rule", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("Rule", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -820,7 +820,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 Rule = source.Rule;
                 {
-                    var xn = XName.Get("ScalarFunction", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("ScalarFunction", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -830,7 +830,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 ScalarFunction = source.ScalarFunction;
                 {
-                    var xn = XName.Get("Schema", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("Schema", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -840,7 +840,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 Schema = source.Schema;
                 {
-                    var xn = XName.Get("Script", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("Script", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -850,7 +850,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 Script = source.Script;
                 {
-                    var xn = XName.Get("ScriptFunctionImplementation", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("ScriptFunctionImplementation", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -860,7 +860,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 ScriptFunctionImplementation = source.ScriptFunctionImplementation;
                 {
-                    var xn = XName.Get("SearchProperty", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("SearchProperty", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -870,7 +870,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 SearchProperty = source.SearchProperty;
                 {
-                    var xn = XName.Get("SearchPropertyList", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("SearchPropertyList", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -880,7 +880,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 SearchPropertyList = source.SearchPropertyList;
                 {
-                    var xn = XName.Get("Sequence", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("Sequence", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -890,7 +890,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 Sequence = source.Sequence;
                 {
-                    var xn = XName.Get("ServerAudit", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("ServerAudit", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -900,7 +900,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 ServerAudit = source.ServerAudit;
                 {
-                    var xn = XName.Get("ServerAuditSpecification", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("ServerAuditSpecification", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -910,7 +910,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 ServerAuditSpecification = source.ServerAuditSpecification;
                 {
-                    var xn = XName.Get("ServerDdlTrigger", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("ServerDdlTrigger", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -920,7 +920,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 ServerDdlTrigger = source.ServerDdlTrigger;
                 {
-                    var xn = XName.Get("ServerEventNotification", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("ServerEventNotification", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -932,7 +932,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 {
                     // Plural element ServerOptions paired with the singular ServerOption property,
                     // in the same way as DatabaseOptions.
-                    var xn = XName.Get("ServerOptions", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("ServerOptions", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -942,7 +942,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 ServerOption = source.ServerOption;
                 {
-                    var xn = XName.Get("ServerRoleMembership", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("ServerRoleMembership", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -952,7 +952,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 ServerRoleMembership = source.ServerRoleMembership;
                 {
-                    var xn = XName.Get("Service", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("Service", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -962,7 +962,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 Service = source.Service;
                 {
-                    var xn = XName.Get("Signature", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("Signature", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -972,7 +972,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 Signature = source.Signature;
                 {
-                    var xn = XName.Get("SignatureEncryptionMechanism", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("SignatureEncryptionMechanism", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -982,7 +982,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 SignatureEncryptionMechanism = source.SignatureEncryptionMechanism;
                 {
-                    var xn = XName.Get("SimpleColumn", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("SimpleColumn", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -992,7 +992,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 SimpleColumn = source.SimpleColumn;
                 {
-                    var xn = XName.Get("SoapMethodSpecification", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("SoapMethodSpecification", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -1002,7 +1002,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 SoapMethodSpecification = source.SoapMethodSpecification;
                 {
-                    var xn = XName.Get("SpatialIndex", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("SpatialIndex", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -1012,7 +1012,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 SpatialIndex = source.SpatialIndex;
                 {
-                    var xn = XName.Get("Statistic", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("Statistic", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -1022,7 +1022,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 Statistic = source.Statistic;
                 {
-                    var xn = XName.Get("SubroutineParameter", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("SubroutineParameter", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -1032,7 +1032,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 SubroutineParameter = source.SubroutineParameter;
                 {
-                    var xn = XName.Get("SymmetricKey", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("SymmetricKey", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -1045,7 +1045,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                     // SymmetricKeyEncryptionPassword is its own element and property. The
                     // SymmetricKey block above does not cover it, because the match is on the
                     // whole name.
-                    var xn = XName.Get("SymmetricKeyEncryptionPassword", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("SymmetricKeyEncryptionPassword", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -1055,7 +1055,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 SymmetricKeyEncryptionPassword = source.SymmetricKeyEncryptionPassword;
                 {
-                    var xn = XName.Get("Synonym", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("Synonym", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -1067,7 +1067,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 {
                     // Table matches only an element named exactly Table. TableType and the
                     // TableType-prefixed kinds below have their own blocks.
-                    var xn = XName.Get("Table", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("Table", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -1077,7 +1077,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 Table = source.Table;
                 {
-                    var xn = XName.Get("TableType", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("TableType", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -1090,7 +1090,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                     // The TableType-prefixed kinds are separate elements and properties from the
                     // plain ones; CheckConstraint and TableTypeCheckConstraint do not share a
                     // block. A change to one does not carry over to the other.
-                    var xn = XName.Get("TableTypeCheckConstraint", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("TableTypeCheckConstraint", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -1100,7 +1100,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 TableTypeCheckConstraint = source.TableTypeCheckConstraint;
                 {
-                    var xn = XName.Get("TableTypeComputedColumn", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("TableTypeComputedColumn", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -1110,7 +1110,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 TableTypeComputedColumn = source.TableTypeComputedColumn;
                 {
-                    var xn = XName.Get("TableTypeDefaultConstraint", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("TableTypeDefaultConstraint", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -1120,7 +1120,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 TableTypeDefaultConstraint = source.TableTypeDefaultConstraint;
                 {
-                    var xn = XName.Get("TableTypeIndexedColumnSpecification", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("TableTypeIndexedColumnSpecification", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -1130,7 +1130,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 TableTypeIndexedColumnSpecification = source.TableTypeIndexedColumnSpecification;
                 {
-                    var xn = XName.Get("TableTypePrimaryKeyConstraint", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("TableTypePrimaryKeyConstraint", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -1140,7 +1140,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 TableTypePrimaryKeyConstraint = source.TableTypePrimaryKeyConstraint;
                 {
-                    var xn = XName.Get("TableTypeSimpleColumn", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("TableTypeSimpleColumn", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -1150,7 +1150,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 TableTypeSimpleColumn = source.TableTypeSimpleColumn;
                 {
-                    var xn = XName.Get("TableTypeUniqueConstraint", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("TableTypeUniqueConstraint", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -1160,7 +1160,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 TableTypeUniqueConstraint = source.TableTypeUniqueConstraint;
                 {
-                    var xn = XName.Get("UniqueConstraint", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("UniqueConstraint", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -1170,7 +1170,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 UniqueConstraint = source.UniqueConstraint;
                 {
-                    var xn = XName.Get("User", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("User", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -1180,7 +1180,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 User = source.User;
                 {
-                    var xn = XName.Get("UserDefinedDataType", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("UserDefinedDataType", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -1190,7 +1190,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 UserDefinedDataType = source.UserDefinedDataType;
                 {
-                    var xn = XName.Get("UserDefinedServerRole", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("UserDefinedServerRole", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -1200,7 +1200,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 UserDefinedServerRole = source.UserDefinedServerRole;
                 {
-                    var xn = XName.Get("UserDefinedType", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("UserDefinedType", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -1210,7 +1210,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 UserDefinedType = source.UserDefinedType;
                 {
-                    var xn = XName.Get("View", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("View", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -1220,7 +1220,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 View = source.View;
                 {
-                    var xn = XName.Get("WorkloadGroup", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("WorkloadGroup", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -1230,7 +1230,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 WorkloadGroup = source.WorkloadGroup;
                 {
-                    var xn = XName.Get("XmlIndex", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("XmlIndex", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -1240,7 +1240,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 XmlIndex = source.XmlIndex;
                 {
-                    var xn = XName.Get("XmlSchemaCollection", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("XmlSchemaCollection", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {
@@ -1253,7 +1253,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                     // This block comes after XmlSchemaCollection, outside the alphabetical order
                     // of the rest. Within this method the blocks touch distinct elements and
                     // distinct properties, so their order does not change the result here.
-                    var xn = XName.Get("PermissionStatement", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    var xn = XName.Get("PermissionStatement", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
                     if (x != null && x.Element(xn) != null)
                     {

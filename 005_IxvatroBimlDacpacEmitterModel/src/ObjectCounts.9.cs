@@ -895,7 +895,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 // Lookup and creation both use this namespace. An Aggregate child in no namespace,
                 // or in another one, is not found, so a second element in this namespace would be
                 // appended beside it.
-                XName name = XName.Get("Aggregate", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                XName name = XName.Get("Aggregate", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 // An explicit set is the only trigger. A default value never produces an element,
                 // so documents that lack the element keep lacking it.
                 if (_isAggregateExplicitlySet)
@@ -961,7 +961,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             {
                 // A differently namespaced ApplicationRole child is not matched, and a new one is
                 // appended beside it.
-                XName name = XName.Get("ApplicationRole", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                XName name = XName.Get("ApplicationRole", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 if (_isApplicationRoleExplicitlySet)
                 {
                     // Only the first matching child is updated.
@@ -999,7 +999,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 
             if (parentXNode != null)
             {
-                XName name = XName.Get("Assembly", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                XName name = XName.Get("Assembly", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 if (_isAssemblyExplicitlySet)
                 {
                     // Only the first matching child is updated.
@@ -1040,7 +1040,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 // the lookup and the creation use this spelling. An element named AssemblyFile is
                 // therefore never found or updated, and readers of the document have to look for
                 // AssemblyFiles.
-                XName name = XName.Get("AssemblyFiles", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                XName name = XName.Get("AssemblyFiles", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 if (_isAssemblyFileExplicitlySet)
                 {
                     // Only the first AssemblyFiles child is updated.

@@ -25,7 +25,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 
             // Matching is exact on both the local name and the namespace, so a child with the same
             // name in another namespace is not reused.
-            System.Xml.Linq.XName localName = System.Xml.Linq.XName.Get("AssemblySources", "http://schemas.microsoft.com/analysisservices/2003/engine");
+            System.Xml.Linq.XName localName = System.Xml.Linq.XName.Get("AssemblySources", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
             // This check runs before any lookup or change, so an unset count never creates the
             // element. It also never clears or removes one that is already present; that element
             // keeps its old text.
@@ -91,7 +91,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 return;
             }
 
-            System.Xml.Linq.XName localName = System.Xml.Linq.XName.Get("AsymmetricKeys", "http://schemas.microsoft.com/analysisservices/2003/engine");
+            System.Xml.Linq.XName localName = System.Xml.Linq.XName.Get("AsymmetricKeys", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
             if (this._isAsymmetricKeyExplicitlySet == false)
             {
                 return;
@@ -130,7 +130,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 return;
             }
 
-            System.Xml.Linq.XName localName = System.Xml.Linq.XName.Get("AuditActions", "http://schemas.microsoft.com/analysisservices/2003/engine");
+            System.Xml.Linq.XName localName = System.Xml.Linq.XName.Get("AuditActions", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
             if (this._isAuditActionExplicitlySet == false)
             {
                 return;
@@ -169,7 +169,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 return;
             }
 
-            System.Xml.Linq.XName localName = System.Xml.Linq.XName.Get("AuditActionGroups", "http://schemas.microsoft.com/analysisservices/2003/engine");
+            System.Xml.Linq.XName localName = System.Xml.Linq.XName.Get("AuditActionGroups", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
             if (this._isAuditActionGroupExplicitlySet == false)
             {
                 return;
@@ -208,7 +208,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 return;
             }
 
-            System.Xml.Linq.XName localName = System.Xml.Linq.XName.Get("AuditActionSpecifications", "http://schemas.microsoft.com/analysisservices/2003/engine");
+            System.Xml.Linq.XName localName = System.Xml.Linq.XName.Get("AuditActionSpecifications", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
             if (this._isAuditActionSpecificationExplicitlySet == false)
             {
                 return;
@@ -247,7 +247,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 return;
             }
 
-            System.Xml.Linq.XName localName = System.Xml.Linq.XName.Get("BrokerPriorities", "http://schemas.microsoft.com/analysisservices/2003/engine");
+            System.Xml.Linq.XName localName = System.Xml.Linq.XName.Get("BrokerPriorities", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
             if (this._isBrokerPriorityExplicitlySet == false)
             {
                 return;
@@ -286,7 +286,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 return;
             }
 
-            System.Xml.Linq.XName localName = System.Xml.Linq.XName.Get("BuiltInServerRoles", "http://schemas.microsoft.com/analysisservices/2003/engine");
+            System.Xml.Linq.XName localName = System.Xml.Linq.XName.Get("BuiltInServerRoles", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
             if (this._isBuiltInServerRoleExplicitlySet == false)
             {
                 return;
@@ -326,7 +326,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 
             // The element name is matched exactly as written here, so an element under any other
             // spelling is not reused and a new one is appended.
-            System.Xml.Linq.XName localName = System.Xml.Linq.XName.Get("BuiltInType", "http://schemas.microsoft.com/analysisservices/2003/engine");
+            System.Xml.Linq.XName localName = System.Xml.Linq.XName.Get("BuiltInType", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
             if (this._isBuiltInTypeExplicitlySet == false)
             {
                 return;
@@ -366,7 +366,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 
             // The element name is matched exactly as written here, so an element under any other
             // spelling is not reused and a new one is appended.
-            System.Xml.Linq.XName localName = System.Xml.Linq.XName.Get("Certificate", "http://schemas.microsoft.com/analysisservices/2003/engine");
+            System.Xml.Linq.XName localName = System.Xml.Linq.XName.Get("Certificate", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
             if (this._isCertificateExplicitlySet == false)
             {
                 return;
@@ -404,7 +404,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 return;
             }
 
-            System.Xml.Linq.XName localName = System.Xml.Linq.XName.Get("CheckConstraint", "http://schemas.microsoft.com/analysisservices/2003/engine");
+            System.Xml.Linq.XName localName = System.Xml.Linq.XName.Get("CheckConstraint", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
             if (this._isCheckConstraintExplicitlySet == false)
             {
                 return;
@@ -442,7 +442,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 return;
             }
 
-            System.Xml.Linq.XName localName = System.Xml.Linq.XName.Get("ClrFunctionImplementation", "http://schemas.microsoft.com/analysisservices/2003/engine");
+            System.Xml.Linq.XName localName = System.Xml.Linq.XName.Get("ClrFunctionImplementation", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
             if (this._isClrFunctionImplementationExplicitlySet == false)
             {
                 return;
@@ -481,7 +481,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 return;
             }
 
-            System.Xml.Linq.XName localName = System.Xml.Linq.XName.Get("ClrFunctionOrderedColumnSpecification", "http://schemas.microsoft.com/analysisservices/2003/engine");
+            System.Xml.Linq.XName localName = System.Xml.Linq.XName.Get("ClrFunctionOrderedColumnSpecification", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
             if (this._isClrFunctionOrderedColumnSpecificationExplicitlySet == false)
             {
                 return;
@@ -519,7 +519,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 return;
             }
 
-            System.Xml.Linq.XName localName = System.Xml.Linq.XName.Get("ClrMethod", "http://schemas.microsoft.com/analysisservices/2003/engine");
+            System.Xml.Linq.XName localName = System.Xml.Linq.XName.Get("ClrMethod", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
             if (this._isClrMethodExplicitlySet == false)
             {
                 return;
@@ -557,7 +557,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 return;
             }
 
-            System.Xml.Linq.XName localName = System.Xml.Linq.XName.Get("ClrMethodParameter", "http://schemas.microsoft.com/analysisservices/2003/engine");
+            System.Xml.Linq.XName localName = System.Xml.Linq.XName.Get("ClrMethodParameter", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
             if (this._isClrMethodParameterExplicitlySet == false)
             {
                 return;
@@ -595,7 +595,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 return;
             }
 
-            System.Xml.Linq.XName localName = System.Xml.Linq.XName.Get("ClrProperty", "http://schemas.microsoft.com/analysisservices/2003/engine");
+            System.Xml.Linq.XName localName = System.Xml.Linq.XName.Get("ClrProperty", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
             if (this._isClrPropertyExplicitlySet == false)
             {
                 return;
@@ -633,7 +633,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 return;
             }
 
-            System.Xml.Linq.XName localName = System.Xml.Linq.XName.Get("ColumnSet", "http://schemas.microsoft.com/analysisservices/2003/engine");
+            System.Xml.Linq.XName localName = System.Xml.Linq.XName.Get("ColumnSet", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
             if (this._isColumnSetExplicitlySet == false)
             {
                 return;
@@ -671,7 +671,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 return;
             }
 
-            System.Xml.Linq.XName localName = System.Xml.Linq.XName.Get("ColumnStoreIndex", "http://schemas.microsoft.com/analysisservices/2003/engine");
+            System.Xml.Linq.XName localName = System.Xml.Linq.XName.Get("ColumnStoreIndex", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
             if (this._isColumnStoreIndexExplicitlySet == false)
             {
                 return;
@@ -709,7 +709,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 return;
             }
 
-            System.Xml.Linq.XName localName = System.Xml.Linq.XName.Get("ComputedColumn", "http://schemas.microsoft.com/analysisservices/2003/engine");
+            System.Xml.Linq.XName localName = System.Xml.Linq.XName.Get("ComputedColumn", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
             if (this._isComputedColumnExplicitlySet == false)
             {
                 return;
@@ -747,7 +747,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 return;
             }
 
-            System.Xml.Linq.XName localName = System.Xml.Linq.XName.Get("Contract", "http://schemas.microsoft.com/analysisservices/2003/engine");
+            System.Xml.Linq.XName localName = System.Xml.Linq.XName.Get("Contract", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
             if (this._isContractExplicitlySet == false)
             {
                 return;
@@ -785,7 +785,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 return;
             }
 
-            System.Xml.Linq.XName localName = System.Xml.Linq.XName.Get("Credential", "http://schemas.microsoft.com/analysisservices/2003/engine");
+            System.Xml.Linq.XName localName = System.Xml.Linq.XName.Get("Credential", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
             if (this._isCredentialExplicitlySet == false)
             {
                 return;
@@ -825,7 +825,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 return;
             }
 
-            System.Xml.Linq.XName localName = System.Xml.Linq.XName.Get("CryptographicProvider", "http://schemas.microsoft.com/analysisservices/2003/engine");
+            System.Xml.Linq.XName localName = System.Xml.Linq.XName.Get("CryptographicProvider", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
             if (this._isCryptographicProviderExplicitlySet == false)
             {
                 return;

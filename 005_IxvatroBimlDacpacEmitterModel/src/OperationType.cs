@@ -28,7 +28,6 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
     using System.Reflection;
     using System.Text;
     using System.Collections.Specialized;
-    using System.Data;
     using Ixvatro.Utility.Common;
     
     public class OperationType : AstNode
@@ -530,7 +529,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
         {
             XElement appendToElement = XmlEmitter.GetTargetCollectionXElement(listElement, index, false);
             OperationTypeProperty newProperties = this.Properties[index];
-            XName xName = XName.Get("Property", "http://schemas.microsoft.com/analysisservices/2003/engine");
+            XName xName = XName.Get("Property", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
             newProperties.ParentItem = this;
             XObject newPropertiesXObject;
             if ((newProperties.XmlMapping.XPath != null))
@@ -544,7 +543,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement newPropertiesXElement = XElement.Parse(bimlBuilder.ToString());
                 if (string.IsNullOrWhiteSpace(newPropertiesXElement.Name.NamespaceName))
                 {
-                    newPropertiesXElement.Name = XName.Get(newPropertiesXElement.Name.LocalName, "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    newPropertiesXElement.Name = XName.Get(newPropertiesXElement.Name.LocalName, "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 }
                 newPropertiesXObject = newPropertiesXElement;
             }
@@ -633,7 +632,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
         {
             // The wrapper element is looked up or created once, and then each new item is inserted
             // in order from startingIndex.
-            XElement listElement = XmlEmitter.GetListElement(this.XmlMapping, this.BimlFile, "Properties", "http://schemas.microsoft.com/analysisservices/2003/engine", this.Properties.Count, count);
+            XElement listElement = XmlEmitter.GetListElement(this.XmlMapping, this.BimlFile, "Properties", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02", this.Properties.Count, count);
             int indexCounter;
             for (indexCounter = 0; (indexCounter < count); indexCounter = (indexCounter + 1))
             {
@@ -649,7 +648,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement xElement = (this.XmlMapping.GetXObject() as XElement);
                 if ((xElement != null))
                 {
-                    XElement nestedCollectionWrapperElement = xElement.Element(XName.Get("Properties", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement nestedCollectionWrapperElement = xElement.Element(XName.Get("Properties", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if ((nestedCollectionWrapperElement != null))
                     {
                         // The position is OldStartingIndex plus the loop offset; whitespace text
@@ -680,7 +679,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement xElement = (this.XmlMapping.GetXObject() as XElement);
                 if ((xElement != null))
                 {
-                    XElement nestedCollectionWrapperElement = xElement.Element(XName.Get("Properties", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement nestedCollectionWrapperElement = xElement.Element(XName.Get("Properties", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if ((nestedCollectionWrapperElement != null))
                     {
                         nestedCollectionWrapperElement.Remove();
@@ -697,7 +696,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement xElement = (this.XmlMapping.GetXObject() as XElement);
                 if ((xElement != null))
                 {
-                    XElement nestedCollectionWrapperElement = xElement.Element(XName.Get("Properties", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement nestedCollectionWrapperElement = xElement.Element(XName.Get("Properties", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (((nestedCollectionWrapperElement != null) 
                                 && ((this.Properties.Count > 1) 
                                 && (oldIndex != newIndex))))
@@ -733,12 +732,12 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement xElement = (this.XmlMapping.GetXObject() as XElement);
                 if ((xElement != null))
                 {
-                    XElement nestedCollectionWrapperElement = xElement.Element(XName.Get("Properties", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement nestedCollectionWrapperElement = xElement.Element(XName.Get("Properties", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if ((nestedCollectionWrapperElement != null))
                     {
                         XElement listElement = XmlEmitter.GetTargetCollectionXElement(nestedCollectionWrapperElement, index, true);
                         OperationTypeProperty items = this.Properties[index];
-                        XName xName = XName.Get("Property", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                        XName xName = XName.Get("Property", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                         items.ParentItem = this;
                         XObject itemsXObject = XmlEmitter.ChangeXObjectName(items.XmlMapping.GetXObject(), xName);
                         items.XmlMapping = new XmlMapping(itemsXObject, "Properties", this.BimlFile);
@@ -756,7 +755,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement xElement = (this.XmlMapping.GetXObject() as XElement);
                 if ((xElement != null))
                 {
-                    XElement nestedCollectionWrapperElement = xElement.Element(XName.Get(propertyName, "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement nestedCollectionWrapperElement = xElement.Element(XName.Get(propertyName, "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if ((nestedCollectionWrapperElement != null))
                     {
                         // Iterate until there are no more padding nodes between the previous non-whitespace node and the list element
@@ -1253,7 +1252,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             this.GetBimlAttributeFragment(builder);
             if (includeDefaultNamespace)
             {
-                builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+                builder.Append(" xmlns=\"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02\"");
             }
             // Written as a self-closing element when there are no child nodes; a Properties
             // wrapper is only written when at least one item exists.

@@ -513,7 +513,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			GetBimlAttributeFragment(builder);
 
 			if (includeDefaultNamespace)
-				builder.Append(@" xmlns=""http://schemas.microsoft.com/analysisservices/2003/engine""");
+				builder.Append(@" xmlns=""http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02""");
 
 			if (!HasAnyBimlChildNodes())
 			{

@@ -419,7 +419,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 // namespace so that they match the element family this node emits.
                 if (string.IsNullOrWhiteSpace(parsedElement.Name.NamespaceName))
                 {
-                    parsedElement.Name = System.Xml.Linq.XName.Get(parsedElement.Name.LocalName, "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    parsedElement.Name = System.Xml.Linq.XName.Get(parsedElement.Name.LocalName, "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 }
                 generatedXmlDocument = parsedElement;
             }
@@ -626,7 +626,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 // whitespace, the parent is emptied completely.
                 if ((this.Operations == null))
                 {
-                    System.Xml.Linq.XElement propertyElementToRemove = xElement.Element(System.Xml.Linq.XName.Get("Operations", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    System.Xml.Linq.XElement propertyElementToRemove = xElement.Element(System.Xml.Linq.XName.Get("Operations", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if ((propertyElementToRemove != null))
                     {
                         System.Xml.Linq.XText previousNodeAsText = (propertyElementToRemove.PreviousNode as System.Xml.Linq.XText);
@@ -646,7 +646,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 } 
                 else
                 {
-                    System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("Operations", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("Operations", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                     this.Operations.ParentItem = this;
                     System.Xml.Linq.XObject newItemXObject = null;
                     // A bound Operations node reuses its XObject under the engine-namespace name.
@@ -659,7 +659,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                     {
                         newItemXObject = new System.Xml.Linq.XElement(xName);
                     }
-                    System.Xml.Linq.XElement currentPropertyXElement = xElement.Element(System.Xml.Linq.XName.Get("Operations", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    System.Xml.Linq.XElement currentPropertyXElement = xElement.Element(System.Xml.Linq.XName.Get("Operations", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if ((currentPropertyXElement != null))
                     {
                         // This replaces the existing nested element and returns early, without
@@ -703,7 +703,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 System.Xml.Linq.XElement xElement = (this.XmlMapping.GetXObject() as System.Xml.Linq.XElement);
                 if ((xElement != null))
                 {
-                    System.Xml.Linq.XElement xCollectionElement = xElement.Element(System.Xml.Linq.XName.Get(propertyName, "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    System.Xml.Linq.XElement xCollectionElement = xElement.Element(System.Xml.Linq.XName.Get(propertyName, "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if ((xCollectionElement != null))
                     {
                         System.Xml.Linq.XText previousNodeAsText = (xCollectionElement.PreviousNode as System.Xml.Linq.XText);
@@ -1011,6 +1011,10 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 return OperationsType.FriendlyTypeNameStatic;
             }
         }
+
+        public override string GetSchemaLocalName() {
+            return "Operations";
+        }
         
         public override System.Collections.Generic.IEnumerable<Ixvatro.Utility.Tuples.Tuple<IFrameworkItem, string, IReferenceableItem>> GetAllItemsReferencedByDefinedSuccessors() {
             System.Collections.Generic.List<Ixvatro.Utility.Tuples.Tuple<IFrameworkItem, string, IReferenceableItem>> items = new System.Collections.Generic.List<Ixvatro.Utility.Tuples.Tuple<IFrameworkItem, string, IReferenceableItem>>();
@@ -1113,7 +1117,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             builder.Append(indentCount, "<{0}", localName);
             this.GetBimlAttributeFragment(builder);
             if (includeDefaultNamespace) {
-                builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+                builder.Append(" xmlns=\"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02\"");
             }
             // If the element has no child nodes, output it as self-closing and return
             if (!this.HasAnyBimlChildNodes()) {

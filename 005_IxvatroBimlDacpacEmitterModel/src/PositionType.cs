@@ -896,7 +896,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
             // The namespace is added only when asked for, such as when this fragment is the root
             // being written out.
             if(includeDefaultNamespace) {
-                builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+                builder.Append(" xmlns=\"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02\"");
             }
 
             // A node with no child nodes is written as a self-closing element. Otherwise child

@@ -276,7 +276,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                     // Dropping the structured value also strips every whitespace text node
                     // directly before the child element, so no blank indentation line is left
                     // where it stood.
-                    XElement xObject_RemoveMe = xObject_Unique.Element(XName.Get("Value", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement xObject_RemoveMe = xObject_Unique.Element(XName.Get("Value", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if ((xObject_RemoveMe != null))
                     {
                         XText previousXText = (xObject_RemoveMe.PreviousNode as XText);
@@ -298,7 +298,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                     }
                     return;
                 }
-                XName xName_ComplexValue = XName.Get("Value", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                XName xName_ComplexValue = XName.Get("Value", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 this.ComplexValue.ParentItem = this;
                 XObject xObjectName = null;
                 // A value already bound to markup keeps its bound element under the required name.
@@ -311,7 +311,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 {
                     xObjectName = new XElement(xName_ComplexValue);
                 }
-                XElement xObject_Replace = xObject_Unique.Element(XName.Get("Value", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                XElement xObject_Replace = xObject_Unique.Element(XName.Get("Value", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                 if ((xObject_Replace != null))
                 {
                     // An existing child element is swapped in place so its position among siblings
@@ -797,7 +797,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             this.GetBimlAttributeFragment(builder);
             if (includeDefaultNamespace)
             {
-                builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+                builder.Append(" xmlns=\"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02\"");
             }
             // A node with no child content renders self-closing. Attributes are always written on
             // the opening tag.

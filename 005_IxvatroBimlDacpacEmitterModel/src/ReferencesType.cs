@@ -606,7 +606,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             builder.Append(indentCount, "<{0}", tagName);
             this.GetBimlAttributeFragment(builder);
             if (includeDefaultNamespace)
-                builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+                builder.Append(" xmlns=\"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02\"");
             
             // With no child nodes, the element is written as a self-closing tag.
             if (!this.HasAnyBimlChildNodes())

@@ -252,7 +252,7 @@ public class RelationshipType : NamedItem
             var itemXml = XElement.Parse(builder.ToString());
             if (string.IsNullOrWhiteSpace(itemXml.Name.NamespaceName))
             {
-                itemXml.Name = XName.Get(itemXml.Name.LocalName, "http://schemas.microsoft.com/analysisservices/2003/engine");
+                itemXml.Name = XName.Get(itemXml.Name.LocalName, "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
             }
 
             xObject = itemXml;
@@ -432,7 +432,7 @@ public class RelationshipType : NamedItem
 
             if (thisXml != null)
             {
-                var collectionElement = thisXml.Element(XName.Get(propertyName, "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                var collectionElement = thisXml.Element(XName.Get(propertyName, "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
 
                 if (collectionElement != null)
                 {
@@ -694,7 +694,7 @@ public class RelationshipType : NamedItem
         this.GetBimlAttributeFragment(builder);
         // The namespace attribute is written only when the caller asks for it. Nested entries are
         // written without it.
-        if (includeDefaultNamespace) { builder.Append(@" xmlns=""http://schemas.microsoft.com/analysisservices/2003/engine""");}
+        if (includeDefaultNamespace) { builder.Append(@" xmlns=""http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02""");}
 
         if (!this.HasAnyBimlChildNodes())
         {

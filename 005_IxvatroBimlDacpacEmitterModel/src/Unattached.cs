@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using System.Xml.Serialization;
 using Ixvatro.Utility;
 using Ixvatro.Utility.Common;
 using Ixvatro.Utility.Extensions;
@@ -272,7 +271,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             // there yet.
             XElement existingListElement = XmlEmitter.GetTargetCollectionXElement(listElement, index, false);
             AnnotationType item = this.Annotations[index];
-            XName name = XName.Get("Annotation", "http://schemas.microsoft.com/analysisservices/2003/engine");
+            XName name = XName.Get("Annotation", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
             item.ParentItem = this;
             XObject xObject = null;
 
@@ -291,7 +290,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 // moved into the engine namespace to match its siblings.
                 if (string.IsNullOrWhiteSpace(parsedElement.Name.NamespaceName))
                 {
-                    parsedElement.Name = XName.Get(parsedElement.Name.LocalName, "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    parsedElement.Name = XName.Get(parsedElement.Name.LocalName, "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 }
                 
                 xObject = parsedElement;
@@ -415,7 +414,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
         {
             // The wrapper is fetched once for the whole batch, creating it if needed, and shared
             // by every add.
-            XElement listElement = XmlEmitter.GetListElement(this.XmlMapping, this.BimlFile, "Annotations", "http://schemas.microsoft.com/analysisservices/2003/engine", this.Annotations.Count, count);
+            XElement listElement = XmlEmitter.GetListElement(this.XmlMapping, this.BimlFile, "Annotations", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02", this.Annotations.Count, count);
             for (int i = 0; (i < count); i++)
             {
                 this.Annotations_EmitCollectionAddXml((startingIndex + i), listElement);
@@ -431,7 +430,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement bindingElement = (this.XmlMapping.GetXObject() as XElement);
                 if ((bindingElement != null))
                 {
-                    XElement listElement = bindingElement.Element(XName.Get("Annotations", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement listElement = bindingElement.Element(XName.Get("Annotations", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if ((listElement != null))
                     {
                         XElement targetNode = XmlEmitter.GetTargetCollectionXElement(listElement, (action.OldStartingIndex + index), true);
@@ -467,7 +466,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement bindingElement = (this.XmlMapping.GetXObject() as XElement);
                 if ((bindingElement != null))
                 {
-                    XElement listElement = bindingElement.Element(XName.Get("Annotations", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement listElement = bindingElement.Element(XName.Get("Annotations", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if ((listElement != null))
                     {
                         listElement.Remove();
@@ -487,7 +486,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement bindingElement = (this.XmlMapping.GetXObject() as XElement);
                 if ((bindingElement != null))
                 {
-                    XElement listElement = bindingElement.Element(XName.Get("Annotations", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement listElement = bindingElement.Element(XName.Get("Annotations", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     // Moves need at least two items and distinct indexes; otherwise the document
                     // already matches.
                     if (((listElement != null) 
@@ -524,12 +523,12 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement bindingElement = (this.XmlMapping.GetXObject() as XElement);
                 if ((bindingElement != null))
                 {
-                    XElement listElement = bindingElement.Element(XName.Get("Annotations", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement listElement = bindingElement.Element(XName.Get("Annotations", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if ((listElement != null))
                     {
                         XElement existingListElement = XmlEmitter.GetTargetCollectionXElement(listElement, index, true);
                         AnnotationType item = this.Annotations[index];
-                        XName name = XName.Get("Annotation", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                        XName name = XName.Get("Annotation", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                         item.ParentItem = this;
                         // Replace reuses the item's bound XObject, so the item must already have
                         // an XML mapping here.
@@ -552,7 +551,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement bindingElement = (this.XmlMapping.GetXObject() as XElement);
                 if ((bindingElement != null))
                 {
-                    XElement listElement = bindingElement.Element(XName.Get(propertyName, "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement listElement = bindingElement.Element(XName.Get(propertyName, "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if ((listElement != null))
                     {
                         XText padding = (listElement.PreviousNode as XText);
@@ -863,7 +862,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             this.GetBimlAttributeFragment(builder);
             if (includeDefaultNamespace)
             {
-                builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+                builder.Append(" xmlns=\"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02\"");
             }
             
             // With no children the element is written self-closing.

@@ -446,7 +446,7 @@ public override void GetBimlFragment(CulturedStringBuilder builder, int indentCo
 
     if (includeDefaultNamespace)
     {
-        builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+        builder.Append(" xmlns=\"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02\"");
     }
 
     // A node with no child nodes is written as a self-closing element.
