@@ -10,22 +10,10 @@ using Ixvatro.Flow.FlowFramework;
 using Ixvatro.Flow.FlowFramework.Engine;
 using Ixvatro.Flow.FlowFramework.Engine.Actions;
 using Ixvatro.Flow.FlowFramework.Engine.Binding;
-using Ixvatro.Flow.FlowFramework.Engine.Source;
-using Ixvatro.Flow.FlowFramework.Engine.Parsing;
-using Ixvatro.Flow.FlowFramework.Engine.Source.Parsing;
-using Ixvatro.Flow.FlowFramework.Extensions;
-using Ixvatro.Flow.FlowFramework.Graph;
-using Ixvatro.Flow.FlowFramework.Globalization;
 using Ixvatro.Flow.FlowFramework.Markup;
 using Ixvatro.Flow.FlowFramework.Model;
-using Ixvatro.Flow.FlowFramework.Model.Fragments;
 using Ixvatro.Flow.FlowFramework.Validation;
-using Ixvatro.Flow.FlowFramework.Model.Metadata;
-using Ixvatro.Utility.Biml;
 using Ixvatro.Utility.Common;
-using Ixvatro.Utility.Common.Extensions;
-using Ixvatro.Utility.Common.Collections;
-using Ixvatro.Utility.Downloads;
 
 namespace Ixvatro.Biml.DacpacEmitter.Model {
     using System;
@@ -38,22 +26,10 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
     using Ixvatro.Flow.FlowFramework.Engine;
     using Ixvatro.Flow.FlowFramework.Engine.Actions;
     using Ixvatro.Flow.FlowFramework.Engine.Binding;
-    using Ixvatro.Flow.FlowFramework.Engine.Source;
-    using Ixvatro.Flow.FlowFramework.Engine.Parsing;
-    using Ixvatro.Flow.FlowFramework.Engine.Source.Parsing;
-    using Ixvatro.Flow.FlowFramework.Extensions;
-    using Ixvatro.Flow.FlowFramework.Graph;
-    using Ixvatro.Flow.FlowFramework.Globalization;
     using Ixvatro.Flow.FlowFramework.Markup;
     using Ixvatro.Flow.FlowFramework.Model;
-    using Ixvatro.Flow.FlowFramework.Model.Fragments;
     using Ixvatro.Flow.FlowFramework.Validation;
-    using Ixvatro.Flow.FlowFramework.Model.Metadata;
-    using Ixvatro.Utility.Biml;
     using Ixvatro.Utility.Common;
-    using Ixvatro.Utility.Common.Extensions;
-    using Ixvatro.Utility.Common.Collections;
-    using Ixvatro.Utility.Downloads;
 
     /// <summary>
     /// Optional Disambiguator for AnnotationReferenceType

@@ -392,7 +392,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
                 throw new ArgumentException("Provided target node is not of the correct type.");
             }
             
-            targetItem.BimlFile = null;
+            ((AstNode)targetItem).BimlFile = null;
         }
 
 

@@ -6,18 +6,14 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
     using System.Collections.Generic;
     using System.Linq;
     using System.Xml;
-    using Ixvatro.Utility.TypeUtilities;
     using Ixvatro.Utility.Common;
     using Ixvatro.Flow.FlowFramework.Model;
     using System.Collections;
-    using Ixvatro.Biml.Extensions;
-    using Ixvatro.Biml.CoreLowerer.SchemaManagement;
     using Ixvatro.Utility.Extensions;
     using Ixvatro.Flow.FlowFramework.Markup;
     using Ixvatro.Utility.Collections;
     using System.Collections.Specialized;
     using Ixvatro.Utility.Online;
-    using Ixvatro.Utility.MultiType;
     using System.ComponentModel.Design.Serialization;
     using Ixvatro.Flow.FlowFramework.Engine.Binding;
     using Ixvatro.Flow.FlowFramework.Engine.Actions;
@@ -26,7 +22,6 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
     using System.Reflection;
     using Ixvatro.Utility.ComponentModel;
     using Ixvatro.Utility.Xml;
-    using Ixvatro.Utility.Interfaces.MultiType;
     using Ixvatro.Utility.Files;
     
     
@@ -93,9 +88,9 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                         string oldValue = this._category;
                         this._category = value;
                         this.VulcanOnPropertyChanged("Category", oldValue, this._category);
-                        if ((Ixvatro.Utility.ComponentModel.VulcanNotifyPropertyChanged.PropertyChangeNotificationTarget != null))
+                        if ((this.PropertyChangeNotificationTarget != null))
                         {
-                            Ixvatro.Utility.ComponentModel.VulcanNotifyPropertyChanged.PropertyChangeNotificationTarget.NotifySingletonPropertyChanged(this, new PropertyChangedEventArgs("Category"));
+                            this.PropertyChangeNotificationTarget.NotifySingletonPropertyChanged(this, new PropertyChangedEventArgs("Category"));
                         }
                     }
                 }
@@ -133,9 +128,9 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                         // Type_EmitSingletonXml writes the attribute only once this flag is true.
                         this._isTypeExplicitlySet = true;
                         this.VulcanOnPropertyChanged("Type", oldValue, this._type);
-                        if ((VulcanNotifyPropertyChanged.PropertyChangeNotificationTarget != null))
+                        if ((this.PropertyChangeNotificationTarget != null))
                         {
-                            VulcanNotifyPropertyChanged.PropertyChangeNotificationTarget.NotifySingletonPropertyChanged(this, new PropertyChangedEventArgs("Type"));
+                            this.PropertyChangeNotificationTarget.NotifySingletonPropertyChanged(this, new PropertyChangedEventArgs("Type"));
                         }
                     }
                 }
@@ -196,9 +191,9 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             // The node's own change event is raised before the global singleton target is
             // notified.
             this.VulcanOnCollectionPropertyChanged("Metadatas", e);
-            if ((Ixvatro.Utility.ComponentModel.VulcanNotifyPropertyChanged.PropertyChangeNotificationTarget != null))
+            if ((this.PropertyChangeNotificationTarget != null))
             {
-                Ixvatro.Utility.ComponentModel.VulcanNotifyPropertyChanged.PropertyChangeNotificationTarget.NotifyCollectionPropertyChanged(this, "Metadatas", e);
+                this.PropertyChangeNotificationTarget.NotifyCollectionPropertyChanged(this, "Metadatas", e);
             }
         }
 

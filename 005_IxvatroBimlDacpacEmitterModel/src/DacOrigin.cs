@@ -14,7 +14,6 @@ using Ixvatro.Flow.FlowFramework.Validation;
 using Ixvatro.Utility.Collections;
 using Ixvatro.Utility.Common;
 using Ixvatro.Utility.ComponentModel;
-using Ixvatro.Utility.Core;
 using Ixvatro.Utility.Extensions;
 using Ixvatro.Utility.Files;
 using Ixvatro.Utility.Tuples;

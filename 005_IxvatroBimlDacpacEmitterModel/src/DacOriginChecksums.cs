@@ -17,12 +17,9 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
     using Ixvatro.Utility.Tuples;
     using System.Reflection;
     using Ixvatro.Utility.Files;
-    using Ixvatro.Utility.Server.ObjectModel;
     using Ixvatro.Flow.FlowFramework.Engine;
     using Ixvatro.Utility.Xml;
-    using Ixvatro.Flow.FlowFramework.BimlExtensions;
     using Ixvatro.Biml.DacpacEmitter.Model;
-    using Ixvatro.Utility.Serialization;
 
     public partial class DacOriginChecksums : AstNode {
         
@@ -554,7 +551,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
                 value.BimlFile = context.BimlFile;
                 // When rebinding is disabled, the new Checksum's own existing mapping is kept if
                 // it has one. Otherwise the mapping is bound to the parsed child element.
-                value.XmlMapping = new Utility.Xml.XmlMapping(context.DisableXObjectRebinding ? ((value.XmlMapping == null) ? null : value.XmlMapping.GetXObject()) : child, "Checksums", context.BimlFile);
+                value.XmlMapping = new Ixvatro.Utility.Xml.XmlMapping(context.DisableXObjectRebinding ? ((value.XmlMapping == null) ? null : value.XmlMapping.GetXObject()) : child, "Checksums", context.BimlFile);
                 value.ForceDisableIncrementalChangeTracking = context.LanguageSettings.ForceDisableIncrementalChangeTracking;
                 ParserContext subContext = context.CreateSubContext(child, value);
                 value.ParseInto(subContext);

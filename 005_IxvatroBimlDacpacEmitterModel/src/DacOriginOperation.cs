@@ -12,7 +12,6 @@ using Ixvatro.Flow.FlowFramework.Engine;
 using Ixvatro.Flow.FlowFramework.Engine.Actions;
 using Ixvatro.Flow.FlowFramework.Markup;
 using Ixvatro.Flow.FlowFramework.Model;
-using Ixvatro.Languages.Biml.AnalysisServices;
 using Ixvatro.Utility.Extensions;
 using Ixvatro.Utility.Xml;
 namespace Ixvatro.Biml.DacpacEmitter.Model

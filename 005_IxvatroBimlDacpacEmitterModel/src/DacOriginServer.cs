@@ -7,11 +7,9 @@ using System.Reflection;
 using System.Text;
 using System.Xml.Linq;
 using System.Xml.XPath;
-using Ixvatro.Biml.BimlEngine;
 using Ixvatro.Flow.FlowFramework.Engine;
 using Ixvatro.Flow.FlowFramework.Engine.Actions;
 using Ixvatro.Flow.FlowFramework.Engine.Binding;
-using Ixvatro.Flow.FlowFramework.Engine.Validation;
 using Ixvatro.Flow.FlowFramework.Markup;
 using Ixvatro.Flow.FlowFramework.Model;
 using Ixvatro.Utility;
@@ -19,12 +17,8 @@ using Ixvatro.Utility.Collections;
 using Ixvatro.Utility.Common;
 using Ixvatro.Utility.ComponentModel;
 using Ixvatro.Utility.Extensions;
-using Ixvatro.Utility.Extensions.Generic;
-using Ixvatro.Utility.Extensions.IList_T;
-using Ixvatro.Utility.Extensions.String;
 using Ixvatro.Utility.Online;
 using Ixvatro.Utility.Xml;
-using Ixvatro.Utility.Extensions.XElement;
 
 namespace Ixvatro.Biml.DacpacEmitter.Model 
 {

@@ -14,7 +14,6 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
     using System.Reflection;
     using System.Linq;
     using Ixvatro.Flow.FlowFramework.Engine;
-    using Ixvatro.Flow.FlowFramework.Morphic;
     using Ixvatro.Flow.FlowFramework.Markup;
     using Ixvatro.Utility.Collections;
     using Ixvatro.Utility.Extensions;

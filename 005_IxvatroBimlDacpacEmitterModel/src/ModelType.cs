@@ -10,12 +10,9 @@ using System.Xml.Linq;
 using Ixvatro.Flow.FlowFramework.Engine;
 using Ixvatro.Flow.FlowFramework.Engine.Actions;
 using Ixvatro.Flow.FlowFramework.Engine.Binding;
-using Ixvatro.Flow.FlowFramework.Engine.Binding.ScopeNoding;
 using Ixvatro.Flow.FlowFramework.Markup;
 using Ixvatro.Flow.FlowFramework.Model;
 using Ixvatro.Languages.Biml;
-using Ixvatro.Languages.Biml.Connection;
-using Ixvatro.Languages.Biml.Recursion;
 using Ixvatro.Utility;
 using Ixvatro.Utility.Collections;
 using Ixvatro.Utility.Common;
@@ -23,9 +20,7 @@ using Ixvatro.Utility.Extensions;
 using Ixvatro.Utility.Files;
 using Ixvatro.Utility.Media;
 using Ixvatro.Utility.Tuples;
-using Ixvatro.Utility.Weaving;
 using Ixvatro.Utility.Xml;
-using Ixvatro.Flow.FlowFramework.Serialization;
 using System.Collections.Concurrent;
 namespace Ixvatro.Biml.DacpacEmitter.Model
 {

@@ -561,6 +561,16 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             return false;
         }
 
+        void Ixvatro.Flow.FlowFramework.Model.IReferenceableItem.DefineSymbol()
+        {
+            DefineSymbol();
+        }
+
+        void Ixvatro.Flow.FlowFramework.Model.IReferenceableItem.Undefine()
+        {
+            Undefine();
+        }
+
         [global::System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Advanced)]
         public bool Undefine()
         {

@@ -10,22 +10,8 @@ using System.Xml.Serialization;
 using System.Xml.Schema;
 using Ixvatro.Languages.Biml;
 using Ixvatro.Flow.FlowFramework.Engine;
-using Ixvatro.Flow.FlowFramework.Engine.Logging;
-using Ixvatro.Flow.FlowFramework.Engine.Pipelines;
-using Ixvatro.Flow.FlowFramework.Engine.Connections;
-using Ixvatro.Flow.FlowFramework.MappingLibrary.Definitions;
 using Ixvatro.Flow.FlowFramework.Model;
-using Ixvatro.Flow.FlowFramework.Model.Execution.Tasks;
-using Ixvatro.Flow.FlowFramework.Model.DataFlow;
-using Ixvatro.Flow.FlowFramework.Model.DataFlow.PipelineComponents;
 using Ixvatro.Biml;
-using Ixvatro.Biml.Extensions;
-using Ixvatro.Biml.BimlPlugin;
-using Ixvatro.Biml.DataFlow;
-using Ixvatro.Biml.DataFlow.Engine.XmlToAst.DataFlow;
-using Ixvatro.Biml.Enums;
-using Ixvatro.Biml.DacpacEmitter.Model.Ssdt;
-using Ixvatro.BimlExtensions;
 
 namespace Ixvatro.Biml.DacpacEmitter.Model
 {

@@ -4,22 +4,13 @@ using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
 
-using Ixvatro.Biml.ParserExtension;
 using Ixvatro.Flow.FlowFramework;
 using Ixvatro.Flow.FlowFramework.Engine;
 using Ixvatro.Flow.FlowFramework.Model;
 using Ixvatro.Flow.FlowFramework.Utility;
-using Ixvatro.Flow.FlowFramework.Visitor;
 
 using Ixvatro.Languages.Biml;
-using Ixvatro.Languages.Biml.Connection;
-using Ixvatro.Languages.Biml.Dataflow;
-using Ixvatro.Languages.Biml.Measure;
-using Ixvatro.Languages.Biml.MultiDimensional;
-using Ixvatro.Languages.Biml.ScriptTask;
-using Ixvatro.Languages.Biml.SoftwareLocator;
 using Ixvatro.Languages.Biml.Table;
-using Ixvatro.Languages.Biml.Transformation;
 namespace Ixvatro.Biml.DacpacEmitter.Model
 {
 	public partial class ObjectCounts : AstNode

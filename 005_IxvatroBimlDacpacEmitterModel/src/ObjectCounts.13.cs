@@ -11,11 +11,6 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
     using System.Xml.Linq;
     using System.Xml.XPath;
     using Ixvatro.Biml;
-    using Ixvatro.Biml.CoreLowerer.ObjectMapping;
-    using Ixvatro.Biml.Engine;
-    using Ixvatro.Biml.Engine.Extensions;
-    using Ixvatro.Biml.Engine.TransformEngine2;
-    using Ixvatro.Biml.Extensions;
     using Ixvatro.Flow.FlowFramework;
     using Ixvatro.Flow.FlowFramework.Engine;
 

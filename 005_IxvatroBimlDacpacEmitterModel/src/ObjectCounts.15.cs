@@ -8,13 +8,8 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
   using System.ComponentModel;
   using System.Globalization;
   using System.IO;
-  using Ixvatro.Biml.CoreLowerer.SchemaManagement;
   using Ixvatro.Utility.Logging;
-  using Ixvatro.Utility.Logging.BatchLogging;
-  using Ixvatro.Hadron;
   using Ixvatro.Biml;
-  using Ixvatro.Biml.Extensions;
-  using Ixvatro.Biml.CustomSyntaxExtension;
   using System.Data;
   #endregion
 

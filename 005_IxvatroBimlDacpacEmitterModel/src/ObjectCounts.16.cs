@@ -9,26 +9,7 @@ using System.Xml.XPath;
 using System.Xml.Serialization;
 using Ixvatro.Biml;
 using Ixvatro.Biml.CoreLowerer;
-using Ixvatro.Biml.CoreLowerer.SchemaManagement;
-using Ixvatro.Biml.Extensions;
-using Ixvatro.Biml.Extensions.ObjectModel;
-using Ixvatro.Biml.Serialization;
-using Ixvatro.Collections;
-using Ixvatro.Hadron;
-using Ixvatro.Hadron.CoreLowerer;
-using Ixvatro.Hadron.CoreLowerer.CompileUnits;
-using Ixvatro.Hadron.CoreLowerer.SchemaManagement;
 using Ixvatro.Languages.Biml;
-using Ixvatro.Languages.Biml.Project;
-using Ixvatro.Parsing.Hadron.AST;
-using Ixvatro.Languages.Biml.Languages.DataflowTransformationLanguage;
-using Ixvatro.Languages.Biml.Languages.DataviewLanguage;
-using Ixvatro.Languages.Biml.Task.ExecutePackage;
-using Ixvatro.Languages.Biml.Task.ExpressionTask;
-using Ixvatro.Languages.Biml.Task.ProcessTask;
-using Ixvatro.Languages.Biml.Transformation.ProjectTransformation;
-using Ixvatro.Languages.Biml.Task.ScriptTask;
-using Ixvatro.Languages.Biml.Task.SqlTask;
 namespace Ixvatro.Biml.DacpacEmitter.Model
 {
     #region //ObjectCounts (ObjectCounts)

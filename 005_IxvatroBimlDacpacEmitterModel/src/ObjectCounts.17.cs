@@ -9,18 +9,11 @@ using System.Xml.Linq;
 using System.Xml.Xsl;
 using Ixvatro.Biml;
 using Ixvatro.Biml.CoreLowerer;
-using Ixvatro.Biml.CoreLowerer.SchemaManagement;
-using Ixvatro.Biml.Extensions;
-using Ixvatro.Biml.Engine.ScaffoldAssemblerPerspectives;
 using Ixvatro.Languages.Biml;
 using Ixvatro.Utility.Logging;
 using Ixvatro.Flow.FlowFramework.Engine;
-using Ixvatro.Biml.Engine;
 using Ixvatro.Flow.FlowFramework;
 using Ixvatro.Utility;
-using Ixvatro.Languages.Biml.Dacpac;
-using Ixvatro.Languages.Biml.Dcm;
-using Ixvatro.Utility.Logging.Events;
 using Ixvatro.Biml.DacpacEmitter.Model;
 using System.Xml.Schema;
 

@@ -5,8 +5,6 @@ using System.Linq;
 using System.Text;
 using System.Xml.Serialization;
 
-using Ixvatro.Biml.CoreLowerer.SchemaManagement;
-using Ixvatro.Biml.Engine;
 using Ixvatro.Utility.Common;
 #endregion
 

@@ -8,9 +8,6 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
     using System.Linq;
     using System.Xml.Serialization;
 
-    using Ixvatro.Biml.CoreLowerer.SchemaManagement;
-    using Ixvatro.Biml.Extensions;
-    using Ixvatro.Hadron.CoreLowerer.SchemaManagement;
     using Ixvatro.Languages.Biml;
     using Ixvatro.Utility.Xml;
     using Ixvatro.Utility.Common;

@@ -8,23 +8,10 @@ using Microsoft.CSharp.RuntimeBinder;
 using Ixvatro.Biml;
 using Ixvatro.Biml.DacpacEmitter;
 using Ixvatro.Biml.DacpacEmitter.Model;
-using Ixvatro.Biml.StandardFunction;
-using Ixvatro.Biml.Schema;
-using Ixvatro.Biml.Schema.Serialization;
-using Ixvatro.Biml.Serializer;
-using Ixvatro.Biml.Utility;
-using Ixvatro.Biml.Visitor;
-using Ixvatro.Biml.Visitor.ValidationVisitor;
-using Ixvatro.Diagnostics.Logging;
-using Ixvatro.Diagnostics.Logging.AstRunTimeServices;
-using Ixvatro.Diagnostics.Logging.Logging;
-using Ixvatro.Errors.ExtensionResults;
 using Ixvatro.Flow.FlowFramework;
 using Ixvatro.Flow.FlowFramework.Markup;
 using Ixvatro.Flow.FlowFramework.Validation;
 using Ixvatro.Utility.ComponentModel;
-using Ixvatro.Utility.ComponentModel.PropertyGridUtility;
-using Ixvatro.Utility.PSBuffering;
 namespace Ixvatro.Biml.DacpacEmitter.Model
 {
 	#region BimlNode

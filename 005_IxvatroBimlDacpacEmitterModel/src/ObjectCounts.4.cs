@@ -9,16 +9,10 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
     using Ixvatro.Biml;
     using Ixvatro.Utility;
     using Ixvatro.Utility.ComponentModel;
-    using Ixvatro.Biml.Extensions;
-    using Ixvatro.Biml.CoreSerializer;
     using Ixvatro.Languages.Biml;
-    using Ixvatro.Flow.BimlFlow;
-    using Ixvatro.Languages.DataTransformation;
     using Ixvatro.Utility.Logging;
     using Ixvatro.Flow.FlowFramework;
-    using Ixvatro.Flow.FlowFramework.Design;
     using Ixvatro.Flow.FlowFramework.Markup;
-    using Ixvatro.Geometry;
 
     public partial class ObjectCounts : AstNode
     {

@@ -16,8 +16,6 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
     using global::System.Xml.Serialization;
     using global::Ixvatro.Flow.FlowFramework;
     using global::Ixvatro.Flow.FlowFramework.Markup;
-    using global::Ixvatro.Biml.CoreLowerer.SchemaManagement;
-    using global::Ixvatro.Biml.Extensions;
     using global::Ixvatro.Utility.ComponentModel;
 
     public partial class ObjectCounts : AstNode

@@ -1,17 +1,6 @@
-using Ixvatro.Biml.DacpacEmitter.Collections;
-using Ixvatro.Biml.DacpacEmitter.Exceptions;
-using Ixvatro.Biml.DacpacEmitter.Interfaces;
-using Ixvatro.Biml.DacpacEmitter.ObjectModel;
-using Ixvatro.Biml.Extensions;
 using Ixvatro.Flow.FlowFramework.Engine;
 using Ixvatro.Flow.FlowFramework.Engine.Actions;
-using Ixvatro.Flow.FlowFramework.Engine.Exceptions;
-using Ixvatro.Flow.FlowFramework.Engine.Modules;
-using Ixvatro.Flow.FlowFramework.Engine.ObjectModel.Mapping;
-using Ixvatro.Flow.FlowFramework.Engine.Providers;
-using Ixvatro.Flow.FlowFramework.Engine.ObjectModel;
 using Ixvatro.Languages.Biml;
-using Ixvatro.Languages.Biml.ComplexProperty;
 using System;
 using System.CodeDom;
 using System.CodeDom.Compiler;

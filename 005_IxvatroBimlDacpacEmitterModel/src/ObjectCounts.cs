@@ -1,11 +1,8 @@
 using Ixvatro.Flow.FlowFramework.Model;
 using Ixvatro.Flow.FlowFramework.Markup;
-using Ixvatro.Biml.CoreLowerer.SchemaManagement;
-using Ixvatro.Biml.Extensions;
 using System.Reflection;
 using System.ComponentModel;
 using Ixvatro.Utility.ComponentModel;
-using Ixvatro.Biml.Extensions.Enums;
 namespace Ixvatro.Biml.DacpacEmitter.Model
 {
     public partial class ObjectCounts : AstNode

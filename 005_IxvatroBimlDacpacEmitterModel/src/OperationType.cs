@@ -2,7 +2,6 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 {
     using System.Xml.Linq;
     using Ixvatro;
-    using Ixvatro.Biml.Engine;
     using Ixvatro.Flow.FlowFramework;
     using Ixvatro.Flow.FlowFramework.Engine;
     using Ixvatro.Flow.FlowFramework.Engine.Actions;
@@ -11,13 +10,11 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
     using Ixvatro.Flow.FlowFramework.Model;
     using Ixvatro.Flow.FlowFramework.Validation;
     using Ixvatro.Utility;
-    using Ixvatro.Utility.Attributes;
     using Ixvatro.Utility.Collections;
     using Ixvatro.Utility.ComponentModel;
     using Ixvatro.Utility.Extensions;
     using Ixvatro.Utility.Files;
     using Ixvatro.Utility.Online;
-    using Ixvatro.Utility.Streams;
     using Ixvatro.Utility.Tuples;
     using Ixvatro.Utility.Xml;
     using System.Collections;

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Reflection;
 using System.Text;
 using System.Xml.Linq;
-using Ixvatro.Biml.CoreLowerer.SchemaManagement;
 using Ixvatro.Flow.FlowFramework;
 using Ixvatro.Flow.FlowFramework.Engine;
 using Ixvatro.Flow.FlowFramework.Engine.Actions;

@@ -8,7 +8,6 @@ using System.Xml.Linq;
 using System.Xml.XPath;
 using Ixvatro.Utility.Extensions;
 using Ixvatro.Utility.Xml;
-using Ixvatro.Flow.FlowFramework.Common;
 using Ixvatro.Flow.FlowFramework.Engine;
 using Ixvatro.Flow.FlowFramework.Model;
 using Ixvatro.Flow.FlowFramework.Markup;
@@ -16,7 +15,6 @@ using Ixvatro.Utility.Collections;
 using Ixvatro.Flow.FlowFramework.Engine.Actions;
 using Ixvatro.Utility.Tuples;
 using Ixvatro.Flow.FlowFramework.Engine.Binding;
-using Ixvatro.Flow.FlowFramework.Expressions;
 
 namespace Ixvatro.Biml.DacpacEmitter.Model
 {

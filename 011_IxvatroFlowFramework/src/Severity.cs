@@ -13,6 +13,7 @@ namespace Ixvatro.Flow.FlowFramework
         Error = 3,
         CompileError = 3,
         MustFix = 3,
+        Major = 3,
         Fail = 4,
         FatalError = 4,
     }

@@ -30,6 +30,12 @@ namespace Ixvatro.Utility.ComponentModel
             }
         }
 
+        /// <summary>Raises PropertyChanged for the property even while the change machinery is disabled.</summary>
+        public void ForceNotifyPropertyChanged(string propertyName)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        }
+
         protected void VulcanOnCollectionPropertyChanged(string propertyName, NotifyCollectionChangedEventArgs e)
         {
             if (!DisableAllChangedEventInfrastructure)

@@ -84,7 +84,7 @@ namespace Ixvatro.Flow.FlowFramework.Engine
         }
 
         /// <summary>Whether the whitespace before the element indents with tabs.</summary>
-        public static bool UsesTabSpacing(XObject xObject)
+        public static bool UsesTabSpacing(this XObject xObject)
         {
             var text = LeadingWhitespace(xObject as XNode);
             return text.Length == 0 || text.Contains('\t');
@@ -99,10 +99,10 @@ namespace Ixvatro.Flow.FlowFramework.Engine
         }
 
         /// <summary>Whitespace for a new line indented <paramref name="additionalIndent"/> deeper than <paramref name="element"/>.</summary>
-        public static XText GetLeftPadding(XElement element, int additionalIndent, bool includeNewLine, bool useTabs)
+        public static XText GetLeftPadding(this XElement element, int additionalIndent, bool addNewLine, bool useTabSpacing = true)
         {
             var depth = GetLeftIndexCount(element) + additionalIndent;
-            return new XText((includeNewLine ? Environment.NewLine : string.Empty) + (useTabs ? new string('\t', depth) : new string(' ', depth * 4)));
+            return new XText((addNewLine ? Environment.NewLine : string.Empty) + (useTabSpacing ? new string('\t', depth) : new string(' ', depth * 4)));
         }
 
         private static string LeadingWhitespace(XNode node)

@@ -40,7 +40,7 @@ namespace Ixvatro.Flow.FlowFramework.Engine.Binding
             get { return XObject is XAttribute attribute ? attribute.Value : (XObject as XElement)?.Value; }
         }
 
-        public IFrameworkItem ParentItem { get; private set; }
+        public IFrameworkItem ParentItem { get; set; }
 
         public BimlFile File { get; private set; }
 

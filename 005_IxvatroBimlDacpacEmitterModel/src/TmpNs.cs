@@ -1,0 +1,1 @@
+namespace Ixvatro.Biml.CoreLowerer { } namespace Ixvatro.Languages.Biml.Table { }

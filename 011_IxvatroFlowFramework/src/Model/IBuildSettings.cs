@@ -1,0 +1,7 @@
+namespace Ixvatro.Flow.FlowFramework.Model
+{
+    /// <summary>The settings of the build a root item was read for.</summary>
+    public interface IBuildSettings
+    {
+    }
+}
