@@ -67,15 +67,16 @@ namespace Ixvatro.Biml.CoreLowerer
                     // An absent DdlBuildMode means Undefined, which skips all emission and returns
                     // the IR unchanged.
                     DdlBuildMode ddlBuildMode = ((IDictionary<string, object>)((XmlIR)astIr).CompilerSettings).ContainsKey("DdlBuildMode") ? (DdlBuildMode)((IDictionary<string, object>)((XmlIR)astIr).CompilerSettings)["DdlBuildMode"] : DdlBuildMode.Undefined;
-                    if (ddlBuildMode == DdlBuildMode.Single || ddlBuildMode == DdlBuildMode.Multiple)
+                    // DdlBuildMode is a set of flags: each of the two modes runs when its flag is set.
+                    if ((ddlBuildMode & (DdlBuildMode.Single | DdlBuildMode.Multiple)) != 0)
                     {
-                        // A missing TargetPath is reported, but the lookup below still indexes the
-                        // key.
-                        if (!((IDictionary<string, object>)((XmlIR)astIr).CompilerSettings).ContainsKey("TargetPath"))
+                        // A missing or empty TargetPath is reported and nothing is written.
+                        if (!((IDictionary<string, object>)((XmlIR)astIr).CompilerSettings).ContainsKey("TargetPath") || string.IsNullOrEmpty(((IDictionary<string, object>)((XmlIR)astIr).CompilerSettings)["TargetPath"] as string))
                         {
-                            RunnableContext.ValidationReporter.Report(null, Severity.Unknown, ValidationCode.Unknown,
+                            RunnableContext.ValidationReporter.Report(null, Severity.Error, ValidationCode.ConfigurationInformation,
                                 "Internal Error: Could not find required compiler setting TargetPath. Please contact Ixvatro Support for more information.",
                                 "Please contact Ixvatro Support");
+                            return astIr;
                         }
 
                         var targetPath = ((IDictionary<string, object>)((XmlIR)astIr).CompilerSettings)["TargetPath"].ToString();
@@ -84,6 +85,10 @@ namespace Ixvatro.Biml.CoreLowerer
                         var sqlServerVersion = (SqlServerVersion)(((IDictionary<string, object>)((XmlIR)astIr).CompilerSettings).ContainsKey("SqlVersion") ? (SqlServerVersion)((IDictionary<string, object>)((XmlIR)astIr).CompilerSettings)["SqlVersion"] : SqlServerVersion.SqlServer2016);
 
                         List<DdlEmit> ddlEmit = new List<DdlEmit>();
+                        foreach (AstDatabaseNode databaseNode in astRootNode.Databases)
+                        {
+                            ddlEmit.Add(this.EmitDatabase(databaseNode, sqlServerVersion));
+                        }
                         // Schemas are added before tables so schema scripts precede table scripts
                         // in both modes.
                         foreach (AstSchemaNode schemaNode in astRootNode.Schemas)
@@ -106,7 +111,7 @@ namespace Ixvatro.Biml.CoreLowerer
                         // Single mode writes every object script first and every constraint and
                         // permission script after, so constraints only run once all tables and
                         // schemas exist.
-                        if (ddlBuildMode == DdlBuildMode.Single)
+                        if ((ddlBuildMode & DdlBuildMode.Single) != 0)
                         {
                             StringBuilder fullDdlScript = new StringBuilder();
                             string previousAssetType = null;
@@ -135,7 +140,7 @@ namespace Ixvatro.Biml.CoreLowerer
                         // Shared across all files of this run so per-object names collide only
                         // with each other.
                         var emittedFileNames = new List<string>();
-                        if (ddlBuildMode == DdlBuildMode.Multiple)
+                        if ((ddlBuildMode & DdlBuildMode.Multiple) != 0)
                         {
                             foreach (var ddlData in ddlEmit)
                             {
@@ -311,7 +316,7 @@ namespace Ixvatro.Biml.CoreLowerer
             {
                 if (tableSourceNode is AstTableStaticSourceNode astTableStaticSourceNode && astTableStaticSourceNode.Rows.Count > 0 && !astTableStaticSourceNode.EmitMergePackage)
                 {
-                    TableToPackageLowerer.GetStaticSourceInsertStatements(tableNode.SchemaQualifiedName, tableNode.HasIdentity, astTableStaticSourceNode);
+                    objectCreationSqlScript.AppendLine(TableToPackageLowerer.GetStaticSourceInsertStatements(tableNode.SchemaQualifiedName, tableNode.HasIdentity, astTableStaticSourceNode));
                 }
             }
 

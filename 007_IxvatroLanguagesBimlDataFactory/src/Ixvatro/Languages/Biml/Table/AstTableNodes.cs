@@ -8,7 +8,10 @@ using Ixvatro.Utility.Collections;
 
 namespace Ixvatro.Languages.Biml.Table
 {
-    /// <summary>A relational table: its columns and keys, and its analysis (tabular) metadata.</summary>
+    /// <summary>
+    /// A relational table: its columns, keys, indexes, static rows and analysis (tabular) metadata.
+    /// It is scoped by its schema (Database.Schema.Table), so SchemaName gives the schema's scoped name.
+    /// </summary>
     public class AstTableNode : AstNamedNode
     {
         public AstTableNode(IFrameworkItem parentItem)
@@ -20,21 +23,53 @@ namespace Ixvatro.Languages.Biml.Table
         public AstDbConnectionNode Connection { get; set; }
 
         [AstXNameBinding("SchemaName")]
-        public string SchemaName { get; set; } = "dbo";
+        public AstSchemaNode Schema { get; set; }
+
+        /// <summary>The name of the table's schema; dbo when it names none.</summary>
+        public string SchemaName
+        {
+            get { return Schema?.Name ?? "dbo"; }
+        }
+
+        /// <summary>[schema].[table], as DDL names the table.</summary>
+        public string SchemaQualifiedName
+        {
+            get { return AstSchemaNode.Bracket(SchemaName) + "." + AstSchemaNode.Bracket(Name); }
+        }
+
+        public override IScopeBoundary ScopeBoundary
+        {
+            get { return (IScopeBoundary)Schema ?? base.ScopeBoundary; }
+        }
 
         [AstXNameBinding("Column")]
         public VulcanCollection<AstTableColumnBaseNode> Columns { get; private set; }
 
         [AstXNameBinding("PrimaryKey")]
-        public VulcanCollection<AstTableKeyNode> Keys { get; private set; }
+        public VulcanCollection<AstTableKeyBaseNode> Keys { get; private set; }
+
+        [AstXNameBinding("Index")]
+        public VulcanCollection<AstTableIndexNode> Indexes { get; private set; }
+
+        [AstXNameBinding("StaticSource")]
+        public VulcanCollection<AstTableSourceBaseNode> Sources { get; private set; }
+
+        /// <summary>Set when the table is defined as a view over its sources; such tables get no table DDL.</summary>
+        [AstXNameBinding("View")]
+        public AstTableViewNode View { get; set; }
+
+        public bool HasIdentity
+        {
+            get { return Columns.OfType<AstTableColumnNode>().Any(i => i.IdentityIncrement != 0); }
+        }
 
         [AstXNameBinding("Tabular")]
         public VulcanCollection<AstTabularMetadataNode> AnalysisMetadata { get; private set; }
 
-        /// <summary>The key a reference to this table joins on: the first key, if any.</summary>
-        public AstTableKeyNode PreferredKey
+        /// <summary>The key a reference to this table joins on: the primary key, else the first key, if any.</summary>
+        public AstTableKeyBaseNode PreferredKey
         {
-            get { return Keys.FirstOrDefault(); }
+            get { return Keys.OfType<AstTablePrimaryKeyNode>().FirstOrDefault() ?? Keys.FirstOrDefault(); }
         }
     }
 
@@ -48,6 +83,25 @@ namespace Ixvatro.Languages.Biml.Table
 
         [AstXNameBinding("DataType")]
         public DbType DataType { get; set; } = DbType.Int32;
+
+        /// <summary>The length of string and binary types; -1 (and 0, unset) is max for the variable-length ones.</summary>
+        [AstXNameBinding("Length")]
+        public int Length { get; set; }
+
+        [AstXNameBinding("Precision")]
+        public int Precision { get; set; } = PrecisionDefaultValue;
+
+        [AstXNameBinding("Scale")]
+        public int Scale { get; set; }
+
+        [AstXNameBinding("IsNullable")]
+        public bool IsNullable { get; set; }
+
+        /// <summary>The default value, as a SQL expression.</summary>
+        [AstXNameBinding("Default")]
+        public string Default { get; set; }
+
+        public const int PrecisionDefaultValue = 18;
     }
 
     [AstXNameBinding("Column")]
@@ -57,6 +111,13 @@ namespace Ixvatro.Languages.Biml.Table
             : base(parentItem)
         {
         }
+
+        [AstXNameBinding("IdentitySeed")]
+        public long IdentitySeed { get; set; } = 1;
+
+        /// <summary>Non-zero makes the column the table's identity column.</summary>
+        [AstXNameBinding("IdentityIncrement")]
+        public long IdentityIncrement { get; set; }
     }
 
     /// <summary>A foreign key column to the preferred key of another table.</summary>
@@ -90,17 +151,38 @@ namespace Ixvatro.Languages.Biml.Table
         }
     }
 
-    /// <summary>A primary key: the columns it is made of.</summary>
-    [AstXNameBinding("PrimaryKey")]
-    public class AstTableKeyNode : AstNamedNode
+    /// <summary>A key: the columns it is made of.</summary>
+    public abstract class AstTableKeyBaseNode : AstNamedNode
     {
-        public AstTableKeyNode(IFrameworkItem parentItem)
+        protected AstTableKeyBaseNode(IFrameworkItem parentItem)
             : base(parentItem)
         {
         }
 
         [AstXNameBinding("Column")]
         public VulcanCollection<AstTableKeyColumnNode> Columns { get; private set; }
+
+        [AstXNameBinding("Clustered")]
+        public bool Clustered { get; set; }
+    }
+
+    [AstXNameBinding("PrimaryKey")]
+    public class AstTablePrimaryKeyNode : AstTableKeyBaseNode
+    {
+        public AstTablePrimaryKeyNode(IFrameworkItem parentItem)
+            : base(parentItem)
+        {
+            Clustered = true;
+        }
+    }
+
+    [AstXNameBinding("UniqueKey")]
+    public class AstTableUniqueKeyNode : AstTableKeyBaseNode
+    {
+        public AstTableUniqueKeyNode(IFrameworkItem parentItem)
+            : base(parentItem)
+        {
+        }
     }
 
     public class AstTableKeyColumnNode : AstNode
@@ -112,5 +194,8 @@ namespace Ixvatro.Languages.Biml.Table
 
         [AstXNameBinding("ColumnName")]
         public AstTableColumnBaseNode Column { get; set; }
+
+        [AstXNameBinding("SortOrder")]
+        public SortOrder SortOrder { get; set; }
     }
 }

@@ -1,1 +1,0 @@
-namespace Ixvatro.Biml.CoreLowerer { } namespace Ixvatro.Languages.Biml.Table { }
