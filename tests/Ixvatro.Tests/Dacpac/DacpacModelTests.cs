@@ -1,0 +1,131 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using Ixvatro.Biml.DacpacEmitter.Model;
+using Ixvatro.Flow.FlowFramework.Engine;
+using Ixvatro.Flow.FlowFramework.Engine.Binding;
+using Ixvatro.Flow.FlowFramework.Files;
+using Ixvatro.Utility.Common;
+using Xunit;
+
+namespace Ixvatro.Tests.Dacpac
+{
+    /// <summary>The package model: a package's model.xml and Origin.xml read into nodes and written back.</summary>
+    public class DacpacModelTests : IDisposable
+    {
+        private const string Namespace = "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02";
+
+        /// <summary>model.xml as the model writes it: every list inside its wrapper element (Elements, Properties, Relationships, References, ...).</summary>
+        private const string ModelXml = @"<DataSchemaModel FileFormatVersion=""1.2"" SchemaVersion=""2.9"" DspName=""Sql150DatabaseSchemaProvider"" CollationLcid=""1033"" CollationCaseSensitive=""False"" xmlns=""http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"">
+  <Model>
+    <Elements>
+      <Element Type=""SqlSchema"" Name=""[crm]"">
+        <Relationships>
+          <Relationship Name=""Authorizer""><Entry><References><Reference ExternalSource=""BuiltIns"" Name=""[dbo]"" /></References></Entry></Relationship>
+        </Relationships>
+      </Element>
+      <Element Type=""SqlTable"" Name=""[crm].[Region]"">
+        <Properties><Property Name=""IsAnsiNullsOn"" Value=""True"" /></Properties>
+        <Relationships>
+          <Relationship Name=""Columns"">
+            <Entry>
+              <Elements>
+                <Element Type=""SqlSimpleColumn"" Name=""[crm].[Region].[RegionId]"">
+                  <Properties><Property Name=""IsNullable"" Value=""False"" /></Properties>
+                  <Relationships>
+                    <Relationship Name=""Type""><Entry><References><Reference ExternalSource=""BuiltIns"" Name=""[int]"" /></References></Entry></Relationship>
+                  </Relationships>
+                </Element>
+              </Elements>
+            </Entry>
+          </Relationship>
+          <Relationship Name=""Schema""><Entry><References><Reference Name=""[crm]"" /></References></Entry></Relationship>
+        </Relationships>
+      </Element>
+    </Elements>
+  </Model>
+  <Header>
+    <CustomData Category=""AnsiNulls""><Metadatas><Metadata Name=""AnsiNulls"" Value=""True"" /></Metadatas></CustomData>
+  </Header>
+</DataSchemaModel>";
+
+        private const string OriginXml = @"<DacOrigin xmlns=""http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"">
+  <PackageProperties>
+    <Version>3.0.0.0</Version>
+    <ContainsExportedData>false</ContainsExportedData>
+  </PackageProperties>
+  <Operation>
+    <Identity>5f3c2a1e-0000-4000-8000-000000000001</Identity>
+    <Start>2024-01-02T03:04:05.0000000+00:00</Start>
+    <End>2024-01-02T03:04:06.0000000+00:00</End>
+    <ProductName>bimlc</ProductName>
+    <ProductVersion>1.0.0.0</ProductVersion>
+    <ProductSchema>http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02</ProductSchema>
+  </Operation>
+  <Server>
+    <ObjectCounts>
+      <PrimaryKeyConstraint>2</PrimaryKeyConstraint>
+      <Table>2</Table>
+    </ObjectCounts>
+  </Server>
+  <ExportStatistics>
+    <SourceDatabaseSize>3</SourceDatabaseSize>
+  </ExportStatistics>
+  <Checksums>
+    <Checksum Uri=""/model.xml"">0A1B2C3D</Checksum>
+  </Checksums>
+</DacOrigin>";
+
+        private const string DacMetadataXml = @"<DacType xmlns=""http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"">
+  <Version>1.0.0.0</Version>
+  <Description>Sales database</Description>
+  <Name>Sales</Name>
+</DacType>";
+
+        private readonly string _directory = Directory.CreateTempSubdirectory("dacpac").FullName;
+
+        public void Dispose()
+        {
+            Directory.Delete(_directory, true);
+        }
+
+        /// <summary>Reads the file the test writes into a new node of the root type, as the framework parser hands it over.</summary>
+        private AstNode Read(Type rootType, string fileName, string xml)
+        {
+            var path = Path.Combine(_directory, fileName);
+            File.WriteAllText(path, xml);
+            var document = XDocument.Load(path, LoadOptions.SetLineInfo);
+            var node = AstNode.Instantiate(rootType, null);
+            node.BimlFile = new BimlFile(path, XmlIRDocumentType.ModelFile, document);
+            AstParser.ParseElement(document.Root, node, node.BimlFile, new UnboundReferences(), new LanguageSettings(Namespace, rootType), false);
+            return node;
+        }
+
+        private static string Write(AstNode node)
+        {
+            var builder = new CulturedStringBuilder();
+            node.GetBimlFragment(builder, 0, true);
+            return builder.ToString();
+        }
+
+        [Theory]
+        [InlineData(typeof(DataSchemaModel), "model.xml", ModelXml)]
+        [InlineData(typeof(DacOrigin), "Origin.xml", OriginXml)]
+        [InlineData(typeof(DacType), "DacMetadata.xml", DacMetadataXml)]
+        public void PackagePartIsReadAndWrittenBackWithTheSameContent(Type rootType, string fileName, string xml)
+        {
+            var written = Write(Read(rootType, fileName, xml));
+
+            Assert.Equal(Canonical(XElement.Parse(xml)), Canonical(XElement.Parse(written)));
+        }
+
+        /// <summary>Element names, attributes (sorted) and texts, whitespace and boolean case aside.</summary>
+        private static string Canonical(XElement element)
+        {
+            var attributes = element.Attributes().Where(i => !i.IsNamespaceDeclaration).OrderBy(i => i.Name.ToString()).Select(i => i.Name + "=" + i.Value.ToLowerInvariant());
+            var text = element.HasElements ? string.Empty : element.Value.Trim();
+            return element.Name + "[" + string.Join(",", attributes) + "]" + text + "(" + string.Concat(element.Elements().Select(Canonical)) + ")";
+        }
+    }
+}
