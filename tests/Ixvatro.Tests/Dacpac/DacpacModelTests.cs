@@ -115,9 +115,14 @@ namespace Ixvatro.Tests.Dacpac
         [InlineData(typeof(DacType), "DacMetadata.xml", DacMetadataXml)]
         public void PackagePartIsReadAndWrittenBackWithTheSameContent(Type rootType, string fileName, string xml)
         {
-            var written = Write(Read(rootType, fileName, xml));
+            var node = Read(rootType, fileName, xml);
+            var written = Write(node);
 
             Assert.Equal(Canonical(XElement.Parse(xml)), Canonical(XElement.Parse(written)));
+
+            // The JSON form holds the same top-level children.
+            using var json = System.Text.Json.JsonDocument.Parse("{" + node.GetExternalJson() + "}");
+            Assert.All(XElement.Parse(xml).Elements(), i => Assert.True(json.RootElement.TryGetProperty(char.ToLowerInvariant(i.Name.LocalName[0]) + i.Name.LocalName.Substring(1), out _), i.Name.LocalName));
         }
 
         /// <summary>Element names, attributes (sorted) and texts, whitespace and boolean case aside.</summary>
