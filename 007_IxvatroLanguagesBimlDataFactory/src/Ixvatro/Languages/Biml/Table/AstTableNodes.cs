@@ -112,8 +112,10 @@ namespace Ixvatro.Languages.Biml.Table
         {
         }
 
+        public const long IdentitySeedDefaultValue = 1;
+
         [AstXNameBinding("IdentitySeed")]
-        public long IdentitySeed { get; set; } = 1;
+        public long IdentitySeed { get; set; } = IdentitySeedDefaultValue;
 
         /// <summary>Non-zero makes the column the table's identity column.</summary>
         [AstXNameBinding("IdentityIncrement")]
