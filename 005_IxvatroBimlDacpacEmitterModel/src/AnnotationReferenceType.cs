@@ -1,10 +1,8 @@
 using System.ComponentModel;
 using Ixvatro.Utility.ComponentModel;
 
-#line 625 "DacpacEmitter.vbimlasm"
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.IO.Compression;
 using System.Text;
 using System.Xml.Linq;
@@ -12,28 +10,15 @@ using Ixvatro.Flow.FlowFramework;
 using Ixvatro.Flow.FlowFramework.Engine;
 using Ixvatro.Flow.FlowFramework.Engine.Actions;
 using Ixvatro.Flow.FlowFramework.Engine.Binding;
-using Ixvatro.Flow.FlowFramework.Engine.Source;
-using Ixvatro.Flow.FlowFramework.Engine.Parsing;
-using Ixvatro.Flow.FlowFramework.Engine.Source.Parsing;
-using Ixvatro.Flow.FlowFramework.Extensions;
-using Ixvatro.Flow.FlowFramework.Graph;
-using Ixvatro.Flow.FlowFramework.Globalization;
 using Ixvatro.Flow.FlowFramework.Markup;
 using Ixvatro.Flow.FlowFramework.Model;
-using Ixvatro.Flow.FlowFramework.Model.Fragments;
 using Ixvatro.Flow.FlowFramework.Validation;
-using Ixvatro.Flow.FlowFramework.Model.Metadata;
-using Ixvatro.Utility.Biml;
 using Ixvatro.Utility.Common;
-using Ixvatro.Utility.Common.Extensions;
-using Ixvatro.Utility.Common.Collections;
-using Ixvatro.Utility.Downloads;
 
 namespace Ixvatro.Biml.DacpacEmitter.Model {
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
-    using System.Data;
     using System.IO.Compression;
     using System.Text;
     using System.Xml.Linq;
@@ -41,22 +26,10 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
     using Ixvatro.Flow.FlowFramework.Engine;
     using Ixvatro.Flow.FlowFramework.Engine.Actions;
     using Ixvatro.Flow.FlowFramework.Engine.Binding;
-    using Ixvatro.Flow.FlowFramework.Engine.Source;
-    using Ixvatro.Flow.FlowFramework.Engine.Parsing;
-    using Ixvatro.Flow.FlowFramework.Engine.Source.Parsing;
-    using Ixvatro.Flow.FlowFramework.Extensions;
-    using Ixvatro.Flow.FlowFramework.Graph;
-    using Ixvatro.Flow.FlowFramework.Globalization;
     using Ixvatro.Flow.FlowFramework.Markup;
     using Ixvatro.Flow.FlowFramework.Model;
-    using Ixvatro.Flow.FlowFramework.Model.Fragments;
     using Ixvatro.Flow.FlowFramework.Validation;
-    using Ixvatro.Flow.FlowFramework.Model.Metadata;
-    using Ixvatro.Utility.Biml;
     using Ixvatro.Utility.Common;
-    using Ixvatro.Utility.Common.Extensions;
-    using Ixvatro.Utility.Common.Collections;
-    using Ixvatro.Utility.Downloads;
 
     /// <summary>
     /// Optional Disambiguator for AnnotationReferenceType
@@ -361,7 +334,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
             // The default namespace is written only when the caller asks, typically for the
             // outermost element.
             if (includeDefaultNamespace) {
-                builder.Append(@" xmlns=""http://schemas.microsoft.com/analysisservices/2003/engine""");
+                builder.Append(@" xmlns=""http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02""");
             }
             if ((HasAnyBimlChildNodes() == false)) {
                 builder.AppendLine(" />");
@@ -381,5 +354,3 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
         #endregion
     }
 }
-#line default
-#line hidden

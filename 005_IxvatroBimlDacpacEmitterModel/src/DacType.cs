@@ -2,10 +2,8 @@ using System.Collections.Generic;
 using System.Text;
 using System.Xml.Linq;
 using System;
-using Ixvatro.Hadron.CoreLowerer.SchemaManagement;
 using Ixvatro.Languages.Biml.Table;
 using Ixvatro.Languages.Biml;
-using Ixvatro.Flow.FlowFramework.Design;
 using System.Collections;
 using System.ComponentModel.Design;
 using System.ComponentModel;
@@ -14,24 +12,17 @@ using Ixvatro.Flow.FlowFramework;
 using System.Reflection;
 using Ixvatro.Flow.FlowFramework.Engine;
 using System.ComponentModel.Design.Serialization;
-using Ixvatro.Hadron.Extensions.AssemblyInfo;
 using System.Linq;
-using Ixvatro.Languages.Biml.DataExtractor;
 using Ixvatro.Flow.FlowFramework.Validation;
-using Ixvatro.Flow.FlowFramework.Updates;
 using Ixvatro.Flow.FlowFramework.Engine.Actions;
 using Ixvatro.Biml.CoreLowerer;
-using Ixvatro.Flow.FlowFramework.Engine.Compiler;
 using Ixvatro.Flow.FlowFramework.Engine.Binding;
-using Ixvatro.Biml.CoreLowerer.Validation;
 using Ixvatro.Flow.FlowFramework.Markup;
 using Ixvatro.Flow.FlowFramework.Model;
 using Ixvatro.Utility.Extensions;
 using Ixvatro.Utility.Common;
-using Ixvatro.Utility.Common.Exceptions;
 using Ixvatro.Utility.Xml;
 using Ixvatro.Utility.Online;
-using Ixvatro.Languages.Biml.Util;
 using EditorBrowsableAttribute = System.ComponentModel.EditorBrowsableAttribute;
 using EditorBrowsableState = System.ComponentModel.EditorBrowsableState;
 
@@ -255,7 +246,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 				// item. The annotation happens before the value is assigned so the setter's
 				// emission sees the rebound element.
 				XElement xParentElement = XmlMapping.GetXObject() as XElement;
-				XName xVersion = XName.Get("Version", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName xVersion = XName.Get("Version", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 			
 				if (xParentElement != null) 
 				{
@@ -269,7 +260,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 				}
 
 				this.Version = sourceT.Version;
-				XName xDescription = XName.Get("Description", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName xDescription = XName.Get("Description", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 			
 				if (xParentElement != null) 
 				{
@@ -283,7 +274,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 				}
 
 				this.Description = sourceT.Description;
-				XName xName = XName.Get("Name", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName xName = XName.Get("Name", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 			
 				if (xParentElement != null) 
 				{
@@ -346,7 +337,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			{
 				if (this.Version == null)
 				{
-					XElement xPropertyValueElement = xParentElement.Element(XName.Get("Version", "http://schemas.microsoft.com/analysisservices/2003/engine")); // Biml Attribute
+					XElement xPropertyValueElement = xParentElement.Element(XName.Get("Version", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02")); // Biml Attribute
 					
 					if (xPropertyValueElement != null)
 					{
@@ -372,7 +363,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 				}
 				else
 				{
-					XName xPropertyValueElementName = XName.Get("Version", "http://schemas.microsoft.com/analysisservices/2003/engine");// Biml Attribute
+					XName xPropertyValueElementName = XName.Get("Version", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");// Biml Attribute
 					XElement xPropertyValueElement = xParentElement.Element(xPropertyValueElementName);
 					
 					if (xPropertyValueElement == null)
@@ -412,7 +403,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			{
 				if (this.Description == null)
 				{
-					XElement xPropertyValueElement = xParentElement.Element(XName.Get("Description", "http://schemas.microsoft.com/analysisservices/2003/engine")); // Biml Attribute
+					XElement xPropertyValueElement = xParentElement.Element(XName.Get("Description", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02")); // Biml Attribute
 					
 					if (xPropertyValueElement != null)
 					{
@@ -433,7 +424,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 				}
 				else
 				{
-					XName xPropertyValueElementName = XName.Get("Description", "http://schemas.microsoft.com/analysisservices/2003/engine");// Biml Attribute
+					XName xPropertyValueElementName = XName.Get("Description", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");// Biml Attribute
 					
 					// This is to take care of the setting a property value with the default value
 					if (_isDescriptionExplicitlySet)
@@ -472,7 +463,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			{
 				if (this.Name == null)
 				{
-					XElement xPropertyValueElement = xParentElement.Element(XName.Get("Name", "http://schemas.microsoft.com/analysisservices/2003/engine")); // Biml Attribute
+					XElement xPropertyValueElement = xParentElement.Element(XName.Get("Name", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02")); // Biml Attribute
 					
 					if (xPropertyValueElement != null)
 					{
@@ -493,7 +484,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 				}
 				else
 				{
-					XName xPropertyValueElementName = XName.Get("Name", "http://schemas.microsoft.com/analysisservices/2003/engine");// Biml Attribute
+					XName xPropertyValueElementName = XName.Get("Name", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");// Biml Attribute
 					XElement xPropertyValueElement = xParentElement.Element(xPropertyValueElementName);
 					
 					if (xPropertyValueElement == null)
@@ -719,6 +710,11 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 				return FriendlyTypeNameStatic;
 			}
 		}
+
+		public override string GetSchemaLocalName()
+		{
+			return "DacType";
+		}
 		#endregion FriendlyTypeName
 
 		#region Protected Methods
@@ -800,7 +796,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			this.GetBimlAttributeFragment(builder);
 			if (includeDefaultNamespace)
 			{
-				builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+				builder.Append(" xmlns=\"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02\"");
 			}
 			// With no child content the element is written self-closing, so an item with all three
 			// values null emits one line.

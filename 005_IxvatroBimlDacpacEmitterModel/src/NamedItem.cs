@@ -561,6 +561,16 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             return false;
         }
 
+        void Ixvatro.Flow.FlowFramework.Model.IReferenceableItem.DefineSymbol()
+        {
+            DefineSymbol();
+        }
+
+        void Ixvatro.Flow.FlowFramework.Model.IReferenceableItem.Undefine()
+        {
+            Undefine();
+        }
+
         [global::System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Advanced)]
         public bool Undefine()
         {
@@ -786,7 +796,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 
             if (includeDefaultNamespace)
             {
-                builder.Append(@" xmlns=""http://schemas.microsoft.com/analysisservices/2003/engine""");
+                builder.Append(@" xmlns=""http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02""");
             }
 
             if (!this.HasAnyBimlChildNodes())

@@ -5,8 +5,6 @@ using System.Linq;
 using System.Text;
 using System.Xml.Serialization;
 
-using Ixvatro.Biml.CoreLowerer.SchemaManagement;
-using Ixvatro.Biml.Engine;
 using Ixvatro.Utility.Common;
 #endregion
 
@@ -1150,7 +1148,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 // node. It is appended after the attributes, so it appears last inside the opening
                 // tag.
                 builder.Append(
-                    " xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+                    " xmlns=\"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02\"");
             }
 
             // A node with no child nodes is closed in place as an empty element, as in <Name

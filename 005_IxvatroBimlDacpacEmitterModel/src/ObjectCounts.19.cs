@@ -8,9 +8,6 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
     using System.Linq;
     using System.Xml.Serialization;
 
-    using Ixvatro.Biml.CoreLowerer.SchemaManagement;
-    using Ixvatro.Biml.Extensions;
-    using Ixvatro.Hadron.CoreLowerer.SchemaManagement;
     using Ixvatro.Languages.Biml;
     using Ixvatro.Utility.Xml;
     using Ixvatro.Utility.Common;
@@ -644,6 +641,16 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             }
             // Always true, because hasNodes is set to true before any count is checked.
             return hasNodes;
+        }
+
+        /// <summary>
+        /// True when GetBimlChildFragment would write any count element.
+        /// </summary>
+        public override bool HasAnyBimlChildNodes()
+        {
+            var builder = new Ixvatro.Utility.Common.CulturedStringBuilder();
+            GetBimlChildFragment(builder, 0);
+            return builder.ToString().Length > 0;
         }
 
         #endregion
