@@ -6,18 +6,14 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
     using System.Collections.Generic;
     using System.Linq;
     using System.Xml;
-    using Ixvatro.Utility.TypeUtilities;
     using Ixvatro.Utility.Common;
     using Ixvatro.Flow.FlowFramework.Model;
     using System.Collections;
-    using Ixvatro.Biml.Extensions;
-    using Ixvatro.Biml.CoreLowerer.SchemaManagement;
     using Ixvatro.Utility.Extensions;
     using Ixvatro.Flow.FlowFramework.Markup;
     using Ixvatro.Utility.Collections;
     using System.Collections.Specialized;
     using Ixvatro.Utility.Online;
-    using Ixvatro.Utility.MultiType;
     using System.ComponentModel.Design.Serialization;
     using Ixvatro.Flow.FlowFramework.Engine.Binding;
     using Ixvatro.Flow.FlowFramework.Engine.Actions;
@@ -26,7 +22,6 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
     using System.Reflection;
     using Ixvatro.Utility.ComponentModel;
     using Ixvatro.Utility.Xml;
-    using Ixvatro.Utility.Interfaces.MultiType;
     using Ixvatro.Utility.Files;
     
     
@@ -93,9 +88,9 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                         string oldValue = this._category;
                         this._category = value;
                         this.VulcanOnPropertyChanged("Category", oldValue, this._category);
-                        if ((Ixvatro.Utility.ComponentModel.VulcanNotifyPropertyChanged.PropertyChangeNotificationTarget != null))
+                        if ((this.PropertyChangeNotificationTarget != null))
                         {
-                            Ixvatro.Utility.ComponentModel.VulcanNotifyPropertyChanged.PropertyChangeNotificationTarget.NotifySingletonPropertyChanged(this, new PropertyChangedEventArgs("Category"));
+                            this.PropertyChangeNotificationTarget.NotifySingletonPropertyChanged(this, new PropertyChangedEventArgs("Category"));
                         }
                     }
                 }
@@ -133,9 +128,9 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                         // Type_EmitSingletonXml writes the attribute only once this flag is true.
                         this._isTypeExplicitlySet = true;
                         this.VulcanOnPropertyChanged("Type", oldValue, this._type);
-                        if ((VulcanNotifyPropertyChanged.PropertyChangeNotificationTarget != null))
+                        if ((this.PropertyChangeNotificationTarget != null))
                         {
-                            VulcanNotifyPropertyChanged.PropertyChangeNotificationTarget.NotifySingletonPropertyChanged(this, new PropertyChangedEventArgs("Type"));
+                            this.PropertyChangeNotificationTarget.NotifySingletonPropertyChanged(this, new PropertyChangedEventArgs("Type"));
                         }
                     }
                 }
@@ -196,9 +191,9 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             // The node's own change event is raised before the global singleton target is
             // notified.
             this.VulcanOnCollectionPropertyChanged("Metadatas", e);
-            if ((Ixvatro.Utility.ComponentModel.VulcanNotifyPropertyChanged.PropertyChangeNotificationTarget != null))
+            if ((this.PropertyChangeNotificationTarget != null))
             {
-                Ixvatro.Utility.ComponentModel.VulcanNotifyPropertyChanged.PropertyChangeNotificationTarget.NotifyCollectionPropertyChanged(this, "Metadatas", e);
+                this.PropertyChangeNotificationTarget.NotifyCollectionPropertyChanged(this, "Metadatas", e);
             }
         }
 
@@ -467,7 +462,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             // placed before it at index 0 and after it otherwise.
             XElement previousElement = XmlEmitter.GetTargetCollectionXElement(listElement, index, false);
             Metadata newItem = this.Metadatas[index];
-            XName xName = XName.Get("Metadata", "http://schemas.microsoft.com/analysisservices/2003/engine");
+            XName xName = XName.Get("Metadata", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
             newItem.ParentItem = this;
             XObject newXObject = null;
             // An item that is already bound to XML has its existing XObject renamed into this
@@ -485,7 +480,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 // moved into the engine namespace to match its siblings.
                 if (string.IsNullOrWhiteSpace(fragmentXElement.Name.NamespaceName))
                 {
-                    fragmentXElement.Name = XName.Get(fragmentXElement.Name.LocalName, "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    fragmentXElement.Name = XName.Get(fragmentXElement.Name.LocalName, "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 }
                 newXObject = fragmentXElement;
             }
@@ -570,7 +565,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
         {
             // The wrapper is looked up or created before any items are added, so every add has a
             // list element to go into.
-            XElement listXElement = XmlEmitter.GetListElement(this.XmlMapping, this.BimlFile, "Metadatas", "http://schemas.microsoft.com/analysisservices/2003/engine", this.Metadatas.Count, count);
+            XElement listXElement = XmlEmitter.GetListElement(this.XmlMapping, this.BimlFile, "Metadatas", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02", this.Metadatas.Count, count);
             for (int i = 0; (i < count); i = (i + 1))
             {
                 this.Metadatas_EmitCollectionAddXml((startingIndex + i), listXElement);
@@ -585,7 +580,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement parentXElement = (this.XmlMapping.GetXObject() as XElement);
                 if ((parentXElement != null))
                 {
-                    XElement listXElement = parentXElement.Element(XName.Get("Metadatas", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement listXElement = parentXElement.Element(XName.Get("Metadatas", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if ((listXElement != null))
                     {
                         XElement elementToEmit = XmlEmitter.GetTargetCollectionXElement(listXElement, (action.OldStartingIndex + index), true);
@@ -615,7 +610,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement parentXElement = (this.XmlMapping.GetXObject() as XElement);
                 if ((parentXElement != null))
                 {
-                    XElement listElement = parentXElement.Element(XName.Get("Metadatas", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement listElement = parentXElement.Element(XName.Get("Metadatas", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if ((listElement != null))
                     {
                         listElement.Remove();
@@ -632,7 +627,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement parentXElement = (this.XmlMapping.GetXObject() as XElement);
                 if ((parentXElement != null))
                 {
-                    XElement listElement = parentXElement.Element(XName.Get("Metadatas", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement listElement = parentXElement.Element(XName.Get("Metadatas", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (((listElement != null) 
                                 && ((this.Metadatas.Count > 1) 
                                 && (oldIndex != newIndex))))
@@ -662,12 +657,12 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement parentXElement = (this.XmlMapping.GetXObject() as XElement);
                 if ((parentXElement != null))
                 {
-                    XElement listElement = parentXElement.Element(XName.Get("Metadatas", "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement listElement = parentXElement.Element(XName.Get("Metadatas", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if ((listElement != null))
                     {
                         XElement elementToReplace = XmlEmitter.GetTargetCollectionXElement(listElement, index, true);
                         Metadata newItem = this.Metadatas[index];
-                        XName xName = XName.Get("Metadata", "http://schemas.microsoft.com/analysisservices/2003/engine");
+                        XName xName = XName.Get("Metadata", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                         newItem.ParentItem = this;
                         XObject newXObject = XmlEmitter.ChangeXObjectName(newItem.XmlMapping.GetXObject(), xName);
                         newItem.XmlMapping = new XmlMapping(newXObject, "Metadatas", BimlFile);
@@ -687,7 +682,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement parentXElement = (this.XmlMapping.GetXObject() as XElement);
                 if ((parentXElement != null))
                 {
-                    XElement listElement = parentXElement.Element(XName.Get(propertyName, "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement listElement = parentXElement.Element(XName.Get(propertyName, "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if ((listElement != null))
                     {
                         XText whitespace = listElement.PreviousNode as XText;
@@ -1084,7 +1079,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             GetBimlAttributeFragment(builder);
             if (includeDefaultNamespace)
             {
-                builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+                builder.Append(" xmlns=\"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02\"");
             }
             if ((HasAnyBimlChildNodes() == false))
             {

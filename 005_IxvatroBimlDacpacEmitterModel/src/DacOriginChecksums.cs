@@ -17,12 +17,9 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
     using Ixvatro.Utility.Tuples;
     using System.Reflection;
     using Ixvatro.Utility.Files;
-    using Ixvatro.Utility.Server.ObjectModel;
     using Ixvatro.Flow.FlowFramework.Engine;
     using Ixvatro.Utility.Xml;
-    using Ixvatro.Flow.FlowFramework.BimlExtensions;
     using Ixvatro.Biml.DacpacEmitter.Model;
-    using Ixvatro.Utility.Serialization;
 
     public partial class DacOriginChecksums : AstNode {
         
@@ -211,7 +208,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
                 // Parsed fragments with no namespace are placed in the engine namespace, so they
                 // match the names the parser expects.
                 if (string.IsNullOrWhiteSpace(itemXElement.Name.NamespaceName)) {
-                    itemXElement.Name = XName.Get(itemXElement.Name.LocalName, "http://schemas.microsoft.com/analysisservices/2003/engine");
+                    itemXElement.Name = XName.Get(itemXElement.Name.LocalName, "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 }
                 newObject = itemXElement;
             }
@@ -354,7 +351,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
                 if ((parent != null)) {
                     // This lookup uses the engine namespace, while the other helpers look up
                     // "Checksums" with no namespace.
-                    XElement removing = parent.Element(XName.Get(propertyName, "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                    XElement removing = parent.Element(XName.Get(propertyName, "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if ((removing != null)) {
                         XText node = (removing.PreviousNode as XText);
                         // Only adjacent text nodes in front of the element are removed. The loop
@@ -554,7 +551,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
                 value.BimlFile = context.BimlFile;
                 // When rebinding is disabled, the new Checksum's own existing mapping is kept if
                 // it has one. Otherwise the mapping is bound to the parsed child element.
-                value.XmlMapping = new Utility.Xml.XmlMapping(context.DisableXObjectRebinding ? ((value.XmlMapping == null) ? null : value.XmlMapping.GetXObject()) : child, "Checksums", context.BimlFile);
+                value.XmlMapping = new Ixvatro.Utility.Xml.XmlMapping(context.DisableXObjectRebinding ? ((value.XmlMapping == null) ? null : value.XmlMapping.GetXObject()) : child, "Checksums", context.BimlFile);
                 value.ForceDisableIncrementalChangeTracking = context.LanguageSettings.ForceDisableIncrementalChangeTracking;
                 ParserContext subContext = context.CreateSubContext(child, value);
                 value.ParseInto(subContext);
@@ -579,7 +576,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
             builder.Append(indentCount, "<{0}", schemaName);
             this.GetBimlAttributeFragment(builder);
             if (includeDefaultNamespace) {
-                builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+                builder.Append(" xmlns=\"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02\"");
             }
             // A node with no children is written as a self-closing element.
             if ((this.HasAnyBimlChildNodes() == false)) {

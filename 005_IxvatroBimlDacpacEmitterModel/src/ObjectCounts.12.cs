@@ -4,22 +4,13 @@ using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
 
-using Ixvatro.Biml.ParserExtension;
 using Ixvatro.Flow.FlowFramework;
 using Ixvatro.Flow.FlowFramework.Engine;
 using Ixvatro.Flow.FlowFramework.Model;
 using Ixvatro.Flow.FlowFramework.Utility;
-using Ixvatro.Flow.FlowFramework.Visitor;
 
 using Ixvatro.Languages.Biml;
-using Ixvatro.Languages.Biml.Connection;
-using Ixvatro.Languages.Biml.Dataflow;
-using Ixvatro.Languages.Biml.Measure;
-using Ixvatro.Languages.Biml.MultiDimensional;
-using Ixvatro.Languages.Biml.ScriptTask;
-using Ixvatro.Languages.Biml.SoftwareLocator;
 using Ixvatro.Languages.Biml.Table;
-using Ixvatro.Languages.Biml.Transformation;
 namespace Ixvatro.Biml.DacpacEmitter.Model
 {
 	public partial class ObjectCounts : AstNode
@@ -39,7 +30,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 				// Only a child in the engine namespace matches. An element with the same local
 				// name in another namespace is ignored, and a second element would be added beside
 				// it.
-				XName name = XName.Get("ResourceGovernor", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName name = XName.Get("ResourceGovernor", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 				// When the count was never set explicitly, nothing is written. A child that is
 				// already present is left as it is, not removed.
 				if (this._isResourceGovernorExplicitlySet)
@@ -93,7 +84,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			XElement xobj = XmlMapping.GetXObject() as XElement;
 			if (xobj != null)
 			{
-				XName name = XName.Get("ResourcePool", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName name = XName.Get("ResourcePool", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 				if (this._isResourcePoolExplicitlySet)
 				{
 					XElement child = xobj.Element(name);
@@ -130,7 +121,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			XElement xobj = XmlMapping.GetXObject() as XElement;
 			if (xobj != null)
 			{
-				XName name = XName.Get("Role", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName name = XName.Get("Role", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 				if (this._isRoleExplicitlySet)
 				{
 					XElement child = xobj.Element(name);
@@ -168,7 +159,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			XElement xobj = XmlMapping.GetXObject() as XElement;
 			if (xobj != null)
 			{
-				XName name = XName.Get("RoleMembership", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName name = XName.Get("RoleMembership", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 				if (this._isRoleMembershipExplicitlySet)
 				{
 					XElement child = xobj.Element(name);
@@ -205,7 +196,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			XElement xobj = XmlMapping.GetXObject() as XElement;
 			if (xobj != null)
 			{
-				XName name = XName.Get("Route", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName name = XName.Get("Route", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 				if (this._isRouteExplicitlySet)
 				{
 					XElement child = xobj.Element(name);
@@ -242,7 +233,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			XElement xobj = XmlMapping.GetXObject() as XElement;
 			if (xobj != null)
 			{
-				XName name = XName.Get("Rule", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName name = XName.Get("Rule", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 				if (this._isRuleExplicitlySet)
 				{
 					XElement child = xobj.Element(name);
@@ -280,7 +271,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			XElement xobj = XmlMapping.GetXObject() as XElement;
 			if (xobj != null)
 			{
-				XName name = XName.Get("ScalarFunction", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName name = XName.Get("ScalarFunction", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 				if (this._isScalarFunctionExplicitlySet)
 				{
 					XElement child = xobj.Element(name);
@@ -317,7 +308,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			XElement xobj = XmlMapping.GetXObject() as XElement;
 			if (xobj != null)
 			{
-				XName name = XName.Get("Schema", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName name = XName.Get("Schema", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 				if (this._isSchemaExplicitlySet)
 				{
 					XElement child = xobj.Element(name);
@@ -354,7 +345,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			XElement xobj = XmlMapping.GetXObject() as XElement;
 			if (xobj != null)
 			{
-				XName name = XName.Get("Script", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName name = XName.Get("Script", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 				if (this._isScriptExplicitlySet)
 				{
 					XElement child = xobj.Element(name);
@@ -391,7 +382,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			XElement xobj = XmlMapping.GetXObject() as XElement;
 			if (xobj != null)
 			{
-				XName name = XName.Get("ScriptFunctionImplementation", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName name = XName.Get("ScriptFunctionImplementation", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 				if (this._isScriptFunctionImplementationExplicitlySet)
 				{
 					XElement child = xobj.Element(name);
@@ -429,7 +420,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			XElement xobj = XmlMapping.GetXObject() as XElement;
 			if (xobj != null)
 			{
-				XName name = XName.Get("SearchProperty", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName name = XName.Get("SearchProperty", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 				if (this._isSearchPropertyExplicitlySet)
 				{
 					XElement child = xobj.Element(name);
@@ -466,7 +457,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			XElement xobj = XmlMapping.GetXObject() as XElement;
 			if (xobj != null)
 			{
-				XName name = XName.Get("SearchPropertyList", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName name = XName.Get("SearchPropertyList", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 				if (this._isSearchPropertyListExplicitlySet)
 				{
 					XElement child = xobj.Element(name);
@@ -503,7 +494,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			XElement xobj = XmlMapping.GetXObject() as XElement;
 			if (xobj != null)
 			{
-				XName name = XName.Get("Sequence", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName name = XName.Get("Sequence", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 				if (this._isSequenceExplicitlySet)
 				{
 					XElement child = xobj.Element(name);
@@ -541,7 +532,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			XElement xobj = XmlMapping.GetXObject() as XElement;
 			if (xobj != null)
 			{
-				XName name = XName.Get("ServerAudit", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName name = XName.Get("ServerAudit", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 				if (this._isServerAuditExplicitlySet)
 				{
 					XElement child = xobj.Element(name);
@@ -578,7 +569,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			XElement xobj = XmlMapping.GetXObject() as XElement;
 			if (xobj != null)
 			{
-				XName name = XName.Get("ServerAuditSpecification", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName name = XName.Get("ServerAuditSpecification", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 				if (this._isServerAuditSpecificationExplicitlySet)
 				{
 					XElement child = xobj.Element(name);
@@ -615,7 +606,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			XElement xobj = XmlMapping.GetXObject() as XElement;
 			if (xobj != null)
 			{
-				XName name = XName.Get("ServerDdlTrigger", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName name = XName.Get("ServerDdlTrigger", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 				if (this._isServerDdlTriggerExplicitlySet)
 				{
 					XElement child = xobj.Element(name);
@@ -652,7 +643,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			XElement xobj = XmlMapping.GetXObject() as XElement;
 			if (xobj != null)
 			{
-				XName name = XName.Get("ServerEventNotification", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName name = XName.Get("ServerEventNotification", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 				if (this._isServerEventNotificationExplicitlySet)
 				{
 					XElement child = xobj.Element(name);
@@ -692,7 +683,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 				// The element is named ServerOptions, plural, while the member and flag are
 				// singular. Renaming either side independently changes which element is found or
 				// created.
-				XName name = XName.Get("ServerOptions", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName name = XName.Get("ServerOptions", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 				if (this._isServerOptionExplicitlySet)
 				{
 					XElement child = xobj.Element(name);
@@ -730,7 +721,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			XElement xobj = XmlMapping.GetXObject() as XElement;
 			if (xobj != null)
 			{
-				XName name = XName.Get("ServerRoleMembership", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName name = XName.Get("ServerRoleMembership", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 				if (this._isServerRoleMembershipExplicitlySet)
 				{
 					XElement child = xobj.Element(name);
@@ -767,7 +758,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			XElement xobj = XmlMapping.GetXObject() as XElement;
 			if (xobj != null)
 			{
-				XName name = XName.Get("Service", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName name = XName.Get("Service", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 				if (this._isServiceExplicitlySet)
 				{
 					XElement child = xobj.Element(name);
@@ -804,7 +795,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			XElement xobj = XmlMapping.GetXObject() as XElement;
 			if (xobj != null)
 			{
-				XName name = XName.Get("Signature", "http://schemas.microsoft.com/analysisservices/2003/engine");
+				XName name = XName.Get("Signature", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 				if (this._isSignatureExplicitlySet)
 				{
 					XElement child = xobj.Element(name);

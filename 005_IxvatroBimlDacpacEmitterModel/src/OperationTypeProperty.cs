@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Reflection;
 using System.Text;
 using System.Xml.Linq;
-using Ixvatro.Biml.CoreLowerer.SchemaManagement;
 using Ixvatro.Flow.FlowFramework;
 using Ixvatro.Flow.FlowFramework.Engine;
 using Ixvatro.Flow.FlowFramework.Engine.Actions;
@@ -513,7 +512,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			GetBimlAttributeFragment(builder);
 
 			if (includeDefaultNamespace)
-				builder.Append(@" xmlns=""http://schemas.microsoft.com/analysisservices/2003/engine""");
+				builder.Append(@" xmlns=""http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02""");
 
 			if (!HasAnyBimlChildNodes())
 			{

@@ -6,10 +6,10 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Xml.Linq;
+using Ixvatro.Flow.FlowFramework;
 using Ixvatro.Flow.FlowFramework.Engine;
 using Ixvatro.Flow.FlowFramework.Engine.Actions;
 using Ixvatro.Flow.FlowFramework.Engine.Binding;
-using Ixvatro.Flow.FlowFramework.Engine.Events;
 using Ixvatro.Flow.FlowFramework.Markup;
 using Ixvatro.Flow.FlowFramework.Model;
 using Ixvatro.Flow.FlowFramework.Validation;
@@ -17,9 +17,7 @@ using Ixvatro.Utility;
 using Ixvatro.Utility.Common;
 using Ixvatro.Utility.ComponentModel;
 using Ixvatro.Utility.Online;
-using Ixvatro.Utility.Serialization;
 using Ixvatro.Utility.Xml;
-using Ixvatro.Xml;
 
 namespace Ixvatro.Biml.DacpacEmitter.Model {
     /// <summary>
@@ -896,7 +894,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
             // The namespace is added only when asked for, such as when this fragment is the root
             // being written out.
             if(includeDefaultNamespace) {
-                builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+                builder.Append(" xmlns=\"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02\"");
             }
 
             // A node with no child nodes is written as a self-closing element. Otherwise child

@@ -8,7 +8,6 @@ using System.Xml.Linq;
 using System.Xml.XPath;
 using Ixvatro.Utility.Extensions;
 using Ixvatro.Utility.Xml;
-using Ixvatro.Flow.FlowFramework.Common;
 using Ixvatro.Flow.FlowFramework.Engine;
 using Ixvatro.Flow.FlowFramework.Model;
 using Ixvatro.Flow.FlowFramework.Markup;
@@ -16,7 +15,6 @@ using Ixvatro.Utility.Collections;
 using Ixvatro.Flow.FlowFramework.Engine.Actions;
 using Ixvatro.Utility.Tuples;
 using Ixvatro.Flow.FlowFramework.Engine.Binding;
-using Ixvatro.Flow.FlowFramework.Expressions;
 
 namespace Ixvatro.Biml.DacpacEmitter.Model
 {
@@ -252,7 +250,7 @@ public class RelationshipType : NamedItem
             var itemXml = XElement.Parse(builder.ToString());
             if (string.IsNullOrWhiteSpace(itemXml.Name.NamespaceName))
             {
-                itemXml.Name = XName.Get(itemXml.Name.LocalName, "http://schemas.microsoft.com/analysisservices/2003/engine");
+                itemXml.Name = XName.Get(itemXml.Name.LocalName, "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
             }
 
             xObject = itemXml;
@@ -432,7 +430,7 @@ public class RelationshipType : NamedItem
 
             if (thisXml != null)
             {
-                var collectionElement = thisXml.Element(XName.Get(propertyName, "http://schemas.microsoft.com/analysisservices/2003/engine"));
+                var collectionElement = thisXml.Element(XName.Get(propertyName, "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
 
                 if (collectionElement != null)
                 {
@@ -694,7 +692,7 @@ public class RelationshipType : NamedItem
         this.GetBimlAttributeFragment(builder);
         // The namespace attribute is written only when the caller asks for it. Nested entries are
         // written without it.
-        if (includeDefaultNamespace) { builder.Append(@" xmlns=""http://schemas.microsoft.com/analysisservices/2003/engine""");}
+        if (includeDefaultNamespace) { builder.Append(@" xmlns=""http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02""");}
 
         if (!this.HasAnyBimlChildNodes())
         {
