@@ -943,6 +943,12 @@ namespace Ixvatro.Biml.AdfEmitter.Translators
             }
         }
 
+        /// <summary>The same, called on the dependency id.</summary>
+        internal static void AddArmTemplateDependency(this string dependencyId, FlowForge.IFrameworkItem parentItem)
+        {
+            parentItem.AddArmTemplateDependency(dependencyId);
+        }
+
         /// <summary>
         /// The dependency goes to the nearest enclosing template resource, searched in order:
         /// pipeline, dataset, dataflow, linked service, trigger, then generic resource. Duplicate

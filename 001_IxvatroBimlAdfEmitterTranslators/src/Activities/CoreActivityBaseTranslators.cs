@@ -160,6 +160,12 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Activities
         /// </summary>
         public static void AddGroupActivityDependencyModeDependencies(Context context, System.Collections.Generic.IEnumerable<AstAdfActivityBaseNode> activityNodes, string dependencyMode)
         {
+            // Parallel (the default) links nothing.
+            if (string.IsNullOrEmpty(dependencyMode) || dependencyMode == "Parallel")
+            {
+                return;
+            }
+
             // The condition is converted to its enum name once, so a stored dependency holds a
             // string such as "Succeeded" for "LinearOnSucceeded".
             var condition = GetDependencyMode(dependencyMode).ToString();
@@ -181,13 +187,15 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Activities
                         });
                     }
                 }
+
+                previousChildActivityNode = childActivityNode;
             }
         }
 
         /// <summary>
-        /// Maps a group's dependency mode to the condition used for generated links. Null, empty or
-        /// unrecognised modes fall back to Completed, so a child then waits for its predecessor
-        /// whatever the outcome.
+        /// Maps a group's dependency mode to the condition used for generated links. Unrecognised
+        /// modes fall back to Completed, so a child then waits for its predecessor whatever the
+        /// outcome.
         /// </summary>
         private static AdfActivityDependencyCondition GetDependencyMode(string groupActivityDependencyMode)
         {

@@ -21,13 +21,14 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Triggers
             trigger.Properties.TypeProperties.AddSimple(context, "scope", triggerNode.Scope, AstAdfEventBasedTriggerNode.ScopeDefaultValue, isRequired: true);
             trigger.Properties.TypeProperties.AddSimple(context, "blobPathBeginsWith", triggerNode.StartsWith, AstAdfEventBasedTriggerNode.StartsWithDefaultValue);
             trigger.Properties.TypeProperties.AddSimple(context, "blobPathEndsWith", triggerNode.EndsWith, AstAdfEventBasedTriggerNode.EndsWithDefaultValue);
-            // The events list is built with the type properties as its parent but is never added
-            // to them in this method.
-            var eventsModel = new TypePropertyList(trigger.Properties.TypeProperties);
+            // The events list goes into the type properties as "events".
+            var eventsModel = new TypePropertyList(trigger.Properties.TypeProperties) { Name = "events" };
             foreach(var adfEventTypeEnum in triggerNode.Events)
             {
                 eventsModel.Properties.Add(new TypeProperty(eventsModel){ Value = EventTypeToString(adfEventTypeEnum) });
             }
+
+            trigger.Properties.TypeProperties.Properties.Add(eventsModel);
 
             return trigger;
         } 

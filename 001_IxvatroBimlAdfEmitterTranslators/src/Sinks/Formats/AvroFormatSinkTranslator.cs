@@ -23,9 +23,9 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Sinks.Formats
 			f.Properties.AddSimple(context, "type", "AvroWriteSettings");
 			TranslatorExtensions.AddFileNamePrefixFormatSinkBaseProperties(context, f, sinkFormatNode);
 			// The model's Record property is written under the JSON name "recordName".
-			f.Properties.AddSimple(context, "recordName", sinkFormatNode.Record, AstAdfAvroFormatSinkNode.RecordDefaultValue, false, sinkFormatNode?.GetType(), nameof(AstAdfAvroFormatSink.Record));
+			f.Properties.AddSimple(context, "recordName", sinkFormatNode.Record, AstAdfAvroFormatSinkNode.RecordDefaultValue, false, sinkFormatNode?.GetType(), nameof(AstAdfAvroFormatSinkNode.Record));
 			// Like recordName, this takes its default from the Avro sink node constants.
-			f.Properties.AddSimple(context, "recordNamespace", sinkFormatNode.RecordNamespace, AstAdfAvroFormatSinkNode.RecordNamespaceDefaultValue, false, sinkFormatNode?.GetType(), nameof(AstAdfAvroFormatSink.RecordNamespace));
+			f.Properties.AddSimple(context, "recordNamespace", sinkFormatNode.RecordNamespace, AstAdfAvroFormatSinkNode.RecordNamespaceDefaultValue, false, sinkFormatNode?.GetType(), nameof(AstAdfAvroFormatSinkNode.RecordNamespace));
 
 			sinkProperty.Properties.Add(f);
 			return sinkProperty;

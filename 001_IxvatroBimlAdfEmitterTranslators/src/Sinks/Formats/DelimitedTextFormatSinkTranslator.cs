@@ -25,8 +25,8 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Sinks.Formats
 			TranslatorExtensions.AddFileNamePrefixFormatSinkBaseProperties(context, f, sinkFormatNode);
 			// Each value is compared with the node's default value; the trailing arguments give
 			// the node type and property name for that lookup.
-			f.Properties.AddSimple(context, "quoteAllText", sinkFormatNode.QuoteAllText, AstAdfDelimitedTextFormatSinkNode.QuoteAllTextDefaultValue, false, sinkFormatNode?.GetType(), nameof(AstAdfDelimitedTextFormatSink.QuoteAllText));
-			f.Properties.AddSimple(context, "fileExtension", sinkFormatNode.FileExtension, AstAdfDelimitedTextFormatSinkNode.FileExtensionDefaultValue, false, sinkFormatNode?.GetType(), nameof(AstAdfDelimitedTextFormatSink.FileExtension));
+			f.Properties.AddSimple(context, "quoteAllText", sinkFormatNode.QuoteAllText, AstAdfDelimitedTextFormatSinkNode.QuoteAllTextDefaultValue, false, sinkFormatNode?.GetType(), nameof(AstAdfDelimitedTextFormatSinkNode.QuoteAllText));
+			f.Properties.AddSimple(context, "fileExtension", sinkFormatNode.FileExtension, AstAdfDelimitedTextFormatSinkNode.FileExtensionDefaultValue, false, sinkFormatNode?.GetType(), nameof(AstAdfDelimitedTextFormatSinkNode.FileExtension));
 			
 			sinkProperty.Properties.Add(f);
 			return sinkProperty;

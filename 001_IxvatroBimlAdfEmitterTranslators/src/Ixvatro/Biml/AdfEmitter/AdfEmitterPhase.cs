@@ -7,6 +7,7 @@ using Ixvatro.Biml.AdfEmitter.Translators.Dataflow;
 using Ixvatro.Biml.AdfEmitter.Translators.Datasets;
 using Ixvatro.Biml.AdfEmitter.Translators.IntegrationRuntimes;
 using Ixvatro.Biml.AdfEmitter.Translators.LinkedServices;
+using Ixvatro.Biml.AdfEmitter.Translators.Triggers;
 using Ixvatro.Flow.FlowFramework;
 using Ixvatro.Flow.FlowFramework.Engine.IR;
 using Ixvatro.Flow.FlowFramework.Engine.Kernel;
@@ -130,6 +131,16 @@ namespace Ixvatro.Biml.AdfEmitter
                 foreach (var node in dataFactory.Dataflows)
                 {
                     manager.Register(DataflowBaseTranslator.Translate(context, node));
+                }
+
+                foreach (var node in dataFactory.Pipelines)
+                {
+                    manager.Register(PipelineTranslator.Translate(context, node));
+                }
+
+                foreach (var node in dataFactory.Triggers)
+                {
+                    manager.Register(TriggerBaseTranslator.Translate(context, node));
                 }
             }
             catch (Exception e) when (e is NotSupportedException || e is ArgumentException)

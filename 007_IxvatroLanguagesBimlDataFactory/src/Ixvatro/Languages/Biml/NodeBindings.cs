@@ -85,10 +85,11 @@ namespace Ixvatro.Languages.Biml
             return Equals(value, DefaultValue) || (value is System.Collections.ICollection collection && collection.Count == 0);
         }
 
-        /// <summary>Whether an element of this name is parsed into the (singleton) property.</summary>
+        /// <summary>Whether an element of this name is parsed into the (singleton) property; for an abstract node type, also the element of a concrete class (rule 3).</summary>
         public bool MatchesElement(string localName)
         {
-            return (Kind == BindingKind.Node || Kind == BindingKind.Scalar) && (XName == localName || _subtypes.ContainsKey(localName));
+            return (Kind == BindingKind.Node || Kind == BindingKind.Scalar) && (XName == localName || _subtypes.ContainsKey(localName))
+                || (Kind == BindingKind.Node && ValueType.IsAbstract && NodeBindings.FindNodeClass(ValueType, localName) != null);
         }
 
         /// <summary>

@@ -41,9 +41,9 @@ namespace Ixvatro.Languages.Biml.DataFactory
         public AstAdfFileNamePrefixFormatSinkBaseNode(IFrameworkItem parentItem) : base(parentItem) { }
 
         [AstXNameBinding] public string FileNamePrefix { get; set; }
-        [AstXNameBinding] public string MaxRowsPerFile { get; set; }
+        [AstXNameBinding] public string MaxRowsPerFile { get; set; } = MaxRowsPerFileDefaultValue;
         public static string FileNamePrefixDefaultValue => null;
-        public static string MaxRowsPerFileDefaultValue => null;
+        public static string MaxRowsPerFileDefaultValue => "0";
     }
 
     public abstract partial class AstAdfFormatSinkBaseNode : AstNode
