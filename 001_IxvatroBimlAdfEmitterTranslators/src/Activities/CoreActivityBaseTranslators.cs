@@ -231,11 +231,11 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Activities
                     {
                         if (!(dependency.DependsOnActivity is AstAdfGroupContainerActivityNode))
                         {
-                            if (dependency.DependsOnActivity != null && activityMapping.TryGetValue(dependency.DependsOnActivity, out _))
+                            if (dependency.DependsOnActivity != null && activityMapping.TryGetValue(dependency.DependsOnActivity, out var upstreamActivity))
                             {
                                 DependsOnReference dependsOn = new DependsOnReference(childActivityTarget)
                                                                {
-                                                                   Activity = dependency.DependsOnActivity.Name
+                                                                   Activity = upstreamActivity.Name
                                                                };
 
                                 // Each DependsOnReference carries exactly one condition, so two

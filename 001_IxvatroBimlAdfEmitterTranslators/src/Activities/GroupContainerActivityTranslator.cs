@@ -34,7 +34,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Activities
 					childActivity.Name = $"{activityNode.Name}_{childActivity.Name}";
 
 					activities.Add(childActivity);
-					activityLookup[activityNode] = childActivity;
+					activityLookup[childActivityNode] = childActivity;
 				}
 
 			// These run after translation but before EmitActivityDependencies, so the added
@@ -108,7 +108,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Activities
 			{
 				foreach (var nextActivity in nextActivities)
 				{
-					foreach (var potentialDependencyNode in nextActivity.Dependencies)
+					foreach (var potentialDependencyNode in nextActivity.Dependencies.ToList())
 					{
 						if (potentialDependencyNode.DependsOnActivity == groupActivityNode)
 						{

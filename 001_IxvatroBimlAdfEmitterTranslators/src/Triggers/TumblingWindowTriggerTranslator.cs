@@ -55,24 +55,22 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Triggers
                 foreach(var dependency in triggerNode.Dependencies)
                 {
                     var dependencyRef = new NestedTypeProperty(dependsOn);
-                    // Size and offset are written onto the dependsOn list itself, not onto
-                    // dependencyRef.
-                    dependsOn.Properties.AddSimple(context, "size", dependency.WindowSize, AstAdfTumblingWindowTriggerDependencyNode.WindowSizeDefaultValue);
-                    dependsOn.Properties.AddSimple(context, "offset", dependency.Offset, AstAdfTumblingWindowTriggerDependencyNode.OffsetDefaultValue);
+                    dependencyRef.Properties.AddSimple(context, "size", dependency.WindowSize, AstAdfTumblingWindowTriggerDependencyNode.WindowSizeDefaultValue);
+                    dependencyRef.Properties.AddSimple(context, "offset", dependency.Offset, AstAdfTumblingWindowTriggerDependencyNode.OffsetDefaultValue);
 
                     // A self dependency names no other trigger, so it gets neither a
                     // referenceTrigger block nor an ARM dependency.
                     if(dependency.IsSelfDependency.ToBoolean())
                     {
-                        dependsOn.Properties.AddSimple(context, "type", "SelfDependencyTumblingWindowTriggerReference", isRequired: true);
+                        dependencyRef.Properties.AddSimple(context, "type", "SelfDependencyTumblingWindowTriggerReference", isRequired: true);
                     }
                     else
                     {
-                        dependsOn.Properties.AddSimple(context, "type", "TumblingWindowTriggerDependencyReference", isRequired: true);
-                        var referenceBase = new NestedTypeProperty(dependsOn){ Name = "referenceTrigger" };
+                        dependencyRef.Properties.AddSimple(context, "type", "TumblingWindowTriggerDependencyReference", isRequired: true);
+                        var referenceBase = new NestedTypeProperty(dependencyRef){ Name = "referenceTrigger" };
                         referenceBase.Properties.AddSimple(context, "type", "TriggerReference", isRequired: true);
                         referenceBase.Properties.AddSimple(context, "referenceName", dependency.DependsOnTrigger.Name, isRequired: true);
-                        dependsOn.Properties.Add(referenceBase);
+                        dependencyRef.Properties.Add(referenceBase);
             #region ArmTemplateDependency for Trigger
             // The trigger being depended on must exist in the template before this one, so its ARM
             // id is added as a dependency.
@@ -82,10 +80,10 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Triggers
 
                     }
 
-                    // This runs once per dependency, so the same dependsOn list is added to the
-                    // type properties on every pass.
-                    trigger.Properties.TypeProperties.Properties.Add(dependsOn);
+                    dependsOn.Properties.Add(dependencyRef);
                 }
+
+                trigger.Properties.TypeProperties.Properties.Add(dependsOn);
             }
           
             return trigger;

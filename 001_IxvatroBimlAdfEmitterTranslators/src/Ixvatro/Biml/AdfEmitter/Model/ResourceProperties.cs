@@ -112,7 +112,15 @@ namespace Ixvatro.Biml.AdfEmitter.Model
 
         protected override void WriteMembers(StringBuilder builder, ref bool includeLeadingComma)
         {
-            WriteArray(builder, "pipelines", Pipelines, ref includeLeadingComma);
+            // A tumbling window trigger runs one pipeline, written as "pipeline".
+            if (Type == "TumblingWindowTrigger" && Pipelines.Count == 1)
+            {
+                WriteObject(builder, "pipeline", Pipelines[0], ref includeLeadingComma);
+            }
+            else
+            {
+                WriteArray(builder, "pipelines", Pipelines, ref includeLeadingComma);
+            }
         }
     }
 

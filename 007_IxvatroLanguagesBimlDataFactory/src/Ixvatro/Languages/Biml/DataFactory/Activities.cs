@@ -689,15 +689,15 @@ namespace Ixvatro.Languages.Biml.DataFactory
         [AstXNameBinding] public AstAdfWebActivityAuthenticationNode Authentication { get; set; }
         [AstXNameBinding] public AstAdfConnectViaNode ConnectVia { get; set; }
         [AstXNameBinding("DatasetReference")] public VulcanCollection<AstAdfDatasetReferenceNode> Datasets { get; private set; }
-        [AstXNameBinding] public string DisableAsyncPattern { get; set; }
-        [AstXNameBinding] public string DisableCertificateValidation { get; set; }
-        [AstXNameBinding] public string HttpRequestTimeout { get; set; }
+        [AstXNameBinding] public string DisableAsyncPattern { get; set; } = DisableAsyncPatternDefaultValue;
+        [AstXNameBinding] public string DisableCertificateValidation { get; set; } = DisableCertificateValidationDefaultValue;
+        [AstXNameBinding] public string HttpRequestTimeout { get; set; } = HttpRequestTimeoutDefaultValue;
         [AstXNameBinding("LinkedServiceReference")] public VulcanCollection<AstAdfLinkedServiceReferenceNode> LinkedServices { get; private set; }
         [AstXNameBinding] public string Method { get; set; }
         [AstXNameBinding] public string Url { get; set; }
-        public static string DisableAsyncPatternDefaultValue => null;
-        public static string DisableCertificateValidationDefaultValue => null;
-        public static string HttpRequestTimeoutDefaultValue => null;
+        public static string DisableAsyncPatternDefaultValue => "false";
+        public static string DisableCertificateValidationDefaultValue => "false";
+        public static string HttpRequestTimeoutDefaultValue => "00:01:00";
         public static string MethodDefaultValue => null;
     }
 

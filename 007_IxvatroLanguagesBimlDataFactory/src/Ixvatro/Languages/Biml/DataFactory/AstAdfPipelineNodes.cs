@@ -130,20 +130,20 @@ namespace Ixvatro.Languages.Biml.DataFactory
         [AstXNameBinding] public string End { get; set; }
         [AstXNameBinding] public string Frequency { get; set; }
         [AstXNameBinding] public string Interval { get; set; }
-        [AstXNameBinding] public string MaxConcurrency { get; set; }
+        [AstXNameBinding] public string MaxConcurrency { get; set; } = MaxConcurrencyDefaultValue;
         [AstXNameBinding] public AstAdfPipelineReferenceNode Pipeline { get; set; }
         [AstXNameBinding] public string RetryCount { get; set; }
         [AstXNameBinding] public string RetryInterval { get; set; }
-        [AstXNameBinding] public string RuntimeState { get; set; }
+        [AstXNameBinding] public string RuntimeState { get; set; } = RuntimeStateDefaultValue;
         [AstXNameBinding] public string Start { get; set; }
         public static string DelayDefaultValue => null;
         public static string EndDefaultValue => null;
         public static string FrequencyDefaultValue => null;
         public static string IntervalDefaultValue => null;
-        public static string MaxConcurrencyDefaultValue => null;
+        public static string MaxConcurrencyDefaultValue => "50";
         public static string RetryCountDefaultValue => null;
         public static string RetryIntervalDefaultValue => null;
-        public static string RuntimeStateDefaultValue => null;
+        public static string RuntimeStateDefaultValue => "Stopped";
         public static string StartDefaultValue => null;
     }
 

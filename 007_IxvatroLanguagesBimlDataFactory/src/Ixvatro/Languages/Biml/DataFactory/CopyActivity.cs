@@ -833,11 +833,12 @@ namespace Ixvatro.Languages.Biml.DataFactory
 
         [AstXNameBinding] public string Column { get; set; }
         [AstXNameBinding] public string Culture { get; set; }
-        [AstXNameBinding] public string DataType { get; set; }
+        [AstXNameBinding] public string DataType { get; set; } = DataTypeDefaultValue;
         [AstXNameBinding] public string Format { get; set; }
         [AstXNameBinding] public string Ordinal { get; set; }
         [AstXNameBinding] public string Path { get; set; }
         public static string CultureDefaultValue => null;
+        public static string DataTypeDefaultValue => "Unspecified";
         public static string FormatDefaultValue => null;
         public static string OrdinalDefaultValue => null;
         public static string PathDefaultValue => null;
