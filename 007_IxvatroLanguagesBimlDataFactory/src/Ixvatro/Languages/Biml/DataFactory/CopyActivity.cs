@@ -705,10 +705,10 @@ namespace Ixvatro.Languages.Biml.DataFactory
 
         [AstXNameBinding("AdditionalHeader")] public VulcanCollection<AstAdfWebActivityKeyValueNode> AdditionalHeaders { get; private set; }
         [AstXNameBinding] public string RequestBody { get; set; }
-        [AstXNameBinding] public string RequestMethod { get; set; }
+        [AstXNameBinding] public string RequestMethod { get; set; } = RequestMethodDefaultValue;
         [AstXNameBinding] public string RequestTimeout { get; set; }
         public static string RequestBodyDefaultValue => null;
-        public static string RequestMethodDefaultValue => null;
+        public static string RequestMethodDefaultValue => "GET";
         public static string RequestTimeoutDefaultValue => null;
     }
 
@@ -741,7 +741,8 @@ namespace Ixvatro.Languages.Biml.DataFactory
     {
         public AstAdfJsonFormatSinkNode(IFrameworkItem parentItem) : base(parentItem) { }
 
-        [AstXNameBinding] public string FilePattern { get; set; }
+        [AstXNameBinding] public string FilePattern { get; set; } = FilePatternDefaultValue;
+        public static string FilePatternDefaultValue => "";
     }
 
     public partial class AstAdfJsonFormatSourceNode : AstAdfAdditionalColumnsFormatSourceBaseNode
@@ -1001,10 +1002,10 @@ namespace Ixvatro.Languages.Biml.DataFactory
 
         [AstXNameBinding("AdditionalHeader")] public VulcanCollection<AstAdfWebActivityKeyValueNode> AdditionalHeaders { get; private set; }
         [AstXNameBinding] public string RequestInterval { get; set; }
-        [AstXNameBinding] public string RequestMethod { get; set; }
+        [AstXNameBinding] public string RequestMethod { get; set; } = RequestMethodDefaultValue;
         [AstXNameBinding] public string RequestTimeout { get; set; }
         public static string RequestIntervalDefaultValue => null;
-        public static string RequestMethodDefaultValue => null;
+        public static string RequestMethodDefaultValue => "POST";
         public static string RequestTimeoutDefaultValue => null;
     }
 
@@ -1017,11 +1018,11 @@ namespace Ixvatro.Languages.Biml.DataFactory
         [AstXNameBinding("PaginationRule")] public VulcanCollection<AstAdfWebActivityKeyValueNode> PaginationRules { get; private set; }
         [AstXNameBinding] public string RequestBody { get; set; }
         [AstXNameBinding] public string RequestInterval { get; set; }
-        [AstXNameBinding] public string RequestMethod { get; set; }
+        [AstXNameBinding] public string RequestMethod { get; set; } = RequestMethodDefaultValue;
         [AstXNameBinding] public string RequestTimeout { get; set; }
         public static string RequestBodyDefaultValue => null;
         public static string RequestIntervalDefaultValue => null;
-        public static string RequestMethodDefaultValue => null;
+        public static string RequestMethodDefaultValue => "GET";
         public static string RequestTimeoutDefaultValue => null;
     }
 
