@@ -79,11 +79,12 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Dataflow
                 Name = "scriptLines"
             };
 
-            // Each script line becomes its own expression entry, in the order parameters, sources,
-            // transformations, sinks.
+            // Each script line becomes its own entry, in the order parameters, sources,
+            // transformations, sinks: a plain string, also where it holds "@{" (stream@{column name}),
+            // which AddSimple would write as a pipeline expression.
             foreach (var value in GetScriptLines(mappingDataflowNode))
             {
-                scriptLinesProperty.Properties.AddSimple(context, text: value, isExpression: true, containingNodeType: typeof(string));
+                scriptLinesProperty.Properties.Add(new TypeProperty(scriptLinesProperty) { Value = value });
             }
 
             dataflow.Properties.TypeProperties.Properties.Add(scriptLinesProperty);

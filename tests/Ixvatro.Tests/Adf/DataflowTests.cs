@@ -1,22 +1,26 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text;
 using Ixvatro.Biml;
+using Ixvatro.Biml.AdfEmitter.Translators.Dataflow;
 using Ixvatro.Flow.FlowFramework.Engine.IR;
 using Ixvatro.Flow.FlowFramework.Engine.Kernel;
 using Ixvatro.Flow.FlowFramework.Files;
 using Ixvatro.Flow.FlowFramework.Validation;
+using Ixvatro.Languages.Biml.DataFactory;
 using Ixvatro.Languages.Biml.Platform;
 using Ixvatro.Languages.Biml.Validation.PhaseWorkflows;
+using Ixvatro.Utility.Collections;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace Ixvatro.Tests.Adf
 {
-    /// <summary>Mapping data flows through the ADF emitter, run as BimlRunner.RunBiml runs it behind the licence check.</summary>
+    /// <summary>Mapping data flows through the ADF emitter, run as BimlRunner.RunBiml runs it behind the licence check, and the script rules they rest on.</summary>
     public class DataflowTests : IDisposable
     {
-        private const string Factory = @"<Biml xmlns=""http://schemas.ixvatro.com/biml.xsd"">
+        private const string Head = @"<Biml xmlns=""http://schemas.ixvatro.com/biml.xsd"">
   <DataFactories>
     <DataFactory Name=""Sales"">
       <LinkedServices>
@@ -26,10 +30,18 @@ namespace Ixvatro.Tests.Adf
       <Datasets>
         <AdfAzureSqlDatabaseDataset Name=""Orders"" LinkedServiceName=""Warehouse"" Schema=""dbo"" Table=""Orders"" />
         <AdfAzureSqlDatabaseDataset Name=""Customers"" LinkedServiceName=""Warehouse"" Schema=""dbo"" Table=""Customers"" />
-        <AdfAzureSqlDatabaseDataset Name=""Totals"" LinkedServiceName=""Warehouse"" Schema=""dbo"" Table=""CustomerTotals"" />
       </Datasets>
       <Dataflows>
-        <MappingDataflow Name=""CustomerTotals"">
+        <MappingDataflow Name=""Flow"">";
+
+        private const string Tail = @"
+        </MappingDataflow>
+      </Dataflows>
+    </DataFactory>
+  </DataFactories>
+</Biml>";
+
+        private const string Job = @"
           <Sources>
             <AdfDataflowDefinedDatasetSource Name=""OrdersIn"" DatasetName=""Orders"" />
             <AdfDataflowDefinedDatasetSource Name=""CustomersIn"" DatasetName=""Customers"" />
@@ -48,14 +60,9 @@ namespace Ixvatro.Tests.Adf
             </AdfDataflowAggregateTransformation>
           </Transformations>
           <Sinks>
-            <AdfDataflowDefinedDatasetSink Name=""TotalsOut"" DatasetName=""Totals"" InputStreamName=""PerCustomer.Output"" />
+            <AdfDataflowDefinedDatasetSink Name=""TotalsOut"" DatasetName=""Customers"" InputStreamName=""PerCustomer.Output"" />
             <AdfDataflowInlineDelimitedSink Name=""CsvOut"" LinkedServiceName=""Lake"" InputStreamName=""PerCustomer.Output"" Container=""out"" Folder=""totals"" ColumnNamesAsHeader=""true"" />
-          </Sinks>
-        </MappingDataflow>
-      </Dataflows>
-    </DataFactory>
-  </DataFactories>
-</Biml>";
+          </Sinks>";
 
         private readonly string _directory = Directory.CreateTempSubdirectory("dataflow").FullName;
         private readonly RunnableContext _context = new RunnableContext(new ValidationReporter());
@@ -65,30 +72,196 @@ namespace Ixvatro.Tests.Adf
             Directory.Delete(_directory, true);
         }
 
-        private string Run(string biml)
+        private string Run(string dataflow, AdfBuildMode buildMode = AdfBuildMode.MultipleJsonFiles)
         {
             var source = Path.Combine(_directory, "factory.biml");
-            File.WriteAllText(source, biml);
+            File.WriteAllText(source, Head + dataflow + Tail);
             var irXml = new XmlIR(_context, null);
             irXml.AddXml(source, XmlIRDocumentType.ModelFile, false);
             irXml.CompilerSettings["AdfVersion"] = AdfVersion.AdfNative;
-            irXml.CompilerSettings["AdfBuildMode"] = AdfBuildMode.MultipleJsonFiles;
+            irXml.CompilerSettings["AdfBuildMode"] = buildMode;
             irXml.CompilerSettings["AdfTargetPath"] = Path.Combine(_directory, "out");
             var loader = new PhaseWorkflowLoader(typeof(BimlResourcesRoot).Assembly, "Ixvatro.Biml.BimlPhaseWorkflows.xml", null, _context);
             loader.PhaseWorkflowsByName[loader.DefaultWorkflowName].ExecutePhaseWorkflowGraph(irXml);
             return Path.Combine(_directory, "out", "Sales");
         }
 
-        [Fact]
-        public void DataflowBecomesJsonWithItsScript()
+        private string[] ScriptLines(string dataflow)
         {
-            var output = Run(Factory);
+            var output = Run(dataflow);
+            Assert.Empty(_context.ValidationReporter.Errors);
+            return JObject.Parse(File.ReadAllText(Path.Combine(output, "dataflow", "Flow.json")))["properties"]["typeProperties"]["scriptLines"].Select(i => (string)i).ToArray();
+        }
+
+        [Fact]
+        public void DataflowBecomesJsonWhoseScriptNamesItsStreamsAndExpressions()
+        {
+            var output = Run(Job, AdfBuildMode.MultipleJsonFiles | AdfBuildMode.ArmTemplate);
 
             Assert.Empty(_context.ValidationReporter.Errors);
-            var text = File.ReadAllText(Path.Combine(output, "dataflow", "CustomerTotals.json"));
-            Console.WriteLine(text);
-            var dataflow = JObject.Parse(text)["properties"];
+            var dataflow = JObject.Parse(File.ReadAllText(Path.Combine(output, "dataflow", "Flow.json")))["properties"];
             Assert.Equal("MappingDataFlow", dataflow["type"]);
+            var properties = dataflow["typeProperties"];
+            Assert.Equal(new[] { "Orders", "Customers" }, properties["sources"].Select(i => (string)i["dataset"]["referenceName"]));
+            Assert.Equal("Customers", properties["sinks"][0]["dataset"]["referenceName"]);
+            Assert.Equal("Lake", properties["sinks"][1]["linkedService"]["referenceName"]);
+            Assert.Equal(new[] { "WithCustomer", "AddNet", "BigOnes", "PerCustomer" }, properties["transformations"].Select(i => (string)i["name"]));
+            Assert.Equal(new[]
+            {
+                "source() ~> OrdersIn",
+                "source() ~> CustomersIn",
+                "OrdersIn, CustomersIn join(OrdersIn@CustomerId == CustomersIn@Id,",
+                " joinType: 'left',",
+                "broadcast: 'none'",
+                ") ~> WithCustomer",
+                "WithCustomer derive(Net = Amount - Discount) ~> AddNet",
+                "AddNet filter(Net > 100) ~> BigOnes",
+                "BigOnes aggregate(groupBy(CustomerId),",
+                "Total = sum(Net)) ~> PerCustomer",
+                "PerCustomer sink(allowSchemaDrift: true,",
+                "validateSchema: false) ~> TotalsOut",
+                "PerCustomer sink(allowSchemaDrift: true,",
+                "validateSchema: false,",
+                "container: 'out',",
+                "folderPath: 'totals',",
+                "columnNamesAsHeader: true,",
+                "format: 'delimited') ~> CsvOut",
+            }, properties["scriptLines"].Select(i => (string)i));
+
+            var resource = JObject.Parse(File.ReadAllText(Path.Combine(output, "ArmTemplate", "arm_template.json")))["resources"].Single(r => (string)r["type"] == "Microsoft.DataFactory/factories/dataflows");
+            Assert.Equal("[concat(parameters('factoryName'), '/Flow')]", resource["name"]);
+            Assert.Contains("[concat(variables('factoryId'), '/datasets/Orders')]", resource["dependsOn"].Select(d => (string)d));
+            Assert.Contains("[concat(variables('factoryId'), '/linkedServices/Lake')]", resource["dependsOn"].Select(d => (string)d));
+        }
+
+        [Fact]
+        public void StreamReadingAnUnknownStreamIsReported()
+        {
+            var output = Run(Job.Replace("InputStreamName=\"AddNet.Output\"", "InputStreamName=\"Nowhere.Output\""));
+
+            var error = Assert.Single(_context.ValidationReporter.Errors);
+            Assert.Equal(ValidationCode.UnresolvedReference, error.ValidationCode);
+            Assert.Contains("'Nowhere.Output'", error.Message);
+            Assert.False(Directory.Exists(output));
+        }
+
+        [Fact]
+        public void EveryTransformationWritesItsStreamsColumnsAndOptions()
+        {
+            var lines = ScriptLines(@"
+          <Parameters><Parameter Name=""minAmount"" DataType=""integer"" DefaultValue=""10"" /><Parameter Name=""region"" DataType=""string"" DefaultValue=""'EU'"" /></Parameters>
+          <Sources>
+            <AdfDataflowDefinedDatasetSource Name=""Ord"" DatasetName=""Orders""><Columns><Column Name=""Id"" DataType=""integer"" /><Column Name=""Order Date"" DataType=""date"" /></Columns></AdfDataflowDefinedDatasetSource>
+            <AdfDataflowDefinedDatasetSource Name=""Cus"" DatasetName=""Customers"" />
+          </Sources>
+          <Transformations>
+            <AdfDataflowConditionalSplitTransformation Name=""Split"" InputStreamName=""Ord.Output"" Disjoint=""true"">
+              <SplitConditions><SplitCondition Name=""Big"" Condition=""Amount &gt; 100"" /><SplitCondition Name=""Rest"" IsDefault=""true"" /></SplitConditions>
+            </AdfDataflowConditionalSplitTransformation>
+            <AdfDataflowUnionTransformation Name=""Again"" InputStreamName=""Split.Big""><UnionStreams><UnionStream DataflowStreamName=""Split.Rest"" /></UnionStreams></AdfDataflowUnionTransformation>
+            <AdfDataflowLookupTransformation Name=""Look"" InputStreamName=""Again.Output"" LookupStreamName=""Cus.Output"" MatchOn=""LastRow"" BroadcastAction=""Never"">
+              <LookupConditions><AdfDataflowCondition Operator=""GreaterThan""><LeftColumn Name=""Id"" /><RightComputedColumn Expression=""toInteger(Code)"" /></AdfDataflowCondition></LookupConditions>
+              <SortConditions><SortColumn ColumnName=""Order Date"" Direction=""Descending"" /></SortConditions>
+            </AdfDataflowLookupTransformation>
+            <AdfDataflowExistsTransformation Name=""NotThere"" InputStreamName=""Look.Output"" ExistsStreamName=""Cus.Output"" ExistsType=""DoesNotExist"" BroadcastInputStream=""true"">
+              <ExistsConditions><AdfDataflowCondition Operator=""NotEquals""><LeftColumn Name=""Cus@Id"" /><RightColumn Name=""Customer Id"" /></AdfDataflowCondition></ExistsConditions>
+            </AdfDataflowExistsTransformation>
+            <AdfDataflowSortTransformation Name=""Sorted"" InputStreamName=""NotThere.Output"" CaseInsensitive=""true""><Columns><Column ColumnName=""Id"" IsNullsFirst=""true"" /></Columns></AdfDataflowSortTransformation>
+            <AdfDataflowRankTransformation Name=""Ranked"" InputStreamName=""Sorted.Output"" RankColumn=""Rank No"" Dense=""true""><SortConditions><SortCondition Column=""Amount"" Direction=""Descending"" /></SortConditions></AdfDataflowRankTransformation>
+            <AdfDataflowWindowTransformation Name=""Win"" InputStreamName=""Ranked.Output"" RangeBy=""Rows"" StartOffset=""2"" EndOffset=""0"">
+              <OverColumns><Column Name=""CustomerId"" /></OverColumns><SortColumns><Column ColumnName=""Id"" /></SortColumns>
+              <WindowColumns><AdfDataflowColumn Name=""Running"" Expression=""sum(Amount)"" /></WindowColumns>
+            </AdfDataflowWindowTransformation>
+            <AdfDataflowPivotTransformation Name=""Piv"" InputStreamName=""Win.Output"" PivotKey=""Year"" NamePattern=""ValueFirst"" Prefix=""y"" Middle=""_"" ColumnArrangement=""Lateral"">
+              <GroupBy><Column Name=""CustomerId"" /></GroupBy><PivotValues><Value>'2023'</Value><Value>'2024'</Value></PivotValues>
+              <Aggregations><Aggregation Prefix=""total"" Expression=""sum(Amount)"" /></Aggregations>
+            </AdfDataflowPivotTransformation>
+            <AdfDataflowUnpivotTransformation Name=""Unpiv"" InputStreamName=""Piv.Output"" UnpivotKeyName=""Year"" UnpivotDataType=""string"">
+              <UngroupBy><Column Name=""CustomerId"" /></UngroupBy><UnpivotColumns><Column Name=""Total"" DataType=""double"" /></UnpivotColumns><UnpivotValues><Value>'2023'</Value></UnpivotValues>
+            </AdfDataflowUnpivotTransformation>
+            <AdfDataflowParseTransformation Name=""Parsed"" InputStreamName=""Unpiv.Output"" Delimiter=""|""><Columns><Column Name=""Parts"" Expression=""Raw"" DataType=""(a as string)"" /></Columns></AdfDataflowParseTransformation>
+            <AdfDataflowFlattenTransformation Name=""Flat"" InputStreamName=""Parsed.Output"" UnrollBy=""Items"">
+              <InputColumns><FixedMapping SourceColumn=""Items.sku"" TargetColumn=""Sku"" /><RuleMapping><SourceColumnNameExpression>type == 'string'</SourceColumnNameExpression><TargetColumnNameExpression>upper($$)</TargetColumnNameExpression></RuleMapping></InputColumns>
+            </AdfDataflowFlattenTransformation>
+            <AdfDataflowSelectTransformation Name=""Picked"" InputStreamName=""Flat.Output""><Columns><FixedMapping SourceColumn=""Sku"" TargetColumn=""Product Code"" /></Columns></AdfDataflowSelectTransformation>
+            <AdfDataflowSurrogateKeyTransformation Name=""Keyed"" InputStreamName=""Picked.Output"" KeyColumn=""Sk"" StartValue=""100"" PartitionOption=""Single"" />
+            <AdfDataflowAlterRowTransformation Name=""Mark"" InputStreamName=""Keyed.Output""><RowConditions><RowCondition Action=""Upsert"" Expression=""true()"" /></RowConditions></AdfDataflowAlterRowTransformation>
+            <AdfDataflowDerivedColumnsTransformation Name=""Derived"" InputStreamName=""Mark.Output"">
+              <Columns><AdfDataflowColumnPattern><SourceColumnNameExpression>type == 'string'</SourceColumnNameExpression><TargetColumnNameExpression>$$</TargetColumnNameExpression><TargetColumnValueExpression>trim($$)</TargetColumnValueExpression></AdfDataflowColumnPattern></Columns>
+            </AdfDataflowDerivedColumnsTransformation>
+          </Transformations>
+          <Sinks><AdfDataflowDefinedDatasetSink Name=""Db"" DatasetName=""Orders"" InputStreamName=""Derived.Output""><ColumnMappings><FixedMapping SourceColumn=""Sk"" TargetColumn=""Id"" /></ColumnMappings></AdfDataflowDefinedDatasetSink></Sinks>");
+
+            Assert.Equal(new[]
+            {
+                "parameters{",
+                "  minAmount as integer (10),",
+                "  region as string ('EU')",
+                "}",
+                "source(output(",
+                "  Id as integer,",
+                "  {Order Date} as date)) ~> Ord",
+                "source() ~> Cus",
+                "Ord split(Amount > 100,",
+                "disjoint: true) ~> Split@(Big, Rest)",
+                "Split@Big, Split@Rest union(",
+                ") ~> Again",
+                "Again, Cus lookup(Again@Id > toInteger(Code),",
+                " multiple: false,",
+                "pickup: 'last',",
+                "desc ({Cus@Order Date}, false),",
+                "broadcast: 'off'",
+                ") ~> Look",
+                "Look, Cus exists(Cus@Id != Cus@{Customer Id},",
+                " negate: true,",
+                "broadcast: 'left'",
+                ") ~> NotThere",
+                "NotThere sort(asc (Id, true),",
+                "caseInsensitive: true,",
+                "partitionLevel: false) ~> Sorted",
+                "Sorted rank(desc(Amount, true), ",
+                "caseInsensitive: false,",
+                "output({Rank No} as long),",
+                "dense: true) ~> Ranked",
+                "Ranked window(over(",
+                "CustomerId),",
+                "asc (Id, false),",
+                "startRowOffset: -2L,",
+                "endRowOffset: 0L,",
+                "Running = sum(Amount)) ~> Win",
+                "Win pivot(groupBy(CustomerId),",
+                "pivotBy(Year,['2023','2024']),",
+                "total = sum(Amount),",
+                "columnNaming: 'y$V_$N',",
+                "lateral: true) ~> Piv",
+                "Piv unpivot(output(",
+                "Year as string,",
+                "Total as double),",
+                "ungroupBy(CustomerId),",
+                "pivotValues: ['2023'],",
+                "lateral: false",
+                ") ~> Unpiv",
+                "Unpiv parse(Parts = Raw ? (a as string),",
+                "format: 'delimited',",
+                "columnNamesAsHeader: false,",
+                "columnDelimiter: '|') ~> Parsed",
+                "Parsed foldDown(unroll(Items),",
+                "mapColumn(",
+                "Sku = Items.sku,",
+                "each(match(type == 'string'), upper($$) =  $$))) ~> Flat",
+                "Flat select(mapColumn(",
+                "{Product Code} = Sku)) ~> Picked",
+                "Picked keyGenerate(output(Sk as long), startAt: 100L,",
+                "partitionBy('hash',1)",
+                ") ~> Keyed",
+                "Keyed alterRow(upsertIf(true())) ~> Mark",
+                "Mark derive(each(match(type == 'string'), $$ = trim($$))",
+                ") ~> Derived",
+                "Derived sink(mapColumn(",
+                "Id = Sk),",
+                "allowSchemaDrift: true,",
+                "validateSchema: false) ~> Db",
+            }, lines);
         }
     }
 }
