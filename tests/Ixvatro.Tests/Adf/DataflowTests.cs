@@ -263,5 +263,94 @@ namespace Ixvatro.Tests.Adf
                 "validateSchema: false) ~> Db",
             }, lines);
         }
+
+        [Fact]
+        public void SourceAndSinkKindsWriteTheirSettings()
+        {
+            var script = string.Join("\n", ScriptLines(@"
+          <Sources>
+            <AdfDataflowDefinedDatasetSource Name=""Cosmos"" DatasetName=""Orders"" PartitionOption=""Hash""><AdfDataflowCosmosDbSourceSettings Query=""select * from c where c.k = 'a'"" Throughput=""400"" IncludeSystemColumns=""false"" /><AdfHashPartitionSettings PartitionCount=""4""><Columns><AdfDataflowNamedColumn Name=""Order Id"" /><AdfDataflowComputedColumn Expression=""year(Day)"" /></Columns></AdfHashPartitionSettings></AdfDataflowDefinedDatasetSource>
+            <AdfDataflowDefinedDatasetSource Name=""Proc"" DatasetName=""Orders""><AdfDataflowStoredProcSourceSettings StoredProcedureName=""load"" StoredProcedureSchemaName=""etl""><StoredProcedureParameters><Parameter Name=""day"" Value=""1"" /></StoredProcedureParameters></AdfDataflowStoredProcSourceSettings></AdfDataflowDefinedDatasetSource>
+            <AdfDataflowInlineDelimitedSource Name=""Csv"" LinkedServiceName=""Lake"" Container=""raw"" ColumnDelimiter="";"" CompressionType=""Gzip"" CompressionLevel=""Fastest""><AdfDataflowDelimitedSourceSettings AfterCompletion=""Delete"" EnableMultiLineRows=""true""><WildcardPaths><WildcardPath>*.csv</WildcardPath></WildcardPaths></AdfDataflowDelimitedSourceSettings></AdfDataflowInlineDelimitedSource>
+            <AdfDataflowInlineAvroSource Name=""Avro"" LinkedServiceName=""Lake"" Container=""c"" CompressionCodec=""Snappy"" />
+            <AdfDataflowInlineOrcSource Name=""Orc"" LinkedServiceName=""Lake"" Container=""c"" />
+            <AdfDataflowInlineJsonSource Name=""Json"" LinkedServiceName=""Lake"" Container=""c""><AdfDataflowJsonSourceSettings DocumentForm=""ArrayOfDocuments"" /></AdfDataflowInlineJsonSource>
+            <AdfDataflowInlineExcelSource Name=""Excel"" LinkedServiceName=""Lake"" Container=""c"" Sheet=""Sheet1"" />
+            <AdfDataflowInlineXmlSource Name=""Xml"" LinkedServiceName=""Lake"" Container=""c""><AdfDataflowXmlSourceSettings ValidationMode=""Xsd""><PrefixPairs><PrefixPair Prefix=""p"" Url=""http://x"" /></PrefixPairs></AdfDataflowXmlSourceSettings></AdfDataflowInlineXmlSource>
+            <AdfDataflowInlineAzureMySqlSource Name=""MySql"" LinkedServiceName=""Warehouse"" Table=""t"" />
+            <AdfDataflowInlineAzurePostgreSqlSource Name=""Pg"" LinkedServiceName=""Warehouse"" Schema=""s"" Table=""t"" />
+            <AdfDataflowInlineAzureSqlMiSource Name=""Mi"" LinkedServiceName=""Warehouse"" Schema=""s"" Table=""t"" />
+            <AdfDataflowInlineAzureSqlSource Name=""AzSql"" LinkedServiceName=""Warehouse"" Schema=""s"" Table=""t"" />
+            <AdfDataflowInlineSqlServerSource Name=""Sql"" LinkedServiceName=""Warehouse""><AdfDataflowQuerySourceSettings Query=""select {$day}"" QueryContainsAdfExpressions=""true"" /></AdfDataflowInlineSqlServerSource>
+            <AdfDataflowInlineSnowflakeSource Name=""Snow"" LinkedServiceName=""Warehouse""><AdfDataflowSnowflakeSourceSettings Query=""select 1"" /></AdfDataflowInlineSnowflakeSource>
+            <AdfDataflowInlineSynapseSource Name=""Syn"" LinkedServiceName=""Warehouse"" Schema=""s"" Table=""t"" />
+            <AdfDataflowInlineDeltaSource Name=""Delta"" LinkedServiceName=""Lake"" Container=""c"" VersionAsOf=""3"" />
+          </Sources>
+          <Sinks>
+            <AdfDataflowDefinedDatasetSink Name=""Checked"" DatasetName=""Orders"" InputStreamName=""Csv.Output"">
+              <AdfDataflowErrorHandlingSinkSettings AllowUpsert=""true"" TableAction=""Truncate"" ErrorRowHandling=""AllErrors"" OutputRejectedData=""true"" ErrorHandlingLinkedServiceName=""Lake"">
+                <KeyColumns><AdfDataflowKeyColumn Name=""Id"" /></KeyColumns><PreSqlScripts><PreSqlScript>delete from t where a = 'b'</PreSqlScript></PreSqlScripts>
+              </AdfDataflowErrorHandlingSinkSettings>
+            </AdfDataflowDefinedDatasetSink>
+            <AdfDataflowDefinedDatasetSink Name=""Docs"" DatasetName=""Orders"" InputStreamName=""Cosmos.Output""><AdfDataflowCosmosDbSinkSettings PartitionKey=""/id"" Throughput=""1000"" /></AdfDataflowDefinedDatasetSink>
+            <AdfDataflowInlineDelimitedSink Name=""CsvOut"" LinkedServiceName=""Lake"" InputStreamName=""Csv.Output"" Container=""c"" PartitionOption=""Single""><Columns><Column Name=""a"" DataType=""string"" /></Columns><SinkSettings QuoteAll=""true"" HeaderExpression=""['a']"" /></AdfDataflowInlineDelimitedSink>
+            <AdfDataflowInlineSnowflakeSink Name=""SnowOut"" LinkedServiceName=""Warehouse"" InputStreamName=""Snow.Output"" Table=""t""><SinkSettings TableAction=""Recreate"" /></AdfDataflowInlineSnowflakeSink>
+            <AdfDataflowInlineAzureSqlSink Name=""SqlOut"" LinkedServiceName=""Warehouse"" InputStreamName=""Sql.Output"" Table=""t""><SinkSettings><PostSqlScripts><PostSqlScript>exec p</PostSqlScript></PostSqlScripts></SinkSettings></AdfDataflowInlineAzureSqlSink>
+            <AdfDataflowInlineAvroSink Name=""AvroOut"" LinkedServiceName=""Lake"" InputStreamName=""Avro.Output"" Container=""c"" />
+            <AdfDataflowInlineOrcSink Name=""OrcOut"" LinkedServiceName=""Lake"" InputStreamName=""Orc.Output"" Container=""c"" />
+            <AdfDataflowInlineJsonSink Name=""JsonOut"" LinkedServiceName=""Lake"" InputStreamName=""Json.Output"" Container=""c""><SinkSettings FilePattern=""concat('out', '.json')"" /></AdfDataflowInlineJsonSink>
+            <AdfDataflowInlineAzureMySqlSink Name=""MySqlOut"" LinkedServiceName=""Warehouse"" InputStreamName=""MySql.Output"" Table=""t"" />
+            <AdfDataflowInlineAzurePostgreSqlSink Name=""PgOut"" LinkedServiceName=""Warehouse"" InputStreamName=""Pg.Output"" Table=""t"" />
+            <AdfDataflowInlineAzureSqlMiSink Name=""MiOut"" LinkedServiceName=""Warehouse"" InputStreamName=""Mi.Output"" Table=""t"" />
+            <AdfDataflowInlineSqlServerSink Name=""SqlServerOut"" LinkedServiceName=""Warehouse"" InputStreamName=""Sql.Output"" Table=""t"" />
+            <AdfDataflowInlineSynapseSink Name=""SynOut"" LinkedServiceName=""Warehouse"" InputStreamName=""Syn.Output"" Table=""t"" />
+            <AdfDataflowInlineDeltaSink Name=""DeltaOut"" LinkedServiceName=""Lake"" InputStreamName=""Delta.Output"" Container=""c"" AutoCompact=""true""><DatabaseSinkSettings AllowDelete=""true"" /></AdfDataflowInlineDeltaSink>
+          </Sinks>"));
+
+            foreach (var fragment in new[]
+            {
+                "format: 'documentQuery'\n,\npartitionBy('hash',4,\n{Order Id},\nyear(Day))) ~> Cosmos",
+                "procedureName: 'load',\nschemaName: 'etl',\ninputs:['day'-> '1'],",
+                "compressionType:'gzip',\ncompressionLevel:'Fastest',\ncolumnDelimiter: ';',\nformat: 'delimited',\nwildcardPaths:['*.csv'],",
+                "purgeFiles:true,\nfileList: false,\nmultiLineRow: true) ~> Csv",
+                "compressionCodec:'snappy',\nformat: 'avro') ~> Avro",
+                "format: 'orc') ~> Orc",
+                "format: 'json',",
+                "documentForm: 'arrayOfDocuments',",
+                "sheetName: 'Sheet1',\nfirstRowAsHeader: false,\nformat: 'excel') ~> Excel",
+                "validationMode: 'xsd',\nUseNamespaces: true,\nnamespacePrefixes: ['http://x' -> 'p']\n) ~> Xml",
+                "source(tableName: 't',\nstore: 'sqlserver') ~> MySql",
+                "schemaName: 's',\nstore: 'postgres') ~> Pg",
+                "schemaName: 's',\nstore: 'sqlserver') ~> Mi",
+                "schemaName: 's',\nstore: 'sqlserver') ~> AzSql",
+                "query: (select {$day}),\nformat: 'query'\n) ~> Sql",
+                "store: 'snowflake',\nquery: 'select 1',\nformat: 'query'\n) ~> Snow",
+                "store: 'synapseanalytics') ~> Syn",
+                "versionAsOf: '3',\nformat: 'delta') ~> Delta",
+                "upsertable: true,\ntruncate: true,\nkeys:['Id'],\nformat: 'table',\npreSQLs: ['delete from t where a = \\'b\\''],\noutputRejectedData: true,",
+                "errorHandlingOption: 'allErrors') ~> Checked",
+                "format: 'document',\nstageInsert: true,\nthroughput: 1000,\npartitionKey: ['/id']\n) ~> Docs",
+                "Csv sink(input(  a as string),",
+                "quoteAll: true,\nheader:(['a']),\npartitionBy('hash',1)\n) ~> CsvOut",
+                "store: 'snowflake',\ndeletable: false,\ninsertable: true,\nupdateable: false,\nupsertable: false,\nrecreate: true,",
+                "postSQLs: ['exec p']) ~> SqlOut",
+                "format: 'avro') ~> AvroOut",
+                "format: 'orc') ~> OrcOut",
+                "filePattern: (concat('out', '.json')),",
+                "tableName: 't',\nstore: 'sqlserver') ~> MySqlOut",
+                "store: 'postgres') ~> PgOut",
+                "store: 'sqlserver') ~> MiOut",
+                "store: 'sqlserver') ~> SqlServerOut",
+                "store: 'synapseanalytics') ~> SynOut",
+                "format: 'delta',\nautoCompact: true,\noptimizedWrite: false,\nmergeSchema: false,\ndeletable: true,",
+            })
+            {
+                Assert.Contains(fragment, script);
+            }
+
+            var sinks = JObject.Parse(File.ReadAllText(Path.Combine(_directory, "out", "Sales", "dataflow", "Flow.json")))["properties"]["typeProperties"]["sinks"];
+            Assert.Equal("Lake", sinks[0]["rejectedDataLinkedService"]["referenceName"]);
+            Assert.Equal(14, sinks.Count());
+        }
     }
 }
