@@ -352,5 +352,69 @@ namespace Ixvatro.Tests.Adf
             Assert.Equal("Lake", sinks[0]["rejectedDataLinkedService"]["referenceName"]);
             Assert.Equal(14, sinks.Count());
         }
+
+        private static string Text(StringBuilder builder)
+        {
+            return builder.ToString().Replace("\r\n", "\n");
+        }
+
+        /// <summary>AddScriptProperty: defaults left out, required values always written, text quoted, typed values lowercased, expressions in parentheses, one comma between properties.</summary>
+        [Fact]
+        public void ScriptPropertiesFollowTheirRules()
+        {
+            var builder = new StringBuilder("source(");
+            builder.AddScriptProperty("allowSchemaDrift", "true", "true", "true");
+            builder.AddScriptProperty("limit", "100", null, "-1");
+            builder.AddScriptProperty("validateSchema", "False", "false", "false", true, false);
+            builder.AddScriptProperty("container", "raw", null);
+            builder.AddScriptProperty("folderPath", "{{$folder}}", null, null, hasEscapedValue: true);
+            builder.AddScriptProperty("filePattern", "concat('out', '.csv')", null, isExpression: true);
+            builder.AddScriptProperty("lateral", "True");
+            builder.AddScriptProperty("errorHandlingOption", null, "stopOnFirstError", required: true, quoteText: true);
+            builder.AddOutputPostfix("Src");
+
+            Assert.Equal("source(limit: 100,\nvalidateSchema: false,\ncontainer: 'raw',\nfolderPath: ($folder),\nfilePattern: (concat('out', '.csv')),\nlateral: true,\nerrorHandlingOption: 'stopOnFirstError') ~> Src", Text(builder));
+
+            builder = new StringBuilder("Sorted rank(desc(Amount, true), " + Environment.NewLine);
+            builder.AddScriptProperty("dense", "true", "false", "false");
+            Assert.Equal("Sorted rank(desc(Amount, true), \ndense: true,\n", Text(builder));
+        }
+
+        /// <summary>Stream-qualified condition columns, wrapped names, sort keys, column mappings and partitioning.</summary>
+        [Fact]
+        public void ColumnsConditionsAndPartitionsFollowTheScriptForms()
+        {
+            var builder = new StringBuilder();
+            builder.AddTransformationConditions(new VulcanCollection<AstAdfDataflowConditionBaseNode>
+            {
+                new AstAdfDataflowConditionNode(null) { LeftColumn = new AstAdfDataflowNamedColumnNode(null) { Name = "Id" }, Operator = "NullInclusiveEqual", RightColumn = new AstAdfDataflowNamedColumnNode(null) { Name = "Key", OverrideEmitInputStream = "true" } },
+                new AstAdfDataflowConditionNode(null) { LeftColumn = new AstAdfDataflowComputedColumnNode(null) { Expression = "year(Day)" }, RightColumn = new AstAdfDataflowNamedColumnNode(null) { Name = "Order Year" } },
+            }, "Left In", "Right");
+            Assert.Equal("{Left In}@Id === Key\n && year(Day) == Right@{Order Year},\n ", Text(builder));
+
+            builder = new StringBuilder();
+            builder.AddSortColumns(new VulcanCollection<AstAdfDataflowGenericSortColumnNode>
+            {
+                new AstAdfDataflowGenericSortColumnNode(null) { ColumnName = "Day", Direction = "Descending", IsNullsFirst = "true" },
+                new AstAdfDataflowGenericSortColumnNode(null) { ColumnName = null, Expression = "length(Name)" },
+            }, "Look");
+            Assert.Equal("desc (Look@Day, true),\nasc (length(Name), false),\n", Text(builder));
+
+            builder = new StringBuilder("In sink(input(a as string),");
+            builder.AddRuleBaseMapping(new VulcanCollection<AstAdfDataflowComponentColumnBaseNode>
+            {
+                new AstAdfDataflowFixedMappingColumnNode(null) { SourceColumn = "Id", TargetColumn = "Id" },
+                new AstAdfDataflowFixedMappingColumnNode(null) { SourceColumn = "Cust Name", TargetColumn = "Name" },
+                new AstAdfDataflowRuleMappingColumnNode(null) { SourceColumnNameRegEx = new AstAdfDataflowExpressionNode(null) { Value = "^c_" }, TargetColumnNameExpression = new AstAdfDataflowExpressionNode(null) { Value = "upper($$)" } },
+            }, true);
+            Assert.Equal("In sink(input(a as string),mapColumn(\nId,\nName = {Cust Name},\neach(patternMatch(`^c_`), upper($$) =  $$))", Text(builder));
+
+            var key = new AstAdfKeyPartitionSettingsNode(null);
+            key.Columns.Add(new AstAdfDataflowNamedColumnNode(null) { Name = "Sales Region" });
+            builder = new StringBuilder("x(a: 1");
+            builder.AddPartitionSettings(null, "Unset");
+            builder.AddPartitionSettings(key, "Key");
+            Assert.Equal("x(a: 1,\npartitionBy('key',0,\n{Sales Region})", Text(builder));
+        }
     }
 }
