@@ -37,6 +37,7 @@ namespace Ixvatro.Tests.Adf
         private const string Tail = @"
         </MappingDataflow>
       </Dataflows>
+      <Pipelines><Pipeline Name=""Load""><Activities><AdfExecuteDataflowActivity Name=""RunFlow"" DataflowName=""Flow"" /></Activities></Pipeline></Pipelines>
     </DataFactory>
   </DataFactories>
 </Biml>";
@@ -94,7 +95,7 @@ namespace Ixvatro.Tests.Adf
         }
 
         [Fact]
-        public void DataflowBecomesJsonWhoseScriptNamesItsStreamsAndExpressions()
+        public void DataflowBecomesJsonWhoseScriptNamesItsStreamsAndThePipelineRunsIt()
         {
             var output = Run(Job, AdfBuildMode.MultipleJsonFiles | AdfBuildMode.ArmTemplate);
 
@@ -132,6 +133,10 @@ namespace Ixvatro.Tests.Adf
             Assert.Equal("[concat(parameters('factoryName'), '/Flow')]", resource["name"]);
             Assert.Contains("[concat(variables('factoryId'), '/datasets/Orders')]", resource["dependsOn"].Select(d => (string)d));
             Assert.Contains("[concat(variables('factoryId'), '/linkedServices/Lake')]", resource["dependsOn"].Select(d => (string)d));
+
+            var activity = JObject.Parse(File.ReadAllText(Path.Combine(output, "pipeline", "Load.json")))["properties"]["activities"].Single();
+            Assert.Equal("ExecuteDataFlow", activity["type"]);
+            Assert.Equal(new JObject { ["referenceName"] = "Flow", ["type"] = "DataFlowReference" }, activity["typeProperties"]["dataflow"]);
         }
 
         [Fact]
