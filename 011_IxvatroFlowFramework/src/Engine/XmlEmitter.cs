@@ -11,7 +11,7 @@ namespace Ixvatro.Flow.FlowFramework.Engine
     /// Helpers for writing model edits back into a document's XML (keeping its indentation) and
     /// for writing references by their shortest name.
     /// </summary>
-    public static class XmlEmitter
+    public static partial class XmlEmitter
     {
         /// <summary>The shortest tail of the target's scoped name that a reference written in <paramref name="from"/> resolves to the target.</summary>
         public static string GetLeastQualifiedName(this IReferenceableItem target, IFrameworkItem from)

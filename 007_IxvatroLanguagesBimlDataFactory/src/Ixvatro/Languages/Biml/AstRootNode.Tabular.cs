@@ -24,6 +24,6 @@ namespace Ixvatro.Languages.Biml
         public VulcanCollection<AstTableNode> Tables { get; private set; }
 
         [AstXNameBinding("Connection")]
-        public VulcanCollection<AstDbConnectionNode> Connections { get; private set; }
+        public VulcanCollection<AstConnectionBaseNode> Connections { get; private set; }
     }
 }

@@ -15,7 +15,7 @@ namespace Ixvatro.Languages.Biml.Connection
     }
 
     /// <summary>A connection to a database by connection string.</summary>
-    public class AstDbConnectionNode : AstNamedNode
+    public partial class AstDbConnectionNode : AstConnectionBaseNode
     {
         public AstDbConnectionNode(IFrameworkItem parentItem)
             : base(parentItem)
