@@ -12,7 +12,6 @@ namespace Ixvatro.Biml.SsisEmitter.Model.Interfaces.PrecedenceConstraint { }
 namespace Ixvatro.Biml.SsisEmitter.Object { }
 namespace Ixvatro.Biml.SsisEmitter.Utility { }
 namespace Ixvatro.Biml.SsisImporter.Commands { }
-namespace Ixvatro.Biml.SsisImporter.ConnectionTranslator { }
 namespace Ixvatro.Biml.SsisImporter.Properties { }
 namespace Ixvatro.Biml.SsisImporter.Translator.Components { }
 namespace Ixvatro.Biml.SsisImporter.Translator.Connections { }
@@ -25,4 +24,5 @@ namespace Ixvatro.Languages.Biml.Package { }
 namespace Ixvatro.Languages.Biml.Transformation { }
 namespace Ixvatro.Languages.Biml.Variable { }
 namespace Ixvatro.Utility.DataLocation { }
-namespace Ixvatro.Xml { }
+namespace Ixvatro.Xml.Extensions { }
+namespace Ixvatro.Biml.SsisEmitter.Object.Interfaces { }

@@ -29,6 +29,7 @@ namespace Ixvatro.Biml.SsisImporter.Translator
             return sourceResource;
         }
 
+#if SSIS_DATAFLOW
         /// <summary>
         /// Each access mode produces a different resource kind: a table name, a variable holding a
         /// table name, inline SQL, or a variable holding SQL. Any other mode returns null.
@@ -118,6 +119,7 @@ namespace Ixvatro.Biml.SsisImporter.Translator
 
             return fromResource;
         }
+#endif
 
         /// <summary>
         /// The source type strings are compared exactly and are case-sensitive. An unknown type, a

@@ -3,6 +3,7 @@ using System.Xml;
 using System.Xml.Linq;
 using SSIS = Ixvatro.Biml.SsisEmitter.Model.Interfaces.ControlFlow;
 using Ixvatro.Biml.SsisEmitter;
+using Ixvatro.Biml.SsisEmitter.Model.ControlFlow;
 using Ixvatro.Biml.SsisEmitter.Object;
 using Ixvatro.Biml.SsisEmitter.Object.Interfaces;
 using Ixvatro.Biml.SsisEmitter.Utility;

@@ -13,6 +13,7 @@ using Ixvatro.Flow.FlowFramework.Model;
 using Ixvatro.Languages.Biml;
 using Ixvatro.Languages.Biml.Connection;
 using Ixvatro.Languages.Biml.FileFormat;
+using Ixvatro.Utility.Common;
 using Ixvatro.Utility.DataType;
 using Ixvatro.Utility.Extensions;
 
@@ -101,6 +102,7 @@ namespace Ixvatro.Biml.SsisImporter.Translator.ConnectionManagers
                 columnResult.Scale = Utility.ConvertObjectDataToBiml<int>(context.SsisImportOptions.SsisVersion, flatFileColumn, namespaceManager, "DataScale", AstFlatFileColumnNode.ScaleDefaultValue);
                 columnResult.TextQualified = Utility.ConvertObjectDataToBiml<bool>(context.SsisImportOptions.SsisVersion, flatFileColumn, namespaceManager, "TextQualified", AstFlatFileColumnNode.TextQualifiedDefaultValue, false);
 
+#if SSIS_DATAFLOW
                 Component pipelineComponent = null;
 
                 #region Find Pipeline Component for External Metadata Column
@@ -163,6 +165,7 @@ namespace Ixvatro.Biml.SsisImporter.Translator.ConnectionManagers
                         }
                     }
                 }
+#endif
 
                 connectionResult.Columns.Add(columnResult);
             }

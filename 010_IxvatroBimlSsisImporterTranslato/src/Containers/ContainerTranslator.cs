@@ -20,6 +20,7 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Containers
     /// </summary>
     internal static class ContainerTranslator
     {
+#if SSIS_DATAFLOW
         /// <summary>
         /// Entry point used through the translator mapping. Any node that is not an
         /// AstContainerTaskNode yields null instead of an exception.
@@ -30,6 +31,7 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Containers
             var container = node as AstContainerTaskNode;
             return container == null ? null : Translate(container, parentItem, context);
         }
+#endif
 
         /// <summary>
         /// Builds a new container node under parentItem. ExecutableTranslator runs before the
@@ -135,7 +137,9 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Containers
                 if (container == null)
                 {
                     var taskGraph = dataflowItem as TaskDataflowGraph;
+#if SSIS_DATAFLOW
                     var transformationGraph = dataflowItem as TransformationDataflowGraph;
+#endif
                     if (taskGraph != null)
                     {
                         container = taskGraph.RootContainer as AstTaskNode;
@@ -145,6 +149,7 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Containers
                             break;
                         }
                     }
+#if SSIS_DATAFLOW
                     else if (transformationGraph != null)
                     {
                         container = transformationGraph.RootContainer as AstTaskNode;
@@ -154,6 +159,7 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Containers
                             break;
                         }
                     }
+#endif
                 }
 
                 // If an item is neither a task nor one of the two graph kinds, container stays
@@ -259,6 +265,7 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Containers
             {
             }
 
+#if SSIS_DATAFLOW
             // Dataflow Task
             if (executable.ExecutableType.StartsWith("SSIS.Pipeline", StringComparison.OrdinalIgnoreCase) ||
                 executable.ExecutableType.StartsWith("Microsoft.Pipeline", StringComparison.OrdinalIgnoreCase) ||
@@ -271,8 +278,10 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Containers
                 // caller reports as a missing translator.
                 return DataflowTranslator.Translate(executable, parentItem, context) as AstTaskNode;
             }
+            else
+#endif
             // AS Ddl Task
-            else if (executable.ExecutableType.StartsWith("Microsoft.DataTransformationServices.Tasks.DTSProcessingTask.ASExecuteDDLTask", StringComparison.OrdinalIgnoreCase) ||
+            if (executable.ExecutableType.StartsWith("Microsoft.DataTransformationServices.Tasks.DTSProcessingTask.ASExecuteDDLTask", StringComparison.OrdinalIgnoreCase) ||
                      executable.ExecutableType.StartsWith("Microsoft.ASExecuteDDLTask", StringComparison.OrdinalIgnoreCase) ||
                      guidType.HasValue && guidType.Value == new Guid("{070EF51B-33EC-4b4c-983C-59DBB8E2BB23}") ||
                      guidType.HasValue && guidType.Value == new Guid("{FC95DF06-8E20-4f90-BFD5-B48AFA59C158}") ||
@@ -371,6 +380,7 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Containers
             {
                 return MessageQueueTranslator.Translate(executable, parentItem, context) as AstTaskNode;
             }
+#if SSIS_DATAFLOW
             // Script Task
             else if (executable.ExecutableType.StartsWith("Microsoft.SqlServer.Dts.Tasks.ScriptTask.ScriptTask", StringComparison.OrdinalIgnoreCase) ||
                      executable.ExecutableType.StartsWith("Microsoft.ScriptTask", StringComparison.OrdinalIgnoreCase) ||
@@ -379,6 +389,7 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Containers
             {
                 return ScriptTranslator.Translate(executable, parentItem, context) as AstTaskNode;
             }
+#endif
             // Send Mail Task
             else if (executable.ExecutableType.StartsWith("Microsoft.SqlServer.Dts.Tasks.SendMailTask.SendMailTask", StringComparison.OrdinalIgnoreCase) ||
                      executable.ExecutableType.StartsWith("Microsoft.SendMailTask", StringComparison.OrdinalIgnoreCase))

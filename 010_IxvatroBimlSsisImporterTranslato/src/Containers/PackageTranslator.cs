@@ -103,8 +103,8 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Containers
         {
             foreach (Configuration configuration in package.Configurations)
             {
-                string configurationString = Utility.GetSsisPropertyValue(configuration, "ConfigurationString", null);
-                string configurationVariable = Utility.GetSsisPropertyValue(configuration, "ConfigurationVariable", null);
+                string configurationString = Utility.GetSsisPropertyValue(configuration, "ConfigurationString", (string)null);
+                string configurationVariable = Utility.GetSsisPropertyValue(configuration, "ConfigurationVariable", (string)null);
                 // A missing ConfigurationType is treated as ParentVariable, so it first tries the
                 // variable lookup.
                 SsisConfigurationType configurationType = Utility.GetSsisPropertyValue(configuration, "ConfigurationType", SsisConfigurationType.ParentVariable);

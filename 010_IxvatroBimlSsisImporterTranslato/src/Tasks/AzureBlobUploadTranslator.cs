@@ -15,7 +15,7 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Tasks
     /// </summary>
     internal static class AzureBlobUploadTranslator
     {
-        [ComponentTranslatorMapping]
+        [ComponentTranslatorMapping("")]
         public static AstNode Translate(IExecutable executable, IFrameworkItem parentItem, Context context)
         {
             return TranslateAzureBlobUploadTask(executable, parentItem, context);

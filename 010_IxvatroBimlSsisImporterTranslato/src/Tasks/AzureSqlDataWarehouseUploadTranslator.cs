@@ -17,7 +17,7 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Tasks
     /// </summary>
     internal static class AzureSqlDataWarehouseUploadTranslator
     {
-        [ComponentTranslatorMapping]
+        [ComponentTranslatorMapping("")]
         public static AstNode Translate(IExecutable executable, IFrameworkItem parentItem, Context context)
         {
             return TranslateAzureSqlDataWarehouseUploadTask(executable, parentItem, context);

@@ -7,6 +7,7 @@ using Ixvatro.Biml.SsisImporter.Translator.PlugIns;
 using Ixvatro.Flow.FlowFramework.Model;
 using Ixvatro.Languages.Biml;
 using Ixvatro.Languages.Biml.Connection;
+using Ixvatro.Languages.Biml.Platform;
 using Ixvatro.Languages.Biml.Task;
 
 namespace Ixvatro.Biml.SsisImporter.Translator.Tasks
@@ -17,7 +18,7 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Tasks
     /// </summary>
     internal static class BackupDatabaseTranslator
     {
-        [ComponentTranslatorMapping]
+        [ComponentTranslatorMapping("")]
         public static AstNode Translate(IExecutable executable, IFrameworkItem parentItem, Context context)
         {
             return TranslateBackupDatabaseTask(executable, parentItem, context);

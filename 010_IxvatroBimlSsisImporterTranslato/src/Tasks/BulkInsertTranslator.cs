@@ -8,7 +8,7 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Tasks
     using PlugIns;
     using SsisEmitter.Model;
     using SsisEmitter.Model.Interfaces.ControlFlow;
-    using Utility.Extensions;
+    using Ixvatro.Utility.Extensions;
     using static System.StringComparison;
     using static SsisEmitter.Model.SsisNamespaces;
     using static Utility;

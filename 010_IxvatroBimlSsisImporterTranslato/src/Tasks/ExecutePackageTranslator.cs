@@ -1,5 +1,5 @@
 using System.Xml.Linq;
-using Utility = Ixvatro.Biml.SsisImporter.Translator.Utility;
+using Utility = Ixvatro.Biml.SsisImporter.Utility;
 using Ixvatro.Flow.FlowFramework.Model;
 using Ixvatro.Biml.SsisEmitter.Model.Interfaces.ControlFlow;
 using Ixvatro.Biml.SsisImporter.IR;

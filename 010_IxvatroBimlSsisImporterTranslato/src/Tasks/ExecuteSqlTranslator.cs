@@ -3,7 +3,7 @@ using System.Xml.Linq;
 using Ixvatro.Biml.SsisEmitter.Model.ControlFlow;
 using Ixvatro.Biml.SsisEmitter.Model.Interfaces.ControlFlow;
 using Ixvatro.Biml.SsisImporter.IR;
-using varUtil = Ixvatro.Biml.SsisImporter.Translator.Utility;
+using varUtil = Ixvatro.Biml.SsisImporter.Utility;
 using Ixvatro.Flow.FlowFramework.Model;
 using Ixvatro.Languages.Biml;
 using Ixvatro.Languages.Biml.Connection;

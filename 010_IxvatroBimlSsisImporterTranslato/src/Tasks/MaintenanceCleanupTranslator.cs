@@ -50,7 +50,7 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Tasks
 				astMaintenanceCleanupTask.FileTypeSelected = taskData.GetAttributeValue<int>(Ns.DtsSqlTask + "FileTypeSelected") == 0 ? MaintenanceCleanupTaskFileType.Backup : MaintenanceCleanupTaskFileType.Report;
 				// DeleteFromAllBricks is read only when importing for 2012 or later. For older
 				// targets the node keeps its own value.
-				if (context.SsisImportOptions.SsisVersion >= Model.SsisVersion.Version.v2012)
+				if (context.SsisImportOptions.SsisVersion >= Ixvatro.Languages.Biml.Platform.SsisVersion.v2012)
 				{
 					astMaintenanceCleanupTask.DeleteFromAllBricks = taskData.ConvertAttributeValueToBiml<bool>(Ns.DtsSqlTask + "DeleteFromAllBricks", AstMaintenanceCleanupTaskNode.DeleteFromAllBricksDefaultValue);
 				}

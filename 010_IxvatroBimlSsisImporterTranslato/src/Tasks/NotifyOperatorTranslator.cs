@@ -1,4 +1,5 @@
 using System.Xml.Linq;
+using Ixvatro.Biml.SsisEmitter.Model;
 using Ixvatro.Biml.SsisEmitter.Model.Interfaces.ControlFlow;
 using Ixvatro.Biml.SsisImporter.IR;
 using Ixvatro.Biml.SsisImporter.Translator.PlugIns;

@@ -1,8 +1,10 @@
+using Ixvatro.Biml.SsisEmitter.Model;
 using Ixvatro.Biml.SsisEmitter.Model.Interfaces.ControlFlow;
 using Ixvatro.Biml.SsisImporter.IR;
 using Ixvatro.Biml.SsisImporter.Translator.PlugIns;
 using Ixvatro.Languages.Biml;
 using Ixvatro.Languages.Biml.Connection;
+using Ixvatro.Languages.Biml.Platform;
 using Ixvatro.Languages.Biml.Task;
 using Ixvatro.Flow.FlowFramework.Model;
 

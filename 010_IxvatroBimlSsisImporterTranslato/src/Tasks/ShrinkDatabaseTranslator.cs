@@ -1,3 +1,4 @@
+using Ixvatro.Biml.SsisEmitter.Model;
 using Ixvatro.Biml.SsisEmitter.Model.Interfaces.ControlFlow;
 using Ixvatro.Biml.SsisImporter.IR;
 using Ixvatro.Biml.SsisImporter.Translator.PlugIns;

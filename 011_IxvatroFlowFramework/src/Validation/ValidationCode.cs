@@ -6,6 +6,7 @@ namespace Ixvatro.Flow.FlowFramework.Validation
         None = 0,
         UserDefined,
         ConfigurationInformation,
+        Configuration,
         RequiredProperty,
         MissingRequiredProperty,
         InvalidRequiredPropertyValue,

@@ -8,6 +8,26 @@ namespace Ixvatro.Languages.Biml
         True,
     }
 
+    /// <summary>The Biml element names of tasks, as task translators' mapping attributes name them.</summary>
+    public static class LanguageConstants
+    {
+        public const string AzureBlobDownloadTask = "AzureBlobDownload";
+        public const string BulkInsertTask = "BulkInsert";
+        public const string CheckDatabaseIntegrityTask = "CheckDatabaseIntegrity";
+        public const string ExpressionTask = "Expression";
+        public const string HadoopFileSystemTask = "HadoopFileSystem";
+    }
+
+    /// <summary>The SSIS executable types of those tasks.</summary>
+    public static class CatalogConstants
+    {
+        public const string AzureBlobDownloadTask = "CopyFromBlobTask";
+        public const string BulkInsertTask = "Microsoft.BulkInsertTask";
+        public const string CheckDatabaseIntegrityTask = "Microsoft.DbMaintenanceCheckIntegrityTask";
+        public const string ExpressionTask = "Microsoft.ExpressionTask";
+        public const string HadoopFileSystemTask = "HadoopFileSystemTask";
+    }
+
     public abstract partial class AstNode
     {
         /// <summary>The Name a named node has until one is given.</summary>

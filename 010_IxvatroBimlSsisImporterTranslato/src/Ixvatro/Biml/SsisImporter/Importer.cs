@@ -125,8 +125,8 @@ namespace Ixvatro.Biml.SsisImporter
         }
 
         /// <summary>
-        /// The value is trimmed before matching, so " 3 " gives Ssis2012. "2", "3" and "6" map to
-        /// 2008, 2012 and 2014. Any value starting with "8", and also any other value, null or
+        /// The value is trimmed before matching, so " 3 " gives Ssis2008. "2" and "3" (the layouts
+        /// with DTS:Property elements) map to 2008, "6" to 2014. Any value starting with "8", and also any other value, null or
         /// empty string, gives Ssis2016.
         /// </summary>
         private static SsisVersion GetSsisVersionFromPackageFormatVersion(string packageFormatVersion)
@@ -143,7 +143,7 @@ namespace Ixvatro.Biml.SsisImporter
                     case "2":
                         return SsisVersion.Ssis2008;
                     case "3":
-                        return SsisVersion.Ssis2012;
+                        return SsisVersion.Ssis2008;
                     case "6":
                         return SsisVersion.Ssis2014;
                     default:
@@ -658,6 +658,7 @@ namespace Ixvatro.Biml.SsisImporter
             {
                 AstPackageNode packageNode = PackageTranslator.ToBimlModel(package, context.SsisImportOptions.AstRootNode, context, astPackageProjectNode);
 
+#if SSIS_DATAFLOW
                 if (context.SsisImportOptions.CreateOfflineSchema)
                 {
                     OfflineSchemaBuilder offlineSchemaBuilder = new OfflineSchemaBuilder(context.SsisImportOptions.AstRootNode);
@@ -681,6 +682,7 @@ namespace Ixvatro.Biml.SsisImporter
 
                     context.SsisImportOptions.AstRootNode.Metadata.Add(offlineSchemaBuilder.AstOfflineSchemaNode);
                 }
+#endif
 
                 // A null translation is still returned, but it is not registered.
                 if (packageNode != null)

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -89,21 +88,21 @@ namespace Ixvatro.Biml.SsisImporter
                 return predecessorIR;
             }
 
-            // A missing path is only reported as a warning. The indexer just below then throws
-            // KeyNotFoundException when the key is absent.
+            // A missing path is reported as a warning and nothing is imported.
             if (!predecessorIR.CompilerSettings.ContainsKey("ImportSsisOptionsPath"))
             {
                 RunnableContext.ValidationReporter.Report(null, Severity.Warning, ValidationCode.Configuration, "Could not find required compiler setting ImportSsisOptionsPath.", "Supply a valid path to the import options file.");
+                return predecessorIR;
             }
 
             string settingsFile = predecessorIR.CompilerSettings["ImportSsisOptionsPath"] as string;
-            // An empty or blank path is not reported here. A blank path still reaches Build, where
-            // reading the settings file fails.
-            if (!string.IsNullOrWhiteSpace(settingsFile) && !File.Exists(settingsFile))
+            // A blank path or a file that does not exist is reported, and nothing is imported.
+            if (string.IsNullOrWhiteSpace(settingsFile) || !File.Exists(settingsFile))
             {
                 RunnableContext.ValidationReporter.Report(null, Severity.Warning, ValidationCode.Configuration, "Could not find the file path specified in ImportSsisOptionsPath.", "Supply a valid path to the import options file.");
-
+                return predecessorIR;
             }
+
             Build(RunnableContext.ValidationReporter, settingsFile);
 
             return predecessorIR;
@@ -114,11 +113,22 @@ namespace Ixvatro.Biml.SsisImporter
         {
             // Get the file and populate the object contained in it
             var importOptions = ParseSettingsFile(importSsisSettingsPath);
+            if (importOptions == null)
+            {
+                validationReporter.Report(null, Severity.Error, ValidationCode.Configuration, "The import options file " + importSsisSettingsPath + " holds no options.", "Supply a valid path to the import options file.");
+                return;
+            }
 
             // Initialize the root node for the import process
             importOptions.AstRootNode = new AstRootNode(null);
 
-            SsisImportResults results = Importer.Import(importOptions);
+            // The errors that stopped a file or a project are only in the status.
+            var status = new ImportStatus();
+            SsisImportResults results = Importer.Import(importOptions, status);
+            foreach (var error in status.Errors)
+            {
+                validationReporter.Report(null, Severity.Error, ValidationCode.Configuration, error, "Check that the file is an SSIS package or project.");
+            }
 
             if (results.ValidationReporter.ValidationItemsList.Count > 0)
             {
@@ -154,8 +164,7 @@ namespace Ixvatro.Biml.SsisImporter
                         if (importOptions.UseOutputSubDirectoryByType)
                         {
                             // With UseOutputSubDirectoryByType on, each node goes into a subfolder
-                            // named after its root collection. The code does not create that
-                            // folder, so it must already exist.
+                            // named after its root collection.
                             var collectionName = importOptions.AstRootNode.GetRootCollectionName(astNamedNode);
                             path = Path.Combine(importOptions.BimlOutputPath, collectionName);
                         }
@@ -163,6 +172,7 @@ namespace Ixvatro.Biml.SsisImporter
                         {
                             path = importOptions.BimlOutputPath;
                         }
+                        Directory.CreateDirectory(path);
                         //validate unique file path
                         var uniqueFilePath = GetUniqueFilePath(path, astNamedNodeName);
                         var bimlString = XmlEmitter.GetConsolidatedBimlFile(importOptions.AstRootNode, "http://schemas.ixvatro.com/biml.xsd", astNamedNode);
@@ -194,8 +204,7 @@ namespace Ixvatro.Biml.SsisImporter
 
         private EnhancedSsisImportOptions ParseSettingsFile(string filePath)
         {
-            // A JSON body of "null" makes this return null. Build then dereferences the result
-            // without a check.
+            // A JSON body of "null" makes this return null, which Build reports.
             return Newtonsoft.Json.JsonConvert.DeserializeObject<EnhancedSsisImportOptions>(File.ReadAllText(filePath));
         }
     }

@@ -13,7 +13,9 @@ using Ixvatro.Biml.SsisEmitter.Model.ControlFlow;
 using Ixvatro.Biml.SsisEmitter.Model.Dataflow;
 using Ixvatro.Biml.SsisEmitter.Model.Interfaces.ControlFlow;
 using Ixvatro.Biml.SsisImporter.IR;
+#if SSIS_DATAFLOW
 using Ixvatro.Biml.SsisImporter.Translator.Components;
+#endif
 using Ixvatro.Flow.FlowFramework.Markup;
 using Ixvatro.Flow.FlowFramework.Model;
 using Ixvatro.Languages.Biml;
@@ -31,6 +33,7 @@ namespace Ixvatro.Biml.SsisImporter
     {
         public static bool ForceDisableIncrementalChangeTracking;
 
+#if SSIS_DATAFLOW
         /// <summary>
         /// Registers the input paths for single in transforms
         /// </summary>
@@ -86,6 +89,7 @@ namespace Ixvatro.Biml.SsisImporter
             context.DataflowIdManager.RegisterOutputPath(context, errorOutput, errorPath);
             return mainOutput;
         }
+#endif
 
         /// <summary>
         /// Attempt to convert an SSIS property to a biml property of the given type.
@@ -96,7 +100,7 @@ namespace Ixvatro.Biml.SsisImporter
         /// <param name="propertyName"></param>
         /// <param name="defaultValue"></param>
         /// <returns></returns>
-        public static T GetSsisPropertyValue<T>(IPropertyProvider propertyProvider, string propertyName, T defaultValue)
+        public static T GetSsisPropertyValue<T>(this IPropertyProvider propertyProvider, string propertyName, T defaultValue)
         {
             // Any failure while looking up or parsing the property is swallowed, and the default
             // is returned.
@@ -117,6 +121,7 @@ namespace Ixvatro.Biml.SsisImporter
             return defaultValue;
         }
 
+#if SSIS_DATAFLOW
         /// <summary>
         /// Attempt to convert an SSIS property to a biml property of the given type.
         /// Returns the default value if the conversion could not be done
@@ -126,7 +131,7 @@ namespace Ixvatro.Biml.SsisImporter
         /// <param name="propertyName"></param>
         /// <param name="defaultValue"></param>
         /// <returns></returns>
-        public static T GetSsisPropertyValue<T>(PipelinePropertyProvider pipelinePropertyProvider, string propertyName, T defaultValue)
+        public static T GetSsisPropertyValue<T>(this PipelinePropertyProvider pipelinePropertyProvider, string propertyName, T defaultValue)
         {
             // The value is unescaped by default.
             return GetSsisPropertyValue(pipelinePropertyProvider, propertyName, defaultValue, true);
@@ -153,6 +158,7 @@ namespace Ixvatro.Biml.SsisImporter
 
             return defaultValue;
         }
+#endif
 
         /// <summary>
         /// Converts from one enum type to another, accounting for offset of NotSet
@@ -209,6 +215,7 @@ namespace Ixvatro.Biml.SsisImporter
             return bimlValue;
         }
 
+#if SSIS_DATAFLOW
         /// <summary>
         /// Converts from one enum type to another, accounting for offset of NotSet
         /// </summary>
@@ -240,6 +247,7 @@ namespace Ixvatro.Biml.SsisImporter
 
             return defaultValue;
         }
+#endif
 
         /// <summary>
         /// Attempt to get the datatype of a dts property converted to a .NET type
@@ -302,6 +310,7 @@ namespace Ixvatro.Biml.SsisImporter
             }
         }
 
+#if SSIS_DATAFLOW
         /// <summary>
         /// Reads the description and applies it as an annotation if a non-empty description is present and SSIS Annotations are enabled
         /// </summary>
@@ -333,6 +342,7 @@ namespace Ixvatro.Biml.SsisImporter
                 });
             }
         }
+#endif
 
         private static XElement GetObjectDataElement(string objectData, string namespacePrefix, string namespaceName, out XmlNamespaceManager namespaceManager)
         {
@@ -354,7 +364,7 @@ namespace Ixvatro.Biml.SsisImporter
         /// <param name="objectData"></param>
         /// <param name="namespaceManager"></param>
         /// <returns></returns>
-        public static XElement GetObjectDataElement(string objectData, out XmlNamespaceManager namespaceManager)
+        public static XElement GetObjectDataElement(this string objectData, out XmlNamespaceManager namespaceManager)
         {
             // Binds the "DTS" prefix used by the XPath queries in the older-format readers.
             return GetObjectDataElement(objectData, "DTS", "www.microsoft.com/SqlServer/Dts", out namespaceManager);
@@ -467,7 +477,7 @@ namespace Ixvatro.Biml.SsisImporter
         /// </summary>
         /// <param name="ssisVariableDataType"></param>
         /// <returns></returns>
-        public static TypeCode ConvertToTypeCode(SsisVariableDataType ssisVariableDataType)
+        public static TypeCode ConvertToTypeCode(this SsisVariableDataType ssisVariableDataType)
         {
             // DBTimeStamp has no TypeCode of its own and maps to Object. Unknown values throw.
             switch (ssisVariableDataType)
@@ -690,6 +700,7 @@ namespace Ixvatro.Biml.SsisImporter
             }
         }
 
+#if SSIS_DATAFLOW
         public static void ExpandComparisonFlags(int comparisonFlags, IList<ComparisonFlags> comparisonFlagsList)
         {
             var flagList = comparisonFlagsList;
@@ -705,6 +716,7 @@ namespace Ixvatro.Biml.SsisImporter
                 }
             }
         }
+#endif
 
         public static string DecodeHexToSpecialCharacters(string encodedString)
         {

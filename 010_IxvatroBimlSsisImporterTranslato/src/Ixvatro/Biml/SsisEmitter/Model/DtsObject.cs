@@ -129,44 +129,4 @@ namespace Ixvatro.Biml.SsisEmitter.Model
     {
         public string Xml { get; set; }
     }
-
-    /// <summary>A DTS property: a DTS: attribute or a DTS:Property element (which may hold properties of its own, as a log event's column filter).</summary>
-    public class DtsProperty
-    {
-        public DtsProperty(IFrameworkItem parentItem)
-        {
-            ParentItem = parentItem;
-            Properties = new List<DtsProperty>();
-        }
-
-        public IFrameworkItem ParentItem { get; private set; }
-
-        public string Name { get; set; }
-
-        public string Value { get; set; }
-
-        public SsisVariableDataType DataType { get; set; }
-
-        public string EventName { get; set; }
-
-        public IList<DtsProperty> Properties { get; private set; }
-
-        internal static DtsProperty Read(IFrameworkItem parentItem, XElement element)
-        {
-            var property = new DtsProperty(parentItem)
-            {
-                Name = (string)element.Attribute(DtsObject.Dts + "Name"),
-                Value = string.Concat(element.Nodes().OfType<XText>().Select(i => i.Value)),
-                EventName = (string)element.Attribute(DtsObject.Dts + "EventName"),
-            };
-            var dataType = (string)element.Attribute(DtsObject.Dts + "DataType");
-            property.DataType = dataType == null ? SsisVariableDataType.Empty : VariableValue.FromVarType(int.Parse(dataType, CultureInfo.InvariantCulture));
-            foreach (var child in element.Elements(DtsObject.Dts + "Property"))
-            {
-                property.Properties.Add(Read(parentItem, child));
-            }
-
-            return property;
-        }
-    }
 }

@@ -35,7 +35,7 @@ namespace Ixvatro.Biml.SsisEmitter.Model.Interfaces.ControlFlow
     {
         IList<IExecutable> Executables { get; }
 
-        IList<PrecedenceConstraint> PrecedenceConstraints { get; }
+        IList<Ixvatro.Biml.SsisEmitter.Model.ControlFlow.PrecedenceConstraint> PrecedenceConstraints { get; }
 
         Executable ForEachEnumerator { get; }
 
