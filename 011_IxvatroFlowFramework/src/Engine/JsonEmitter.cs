@@ -1,22 +1,36 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 
 namespace Ixvatro.Flow.FlowFramework.Engine
 {
-    /// <summary>Writes the items of a JSON array, each item as an object through its GetJson.</summary>
+    /// <summary>Writes a list of model items as a JSON array, each item through its GetJson.</summary>
     public static class JsonEmitter
     {
         public static void ProcessJsonPropertyList<T>(this StringBuilder builder, bool includeLeadingComma, bool includeGuid, bool includeScopedName, bool camelCaseNames, bool includeObjectType, bool includeDefaultValues, bool includeNullValues, bool includeEmptyCollections, IEnumerable<T> items)
         {
-            // The callers write the brackets around the list; items are the objects between them.
+            builder.Append(includeLeadingComma ? ",[" : "[");
+            var first = true;
             foreach (var item in items)
             {
-                builder.Append(includeLeadingComma ? ",{" : "{");
-                var getJson = item.GetType().GetMethod("GetJson", new[] { typeof(StringBuilder), typeof(Dictionary<string, string>), typeof(bool).MakeByRefType(), typeof(bool), typeof(bool), typeof(bool), typeof(bool), typeof(bool), typeof(bool), typeof(bool) });
-                getJson?.Invoke(item, new object[] { builder, null, false, includeGuid, includeScopedName, camelCaseNames, includeObjectType, includeDefaultValues, includeNullValues, includeEmptyCollections });
-                builder.AppendLine("}");
-                includeLeadingComma = true;
+                builder.Append(first ? "{" : ",{");
+                // The form with override properties first, where a node has it: it hands on to the other.
+                var flags = new object[] { includeGuid, includeScopedName, camelCaseNames, includeObjectType, includeDefaultValues, includeNullValues, includeEmptyCollections };
+                var withOverrides = item.GetType().GetMethod("GetJson", new[] { typeof(StringBuilder), typeof(Dictionary<string, string>), typeof(bool).MakeByRefType() }.Concat(Enumerable.Repeat(typeof(bool), 7)).ToArray());
+                var plain = item.GetType().GetMethod("GetJson", new[] { typeof(StringBuilder), typeof(bool).MakeByRefType() }.Concat(Enumerable.Repeat(typeof(bool), 7)).ToArray());
+                if (withOverrides != null)
+                {
+                    withOverrides.Invoke(item, new object[] { builder, null, false }.Concat(flags).ToArray());
+                }
+                else
+                {
+                    plain?.Invoke(item, new object[] { builder, false }.Concat(flags).ToArray());
+                }
+                builder.Append("}");
+                first = false;
             }
+
+            builder.Append("]");
         }
     }
 }

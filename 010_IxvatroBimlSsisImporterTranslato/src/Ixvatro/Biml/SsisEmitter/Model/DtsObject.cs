@@ -17,7 +17,7 @@ namespace Ixvatro.Biml.SsisEmitter.Model
     /// the translators read both layouts the same way; each kind reads its child objects from the
     /// DTS elements named after them, with or without their plural wrapper element.
     /// </summary>
-    public abstract class DtsObject : IPropertyProvider, IParsableItem
+    public abstract class DtsObject : IPropertyProvider
     {
         public static readonly XNamespace Dts = "www.microsoft.com/SqlServer/Dts";
 
@@ -76,8 +76,14 @@ namespace Ixvatro.Biml.SsisEmitter.Model
             return Properties.FirstOrDefault(i => i.Name == name);
         }
 
+        /// <summary>Reads the object from its element (through AstParser.ParseElement); an element outside the DTS namespace is not a package.</summary>
         public void ParseInto(ParserContext context)
         {
+            if (context.XElement.Name.Namespace != Dts)
+            {
+                throw new System.FormatException(string.Format(CultureInfo.InvariantCulture, "<{0}> is not DTS XML: SSIS packages and connection managers are in the namespace {1}.", context.XElement.Name.LocalName, Dts.NamespaceName));
+            }
+
             Read(context.XElement);
         }
 
