@@ -71,6 +71,11 @@ namespace Ixvatro.Biml.SsisEmitter.Model
 
         public IList<PropertyExpression> Expressions { get; private set; } = new List<PropertyExpression>();
 
+        /// <summary>The model raises no change notifications (it is read once, then translated).</summary>
+        public void ForceNotifyPropertyChanged(string propertyName)
+        {
+        }
+
         public DtsProperty GetPropertyByName(string name)
         {
             return Properties.FirstOrDefault(i => i.Name == name);
