@@ -1,0 +1,128 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using Ixvatro.Biml;
+using Ixvatro.Biml.Engine;
+using Ixvatro.Flow.FlowFramework;
+using Ixvatro.Flow.FlowFramework.Engine.IR;
+using Ixvatro.Flow.FlowFramework.Engine.Kernel;
+using Ixvatro.Flow.FlowFramework.Files;
+using Ixvatro.Flow.FlowFramework.Validation;
+using Ixvatro.Languages.Biml;
+using Ixvatro.Languages.Biml.Connection;
+using Ixvatro.Languages.Biml.FileFormat;
+using Ixvatro.Languages.Biml.Project;
+using Ixvatro.Languages.Biml.Task;
+using Ixvatro.Languages.Biml.Validation.PhaseWorkflows;
+using Xunit;
+
+namespace Ixvatro.Tests.SsisImport
+{
+    /// <summary>The SSIS importer run as BimlRunner.RunBiml runs the program once the licence check has passed (--importSsis --importSsisOptionsPath).</summary>
+    public class SsisImportTests : IDisposable
+    {
+        /// <summary>A sequence holding an Execute SQL task and a File System task joined by a precedence constraint; variables; an OLE DB and a flat-file connection manager.</summary>
+        internal const string Package = @"<?xml version=""1.0""?>
+<DTS:Executable xmlns:DTS=""www.microsoft.com/SqlServer/Dts"" DTS:refId=""Package"" DTS:CreationName=""Microsoft.Package"" DTS:DTSID=""{B1D0A2E1-0000-4000-8000-000000000001}"" DTS:ExecutableType=""Microsoft.Package"" DTS:LocaleID=""1033"" DTS:ObjectName=""Load"" DTS:ProtectionLevel=""0"">
+  <DTS:Property DTS:Name=""PackageFormatVersion"">8</DTS:Property>
+  <DTS:ConnectionManagers>
+    <DTS:ConnectionManager DTS:refId=""Package.ConnectionManagers[Dw]"" DTS:CreationName=""OLEDB"" DTS:DTSID=""{B1D0A2E1-0000-4000-8000-000000000002}"" DTS:ObjectName=""Dw"">
+      <DTS:ObjectData>
+        <DTS:ConnectionManager DTS:ConnectionString=""Data Source=127.0.0.1;Initial Catalog=Dw;Provider=SQLNCLI11.1;Integrated Security=SSPI;"" />
+      </DTS:ObjectData>
+    </DTS:ConnectionManager>
+    <DTS:ConnectionManager DTS:refId=""Package.ConnectionManagers[Sales]"" DTS:CreationName=""FLATFILE"" DTS:DTSID=""{B1D0A2E1-0000-4000-8000-000000000003}"" DTS:ObjectName=""Sales"">
+      <DTS:ObjectData>
+        <DTS:ConnectionManager DTS:Format=""Delimited"" DTS:LocaleID=""1033"" DTS:HeaderRowDelimiter=""_x000D__x000A_"" DTS:ColumnNamesInFirstDataRow=""True"" DTS:RowDelimiter="""" DTS:CodePage=""1252"" DTS:ConnectionString=""/data/sales.csv"">
+          <DTS:FlatFileColumns>
+            <DTS:FlatFileColumn DTS:ColumnType=""Delimited"" DTS:ColumnDelimiter=""_x002C_"" DTS:MaximumWidth=""50"" DTS:DataType=""129"" DTS:TextQualified=""True"" DTS:ObjectName=""Region"" DTS:DTSID=""{B1D0A2E1-0000-4000-8000-000000000004}"" />
+            <DTS:FlatFileColumn DTS:ColumnType=""Delimited"" DTS:ColumnDelimiter=""_x000D__x000A_"" DTS:DataType=""3"" DTS:ObjectName=""Amount"" DTS:DTSID=""{B1D0A2E1-0000-4000-8000-000000000005}"" />
+          </DTS:FlatFileColumns>
+        </DTS:ConnectionManager>
+      </DTS:ObjectData>
+    </DTS:ConnectionManager>
+  </DTS:ConnectionManagers>
+  <DTS:Variables>
+    <DTS:Variable DTS:CreationName="""" DTS:DTSID=""{B1D0A2E1-0000-4000-8000-000000000006}"" DTS:IncludeInDebugDump=""2345"" DTS:Namespace=""User"" DTS:ObjectName=""RowCount"">
+      <DTS:VariableValue DTS:DataType=""3"">5</DTS:VariableValue>
+    </DTS:Variable>
+    <DTS:Variable DTS:CreationName="""" DTS:DTSID=""{B1D0A2E1-0000-4000-8000-000000000007}"" DTS:Namespace=""User"" DTS:ObjectName=""Archive"">
+      <DTS:VariableValue DTS:DataType=""8"">/data/archive</DTS:VariableValue>
+    </DTS:Variable>
+  </DTS:Variables>
+  <DTS:Executables>
+    <DTS:Executable DTS:refId=""Package\Stage"" DTS:CreationName=""STOCK:SEQUENCE"" DTS:DTSID=""{B1D0A2E1-0000-4000-8000-000000000008}"" DTS:ExecutableType=""STOCK:SEQUENCE"" DTS:LocaleID=""-1"" DTS:ObjectName=""Stage"">
+      <DTS:Variables />
+      <DTS:Executables>
+        <DTS:Executable DTS:refId=""Package\Stage\Truncate"" DTS:CreationName=""Microsoft.ExecuteSQLTask"" DTS:DTSID=""{B1D0A2E1-0000-4000-8000-000000000009}"" DTS:ExecutableType=""Microsoft.ExecuteSQLTask"" DTS:LocaleID=""-1"" DTS:ObjectName=""Truncate"">
+          <DTS:Variables />
+          <DTS:ObjectData>
+            <SQLTask:SqlTaskData SQLTask:Connection=""{B1D0A2E1-0000-4000-8000-000000000002}"" SQLTask:SqlStatementSource=""TRUNCATE TABLE dbo.Sales"" xmlns:SQLTask=""www.microsoft.com/sqlserver/dts/tasks/sqltask"" />
+          </DTS:ObjectData>
+        </DTS:Executable>
+        <DTS:Executable DTS:refId=""Package\Stage\Archive"" DTS:CreationName=""Microsoft.FileSystemTask"" DTS:DTSID=""{B1D0A2E1-0000-4000-8000-00000000000A}"" DTS:ExecutableType=""Microsoft.FileSystemTask"" DTS:LocaleID=""-1"" DTS:ObjectName=""Archive"">
+          <DTS:Variables />
+          <DTS:ObjectData>
+            <FileSystemData TaskOperationType=""CopyFile"" TaskSourcePath=""{B1D0A2E1-0000-4000-8000-000000000003}"" TaskIsDestinationVariable=""True"" TaskDestinationPath=""User::Archive"" />
+          </DTS:ObjectData>
+        </DTS:Executable>
+      </DTS:Executables>
+      <DTS:PrecedenceConstraints>
+        <DTS:PrecedenceConstraint DTS:refId=""Package\Stage.PrecedenceConstraints[Constraint]"" DTS:CreationName="""" DTS:DTSID=""{B1D0A2E1-0000-4000-8000-00000000000B}"" DTS:From=""Package\Stage\Truncate"" DTS:LogicalAnd=""True"" DTS:ObjectName=""Constraint"" DTS:To=""Package\Stage\Archive"" />
+      </DTS:PrecedenceConstraints>
+    </DTS:Executable>
+  </DTS:Executables>
+</DTS:Executable>";
+
+        private readonly string _directory = Directory.CreateTempSubdirectory("ssisimport").FullName;
+        private readonly RunnableContext _context = new RunnableContext(new ValidationReporter());
+
+        public void Dispose()
+        {
+            Directory.Delete(_directory, true);
+        }
+
+        private string Write(string name, string text)
+        {
+            var path = Path.Combine(_directory, name);
+            File.WriteAllText(path, text);
+            return path;
+        }
+
+        /// <summary>Runs the default workflow on the Biml files with the driver's settings for --importSsis --importSsisOptionsPath; returns the parsed root.</summary>
+        private AstRootNode Run(string optionsPath, params string[] bimlFiles)
+        {
+            var options = new BimlCompilerOptions { ImportSsis = optionsPath != null, ImportSsisOptionsPath = optionsPath ?? string.Empty };
+            var irXml = new XmlIR(_context, null);
+            foreach (var file in bimlFiles)
+            {
+                irXml.AddXml(file, XmlIRDocumentType.ModelFile, false);
+            }
+
+            foreach (var setting in options.Options)
+            {
+                irXml.CompilerSettings[setting.Key] = setting.Value;
+            }
+
+            var loader = new PhaseWorkflowLoader(typeof(BimlResourcesRoot).Assembly, "Ixvatro.Biml.BimlPhaseWorkflows.xml", null, _context);
+            return (AstRootNode)((AstIR)loader.PhaseWorkflowsByName[loader.DefaultWorkflowName].ExecutePhaseWorkflowGraph(irXml)).RootItem;
+        }
+
+        private string Options(string source, string paths)
+        {
+            return Write("options.json", "{ \"SsisImportSource\": \"" + source + "\", " + paths + ", \"BimlOutputPath\": \"" + Path.Combine(_directory, "out").Replace("\\", "\\\\") + "\" }");
+        }
+
+        [Fact]
+        public void PackageImportsAsBimlThatParsesBack()
+        {
+            var package = Write("Load.dtsx", Package);
+            Run(Options("FileSystemDtsx", "\"DtsxFilePaths\": [\"" + package + "\"]"));
+
+            Assert.Empty(_context.ValidationReporter.Errors);
+            var files = Directory.GetFiles(Path.Combine(_directory, "out"), "*.biml", SearchOption.AllDirectories).Select(i => Path.GetRelativePath(Path.Combine(_directory, "out"), i)).OrderBy(i => i).ToArray();
+            Assert.Equal(new[] { Path.Combine("Connections", "Dw.biml"), Path.Combine("Connections", "Sales.biml"), Path.Combine("FileFormats", "Sales.biml"), Path.Combine("Packages", "Load.biml") }, files);
+        }
+    }
+}
