@@ -23,7 +23,7 @@ namespace Ixvatro.Flow.FlowFramework.Engine
                 throw new ArgumentException(item.GetType().Name + " has no ParseInto(ParserContext).", nameof(item));
             }
 
-            parseInto.Invoke(item, new object[] { context });
+            parseInto.Invoke(item, System.Reflection.BindingFlags.DoNotWrapExceptions, null, new object[] { context }, null);
             return context;
         }
     }

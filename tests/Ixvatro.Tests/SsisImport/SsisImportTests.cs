@@ -114,15 +114,97 @@ namespace Ixvatro.Tests.SsisImport
             return Write("options.json", "{ \"SsisImportSource\": \"" + source + "\", " + paths + ", \"BimlOutputPath\": \"" + Path.Combine(_directory, "out").Replace("\\", "\\\\") + "\" }");
         }
 
+        private string[] OutputFiles()
+        {
+            var output = Path.Combine(_directory, "out");
+            return Directory.GetFiles(output, "*.biml", SearchOption.AllDirectories).Select(i => Path.GetRelativePath(output, i)).OrderBy(i => i, StringComparer.Ordinal).ToArray();
+        }
+
+        /// <summary>The imported Biml, read back through the front end (the parse-and-bind phase), holds the package as it was.</summary>
+        private AstRootNode ParseBack()
+        {
+            var root = Run(null, Directory.GetFiles(Path.Combine(_directory, "out"), "*.biml", SearchOption.AllDirectories));
+            Assert.Equal(new string[0], _context.ValidationReporter.Errors.Select(i => i.Message));
+            var package = Assert.Single(root.Packages);
+            Assert.Equal("Load", package.Name);
+            Assert.Equal(new[] { "RowCount", "Archive" }, package.Variables.Select(i => i.Name));
+            Assert.Equal("5", package.Variables[0].Value);
+            var stage = Assert.IsType<AstContainerTaskNode>(Assert.Single(package.Tasks));
+            var truncate = Assert.IsType<AstExecuteSqlTaskNode>(stage.Tasks[0]);
+            var archive = Assert.IsType<AstFileSystemTaskNode>(stage.Tasks[1]);
+            Assert.Same(root.Connections.Single(i => i.Name == "Dw"), truncate.Connection);
+            Assert.Equal("TRUNCATE TABLE dbo.Sales", Assert.IsType<AstDirectResourceNode>(truncate.SqlCommand).Body);
+            Assert.Same(truncate.OutputPath, Assert.Single(archive.PrecedenceConstraints.Inputs).OutputPath);
+            var sales = Assert.IsType<AstFlatFileConnectionNode>(root.Connections.Single(i => i.Name == "Sales"));
+            Assert.Equal(new[] { "Region", "Amount" }, sales.FileFormat.Columns.Select(i => i.Name));
+            Assert.Same(root.FileFormats.Single(), sales.FileFormat);
+            return root;
+        }
+
         [Fact]
         public void PackageImportsAsBimlThatParsesBack()
         {
             var package = Write("Load.dtsx", Package);
             Run(Options("FileSystemDtsx", "\"DtsxFilePaths\": [\"" + package + "\"]"));
 
-            Assert.Empty(_context.ValidationReporter.Errors);
-            var files = Directory.GetFiles(Path.Combine(_directory, "out"), "*.biml", SearchOption.AllDirectories).Select(i => Path.GetRelativePath(Path.Combine(_directory, "out"), i)).OrderBy(i => i).ToArray();
-            Assert.Equal(new[] { Path.Combine("Connections", "Dw.biml"), Path.Combine("Connections", "Sales.biml"), Path.Combine("FileFormats", "Sales.biml"), Path.Combine("Packages", "Load.biml") }, files);
+            Assert.Equal(new string[0], _context.ValidationReporter.Errors.Select(i => i.Message));
+            Assert.Equal(new[] { Path.Combine("Connections", "Dw.biml"), Path.Combine("Connections", "Sales.biml"), Path.Combine("FileFormats", "Sales.biml"), Path.Combine("Packages", "Load.biml") }, OutputFiles());
+            ParseBack();
+        }
+
+        [Fact]
+        public void DeploymentArchiveImportsTheProjectWithItsParameters()
+        {
+            var ispac = Path.Combine(_directory, "Sales.ispac");
+            using (var archive = ZipFile.Open(ispac, ZipArchiveMode.Create))
+            {
+                void Add(string name, string text)
+                {
+                    using (var writer = new StreamWriter(archive.CreateEntry(name).Open()))
+                    {
+                        writer.Write(text);
+                    }
+                }
+
+                Add("Load.dtsx", Package);
+                Add("@Project.manifest", @"<SSIS:Project SSIS:ProtectionLevel=""DontSaveSensitive"" xmlns:SSIS=""www.microsoft.com/SqlServer/SSIS"">
+  <SSIS:Properties><SSIS:Property SSIS:Name=""Name"">Sales</SSIS:Property></SSIS:Properties>
+  <SSIS:Packages><SSIS:Package SSIS:Name=""Load.dtsx"" SSIS:EntryPoint=""1"" /></SSIS:Packages>
+  <SSIS:DeploymentInfo><SSIS:PackageInfo><SSIS:PackageMetaData SSIS:Name=""Load.dtsx""><SSIS:Properties><SSIS:Property SSIS:Name=""ID"">{B1D0A2E1-0000-4000-8000-000000000001}</SSIS:Property></SSIS:Properties></SSIS:PackageMetaData></SSIS:PackageInfo></SSIS:DeploymentInfo>
+</SSIS:Project>");
+                Add("Project.params", @"<SSIS:Parameters xmlns:SSIS=""www.microsoft.com/SqlServer/SSIS"">
+  <SSIS:Parameter SSIS:Name=""Region"">
+    <SSIS:Properties>
+      <SSIS:Property SSIS:Name=""ID"">{B1D0A2E1-0000-4000-8000-00000000000C}</SSIS:Property>
+      <SSIS:Property SSIS:Name=""Value"">West</SSIS:Property>
+      <SSIS:Property SSIS:Name=""DataType"">18</SSIS:Property>
+      <SSIS:Property SSIS:Name=""Required"">1</SSIS:Property>
+    </SSIS:Properties>
+  </SSIS:Parameter>
+</SSIS:Parameters>");
+            }
+
+            Run(Options("FileSystemIsPac", "\"IsPacFilePath\": \"" + ispac + "\""));
+
+            Assert.Equal(new string[0], _context.ValidationReporter.Errors.Select(i => i.Message));
+            Assert.Contains(Path.Combine("Projects", "Sales.biml"), OutputFiles());
+            var project = Assert.IsType<AstPackageProjectNode>(Assert.Single(ParseBack().Projects));
+            Assert.Equal(ProtectionLevel.DontSaveSensitive, project.ProtectionLevel);
+            var parameter = Assert.Single(project.Parameters);
+            Assert.Equal(("Region", TypeCode.String, "West", true), (parameter.Name, parameter.DataType, parameter.Value, parameter.IsRequired));
+            Assert.Equal("Load", Assert.Single(project.Packages).Package.Name);
+        }
+
+        [Fact]
+        public void FileThatIsNotAPackageAndMissingOptionsFileAreReported()
+        {
+            var notPackage = Write("NotAPackage.dtsx", "<Biml xmlns=\"http://schemas.ixvatro.com/biml.xsd\" />");
+            Run(Options("FileSystemDtsx", "\"DtsxFilePaths\": [\"" + notPackage + "\"]"));
+            Assert.Contains("not DTS XML", Assert.Single(_context.ValidationReporter.Errors).Message);
+            Assert.False(Directory.Exists(Path.Combine(_directory, "out")));
+
+            Run(Path.Combine(_directory, "missing.json"));
+            Assert.Contains(_context.ValidationReporter.Warnings, i => i.Message.Contains("ImportSsisOptionsPath"));
         }
     }
 }

@@ -14,8 +14,9 @@ namespace Ixvatro.Languages.Biml.Project
         {
         }
 
+        public const ProtectionLevel ProtectionLevelDefaultValue = ProtectionLevel.EncryptSensitiveWithUserKey;
         [AstXNameBinding("ProtectionLevel")]
-        public ProtectionLevel ProtectionLevel { get; set; } = ProtectionLevel.EncryptSensitiveWithUserKey;
+        public ProtectionLevel ProtectionLevel { get; set; } = ProtectionLevelDefaultValue;
 
         [AstXNameBinding("Parameter")]
         public VulcanCollection<AstParameterNode> Parameters { get; private set; }

@@ -7,21 +7,14 @@ namespace Ixvatro.Languages.Biml.Task
 {
     public abstract partial class AstTaskNode
     {
-        private AstTaskflowOutputPathNode _outputPath;
-
         /// <summary>The path a precedence constraint of another task starts at (scoped name Task.Output).</summary>
-        public AstTaskflowOutputPathNode OutputPath
-        {
-            get
-            {
-                if (_outputPath == null)
-                {
-                    _outputPath = new AstTaskflowOutputPathNode(this) { Name = "Output" };
-                    _outputPath.DefineSymbol();
-                }
+        public AstTaskflowOutputPathNode OutputPath { get; private set; }
 
-                return _outputPath;
-            }
+        /// <summary>Creates the task's output path and enters it in the symbol table of the tree the task is made in.</summary>
+        private void DefineOutputPath()
+        {
+            OutputPath = new AstTaskflowOutputPathNode(this) { Name = "Output" };
+            OutputPath.DefineSymbol();
         }
 
         /// <summary>The SSIS reference path of the executable: Package, Package\Container\Task, Package.EventHandlers[OnError]\Task.</summary>

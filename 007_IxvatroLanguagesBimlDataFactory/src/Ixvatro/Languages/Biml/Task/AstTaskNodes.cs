@@ -139,6 +139,7 @@ namespace Ixvatro.Languages.Biml.Task
         protected AstTaskNode(IFrameworkItem parentItem)
             : base(parentItem)
         {
+            DefineOutputPath();
         }
 
         public static readonly Guid IdDefaultValue = Guid.Empty;
@@ -386,8 +387,9 @@ namespace Ixvatro.Languages.Biml.Task
         {
         }
 
+        public const TypeCode DataTypeDefaultValue = TypeCode.String;
         [AstXNameBinding("DataType")]
-        public TypeCode DataType { get; set; } = TypeCode.String;
+        public TypeCode DataType { get; set; } = DataTypeDefaultValue;
 
         public static readonly Guid IdDefaultValue = Guid.Empty;
         [AstXNameBinding("Id")]

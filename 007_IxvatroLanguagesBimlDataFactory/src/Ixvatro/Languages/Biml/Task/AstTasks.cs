@@ -1187,14 +1187,17 @@ namespace Ixvatro.Languages.Biml.Task
         [AstXNameBinding("Direction")]
         public Direction Direction { get; set; } = DirectionDefaultValue;
 
+        public const DbType DataTypeDefaultValue = DbType.Int32;
         [AstXNameBinding("DataType")]
-        public DbType DataType { get; set; } = DbType.Int32;
+        public DbType DataType { get; set; } = DataTypeDefaultValue;
 
+        public const int DataTypeCodeOverrideDefaultValue = -1;
         [AstXNameBinding("DataTypeCodeOverride")]
-        public int DataTypeCodeOverride { get; set; } = -1;
+        public int DataTypeCodeOverride { get; set; } = DataTypeCodeOverrideDefaultValue;
 
+        public const int LengthDefaultValue = -1;
         [AstXNameBinding("Length")]
-        public int Length { get; set; } = -1;
+        public int Length { get; set; } = LengthDefaultValue;
     }
 
     [AstXNameBinding("ExecuteTSqlStatement")]
@@ -1597,8 +1600,9 @@ namespace Ixvatro.Languages.Biml.Task
         [AstXNameBinding("OlderThanTimeUnits")]
         public int OlderThanTimeUnits { get; set; } = OlderThanTimeUnitsDefaultValue;
 
+        public const TimeUnit OlderThanTimeUnitTypeDefaultValue = TimeUnit.Week;
         [AstXNameBinding("OlderThanTimeUnitType")]
-        public TimeUnit OlderThanTimeUnitType { get; set; } = TimeUnit.Week;
+        public TimeUnit OlderThanTimeUnitType { get; set; } = OlderThanTimeUnitTypeDefaultValue;
 
         public const bool RemoveBackupRestoreHistoryDefaultValue = true;
         [AstXNameBinding("RemoveBackupRestoreHistory")]
@@ -1632,8 +1636,9 @@ namespace Ixvatro.Languages.Biml.Task
         [AstXNameBinding("OlderThanTimeUnits")]
         public int OlderThanTimeUnits { get; set; } = OlderThanTimeUnitsDefaultValue;
 
+        public const TimeUnit OlderThanTimeUnitTypeDefaultValue = TimeUnit.Week;
         [AstXNameBinding("OlderThanTimeUnitType")]
-        public TimeUnit OlderThanTimeUnitType { get; set; } = TimeUnit.Week;
+        public TimeUnit OlderThanTimeUnitType { get; set; } = OlderThanTimeUnitTypeDefaultValue;
 
         public const int ServerVersionDefaultValue = 9;
         [AstXNameBinding("ServerVersion")]
