@@ -343,7 +343,7 @@ namespace Ixvatro.Languages.Biml
         {
             var other = value as AstNode;
             return other != null && other.GetType() == GetType()
-                && NodeBindings.Get(GetType()).Compact("StructureEquals").Where(i => i.Kind == BindingKind.Scalar || i.Kind == BindingKind.Self).All(i => Equals(i.Property.GetValue(this), i.Property.GetValue(other)));
+                && NodeBindings.Get(GetType()).Compact("StructureEquals").Where(i => (i.Kind == BindingKind.Scalar || i.Kind == BindingKind.Self) && i.Property.Name != "Name").All(i => Equals(i.Property.GetValue(this), i.Property.GetValue(other)));
         }
 
         #endregion
