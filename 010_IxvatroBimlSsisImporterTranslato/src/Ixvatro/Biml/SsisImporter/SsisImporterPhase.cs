@@ -122,10 +122,11 @@ namespace Ixvatro.Biml.SsisImporter
             // Initialize the root node for the import process
             importOptions.AstRootNode = new AstRootNode(null);
 
-            // The errors that stopped a file or a project are only in the status.
+            // The errors that stopped a file or a project are only in the status (which also
+            // copies the results' own errors, reported below).
             var status = new ImportStatus();
             SsisImportResults results = Importer.Import(importOptions, status);
-            foreach (var error in status.Errors)
+            foreach (var error in status.Errors.Except(results.ValidationReporter.ValidationItemsList.Select(i => i.Message)))
             {
                 validationReporter.Report(null, Severity.Error, ValidationCode.Configuration, error, "Check that the file is an SSIS package or project.");
             }
