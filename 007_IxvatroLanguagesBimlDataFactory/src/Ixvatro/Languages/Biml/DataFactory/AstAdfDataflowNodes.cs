@@ -208,15 +208,7 @@ namespace Ixvatro.Languages.Biml.DataFactory
         [AstXNameBinding] public string InferDriftedColumnTypes { get; set; }
         public AstAdfDataflowOutputStreamNode OutputStream { get; private set; }
         [AstXNameBinding] public string RowsLimit { get; set; }
-        [AstXNameBinding("AdfDataflowCosmosDbSourceSettings", SubtypeOverride = typeof(AstAdfDataflowCosmosDbSourceSettingsNode))]
-        [AstXNameBinding("AdfDataflowDelimitedSourceSettings", SubtypeOverride = typeof(AstAdfDataflowDelimitedSourceSettingsNode))]
-        [AstXNameBinding("AdfDataflowDocumentSourceSettings", SubtypeOverride = typeof(AstAdfDataflowDocumentSourceSettingsNode))]
-        [AstXNameBinding("AdfDataflowJsonSourceSettings", SubtypeOverride = typeof(AstAdfDataflowJsonSourceSettingsNode))]
-        [AstXNameBinding("AdfDataflowQuerySourceSettings", SubtypeOverride = typeof(AstAdfDataflowQuerySourceSettingsNode))]
-        [AstXNameBinding("AdfDataflowSnowflakeSourceSettings", SubtypeOverride = typeof(AstAdfDataflowSnowflakeSourceSettingsNode))]
-        [AstXNameBinding("AdfDataflowStoredProcSourceSettings", SubtypeOverride = typeof(AstAdfDataflowStoredProcSourceSettingsNode))]
-        [AstXNameBinding("AdfDataflowTableSourceSettings", SubtypeOverride = typeof(AstAdfDataflowTableSourceSettingsNode))]
-        [AstXNameBinding("AdfDataflowXmlSourceSettings", SubtypeOverride = typeof(AstAdfDataflowXmlSourceSettingsNode))] public AstAdfDataflowSourceSettingsBaseNode SourceSettings { get; set; }
+        [AstXNameBinding] public AstAdfDataflowSourceSettingsBaseNode SourceSettings { get; set; }
         public static string InferDriftedColumnTypesDefaultValue => "false";
         public static string InferDriftedColumnTypesDataflowOverrideTypeDefaultValue => "false";
         public static string RowsLimitDefaultValue => null;
@@ -228,12 +220,7 @@ namespace Ixvatro.Languages.Biml.DataFactory
         public AstAdfDataflowDefinedDatasetSinkNode(IFrameworkItem parentItem) : base(parentItem) { }
 
         [AstXNameBinding("DatasetName")] public AstAdfDatasetBaseNode Dataset { get; set; }
-        [AstXNameBinding("AdfDataflowCosmosDbSinkSettings", SubtypeOverride = typeof(AstAdfDataflowCosmosDbSinkSettingsNode))]
-        [AstXNameBinding("AdfDataflowDelimitedSinkSettings", SubtypeOverride = typeof(AstAdfDataflowDelimitedSinkSettingsNode))]
-        [AstXNameBinding("AdfDataflowDocumentSinkSettings", SubtypeOverride = typeof(AstAdfDataflowDocumentSinkSettingsNode))]
-        [AstXNameBinding("AdfDataflowErrorHandlingSinkSettings", SubtypeOverride = typeof(AstAdfDataflowErrorHandlingSinkSettingsNode))]
-        [AstXNameBinding("AdfDataflowSnowflakeSinkSettings", SubtypeOverride = typeof(AstAdfDataflowSnowflakeSinkSettingsNode))]
-        [AstXNameBinding("AdfDataflowSqlScriptSinkSettings", SubtypeOverride = typeof(AstAdfDataflowSqlScriptSinkSettingsNode))] public AstAdfDataflowSinkSettingsBaseNode SinkSettings { get; set; }
+        [AstXNameBinding] public AstAdfDataflowSinkSettingsBaseNode SinkSettings { get; set; }
     }
 
     public partial class AstAdfDataflowDefinedDatasetSourceNode : AstAdfDataflowDatasetSourceBaseNode
@@ -980,11 +967,7 @@ namespace Ixvatro.Languages.Biml.DataFactory
         [AstXNameBinding("InputStreamName")] public AstAdfDataflowOutputStreamNode InputStream { get; set; }
         public AstAdfDataflowOutputStreamNode OutputStream { get; private set; }
         [AstXNameBinding] public string PartitionOption { get; set; } = "Unset";
-        [AstXNameBinding("AdfDynamicRangePartitionSettings", SubtypeOverride = typeof(AstAdfDynamicRangePartitionSettingsNode))]
-        [AstXNameBinding("AdfFixedRangePartitionSettings", SubtypeOverride = typeof(AstAdfFixedRangePartitionSettingsNode))]
-        [AstXNameBinding("AdfHashPartitionSettings", SubtypeOverride = typeof(AstAdfHashPartitionSettingsNode))]
-        [AstXNameBinding("AdfKeyPartitionSettings", SubtypeOverride = typeof(AstAdfKeyPartitionSettingsNode))]
-        [AstXNameBinding("AdfRoundRobinPartitionSettings", SubtypeOverride = typeof(AstAdfRoundRobinPartitionSettingsNode))] public AstAdfDataflowPartitionSettingsBaseNode PartitionSettings { get; set; }
+        [AstXNameBinding] public AstAdfDataflowPartitionSettingsBaseNode PartitionSettings { get; set; }
     }
 
     public partial class AstAdfDataflowUnionStreamNode : AstNode

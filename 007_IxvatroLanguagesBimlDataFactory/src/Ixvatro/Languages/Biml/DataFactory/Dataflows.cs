@@ -14,11 +14,7 @@ namespace Ixvatro.Languages.Biml.DataFactory
 
         [AstXNameBinding] public string AllowSchemaDrift { get; set; } = AllowSchemaDriftDefaultValue;
         [AstXNameBinding] public string PartitionOption { get; set; } = "Unset";
-        [AstXNameBinding("AdfDynamicRangePartitionSettings", SubtypeOverride = typeof(AstAdfDynamicRangePartitionSettingsNode))]
-        [AstXNameBinding("AdfFixedRangePartitionSettings", SubtypeOverride = typeof(AstAdfFixedRangePartitionSettingsNode))]
-        [AstXNameBinding("AdfHashPartitionSettings", SubtypeOverride = typeof(AstAdfHashPartitionSettingsNode))]
-        [AstXNameBinding("AdfKeyPartitionSettings", SubtypeOverride = typeof(AstAdfKeyPartitionSettingsNode))]
-        [AstXNameBinding("AdfRoundRobinPartitionSettings", SubtypeOverride = typeof(AstAdfRoundRobinPartitionSettingsNode))] public AstAdfDataflowPartitionSettingsBaseNode PartitionSettings { get; set; }
+        [AstXNameBinding] public AstAdfDataflowPartitionSettingsBaseNode PartitionSettings { get; set; }
         [AstXNameBinding] public string ValidateSchema { get; set; } = ValidateSchemaDefaultValue;
         public static string AllowSchemaDriftDefaultValue => "true";
         public static string AllowSchemaDriftDataflowOverrideTypeDefaultValue => "true";
