@@ -136,7 +136,8 @@ namespace Ixvatro.Tests.Adf
 
             var activity = JObject.Parse(File.ReadAllText(Path.Combine(output, "pipeline", "Load.json")))["properties"]["activities"].Single();
             Assert.Equal("ExecuteDataFlow", activity["type"]);
-            Assert.Equal(new JObject { ["referenceName"] = "Flow", ["type"] = "DataFlowReference" }, activity["typeProperties"]["dataflow"]);
+            Assert.Equal("Flow", activity["typeProperties"]["dataflow"]["referenceName"]);
+            Assert.Equal("DataFlowReference", activity["typeProperties"]["dataflow"]["type"]);
         }
 
         [Fact]
