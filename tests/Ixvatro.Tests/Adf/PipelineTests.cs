@@ -33,11 +33,13 @@ namespace Ixvatro.Tests.Adf
         <Pipeline Name=""LoadOrders"" AdfFolder=""sales/daily"">
           <Parameters><Parameter Name=""day"" DataType=""String"" Value=""today"" /></Parameters>
           <Variables><Variable Name=""files"" DataType=""Array"" Value=""[&quot;a&quot;, &quot;b&quot;]"" /></Variables>
+          <Settings Concurrency=""2"" ElapsedTimeMetric=""0.01:00:00"" />
+          <AdfAnnotations><AdfAnnotation>nightly</AdfAnnotation></AdfAnnotations>
           <Activities>
             <AdfLookupActivity Name=""GetWatermark"">
               <AdfAzureSqlDatabaseSource DatasetName=""Orders"" Query=""select max(id) from dbo.Orders"" />
             </AdfLookupActivity>
-            <AdfCopyActivity Name=""CopyOrders"" EnableStaging=""true"">
+            <AdfCopyActivity Name=""CopyOrders"" EnableStaging=""true"" Retry=""2"">
               <Dependencies><Dependency DependsOnActivityName=""GetWatermark"" /></Dependencies>
               <AdfAzureSqlDatabaseSource DatasetName=""Orders"" Query=""select * from dbo.Orders"" />
               <AdfAzureBlobSink DatasetName=""OrdersCsv""><AdfDelimitedTextFormatSink FileExtension="".csv"" /></AdfAzureBlobSink>
@@ -119,6 +121,10 @@ namespace Ixvatro.Tests.Adf
             Assert.Equal("today", pipeline["parameters"]["day"]["defaultValue"]);
             Assert.Equal(new JArray("a", "b"), pipeline["variables"]["files"]["defaultValue"]);
             Assert.Equal("sales/daily", pipeline["folder"]["name"]);
+            Assert.Equal(2, (int)pipeline["concurrency"]);
+            Assert.Equal("0.01:00:00", pipeline["policy"]["elapsedTimeMetric"]["duration"]);
+            Assert.Equal(new JArray("nightly"), pipeline["annotations"]);
+            Assert.Equal(2, (int)copy["policy"]["retry"]);
 
             var trigger = Read(Path.Combine(output, "trigger", "Nightly.json"))["properties"];
             Assert.Equal("ScheduleTrigger", trigger["type"]);
