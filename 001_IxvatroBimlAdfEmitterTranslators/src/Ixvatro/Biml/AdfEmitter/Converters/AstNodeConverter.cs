@@ -287,7 +287,7 @@ namespace Ixvatro.Biml.AdfEmitter.Converters
                                     BindingFlags.IgnoreCase)
                                 .SetValue(obj, child);
 
-                            Populate(t as JObject, child, pi.PropertyType);
+                            Populate(t as JObject, child, child.GetType());
                             continue;
                         }
                         if (t is JArray)
@@ -311,7 +311,7 @@ namespace Ixvatro.Biml.AdfEmitter.Converters
                                     {
                                         var child = Create(childType, actualArrayItem, obj);
                                         propertyList.Add(child);
-                                        Populate(actualArrayItem, child, childType);
+                                        Populate(actualArrayItem, child, child.GetType());
                                     }
                                     else
                                     {
