@@ -6,6 +6,7 @@ using Ixvatro.Biml.SsisEmitter.Model.Dataflow;
 using Ixvatro.Biml.SsisEmitter.Model.PackageFormat.Dataflow;
 using Ixvatro.Biml.SsisImporter.IR;
 using Ixvatro.Languages.Biml;
+using Ixvatro.Languages.Biml.Platform;
 using Ixvatro.Languages.Biml.Transformation;
 using Ixvatro.Utility.Collections;
 

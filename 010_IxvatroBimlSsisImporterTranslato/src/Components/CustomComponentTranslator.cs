@@ -6,6 +6,7 @@ using Ixvatro.Biml.SsisEmitter.Model.Dataflow;
 using Ixvatro.Biml.SsisImporter.IR;
 using Ixvatro.Flow.FlowFramework.Model;
 using Ixvatro.Languages.Biml;
+using Ixvatro.Languages.Biml.Platform;
 using Ixvatro.Languages.Biml.Transformation;
 
 namespace Ixvatro.Biml.SsisImporter.Translator.Components
@@ -59,7 +60,7 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Components
         astCustomComponentNode.InputPaths.Add(astComponentInputPathNode);
         InputPathTranslator.TranslateComponentInputPath(input, astComponentInputPathNode, context);
 
-        if (context.SsisImportOptions.SsisVersion >= SsisVersion.Ssis100)
+        if (context.SsisImportOptions.SsisVersion >= SsisVersion.Ssis2012)
         {
           // Dictionary.Add throws if two inputs share the same id.
           inputIdFixer.Add(input.RefId.ToString(CultureInfo.InvariantCulture), astComponentInputPathNode.Identifier);

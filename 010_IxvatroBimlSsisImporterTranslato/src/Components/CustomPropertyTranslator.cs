@@ -4,6 +4,7 @@ using System.Linq;
 using Ixvatro.Biml.SsisEmitter.Model.Dataflow;
 using Ixvatro.Biml.SsisImporter.IR;
 using Ixvatro.Flow.FlowFramework.Model;
+using Ixvatro.Languages.Biml.Platform;
 using Ixvatro.Languages.Biml.Transformation;
 using Ixvatro.Utility.Collections;
 
@@ -64,7 +65,7 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Components
         string lineageIdListSeparator = ",";
         string[] lineageIds;
 
-        if (context.SsisImportOptions.SsisVersion >= SsisVersion.Ssis100)
+        if (context.SsisImportOptions.SsisVersion >= SsisVersion.Ssis2012)
         {
           // Splitting on the text between entries removes the closing brace of every entry but the
           // last and the opening "#{" of every entry but the first. The loop below restores them.
@@ -97,7 +98,7 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Components
           {
             string matchedOutputColumnName;
 
-            if (context.SsisImportOptions.SsisVersion >= SsisVersion.Ssis100)
+            if (context.SsisImportOptions.SsisVersion >= SsisVersion.Ssis2012)
             {
               var cleanedLineageId = value;
 

@@ -4,8 +4,8 @@ using System.Globalization;
 using System.Linq;
 using Ixvatro.Biml.SsisEmitter.Model;
 using Ixvatro.Biml.SsisEmitter.Model.Dataflow;
-using Ixvatro.Biml.SsisEmitter.Model.Package;
 using Ixvatro.Biml.SsisImporter.IR;
+using Ixvatro.Languages.Biml.Platform;
 using Ixvatro.Languages.Biml.Transformation;
 
 namespace Ixvatro.Biml.SsisImporter.Translator.Components
@@ -34,7 +34,7 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Components
         if (outputItem != null)
         {
           // ID's in outputs are integers, convert to string
-          if (context.SsisImportOptions.SsisVersion >= SsisVersion.Ssis100)
+          if (context.SsisImportOptions.SsisVersion >= SsisVersion.Ssis2012)
           {
             // Add throws on a duplicate id, so ids are assumed unique within the pipeline for this
             // version's key form.
@@ -50,7 +50,7 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Components
         if (inputItem != null)
         {
           // ID's in inputs are integers, convert to string
-          if (context.SsisImportOptions.SsisVersion >= SsisVersion.Ssis100)
+          if (context.SsisImportOptions.SsisVersion >= SsisVersion.Ssis2012)
           {
             _inputMapping.Add(inputItem.RefId, inputItem);
           }
@@ -64,7 +64,7 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Components
         if (outputColumn != null)
         {
           // ID's in outputs are integers, convert to string
-          if (context.SsisImportOptions.SsisVersion >= SsisVersion.Ssis100)
+          if (context.SsisImportOptions.SsisVersion >= SsisVersion.Ssis2012)
           {
             _outputColumnMapping.Add(outputColumn.RefId, outputColumn);
           }
@@ -77,7 +77,7 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Components
         var externalMetadataColumn = item as ExternalMetadataColumn;
         if (externalMetadataColumn != null)
         {
-          if (context.SsisImportOptions.SsisVersion >= SsisVersion.Ssis100)
+          if (context.SsisImportOptions.SsisVersion >= SsisVersion.Ssis2012)
           {
             _externalMetadataColumnMapping.Add(externalMetadataColumn.RefId, externalMetadataColumn);
           }
@@ -91,7 +91,7 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Components
 
     public void RegisterInputPath(Context context, Input input, AstDataflowInputPathNode astDataflowInputPathNode)
     {
-      if (context.SsisImportOptions.SsisVersion >= SsisVersion.Ssis100)
+      if (context.SsisImportOptions.SsisVersion >= SsisVersion.Ssis2012)
       {
         // The indexer overwrites, so registering the same id twice keeps the last node.
         _inputPathNodeMapping[input.RefId] = astDataflowInputPathNode;
@@ -104,7 +104,7 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Components
 
     public void RegisterOutputPath(Context context, Output output, AstDataflowOutputPathNode astDataflowOutputPathNode)
     {
-      if (context.SsisImportOptions.SsisVersion >= SsisVersion.Ssis100)
+      if (context.SsisImportOptions.SsisVersion >= SsisVersion.Ssis2012)
       {
         _outputPathNodeMapping[output.RefId] = astDataflowOutputPathNode;
       }

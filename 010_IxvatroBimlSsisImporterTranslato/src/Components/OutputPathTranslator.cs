@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Ixvatro.Biml.SsisEmitter.Model;
 using Ixvatro.Biml.SsisEmitter.Model.Dataflow;
-using Ixvatro.Biml.SsisEmitter.Model.Package;
 using Ixvatro.Biml.SsisEmitter.Translator;
 using Ixvatro.Biml.SsisImporter.IR;
 using Ixvatro.Languages.Biml.Transformation;

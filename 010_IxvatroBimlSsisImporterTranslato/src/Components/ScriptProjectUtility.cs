@@ -19,7 +19,7 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Components
 {
     internal class ScriptProjectUtility
     {
-        public static void TranslateScriptProject(Ixvatro.Biml.SsisImporter.IR.Context context, Component component, AstComponentScriptProjectNode scriptProject, AstTransformationNode astTransformationNode)
+        public static void TranslateScriptProject(Ixvatro.Biml.SsisImporter.IR.Context context, Component component, AstScriptProjectNode scriptProject, AstTransformationNode astTransformationNode)
         {
             // Each property falls back to the node's default value when the component does not
             // carry it.

@@ -5,7 +5,7 @@ using Ixvatro.Biml.SsisImporter.Translator.PlugIns;
 using Ixvatro.Biml.SsisImporter.IR;
 using Ixvatro.Biml.SsisEmitter.Model;
 using Ixvatro.Biml.SsisEmitter.Model.Dataflow;
-using Utility = Ixvatro.Biml.SsisImporter.Translator.Utility;
+using Utility = Ixvatro.Biml.SsisImporter.Utility;
 using Ixvatro.Languages.Biml.Task;
 
 namespace Ixvatro.Biml.SsisImporter.Translator.Components.Destinations

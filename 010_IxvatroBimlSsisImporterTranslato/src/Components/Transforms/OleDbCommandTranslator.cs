@@ -12,6 +12,7 @@ using Ixvatro.Biml.SsisEmitter.Model.Dataflow;
 using Ixvatro.Flow.FlowFramework.Model;
 using Ixvatro.Languages.Biml;
 using Ixvatro.Languages.Biml.Task;
+using Ixvatro.Languages.Biml.Platform;
 using Ixvatro.Languages.Biml.Transformation;
 
 namespace Ixvatro.Biml.SsisImporter.Translator.Components.Transforms

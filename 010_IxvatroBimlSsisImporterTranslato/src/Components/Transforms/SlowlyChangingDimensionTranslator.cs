@@ -10,11 +10,11 @@
     using Ixvatro.Biml.SsisImporter.Translator.Components.Destinations;
     using Ixvatro.Biml.SsisImporter.Translator.PlugIns;
     using Ixvatro.Biml.SsisImporter.Translator.Tasks;
-    using Ixvatro.Biml.SsisImporter.Translator.Utility;
     using Ixvatro.Flow.FlowFramework.Model;
     using Ixvatro.Languages.Biml;
     using Ixvatro.Languages.Biml.Connection;
     using Ixvatro.Languages.Biml.Task;
+    using Ixvatro.Languages.Biml.Platform;
     using Ixvatro.Languages.Biml.Transformation;
     using Ixvatro.Utility.DataType;
     using Ixvatro.Utility.Logging;

@@ -9,7 +9,6 @@
     using Ixvatro.Biml.SsisImporter.Translator.Components.Destinations;
     using Ixvatro.Biml.SsisImporter.Translator.PlugIns;
     using Ixvatro.Biml.SsisImporter.Translator.Tasks;
-    using Ixvatro.Biml.SsisImporter.Translator.Utility;
     using Ixvatro.Flow.FlowFramework.Model;
     using Ixvatro.Languages.Biml;
     using Ixvatro.Languages.Biml.Connection;

@@ -78,6 +78,9 @@ namespace Ixvatro.Languages.Biml.DataFactory
         {
         }
 
+        public const string CompressionTypeDefaultValue = null;
+        public const string CompressionLevelDefaultValue = null;
+
         [AstXNameBinding("CompressionType")]
         public string CompressionType { get; set; }
 

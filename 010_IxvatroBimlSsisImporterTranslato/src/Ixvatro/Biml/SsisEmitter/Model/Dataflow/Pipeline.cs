@@ -32,9 +32,9 @@ namespace Ixvatro.Biml.SsisEmitter.Model.Dataflow
 
         public bool AutoAdjustBufferSize { get; set; }
 
-        protected override IEnumerable<PipelinePropertyProvider> Children
+        protected override IEnumerable<object> Children
         {
-            get { return components.Cast<PipelinePropertyProvider>().Concat(paths); }
+            get { return components.Cast<object>().Concat(paths); }
         }
 
         protected override void Read(XElement element)
@@ -76,9 +76,9 @@ namespace Ixvatro.Biml.SsisEmitter.Model.Dataflow
 
         public Collection<Output> outputs { get; private set; } = new Collection<Output>();
 
-        protected override IEnumerable<PipelinePropertyProvider> Children
+        protected override IEnumerable<object> Children
         {
-            get { return connections.Cast<PipelinePropertyProvider>().Concat(inputs).Concat(outputs); }
+            get { return connections.Cast<object>().Concat(inputs).Concat(outputs); }
         }
 
         protected override void Read(XElement element)
@@ -133,9 +133,9 @@ namespace Ixvatro.Biml.SsisEmitter.Model.Dataflow
 
         public SsisRowDisposition TruncationRowDisposition { get; set; }
 
-        protected override IEnumerable<PipelinePropertyProvider> Children
+        protected override IEnumerable<object> Children
         {
-            get { return ExternalMetadataColumns.Columns; }
+            get { return new object[] { ExternalMetadataColumns }.Concat(ExternalMetadataColumns.Columns); }
         }
 
         protected override void Read(XElement element)
@@ -161,7 +161,7 @@ namespace Ixvatro.Biml.SsisEmitter.Model.Dataflow
 
         public IList<InputColumn> inputColumns { get; private set; } = new List<InputColumn>();
 
-        protected override IEnumerable<PipelinePropertyProvider> Children
+        protected override IEnumerable<object> Children
         {
             get { return base.Children.Concat(inputColumns); }
         }
@@ -186,14 +186,14 @@ namespace Ixvatro.Biml.SsisEmitter.Model.Dataflow
 
         public int ExclusionGroup { get; set; }
 
-        /// <summary>The input whose buffer the output shares (its refId, or its ID in older formats); null for an asynchronous output.</summary>
+        /// <summary>The input whose buffer the output shares (its refId, or its ID in older formats); null or "0" for an asynchronous output.</summary>
         public string SynchronousInputId { get; set; }
 
         public bool DeleteOutputOnPathDetached { get; set; }
 
         public IList<OutputColumn> outputColumns { get; private set; } = new List<OutputColumn>();
 
-        protected override IEnumerable<PipelinePropertyProvider> Children
+        protected override IEnumerable<object> Children
         {
             get { return base.Children.Concat(outputColumns); }
         }
@@ -204,8 +204,7 @@ namespace Ixvatro.Biml.SsisEmitter.Model.Dataflow
             IsErrorOut = Bool(element, "isErrorOut", false);
             IsSorted = Bool(element, "isSorted", false);
             ExclusionGroup = Int(element, "exclusionGroup", 0);
-            var synchronousInputId = (string)element.Attribute("synchronousInputId");
-            SynchronousInputId = synchronousInputId == "0" ? null : synchronousInputId;
+            SynchronousInputId = (string)element.Attribute("synchronousInputId");
             DeleteOutputOnPathDetached = Bool(element, "deleteOutputOnPathDetached", false);
             outputColumns = ReadItems(element, "outputColumns", "outputColumn", () => new OutputColumn(this));
         }
@@ -225,6 +224,9 @@ namespace Ixvatro.Biml.SsisEmitter.Model.Dataflow
 
         public string ExternalMetadataColumnId { get; set; }
 
+        /// <summary>The name of the upstream column as the package last saw it.</summary>
+        public string CachedName { get; set; }
+
         public string ErrorOrTruncationOperation { get; set; }
 
         public SsisRowDisposition ErrorRowDisposition { get; set; }
@@ -235,6 +237,7 @@ namespace Ixvatro.Biml.SsisEmitter.Model.Dataflow
         {
             base.Read(element);
             LineageId = (string)element.Attribute("lineageId");
+            CachedName = (string)element.Attribute("cachedName");
             UsageType = Enum(element, "usageType", "UT_", SsisUsageType.ReadOnly);
             ExternalMetadataColumnId = (string)element.Attribute("externalMetadataColumnId");
             ErrorOrTruncationOperation = (string)element.Attribute("errorOrTruncationOperation");

@@ -17,7 +17,7 @@ namespace Ixvatro.Biml.SsisEmitter.Model.Dataflow
     /// refId, name and description attributes and its properties/property children. Each kind
     /// reads its own attributes and the child objects of the lists named as in the XML.
     /// </summary>
-    public abstract class PipelinePropertyProvider : IParsableItem
+    public abstract class PipelinePropertyProvider : IFrameworkItem
     {
         protected PipelinePropertyProvider(IFrameworkItem parentItem)
         {
@@ -67,20 +67,21 @@ namespace Ixvatro.Biml.SsisEmitter.Model.Dataflow
         {
         }
 
+        /// <summary>Reads the object from its element (AstParser.ParseElement calls this).</summary>
         public void ParseInto(ParserContext context)
         {
             Read(context.XElement);
         }
 
-        /// <summary>This object and every object below it.</summary>
-        public IEnumerable<PipelinePropertyProvider> AllDefinedSuccessors()
+        /// <summary>This object and every object below it (the external column lists too).</summary>
+        public IEnumerable<object> AllDefinedSuccessors()
         {
-            return new[] { this }.Concat(Children.SelectMany(i => i.AllDefinedSuccessors()));
+            return new object[] { this }.Concat(Children.SelectMany(i => i is PipelinePropertyProvider provider ? provider.AllDefinedSuccessors() : new[] { i }));
         }
 
-        protected virtual IEnumerable<PipelinePropertyProvider> Children
+        protected virtual IEnumerable<object> Children
         {
-            get { return Enumerable.Empty<PipelinePropertyProvider>(); }
+            get { return Enumerable.Empty<object>(); }
         }
 
         protected virtual void Read(XElement element)
