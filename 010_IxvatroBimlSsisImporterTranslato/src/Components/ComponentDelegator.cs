@@ -22,9 +22,9 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Components
         [ComponentTranslatorMapping("{874F7595-FB5F-40FF-96AF-FBFF8250E3EF}")]//Script
         public static AstTransformationNode Translate(Component component, IFrameworkItem parentItem, Context context)
         {
-            // The default is null, so a component without this property would throw on the first
-            // StartsWith call below.
-            string componentTypeName = Utility.GetSsisPropertyValue(component, "UserComponentTypeName", defaultValue : (string)null);
+            // A component without this property (a native component of an unknown class) matches
+            // none of the names below and goes to the custom component translator.
+            string componentTypeName = Utility.GetSsisPropertyValue(component, "UserComponentTypeName", defaultValue : string.Empty);
 
             // Each component is matched by both its short type name and its assembly-qualified
             // name. StartsWith lets version and culture suffixes vary, and OrdinalIgnoreCase

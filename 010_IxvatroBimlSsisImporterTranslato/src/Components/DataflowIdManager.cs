@@ -89,6 +89,12 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Components
       }
     }
 
+    /// <summary>The id paths and references name the object by: its RefId from SSIS 2012 on, else its numeric ID.</summary>
+    public string GetId(Context context, PipelinePropertyProvider item)
+    {
+      return context.SsisImportOptions.SsisVersion >= SsisVersion.Ssis2012 ? item.RefId : item.ID.ToString(CultureInfo.InvariantCulture);
+    }
+
     public void RegisterInputPath(Context context, Input input, AstDataflowInputPathNode astDataflowInputPathNode)
     {
       if (context.SsisImportOptions.SsisVersion >= SsisVersion.Ssis2012)

@@ -37,7 +37,7 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Components
 					continue;
 				}
 
-				AstDataflowInputPathNode inputPath = context.DataflowIdManager.GetInputPath(input.ID.ToString(CultureInfo.InvariantCulture));
+				AstDataflowInputPathNode inputPath = context.DataflowIdManager.GetInputPath(context.DataflowIdManager.GetId(context, input));
 				// An input with no registered path, or a path with no upstream output, has nothing
 				// to attach an override to.
 				if (inputPath == null || inputPath.OutputPath == null)

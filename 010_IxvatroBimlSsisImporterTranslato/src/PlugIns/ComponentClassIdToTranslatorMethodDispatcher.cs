@@ -372,17 +372,19 @@ namespace Ixvatro.Biml.SsisImporter.Translator.PlugIns
                             // produce a dictionary entry and never need to bind.
                             if (!string.IsNullOrEmpty(ctma.ComponentClassId))
                             {
-                                // The throwOnBindFailure argument is true, so a signature mismatch
-                                // throws ArgumentException rather than returning null. The
-                                // delegate is created before the duplicate check, so even an
-                                // attribute that loses to an earlier registration must still bind.
-                                object o = Delegate.CreateDelegate(typeof(TDelegateType), mi, true);
-                                // The first registration for a class id wins, and later ones are
-                                // silently ignored. The winner depends on the order of GetTypes
-                                // and GetMethods, which the runtime does not guarantee. Two
-                                // methods claiming the same id for one instance therefore resolve
-                                // unpredictably.
-                                if (!typeTranslatorMethodDictionary.ContainsKey(ctma.ComponentClassId))
+                                // A method whose signature does not fit the delegate type (a task
+                                // translator mapped by its task id) is skipped, so it cannot stop
+                                // the dispatcher from being built.
+                                object o = Delegate.CreateDelegate(typeof(TDelegateType), mi, false);
+                                if (o == null)
+                                {
+                                    continue;
+                                }
+
+                                // Where several methods claim a class id, the one ComponentIdMapping
+                                // names for it wins, whatever order GetTypes and GetMethods return
+                                // them in; otherwise the first registration stays.
+                                if (!typeTranslatorMethodDictionary.ContainsKey(ctma.ComponentClassId) || IsMappedTranslator(ctma.ComponentClassId, mi))
                                     typeTranslatorMethodDictionary[ctma.ComponentClassId] = (TDelegateType)o;
                             }
                         }
@@ -391,6 +393,12 @@ namespace Ixvatro.Biml.SsisImporter.Translator.PlugIns
             }
 
             return typeTranslatorMethodDictionary;
+        }
+
+        private bool IsMappedTranslator(string componentClassId, MethodInfo methodInfo)
+        {
+            ComponentTranslatorMethod mapped;
+            return ComponentIdMapping.TryGetValue(componentClassId, out mapped) && mapped.Method == methodInfo;
         }
 
         /// <summary>

@@ -2,7 +2,7 @@ using System.Xml.Linq;
 using Ixvatro.Biml.SsisEmitter.Model.Interfaces.ControlFlow;
 using Ixvatro.Biml.SsisImporter.IR;
 using Ixvatro.Biml.SsisImporter.Translator.Components;
-using varUtil = Ixvatro.Biml.SsisImporter.Translator.Utility;
+using varUtil = Ixvatro.Biml.SsisImporter.Utility;
 using Ixvatro.Flow.FlowFramework.Model;
 using Ixvatro.Languages.Biml;
 using Ixvatro.Languages.Biml.Script;

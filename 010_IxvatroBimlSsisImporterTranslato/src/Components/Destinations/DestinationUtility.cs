@@ -175,7 +175,7 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Components.Destinations
         /// </summary>
         internal static void ProcessUnusedColumns(IFrameworkItem parentItem, IList columnMappingNodes, Input input, Context context, Type columnMappingType)
         {
-            Path path = context.CurrentPipeline.paths.FirstOrDefault(item => item.EndId == input.ID.ToString(CultureInfo.InvariantCulture));
+            Path path = context.CurrentPipeline.paths.FirstOrDefault(item => item.EndId == context.DataflowIdManager.GetId(context, input));
 
             Input currentInput = input;
 
@@ -189,9 +189,9 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Components.Destinations
                 {
                     currentOutput.Add(output);
 
-                    // A synchronous input id of "0" marks an asynchronous output, which starts a
+                    // A missing synchronous input id ("0" in older formats) marks an asynchronous output, which starts a
                     // new buffer, so the walk stops there.
-                    if (output.SynchronousInputId == "0")
+                    if (string.IsNullOrEmpty(output.SynchronousInputId) || output.SynchronousInputId == "0")
                     {
                         break;
                     }
@@ -200,7 +200,7 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Components.Destinations
                     // whatever feeds that input.
                     currentInput = context.DataflowIdManager.GetInput(output.SynchronousInputId);
 
-                    path = context.CurrentPipeline.paths.FirstOrDefault(item => item.EndId == currentInput.ID.ToString(CultureInfo.InvariantCulture));
+                    path = context.CurrentPipeline.paths.FirstOrDefault(item => item.EndId == context.DataflowIdManager.GetId(context, currentInput));
                 }
                 else
                 {

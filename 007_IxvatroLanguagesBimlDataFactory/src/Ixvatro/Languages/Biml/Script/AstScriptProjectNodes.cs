@@ -408,3 +408,37 @@ namespace Ixvatro.Languages.Biml.Script
         }
     }
 }
+
+namespace Ixvatro.Languages.Biml.Task
+{
+    /// <summary>A script task: the script task project it runs.</summary>
+    [AstXNameBinding("Script")]
+    public partial class AstScriptTaskNode : AstTaskBaseNode
+    {
+        public AstScriptTaskNode(IFrameworkItem parentItem)
+            : base(parentItem)
+        {
+        }
+
+        [AstXNameBinding("ProjectCoreName")]
+        public string ProjectCoreName { get; set; }
+
+        [AstXNameBinding("ScriptTaskProjectReference", SubtypeOverride = typeof(Script.AstTaskScriptProjectReferenceResourceNode))]
+        public AstTaskResourceNode ScriptProject { get; set; }
+    }
+}
+
+namespace Ixvatro.Languages.Biml.Script
+{
+    [AstXNameBinding("ScriptTaskProjectReference")]
+    public partial class AstTaskScriptProjectReferenceResourceNode : AstTaskResourceNode
+    {
+        public AstTaskScriptProjectReferenceResourceNode(IFrameworkItem parentItem)
+            : base(parentItem)
+        {
+        }
+
+        [AstXNameBinding("ScriptTaskProjectName")]
+        public AstTaskScriptProjectNode ScriptTaskProject { get; set; }
+    }
+}
