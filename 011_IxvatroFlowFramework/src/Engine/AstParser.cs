@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.Xml.Linq;
 using Ixvatro.Flow.FlowFramework.Engine.Binding;
 using Ixvatro.Flow.FlowFramework.Files;
@@ -7,34 +6,25 @@ using Ixvatro.Flow.FlowFramework.Model;
 
 namespace Ixvatro.Flow.FlowFramework.Engine
 {
-    /// <summary>An item that reads itself from the element of its parser context.</summary>
-    public interface IParsableItem : IFrameworkItem
-    {
-        void ParseInto(ParserContext context);
-    }
-
-    /// <summary>
-    /// Parses an element of a language's document into an item created beforehand (the root of a
-    /// model, or a part of it): the element must be in the language's namespace. A language whose
-    /// items hold a context of their own (the SSIS model) may pass it as languageContext; the items
-    /// were created with it, so parsing does not need it.
-    /// </summary>
+    /// <summary>Parses an XML element into an existing model item through the item's ParseInto(ParserContext).</summary>
     public static class AstParser
     {
-        public static void ParseElement(XElement element, IFrameworkItem item, BimlFile bimlFile, UnboundReferences unboundReferences, LanguageSettings languageSettings, bool disableXObjectRebinding, object languageContext = null)
+        /// <summary>
+        /// Parses <paramref name="element"/> into <paramref name="item"/>; references by name are
+        /// left in <paramref name="unboundReferences"/>. The emit context is the caller's and is
+        /// not used by the parse.
+        /// </summary>
+        public static ParserContext ParseElement(XElement element, IFrameworkItem item, BimlFile bimlFile, UnboundReferences unboundReferences, LanguageSettings languageSettings, bool disableXObjectRebinding, object emitContext = null)
         {
-            var parsable = item as IParsableItem;
-            if (parsable == null)
+            var context = new ParserContext(element, item, bimlFile, unboundReferences, languageSettings, disableXObjectRebinding);
+            var parseInto = item.GetType().GetMethod("ParseInto", new[] { typeof(ParserContext) });
+            if (parseInto == null)
             {
-                throw new ArgumentException(string.Format(CultureInfo.InvariantCulture, "{0} cannot be parsed from XML.", item == null ? "null" : item.GetType().Name), "item");
+                throw new ArgumentException(item.GetType().Name + " has no ParseInto(ParserContext).", nameof(item));
             }
 
-            if (element == null || element.Name.NamespaceName != languageSettings.DefaultXmlNamespace)
-            {
-                throw new FormatException(string.Format(CultureInfo.InvariantCulture, "The element <{0}> is not in the namespace '{1}' of {2}.", element == null ? string.Empty : element.Name.LocalName, languageSettings.DefaultXmlNamespace, languageSettings.RootType.Name));
-            }
-
-            parsable.ParseInto(new ParserContext(element, item, bimlFile, unboundReferences, languageSettings, disableXObjectRebinding));
+            parseInto.Invoke(item, System.Reflection.BindingFlags.DoNotWrapExceptions, null, new object[] { context }, null);
+            return context;
         }
     }
 }

@@ -8,6 +8,7 @@ using Ixvatro.Biml.SsisImporter.Translator.PlugIns;
 using Ixvatro.Biml.SsisEmitter.Translator;
 using Ixvatro.Biml.SsisEmitter.Translator.Components.Transforms;
 using Ixvatro.Biml.SsisEmitter.Model;
+using Ixvatro.Biml.SsisEmitter.Model.ControlFlow;
 using Ixvatro.Biml.SsisEmitter.Model.Dataflow;
 using Ixvatro.Flow.FlowFramework.Model;
 using Ixvatro.Languages.Biml;

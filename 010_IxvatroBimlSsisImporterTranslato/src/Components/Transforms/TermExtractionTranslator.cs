@@ -2,6 +2,7 @@
     using System.Xml.XPath;
 
     using Ixvatro.Biml.SsisEmitter.Model;
+    using Ixvatro.Biml.SsisEmitter.Model.ControlFlow;
     using Ixvatro.Biml.SsisEmitter.Model.Dataflow;
     using Ixvatro.Biml.SsisImporter.IR;
     using Ixvatro.Biml.SsisImporter.Translator.PlugIns;

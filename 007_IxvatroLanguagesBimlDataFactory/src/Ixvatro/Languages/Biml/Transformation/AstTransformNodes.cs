@@ -112,14 +112,6 @@ namespace Ixvatro.Languages.Biml.Transformation
         InnerJoin = 2,
     }
 
-    // TEMP until issue11's Task.Direction lands
-    public enum Direction
-    {
-        Input,
-        Output,
-        InputOutput,
-    }
-
     public enum PivotUsage
     {
         Ignore,

@@ -17,7 +17,7 @@ namespace Ixvatro.Biml.SsisEmitter.Model
     /// the translators read both layouts the same way; each kind reads its child objects from the
     /// DTS elements named after them, with or without their plural wrapper element.
     /// </summary>
-    public abstract class DtsObject : IPropertyProvider, IParsableItem
+    public abstract class DtsObject : IPropertyProvider
     {
         public static readonly XNamespace Dts = "www.microsoft.com/SqlServer/Dts";
 
@@ -71,13 +71,24 @@ namespace Ixvatro.Biml.SsisEmitter.Model
 
         public IList<PropertyExpression> Expressions { get; private set; } = new List<PropertyExpression>();
 
+        /// <summary>The model raises no change notifications (it is read once, then translated).</summary>
+        public void ForceNotifyPropertyChanged(string propertyName)
+        {
+        }
+
         public DtsProperty GetPropertyByName(string name)
         {
             return Properties.FirstOrDefault(i => i.Name == name);
         }
 
+        /// <summary>Reads the object from its element (through AstParser.ParseElement); an element outside the DTS namespace is not a package.</summary>
         public void ParseInto(ParserContext context)
         {
+            if (context.XElement.Name.Namespace != Dts)
+            {
+                throw new System.FormatException(string.Format(CultureInfo.InvariantCulture, "<{0}> is not DTS XML: SSIS packages and connection managers are in the namespace {1}.", context.XElement.Name.LocalName, Dts.NamespaceName));
+            }
+
             Read(context.XElement);
         }
 
@@ -128,45 +139,5 @@ namespace Ixvatro.Biml.SsisEmitter.Model
     public class ObjectData
     {
         public string Xml { get; set; }
-    }
-
-    /// <summary>A DTS property: a DTS: attribute or a DTS:Property element (which may hold properties of its own, as a log event's column filter).</summary>
-    public class DtsProperty
-    {
-        public DtsProperty(IFrameworkItem parentItem)
-        {
-            ParentItem = parentItem;
-            Properties = new List<DtsProperty>();
-        }
-
-        public IFrameworkItem ParentItem { get; private set; }
-
-        public string Name { get; set; }
-
-        public string Value { get; set; }
-
-        public SsisVariableDataType DataType { get; set; }
-
-        public string EventName { get; set; }
-
-        public IList<DtsProperty> Properties { get; private set; }
-
-        internal static DtsProperty Read(IFrameworkItem parentItem, XElement element)
-        {
-            var property = new DtsProperty(parentItem)
-            {
-                Name = (string)element.Attribute(DtsObject.Dts + "Name"),
-                Value = string.Concat(element.Nodes().OfType<XText>().Select(i => i.Value)),
-                EventName = (string)element.Attribute(DtsObject.Dts + "EventName"),
-            };
-            var dataType = (string)element.Attribute(DtsObject.Dts + "DataType");
-            property.DataType = dataType == null ? SsisVariableDataType.Empty : VariableValue.FromVarType(int.Parse(dataType, CultureInfo.InvariantCulture));
-            foreach (var child in element.Elements(DtsObject.Dts + "Property"))
-            {
-                property.Properties.Add(Read(parentItem, child));
-            }
-
-            return property;
-        }
     }
 }

@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Linq;
 using System.Xml;
 using System.Xml.Linq;
+using Ixvatro.Biml.SsisEmitter.Model.ControlFlow;
 using Ixvatro.Flow.FlowFramework.Engine;
 using Ixvatro.Flow.FlowFramework.Files;
 using Ixvatro.Flow.FlowFramework.Model;
