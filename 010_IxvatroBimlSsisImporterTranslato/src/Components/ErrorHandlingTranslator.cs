@@ -118,14 +118,16 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Components
 					OutputPath = outputPath
 				};
 
-				if (output.ErrorRowDisposition != SsisRowDisposition.NotSet && output.ErrorRowDisposition != GetDefaultErrorRowDisposition(transformationNode, output, AssetType.Input))
+				if (output.ErrorRowDisposition != SsisRowDisposition.NotSet && output.ErrorRowDisposition != GetDefaultErrorRowDisposition(transformationNode, output, AssetType.Output))
 				{
 					outputPathOverride.ErrorRowDisposition = EnumTranslator.Convert<SsisRowDisposition, ErrorRowDisposition>(output.ErrorRowDisposition);
+					isOverrideNeeded = true;
 				}
 
-				if (output.TruncationRowDisposition != SsisRowDisposition.NotSet && output.TruncationRowDisposition != GetDefaultTruncationRowDisposition(transformationNode, AssetType.Input))
+				if (output.TruncationRowDisposition != SsisRowDisposition.NotSet && output.TruncationRowDisposition != GetDefaultTruncationRowDisposition(transformationNode, AssetType.Output))
 				{
 					outputPathOverride.TruncationRowDisposition = EnumTranslator.Convert<SsisRowDisposition, TruncationRowDisposition>(output.TruncationRowDisposition);
+					isOverrideNeeded = true;
 				}
 
 				foreach (OutputColumn outputColumn in output.outputColumns)

@@ -163,11 +163,18 @@ namespace Ixvatro.Languages.Biml.Transformation
         {
         }
 
+        private AstDataflowInputPathNode _inputPath;
+
         [AstXNameBinding("InputPath")]
-        public AstDataflowInputPathNode InputPath { get; set; }
+        public AstDataflowInputPathNode InputPath
+        {
+            get { return _inputPath; }
+            set { _inputPath = Element(value, "InputPath"); }
+        }
     }
 
     /// <summary>An input of a transformation: the output path it reads (OutputPathName="Source.Output").</summary>
+    [AstXNameBinding("InputPath")]
     public partial class AstDataflowInputPathNode : AstNode
     {
         public AstDataflowInputPathNode(IFrameworkItem parentItem)

@@ -13,16 +13,19 @@ namespace Ixvatro.Biml.SsisEmitter.Translator
         QueryFromVariable = 3,
     }
 
-    /// <summary>The AccessMode of OLE DB destinations, as SSIS stores it.</summary>
+    /// <summary>
+    /// The AccessMode of OLE DB destinations, as SSIS stores it: a table, a table named by a
+    /// variable, a command, and the fast-load (bulk insert) forms of the first two.
+    /// </summary>
     public enum DestinationAccessMode
     {
         OpenRowset = 0,
         OpenRowsetFromVariable = 1,
         SqlCommand = 2,
         FastLoad = 3,
+        BulkInsert = FastLoad,
         FastLoadIfContraintsCanBeIgnored = 4,
         OpenRowsetFromFastLoad = FastLoadIfContraintsCanBeIgnored,
-        BulkInsert = 5,
     }
 
     public enum OdbcAccessMode

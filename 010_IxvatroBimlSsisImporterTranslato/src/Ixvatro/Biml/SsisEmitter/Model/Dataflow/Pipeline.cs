@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
 using Ixvatro.Biml.SsisEmitter.Model.ControlFlow;
@@ -66,6 +67,7 @@ namespace Ixvatro.Biml.SsisEmitter.Model.Dataflow
 
         public string ContactInfo { get; set; }
 
+        /// <summary>The component's LCID; without one, the machine's (as SSIS runs it).</summary>
         public int LocaleId { get; set; }
 
         public string ValidateExternalMetadata { get; set; }
@@ -87,7 +89,7 @@ namespace Ixvatro.Biml.SsisEmitter.Model.Dataflow
             ComponentClassId = (string)element.Attribute("componentClassID") ?? string.Empty;
             Version = Int(element, "version", 0);
             ContactInfo = (string)element.Attribute("contactInfo");
-            LocaleId = Int(element, "localeId", -1);
+            LocaleId = Int(element, "localeId", CultureInfo.CurrentCulture.LCID);
             ValidateExternalMetadata = (string)element.Attribute("validateExternalMetadata");
             connections = ReadItems(element, "connections", "connection", () => new Connection(this));
             inputs = ReadItems(element, "inputs", "input", () => new Input(this));

@@ -1,0 +1,302 @@
+using System;
+using System.IO;
+using System.Linq;
+using Ixvatro.Biml;
+using Ixvatro.Biml.Engine;
+using Ixvatro.Flow.FlowFramework.Engine.IR;
+using Ixvatro.Flow.FlowFramework.Engine.Kernel;
+using Ixvatro.Flow.FlowFramework.Files;
+using Ixvatro.Flow.FlowFramework.Validation;
+using Ixvatro.Languages.Biml;
+using Ixvatro.Languages.Biml.Task;
+using Ixvatro.Languages.Biml.Transformation;
+using Ixvatro.Languages.Biml.Validation.PhaseWorkflows;
+using Xunit;
+
+namespace Ixvatro.Tests.SsisImport
+{
+    /// <summary>SSIS data flows imported through the default workflow (--importSsis), as BimlRunner.RunBiml runs it once the licence check has passed.</summary>
+    public class DataflowImportTests : IDisposable
+    {
+        /// <summary>
+        /// A data flow: OLE DB source -> derived column -> conditional split -> lookup (rows with
+        /// no match redirected to its error output) -> OLE DB destination, and the lookup's error
+        /// output -> flat-file destination; a second data flow holds a component of an unknown class.
+        /// </summary>
+        internal const string Package = @"<?xml version=""1.0""?>
+<DTS:Executable xmlns:DTS=""www.microsoft.com/SqlServer/Dts"" DTS:refId=""Package"" DTS:CreationName=""Microsoft.Package"" DTS:DTSID=""{C2D0A2E1-0000-4000-8000-000000000001}"" DTS:ExecutableType=""Microsoft.Package"" DTS:LocaleID=""1033"" DTS:ObjectName=""Customers"">
+  <DTS:Property DTS:Name=""PackageFormatVersion"">8</DTS:Property>
+  <DTS:ConnectionManagers>
+    <DTS:ConnectionManager DTS:refId=""Package.ConnectionManagers[Dw]"" DTS:CreationName=""OLEDB"" DTS:DTSID=""{C2D0A2E1-0000-4000-8000-000000000002}"" DTS:ObjectName=""Dw"">
+      <DTS:ObjectData><DTS:ConnectionManager DTS:ConnectionString=""Data Source=127.0.0.1;Initial Catalog=Dw;Provider=SQLNCLI11.1;Integrated Security=SSPI;"" /></DTS:ObjectData>
+    </DTS:ConnectionManager>
+    <DTS:ConnectionManager DTS:refId=""Package.ConnectionManagers[Rejects]"" DTS:CreationName=""FLATFILE"" DTS:DTSID=""{C2D0A2E1-0000-4000-8000-000000000003}"" DTS:ObjectName=""Rejects"">
+      <DTS:ObjectData>
+        <DTS:ConnectionManager DTS:Format=""Delimited"" DTS:HeaderRowDelimiter=""_x000D__x000A_"" DTS:ColumnNamesInFirstDataRow=""True"" DTS:RowDelimiter="""" DTS:CodePage=""1252"" DTS:ConnectionString=""/data/rejects.csv"">
+          <DTS:FlatFileColumns>
+            <DTS:FlatFileColumn DTS:ColumnType=""Delimited"" DTS:ColumnDelimiter=""_x002C_"" DTS:DataType=""3"" DTS:ObjectName=""Id"" DTS:DTSID=""{C2D0A2E1-0000-4000-8000-000000000004}"" />
+            <DTS:FlatFileColumn DTS:ColumnType=""Delimited"" DTS:ColumnDelimiter=""_x000D__x000A_"" DTS:MaximumWidth=""50"" DTS:DataType=""130"" DTS:ObjectName=""CustomerName"" DTS:DTSID=""{C2D0A2E1-0000-4000-8000-000000000005}"" />
+          </DTS:FlatFileColumns>
+        </DTS:ConnectionManager>
+      </DTS:ObjectData>
+    </DTS:ConnectionManager>
+  </DTS:ConnectionManagers>
+  <DTS:Variables />
+  <DTS:Executables>
+    <DTS:Executable DTS:refId=""Package\Load"" DTS:CreationName=""Microsoft.Pipeline"" DTS:DTSID=""{C2D0A2E1-0000-4000-8000-000000000006}"" DTS:ExecutableType=""Microsoft.Pipeline"" DTS:LocaleID=""-1"" DTS:ObjectName=""Load"">
+      <DTS:Variables />
+      <DTS:ObjectData>
+        <pipeline defaultBufferMaxRows=""5000"" version=""1"">
+          <components>
+            <component refId=""Package\Load\Customers"" componentClassID=""Microsoft.OLEDBSource"" name=""Customers"" version=""7"">
+              <properties>
+                <property dataType=""System.Int32"" name=""CommandTimeout"">0</property>
+                <property dataType=""System.String"" name=""SqlCommand"">SELECT Id, Name, Amount FROM dbo.Customer</property>
+                <property dataType=""System.Int32"" name=""AccessMode"" typeConverter=""AccessMode"">2</property>
+              </properties>
+              <connections>
+                <connection refId=""Package\Load\Customers.Connections[OleDbConnection]"" connectionManagerID=""Package.ConnectionManagers[Dw]"" connectionManagerRefId=""Package.ConnectionManagers[Dw]"" name=""OleDbConnection"" />
+              </connections>
+              <outputs>
+                <output refId=""Package\Load\Customers.Outputs[OLE DB Source Output]"" name=""OLE DB Source Output"">
+                  <outputColumns>
+                    <outputColumn refId=""Package\Load\Customers.Outputs[OLE DB Source Output].Columns[Id]"" dataType=""i4"" errorOrTruncationOperation=""Conversion"" errorRowDisposition=""FailComponent"" externalMetadataColumnId=""Package\Load\Customers.Outputs[OLE DB Source Output].ExternalColumns[Id]"" lineageId=""Package\Load\Customers.Outputs[OLE DB Source Output].Columns[Id]"" name=""Id"" truncationRowDisposition=""FailComponent"" />
+                    <outputColumn refId=""Package\Load\Customers.Outputs[OLE DB Source Output].Columns[CustomerName]"" dataType=""wstr"" length=""50"" errorOrTruncationOperation=""Conversion"" errorRowDisposition=""FailComponent"" externalMetadataColumnId=""Package\Load\Customers.Outputs[OLE DB Source Output].ExternalColumns[Name]"" lineageId=""Package\Load\Customers.Outputs[OLE DB Source Output].Columns[CustomerName]"" name=""CustomerName"" truncationRowDisposition=""FailComponent"" />
+                    <outputColumn refId=""Package\Load\Customers.Outputs[OLE DB Source Output].Columns[Amount]"" dataType=""numeric"" precision=""18"" scale=""2"" errorOrTruncationOperation=""Conversion"" errorRowDisposition=""FailComponent"" externalMetadataColumnId=""Package\Load\Customers.Outputs[OLE DB Source Output].ExternalColumns[Amount]"" lineageId=""Package\Load\Customers.Outputs[OLE DB Source Output].Columns[Amount]"" name=""Amount"" truncationRowDisposition=""FailComponent"" />
+                  </outputColumns>
+                  <externalMetadataColumns isUsed=""True"">
+                    <externalMetadataColumn refId=""Package\Load\Customers.Outputs[OLE DB Source Output].ExternalColumns[Id]"" dataType=""i4"" name=""Id"" />
+                    <externalMetadataColumn refId=""Package\Load\Customers.Outputs[OLE DB Source Output].ExternalColumns[Name]"" dataType=""wstr"" length=""50"" name=""Name"" />
+                    <externalMetadataColumn refId=""Package\Load\Customers.Outputs[OLE DB Source Output].ExternalColumns[Amount]"" dataType=""numeric"" precision=""18"" scale=""2"" name=""Amount"" />
+                  </externalMetadataColumns>
+                </output>
+                <output refId=""Package\Load\Customers.Outputs[OLE DB Source Error Output]"" isErrorOut=""true"" name=""OLE DB Source Error Output"">
+                  <outputColumns>
+                    <outputColumn refId=""Package\Load\Customers.Outputs[OLE DB Source Error Output].Columns[ErrorCode]"" dataType=""i4"" lineageId=""Package\Load\Customers.Outputs[OLE DB Source Error Output].Columns[ErrorCode]"" name=""ErrorCode"" specialFlags=""1"" />
+                    <outputColumn refId=""Package\Load\Customers.Outputs[OLE DB Source Error Output].Columns[ErrorColumn]"" dataType=""i4"" lineageId=""Package\Load\Customers.Outputs[OLE DB Source Error Output].Columns[ErrorColumn]"" name=""ErrorColumn"" specialFlags=""2"" />
+                  </outputColumns>
+                  <externalMetadataColumns />
+                </output>
+              </outputs>
+            </component>
+            <component refId=""Package\Load\Add Band"" componentClassID=""Microsoft.DerivedColumn"" name=""Add Band"" version=""0"">
+              <inputs>
+                <input refId=""Package\Load\Add Band.Inputs[Derived Column Input]"" name=""Derived Column Input""><externalMetadataColumns /></input>
+              </inputs>
+              <outputs>
+                <output refId=""Package\Load\Add Band.Outputs[Derived Column Output]"" exclusionGroup=""1"" name=""Derived Column Output"" synchronousInputId=""Package\Load\Add Band.Inputs[Derived Column Input]"">
+                  <outputColumns>
+                    <outputColumn refId=""Package\Load\Add Band.Outputs[Derived Column Output].Columns[Band]"" dataType=""wstr"" length=""5"" errorOrTruncationOperation=""Computation"" errorRowDisposition=""FailComponent"" lineageId=""Package\Load\Add Band.Outputs[Derived Column Output].Columns[Band]"" name=""Band"" truncationRowDisposition=""FailComponent"">
+                      <properties>
+                        <property containsID=""true"" dataType=""System.String"" name=""Expression"">#{Package\Load\Customers.Outputs[OLE DB Source Output].Columns[Amount]} &gt; 100 ? ""Big"" : ""Small""</property>
+                        <property dataType=""System.String"" name=""FriendlyExpression"">Amount &gt; 100 ? ""Big"" : ""Small""</property>
+                      </properties>
+                    </outputColumn>
+                  </outputColumns>
+                  <externalMetadataColumns />
+                </output>
+                <output refId=""Package\Load\Add Band.Outputs[Derived Column Error Output]"" exclusionGroup=""1"" isErrorOut=""true"" name=""Derived Column Error Output"" synchronousInputId=""Package\Load\Add Band.Inputs[Derived Column Input]"">
+                  <outputColumns>
+                    <outputColumn refId=""Package\Load\Add Band.Outputs[Derived Column Error Output].Columns[ErrorCode]"" dataType=""i4"" lineageId=""Package\Load\Add Band.Outputs[Derived Column Error Output].Columns[ErrorCode]"" name=""ErrorCode"" specialFlags=""1"" />
+                  </outputColumns>
+                  <externalMetadataColumns />
+                </output>
+              </outputs>
+            </component>
+            <component refId=""Package\Load\Split"" componentClassID=""Microsoft.ConditionalSplit"" name=""Split"" version=""0"">
+              <inputs>
+                <input refId=""Package\Load\Split.Inputs[Conditional Split Input]"" name=""Conditional Split Input"">
+                  <inputColumns>
+                    <inputColumn refId=""Package\Load\Split.Inputs[Conditional Split Input].Columns[Band]"" cachedDataType=""wstr"" cachedName=""Band"" lineageId=""Package\Load\Add Band.Outputs[Derived Column Output].Columns[Band]"" />
+                  </inputColumns>
+                  <externalMetadataColumns />
+                </input>
+              </inputs>
+              <outputs>
+                <output refId=""Package\Load\Split.Outputs[Big]"" exclusionGroup=""1"" name=""Big"" synchronousInputId=""Package\Load\Split.Inputs[Conditional Split Input]"">
+                  <properties>
+                    <property dataType=""System.Int32"" name=""EvaluationOrder"">0</property>
+                    <property containsID=""true"" dataType=""System.String"" name=""Expression"">#{Package\Load\Add Band.Outputs[Derived Column Output].Columns[Band]} == ""Big""</property>
+                    <property dataType=""System.String"" name=""FriendlyExpression"">Band == ""Big""</property>
+                  </properties>
+                  <externalMetadataColumns />
+                </output>
+                <output refId=""Package\Load\Split.Outputs[Conditional Split Default Output]"" exclusionGroup=""1"" name=""Conditional Split Default Output"" synchronousInputId=""Package\Load\Split.Inputs[Conditional Split Input]"">
+                  <properties><property dataType=""System.Boolean"" name=""IsDefaultOut"">true</property></properties>
+                  <externalMetadataColumns />
+                </output>
+                <output refId=""Package\Load\Split.Outputs[Conditional Split Error Output]"" exclusionGroup=""1"" isErrorOut=""true"" name=""Conditional Split Error Output"" synchronousInputId=""Package\Load\Split.Inputs[Conditional Split Input]"">
+                  <externalMetadataColumns />
+                </output>
+              </outputs>
+            </component>
+            <component refId=""Package\Load\Find Region"" componentClassID=""Microsoft.Lookup"" name=""Find Region"" version=""6"">
+              <properties>
+                <property dataType=""System.String"" name=""SqlCommand"">SELECT Id, Region FROM dbo.Region</property>
+                <property dataType=""System.Int32"" name=""CacheType"">0</property>
+                <property dataType=""System.Int32"" name=""NoMatchBehavior"">0</property>
+              </properties>
+              <connections>
+                <connection refId=""Package\Load\Find Region.Connections[OleDbConnection]"" connectionManagerID=""Package.ConnectionManagers[Dw]"" connectionManagerRefId=""Package.ConnectionManagers[Dw]"" name=""OleDbConnection"" />
+              </connections>
+              <inputs>
+                <input refId=""Package\Load\Find Region.Inputs[Lookup Input]"" name=""Lookup Input"">
+                  <inputColumns>
+                    <inputColumn refId=""Package\Load\Find Region.Inputs[Lookup Input].Columns[Id]"" cachedDataType=""i4"" cachedName=""Id"" lineageId=""Package\Load\Customers.Outputs[OLE DB Source Output].Columns[Id]"">
+                      <properties><property dataType=""System.String"" name=""JoinToReferenceColumn"">Id</property></properties>
+                    </inputColumn>
+                  </inputColumns>
+                  <externalMetadataColumns />
+                </input>
+              </inputs>
+              <outputs>
+                <output refId=""Package\Load\Find Region.Outputs[Lookup Match Output]"" errorOrTruncationOperation=""Lookup"" errorRowDisposition=""RedirectRow"" exclusionGroup=""1"" name=""Lookup Match Output"" synchronousInputId=""Package\Load\Find Region.Inputs[Lookup Input]"">
+                  <outputColumns>
+                    <outputColumn refId=""Package\Load\Find Region.Outputs[Lookup Match Output].Columns[Region]"" dataType=""wstr"" length=""20"" errorOrTruncationOperation=""Copy Column"" errorRowDisposition=""NotUsed"" lineageId=""Package\Load\Find Region.Outputs[Lookup Match Output].Columns[Region]"" name=""Region"" truncationRowDisposition=""FailComponent"">
+                      <properties><property dataType=""System.String"" name=""CopyFromReferenceColumn"">Region</property></properties>
+                    </outputColumn>
+                  </outputColumns>
+                  <externalMetadataColumns />
+                </output>
+                <output refId=""Package\Load\Find Region.Outputs[Lookup No Match Output]"" exclusionGroup=""1"" name=""Lookup No Match Output"" synchronousInputId=""Package\Load\Find Region.Inputs[Lookup Input]""><externalMetadataColumns /></output>
+                <output refId=""Package\Load\Find Region.Outputs[Lookup Error Output]"" exclusionGroup=""1"" isErrorOut=""true"" name=""Lookup Error Output"" synchronousInputId=""Package\Load\Find Region.Inputs[Lookup Input]"">
+                  <outputColumns>
+                    <outputColumn refId=""Package\Load\Find Region.Outputs[Lookup Error Output].Columns[ErrorCode]"" dataType=""i4"" lineageId=""Package\Load\Find Region.Outputs[Lookup Error Output].Columns[ErrorCode]"" name=""ErrorCode"" specialFlags=""1"" />
+                  </outputColumns>
+                  <externalMetadataColumns />
+                </output>
+              </outputs>
+            </component>
+            <component refId=""Package\Load\Customer Regions"" componentClassID=""Microsoft.OLEDBDestination"" name=""Customer Regions"" version=""4"">
+              <properties>
+                <property dataType=""System.String"" name=""OpenRowset"">[dbo].[CustomerRegion]</property>
+                <property dataType=""System.Int32"" name=""AccessMode"" typeConverter=""AccessMode"">3</property>
+                <property dataType=""System.String"" name=""FastLoadOptions"">TABLOCK,CHECK_CONSTRAINTS</property>
+              </properties>
+              <connections>
+                <connection refId=""Package\Load\Customer Regions.Connections[OleDbConnection]"" connectionManagerID=""Package.ConnectionManagers[Dw]"" connectionManagerRefId=""Package.ConnectionManagers[Dw]"" name=""OleDbConnection"" />
+              </connections>
+              <inputs>
+                <input refId=""Package\Load\Customer Regions.Inputs[OLE DB Destination Input]"" errorOrTruncationOperation=""Insert"" errorRowDisposition=""FailComponent"" hasSideEffects=""true"" name=""OLE DB Destination Input"">
+                  <inputColumns>
+                    <inputColumn refId=""Package\Load\Customer Regions.Inputs[OLE DB Destination Input].Columns[Id]"" cachedDataType=""i4"" cachedName=""Id"" externalMetadataColumnId=""Package\Load\Customer Regions.Inputs[OLE DB Destination Input].ExternalColumns[CustomerId]"" lineageId=""Package\Load\Customers.Outputs[OLE DB Source Output].Columns[Id]"" />
+                    <inputColumn refId=""Package\Load\Customer Regions.Inputs[OLE DB Destination Input].Columns[Region]"" cachedDataType=""wstr"" cachedName=""Region"" externalMetadataColumnId=""Package\Load\Customer Regions.Inputs[OLE DB Destination Input].ExternalColumns[Region]"" lineageId=""Package\Load\Find Region.Outputs[Lookup Match Output].Columns[Region]"" />
+                  </inputColumns>
+                  <externalMetadataColumns isUsed=""True"">
+                    <externalMetadataColumn refId=""Package\Load\Customer Regions.Inputs[OLE DB Destination Input].ExternalColumns[CustomerId]"" dataType=""i4"" name=""CustomerId"" />
+                    <externalMetadataColumn refId=""Package\Load\Customer Regions.Inputs[OLE DB Destination Input].ExternalColumns[Region]"" dataType=""wstr"" length=""20"" name=""Region"" />
+                  </externalMetadataColumns>
+                </input>
+              </inputs>
+              <outputs>
+                <output refId=""Package\Load\Customer Regions.Outputs[OLE DB Destination Error Output]"" exclusionGroup=""1"" isErrorOut=""true"" name=""OLE DB Destination Error Output"" synchronousInputId=""Package\Load\Customer Regions.Inputs[OLE DB Destination Input]"">
+                  <externalMetadataColumns />
+                </output>
+              </outputs>
+            </component>
+            <component refId=""Package\Load\Reject File"" componentClassID=""Microsoft.FlatFileDestination"" name=""Reject File"" version=""1"">
+              <properties>
+                <property dataType=""System.Boolean"" name=""Overwrite"">true</property>
+              </properties>
+              <connections>
+                <connection refId=""Package\Load\Reject File.Connections[FlatFileConnection]"" connectionManagerID=""Package.ConnectionManagers[Rejects]"" connectionManagerRefId=""Package.ConnectionManagers[Rejects]"" name=""FlatFileConnection"" />
+              </connections>
+              <inputs>
+                <input refId=""Package\Load\Reject File.Inputs[Flat File Destination Input]"" hasSideEffects=""true"" name=""Flat File Destination Input"">
+                  <inputColumns>
+                    <inputColumn refId=""Package\Load\Reject File.Inputs[Flat File Destination Input].Columns[Id]"" cachedDataType=""i4"" cachedName=""Id"" externalMetadataColumnId=""Package\Load\Reject File.Inputs[Flat File Destination Input].ExternalColumns[Id]"" lineageId=""Package\Load\Customers.Outputs[OLE DB Source Output].Columns[Id]"" />
+                    <inputColumn refId=""Package\Load\Reject File.Inputs[Flat File Destination Input].Columns[CustomerName]"" cachedDataType=""wstr"" cachedName=""CustomerName"" externalMetadataColumnId=""Package\Load\Reject File.Inputs[Flat File Destination Input].ExternalColumns[Name]"" lineageId=""Package\Load\Customers.Outputs[OLE DB Source Output].Columns[CustomerName]"" />
+                  </inputColumns>
+                  <externalMetadataColumns isUsed=""True"">
+                    <externalMetadataColumn refId=""Package\Load\Reject File.Inputs[Flat File Destination Input].ExternalColumns[Id]"" dataType=""i4"" name=""Id"" />
+                    <externalMetadataColumn refId=""Package\Load\Reject File.Inputs[Flat File Destination Input].ExternalColumns[Name]"" dataType=""wstr"" length=""50"" name=""Name"" />
+                  </externalMetadataColumns>
+                </input>
+              </inputs>
+            </component>
+          </components>
+          <paths>
+            <path refId=""Package\Load.Paths[OLE DB Source Output]"" endId=""Package\Load\Add Band.Inputs[Derived Column Input]"" name=""OLE DB Source Output"" startId=""Package\Load\Customers.Outputs[OLE DB Source Output]"" />
+            <path refId=""Package\Load.Paths[Derived Column Output]"" endId=""Package\Load\Split.Inputs[Conditional Split Input]"" name=""Derived Column Output"" startId=""Package\Load\Add Band.Outputs[Derived Column Output]"" />
+            <path refId=""Package\Load.Paths[Big]"" endId=""Package\Load\Find Region.Inputs[Lookup Input]"" name=""Big"" startId=""Package\Load\Split.Outputs[Big]"" />
+            <path refId=""Package\Load.Paths[Lookup Match Output]"" endId=""Package\Load\Customer Regions.Inputs[OLE DB Destination Input]"" name=""Lookup Match Output"" startId=""Package\Load\Find Region.Outputs[Lookup Match Output]"" />
+            <path refId=""Package\Load.Paths[Lookup Error Output]"" endId=""Package\Load\Reject File.Inputs[Flat File Destination Input]"" name=""Lookup Error Output"" startId=""Package\Load\Find Region.Outputs[Lookup Error Output]"" />
+          </paths>
+        </pipeline>
+      </DTS:ObjectData>
+    </DTS:Executable>
+  </DTS:Executables>
+</DTS:Executable>";
+
+        private readonly string _directory = Directory.CreateTempSubdirectory("ssisdataflow").FullName;
+        private readonly RunnableContext _context = new RunnableContext(new ValidationReporter());
+
+        public void Dispose()
+        {
+            Directory.Delete(_directory, true);
+        }
+
+        /// <summary>Runs the default workflow on the Biml files, importing the package first when one is given; returns the parsed root.</summary>
+        private AstRootNode Run(string package, params string[] bimlFiles)
+        {
+            var irXml = new XmlIR(_context, null);
+            foreach (var file in bimlFiles)
+            {
+                irXml.AddXml(file, XmlIRDocumentType.ModelFile, false);
+            }
+
+            var options = new BimlCompilerOptions { ImportSsis = package != null };
+            if (package != null)
+            {
+                var packagePath = Path.Combine(_directory, "Customers.dtsx");
+                File.WriteAllText(packagePath, package);
+                options.ImportSsisOptionsPath = Path.Combine(_directory, "options.json");
+                File.WriteAllText(options.ImportSsisOptionsPath, "{ \"SsisImportSource\": \"FileSystemDtsx\", \"DtsxFilePaths\": [\"" + packagePath + "\"], \"BimlOutputPath\": \"" + Path.Combine(_directory, "out") + "\" }");
+            }
+
+            foreach (var setting in options.Options)
+            {
+                irXml.CompilerSettings[setting.Key] = setting.Value;
+            }
+
+            var loader = new PhaseWorkflowLoader(typeof(BimlResourcesRoot).Assembly, "Ixvatro.Biml.BimlPhaseWorkflows.xml", null, _context);
+            return (AstRootNode)((AstIR)loader.PhaseWorkflowsByName[loader.DefaultWorkflowName].ExecutePhaseWorkflowGraph(irXml)).RootItem;
+        }
+
+        [Fact]
+        public void DataflowImportsWithItsComponentsPathsColumnsAndExpressionsAndParsesBack()
+        {
+            Run(Package);
+            Assert.Equal(new string[0], _context.ValidationReporter.Errors.Select(i => i.Message));
+
+            var root = Run(null, Directory.GetFiles(Path.Combine(_directory, "out"), "*.biml", SearchOption.AllDirectories));
+            Assert.Equal(new string[0], _context.ValidationReporter.Errors.Select(i => i.Message));
+            var dataflow = Assert.IsType<AstDataflowTaskNode>(Assert.Single(Assert.Single(root.Packages).Tasks));
+            Assert.Equal(5000, dataflow.DefaultBufferMaxRows);
+            var t = dataflow.Transformations;
+            Assert.Equal(new[] { "Customers", "Add Band", "Split", "Find Region", "Customer Regions", "Reject File" }, t.Select(i => i.Name));
+
+            // Each path of the package: a named input path, or the preferred output of the transformation before.
+            var paths = t.Skip(1).Select(i => (i as AstSingleInTransformationNode)?.InputPath?.OutputPath ?? t[t.IndexOf(i) - 1].PreferredOutputPath);
+            Assert.Equal(new[] { "Customers.Output", "Add Band.Output", "Split.Big", "Find Region.Match", "Find Region.Error" }, paths.Select(i => ((AstTransformationNode)i.ParentItem).Name + "." + i.Name));
+
+            var source = Assert.IsType<AstOleDbSourceNode>(t[0]);
+            Assert.Same(root.Connections.Single(i => i.Name == "Dw"), source.Connection);
+            Assert.Equal("SELECT Id, Name, Amount FROM dbo.Customer", Assert.IsType<AstDirectResourceNode>(source.Query).Body);
+            Assert.Equal(("Name", "CustomerName"), Assert.Single(source.Columns.Select(i => (i.SourceColumn, i.TargetColumn))));
+            var band = Assert.Single(Assert.IsType<AstDerivedColumnListNode>(t[1]).Columns);
+            Assert.Equal(("Band", System.Data.DbType.String, 5, "Amount > 100 ? \"Big\" : \"Small\""), (band.Name, band.DataType, band.Length, band.Expression));
+            Assert.Equal("Band == \"Big\"", Assert.Single(Assert.IsType<AstConditionalSplitNode>(t[2]).OutputPaths).Expression);
+            var lookup = Assert.IsType<AstLookupNode>(t[3]);
+            Assert.Equal(LookupNoMatchBehavior.RedirectRowsToErrorOutput, lookup.NoMatchBehavior);
+            Assert.Equal(("Id", "Id"), Assert.Single(lookup.Inputs.Select(i => (i.SourceColumn, i.TargetColumn))));
+            Assert.Equal(("Region", "Region"), Assert.Single(lookup.Outputs.Select(i => (i.SourceColumn, i.TargetColumn))));
+            var table = Assert.IsType<AstOleDbDestinationNode>(t[4]);
+            Assert.Equal(("[dbo].[CustomerRegion]", true, true), (Assert.IsType<AstUnmanagedTableResourceNode>(table.Destination).Table, table.UseFastLoadIfAvailable, table.TableLock));
+            Assert.Equal(new[] { "Id>CustomerId", "Band-", "CustomerName-", "Amount-" }, table.Columns.Select(i => i.SourceColumn + (i.IsUsed ? ">" + i.TargetColumn : "-")));
+            var file = Assert.IsType<AstFlatFileDestinationNode>(t[5]);
+            Assert.Same(root.Connections.Single(i => i.Name == "Rejects"), file.Connection);
+            Assert.Equal("CustomerName>Name", file.Columns[0].SourceColumn + ">" + file.Columns[0].TargetColumn);
+        }
+    }
+}
