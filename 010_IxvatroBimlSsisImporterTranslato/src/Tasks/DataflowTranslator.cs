@@ -230,7 +230,15 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Tasks
                     if (singlePathInput != null && singlePathInput.OutputPath != null && singlePathInput.OutputPath == previousNode.PreferredOutputPath)
                     {
                         //Knocks off the input path; however, if a component has multiple inputs, BIDS puts the path from the source to the preferred input of the second node. 
-                        singlePathInput.RemoveFromParent();
+                        // An input holding more than the path (columns, an identifier) stays, without the path.
+                        if (singlePathInput.GetType() == typeof(AstDataflowInputPathNode))
+                        {
+                            singlePathInput.RemoveFromParent();
+                        }
+                        else
+                        {
+                            singlePathInput.OutputPath = null;
+                        }
                     }
                 }
 

@@ -228,6 +228,65 @@ namespace Ixvatro.Tests.SsisImport
   </DTS:Executables>
 </DTS:Executable>";
 
+        /// <summary>
+        /// The same package with another pipeline: a flat-file source and destination known by the
+        /// class ids other translators claim too, a component of an unknown class between them, and
+        /// an Oracle source (a third-party component).
+        /// </summary>
+        internal static readonly string RulesPackage = System.Text.RegularExpressions.Regex.Replace(Package, "<pipeline .*</pipeline>", @"<pipeline version=""1"">
+  <components>
+    <component refId=""Package\Load\Read File"" componentClassID=""{5ACD952A-F16A-41D8-A681-713640837664}"" name=""Read File"">
+      <properties><property dataType=""System.Boolean"" name=""RetainNulls"">true</property></properties>
+      <connections><connection refId=""Package\Load\Read File.Connections[FlatFileConnection]"" connectionManagerRefId=""Package.ConnectionManagers[Rejects]"" name=""FlatFileConnection"" /></connections>
+      <outputs>
+        <output refId=""Package\Load\Read File.Outputs[Output]"" name=""Output"">
+          <outputColumns>
+            <outputColumn refId=""Package\Load\Read File.Outputs[Output].Columns[Id]"" dataType=""i4"" externalMetadataColumnId=""Package\Load\Read File.Outputs[Output].ExternalColumns[Id]"" lineageId=""Package\Load\Read File.Outputs[Output].Columns[Id]"" name=""Id"" sortKeyPosition=""1"" />
+            <outputColumn refId=""Package\Load\Read File.Outputs[Output].Columns[Customer]"" dataType=""wstr"" length=""50"" externalMetadataColumnId=""Package\Load\Read File.Outputs[Output].ExternalColumns[CustomerName]"" lineageId=""Package\Load\Read File.Outputs[Output].Columns[Customer]"" name=""Customer"" />
+          </outputColumns>
+          <externalMetadataColumns isUsed=""True"">
+            <externalMetadataColumn refId=""Package\Load\Read File.Outputs[Output].ExternalColumns[Id]"" dataType=""i4"" name=""Id"" />
+            <externalMetadataColumn refId=""Package\Load\Read File.Outputs[Output].ExternalColumns[CustomerName]"" dataType=""wstr"" length=""50"" name=""CustomerName"" />
+            <externalMetadataColumn refId=""Package\Load\Read File.Outputs[Output].ExternalColumns[Note]"" dataType=""wstr"" length=""50"" name=""Note"" />
+          </externalMetadataColumns>
+        </output>
+        <output refId=""Package\Load\Read File.Outputs[Error]"" isErrorOut=""true"" name=""Error""><externalMetadataColumns /></output>
+      </outputs>
+    </component>
+    <component refId=""Package\Load\Widget"" componentClassID=""Acme.Widget"" contactInfo=""Acme"" name=""Widget"" version=""3"">
+      <properties><property dataType=""System.Int32"" name=""Mode"">2</property></properties>
+      <inputs>
+        <input refId=""Package\Load\Widget.Inputs[Widget Input]"" name=""Widget Input"">
+          <inputColumns><inputColumn refId=""Package\Load\Widget.Inputs[Widget Input].Columns[Id]"" lineageId=""Package\Load\Read File.Outputs[Output].Columns[Id]"" /></inputColumns>
+          <externalMetadataColumns />
+        </input>
+      </inputs>
+      <outputs>
+        <output refId=""Package\Load\Widget.Outputs[Widget Output]"" name=""Widget Output"" synchronousInputId=""Package\Load\Widget.Inputs[Widget Input]""><externalMetadataColumns /></output>
+      </outputs>
+    </component>
+    <component refId=""Package\Load\Oracle Rows"" componentClassID=""Attunity.SSISOraSrc.2"" name=""Oracle Rows"">
+      <outputs><output refId=""Package\Load\Oracle Rows.Outputs[Output]"" name=""Output""><externalMetadataColumns /></output></outputs>
+    </component>
+    <component refId=""Package\Load\Write File"" componentClassID=""{A1DF9F6D-8EE4-4EF0-BB2E-D526130D7A7B}"" name=""Write File"">
+      <connections><connection refId=""Package\Load\Write File.Connections[FlatFileConnection]"" connectionManagerRefId=""Package.ConnectionManagers[Rejects]"" name=""FlatFileConnection"" /></connections>
+      <inputs>
+        <input refId=""Package\Load\Write File.Inputs[Input]"" name=""Input"">
+          <inputColumns><inputColumn refId=""Package\Load\Write File.Inputs[Input].Columns[Id]"" externalMetadataColumnId=""Package\Load\Write File.Inputs[Input].ExternalColumns[Id]"" lineageId=""Package\Load\Read File.Outputs[Output].Columns[Id]"" /></inputColumns>
+          <externalMetadataColumns isUsed=""True"">
+            <externalMetadataColumn refId=""Package\Load\Write File.Inputs[Input].ExternalColumns[Id]"" dataType=""i4"" name=""Id"" />
+            <externalMetadataColumn refId=""Package\Load\Write File.Inputs[Input].ExternalColumns[CustomerName]"" dataType=""wstr"" length=""50"" name=""CustomerName"" />
+          </externalMetadataColumns>
+        </input>
+      </inputs>
+    </component>
+  </components>
+  <paths>
+    <path refId=""Package\Load.Paths[Output]"" endId=""Package\Load\Widget.Inputs[Widget Input]"" startId=""Package\Load\Read File.Outputs[Output]"" />
+    <path refId=""Package\Load.Paths[Widget Output]"" endId=""Package\Load\Write File.Inputs[Input]"" startId=""Package\Load\Widget.Outputs[Widget Output]"" />
+  </paths>
+</pipeline>", System.Text.RegularExpressions.RegexOptions.Singleline);
+
         private readonly string _directory = Directory.CreateTempSubdirectory("ssisdataflow").FullName;
         private readonly RunnableContext _context = new RunnableContext(new ValidationReporter());
 
@@ -239,22 +298,27 @@ namespace Ixvatro.Tests.SsisImport
         /// <summary>Runs the default workflow on the Biml files, importing the package first when one is given; returns the parsed root.</summary>
         private AstRootNode Run(string package, params string[] bimlFiles)
         {
+            return Run(package, string.Empty, bimlFiles);
+        }
+
+        private AstRootNode Run(string package, string options, params string[] bimlFiles)
+        {
             var irXml = new XmlIR(_context, null);
             foreach (var file in bimlFiles)
             {
                 irXml.AddXml(file, XmlIRDocumentType.ModelFile, false);
             }
 
-            var options = new BimlCompilerOptions { ImportSsis = package != null };
+            var compilerOptions = new BimlCompilerOptions { ImportSsis = package != null };
             if (package != null)
             {
                 var packagePath = Path.Combine(_directory, "Customers.dtsx");
                 File.WriteAllText(packagePath, package);
-                options.ImportSsisOptionsPath = Path.Combine(_directory, "options.json");
-                File.WriteAllText(options.ImportSsisOptionsPath, "{ \"SsisImportSource\": \"FileSystemDtsx\", \"DtsxFilePaths\": [\"" + packagePath + "\"], \"BimlOutputPath\": \"" + Path.Combine(_directory, "out") + "\" }");
+                compilerOptions.ImportSsisOptionsPath = Path.Combine(_directory, "options.json");
+                File.WriteAllText(compilerOptions.ImportSsisOptionsPath, "{ \"SsisImportSource\": \"FileSystemDtsx\", \"DtsxFilePaths\": [\"" + packagePath + "\"], \"BimlOutputPath\": \"" + Path.Combine(_directory, "out") + "\"" + options + " }");
             }
 
-            foreach (var setting in options.Options)
+            foreach (var setting in compilerOptions.Options)
             {
                 irXml.CompilerSettings[setting.Key] = setting.Value;
             }
@@ -297,6 +361,36 @@ namespace Ixvatro.Tests.SsisImport
             var file = Assert.IsType<AstFlatFileDestinationNode>(t[5]);
             Assert.Same(root.Connections.Single(i => i.Name == "Rejects"), file.Connection);
             Assert.Equal("CustomerName>Name", file.Columns[0].SourceColumn + ">" + file.Columns[0].TargetColumn);
+        }
+        [Fact]
+        public void ComponentsGoToTheTranslatorOfTheirClassAndUnknownOrUnlicensedOnesToTheCustomComponent()
+        {
+            Run(RulesPackage, ", \"AddUnmappedExternalDestinationColumnAnnotation\": true");
+            Assert.Equal(new string[0], _context.ValidationReporter.Errors.Select(i => i.Message));
+            var t = Assert.IsType<AstDataflowTaskNode>(Assert.Single(Assert.Single(Run(null, Directory.GetFiles(Path.Combine(_directory, "out"), "*.biml", SearchOption.AllDirectories)).Packages).Tasks)).Transformations;
+            Assert.Equal(new string[0], _context.ValidationReporter.Errors.Select(i => i.Message));
+
+            Assert.Equal(new[] { "Read File", "Widget", "Write File", "Oracle Rows" }, t.Select(i => i.Name));
+            Assert.True(Assert.IsType<AstFlatFileSourceNode>(t[0]).RetainNulls);
+            var widget = Assert.IsType<AstCustomComponentNode>(t[1]);
+            Assert.Equal((3, "Acme", "Mode", "2"), (widget.Version, widget.ContactInfo, Assert.Single(widget.CustomProperties).Name, widget.CustomProperties[0].Value));
+            var input = Assert.Single(widget.InputPaths);
+            Assert.Equal(("Widget Input", "Id"), (input.Identifier, Assert.Single(input.InputColumns).SourceColumn));
+            Assert.Equal(("Widget Output", "Widget Input"), (Assert.Single(widget.OutputPaths).Name, widget.OutputPaths[0].SynchronousInput));
+            Assert.IsType<AstFlatFileDestinationNode>(t[2]);
+            Assert.Equal(AnnotationType.Tag, Assert.Single(t[2].Annotations).AnnotationType);
+            Assert.Equal("CustomerName", t[2].Annotations[0].Text);
+            Assert.Empty(Assert.IsType<AstCustomComponentNode>(t[3]).InputPaths);
+        }
+
+        [Fact]
+        public void SourceColumnMappingsNameRenamedSortedAndUnusedColumns()
+        {
+            Run(RulesPackage);
+            var t = Assert.IsType<AstDataflowTaskNode>(Assert.Single(Assert.Single(Run(null, Directory.GetFiles(Path.Combine(_directory, "out"), "*.biml", SearchOption.AllDirectories)).Packages).Tasks)).Transformations;
+
+            // A column sorted under its own name, a renamed column, an external column no output column reads.
+            Assert.Equal(new[] { "Id>>1", "CustomerName>Customer>0", "Note-" }, ((AstSourceNode)t[0]).Columns.Select(i => i.SourceColumn + (i.IsUsed ? ">" + i.TargetColumn + ">" + i.SortKeyPosition : "-")));
         }
     }
 }
