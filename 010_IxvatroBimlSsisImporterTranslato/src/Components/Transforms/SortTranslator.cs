@@ -54,9 +54,9 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Components.Transforms
                 if (sourceLineageId != "-1")
                 {
                     var source = context.DataflowIdManager.GetOutputColumn(sourceLineageId);
-                    // If no input column carries the same lineage id, the output column is dropped
+                    // The property names the column as #{refId} from the 2012 format on, so it is matched through the column it resolves to. If no input column carries the same lineage id, the output column is dropped
                     // with no error.
-                    var sortColumn = component.inputs[0].inputColumns.FirstOrDefault(item => item.LineageId == sourceLineageId);
+                    var sortColumn = component.inputs[0].inputColumns.FirstOrDefault(item => item.LineageId == sourceLineageId || item.LineageId == source?.LineageId);
                     if (sortColumn != null)
                     {
                         var sortKey = new AstSortColumnNode(sort)

@@ -292,8 +292,15 @@ namespace Ixvatro.Languages.Biml.Transformation
         [AstXNameBinding("ExternalFile", SubtypeOverride = typeof(AstExternalFileResourceNode)), AstXNameBinding("File", SubtypeOverride = typeof(AstFileResourceNode)), AstXNameBinding("VariableInput", SubtypeOverride = typeof(AstVariableResourceNode)), AstXNameBinding("FileNameFromVariable", SubtypeOverride = typeof(AstFileNameFromVariableResourceNode))]
         public AstTaskResourceNode XmlDataSource { get; set; }
 
-        [AstXNameBinding("XmlSchemaDefinition")]
-        public AstTaskResourceNode XmlSchemaDefinition { get; set; }
+        private AstTaskResourceNode _xmlSchemaDefinition;
+
+        /// <summary>The schema file: an XmlSchemaFile (by connection) or XmlSchemaExternalFile element.</summary>
+        [AstXNameBinding("XmlSchemaFile", SubtypeOverride = typeof(AstFileResourceNode)), AstXNameBinding("XmlSchemaExternalFile", SubtypeOverride = typeof(AstExternalFileResourceNode))]
+        public AstTaskResourceNode XmlSchemaDefinition
+        {
+            get { return _xmlSchemaDefinition; }
+            set { _xmlSchemaDefinition = Element(value, value is AstFileResourceNode ? "XmlSchemaFile" : "XmlSchemaExternalFile"); }
+        }
 
         public const XmlIntegerMapping XmlIntegerMappingDefaultValue = XmlIntegerMapping.Int32;
         [AstXNameBinding("XmlIntegerMapping")]
