@@ -392,5 +392,20 @@ namespace Ixvatro.Tests.SsisImport
             // A column sorted under its own name, a renamed column, an external column no output column reads.
             Assert.Equal(new[] { "Id>>1", "CustomerName>Customer>0", "Note-" }, ((AstSourceNode)t[0]).Columns.Select(i => i.SourceColumn + (i.IsUsed ? ">" + i.TargetColumn + ">" + i.SortKeyPosition : "-")));
         }
+        [Fact]
+        public void OfflineSchemaRecordsTheColumnsOfEachQueryOnItsConnection()
+        {
+            var packagePath = Path.Combine(_directory, "Customers.dtsx");
+            File.WriteAllText(packagePath, Package);
+            var root = new AstRootNode(null);
+            var options = new SsisImportOptions { SsisImportSource = Ixvatro.Biml.SsisImporter.SsisImportSource.FileSystemDtsx, DtsxFilePaths = { packagePath }, CreateOfflineSchema = true, AstRootNode = root };
+
+            Assert.Empty(Ixvatro.Biml.SsisImporter.Importer.Import(options).ValidationReporter.Errors);
+            var items = Assert.Single(root.Metadata).Items;
+            Assert.Equal(new[] { "SELECT Id, Name, Amount FROM dbo.Customer", "SELECT * FROM [dbo].[CustomerRegion]" }, items.Select(i => i.Query));
+            Assert.All(items, i => Assert.Equal("Dw", i.Connection.Name));
+            Assert.Equal(new[] { "Id", "Name", "Amount" }, items[0].Columns.Select(i => i.Name));
+            Assert.Equal((System.Data.DbType.Decimal, 18, 2), (items[0].Columns[2].DataType, items[0].Columns[2].Precision, items[0].Columns[2].Scale));
+        }
     }
 }
