@@ -26,7 +26,7 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Containers
         /// AstContainerTaskNode yields null instead of an exception.
         /// </summary>
         [TranslatorMapping(typeof(AstContainerTaskNode))]
-        internal static Ixvatro.Biml.SsisEmitter.Model.AstNode Translate(Ixvatro.Languages.Biml.AstNode node, IFrameworkItem parentItem, Context context)
+        internal static Ixvatro.Languages.Biml.AstNode Translate(Ixvatro.Languages.Biml.AstNode node, IFrameworkItem parentItem, Context context)
         {
             var container = node as AstContainerTaskNode;
             return container == null ? null : Translate(container, parentItem, context);

@@ -2,11 +2,11 @@
     using System.Xml.XPath;
 
     using Ixvatro.Biml.SsisEmitter.Model;
+    using Ixvatro.Biml.SsisEmitter.Model.ControlFlow;
     using Ixvatro.Biml.SsisEmitter.Model.Dataflow;
     using Ixvatro.Biml.SsisImporter.IR;
     using Ixvatro.Biml.SsisImporter.Translator.PlugIns;
     using Ixvatro.Biml.SsisImporter.Translator.Tasks;
-    using Ixvatro.Biml.SsisImporter.Translator.Utility;
     using Ixvatro.Flow.FlowFramework.Model;
     using Ixvatro.Languages.Biml;
     using Ixvatro.Languages.Biml.Connection;
