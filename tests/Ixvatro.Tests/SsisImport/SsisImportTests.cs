@@ -67,6 +67,11 @@ namespace Ixvatro.Tests.SsisImport
             <FileSystemData TaskOperationType=""CopyFile"" TaskSourcePath=""{B1D0A2E1-0000-4000-8000-000000000003}"" TaskIsDestinationVariable=""True"" TaskDestinationPath=""User::Archive"" />
           </DTS:ObjectData>
         </DTS:Executable>
+        <DTS:Executable DTS:refId=""Package\Stage\Bulk"" DTS:CreationName=""Microsoft.BulkInsertTask"" DTS:DTSID=""{B1D0A2E1-0000-4000-8000-00000000000D}"" DTS:ExecutableType=""Microsoft.BulkInsertTask"" DTS:LocaleID=""-1"" DTS:ObjectName=""Bulk"">
+          <DTS:ObjectData>
+            <BulkInsertTask:BulkInsertTaskData BulkInsertTask:DestinationTableName=""dbo.Sales"" xmlns:BulkInsertTask=""www.microsoft.com/sqlserver/dts/tasks/bulkinserttask"" />
+          </DTS:ObjectData>
+        </DTS:Executable>
       </DTS:Executables>
       <DTS:PrecedenceConstraints>
         <DTS:PrecedenceConstraint DTS:refId=""Package\Stage.PrecedenceConstraints[Constraint]"" DTS:CreationName="""" DTS:DTSID=""{B1D0A2E1-0000-4000-8000-00000000000B}"" DTS:From=""Package\Stage\Truncate"" DTS:LogicalAnd=""True"" DTS:ObjectName=""Constraint"" DTS:To=""Package\Stage\Archive"" />
@@ -138,6 +143,11 @@ namespace Ixvatro.Tests.SsisImport
             var sales = Assert.IsType<AstFlatFileConnectionNode>(root.Connections.Single(i => i.Name == "Sales"));
             Assert.Equal(new[] { "Region", "Amount" }, sales.FileFormat.Columns.Select(i => i.Name));
             Assert.Same(root.FileFormats.Single(), sales.FileFormat);
+
+            // A node made in code reads back into its own property: one of the declared type, and one of the same type as another property's.
+            Assert.Equal("dbo.Sales", Assert.IsType<AstBulkInsertTaskNode>(stage.Tasks[2]).Destination.Table);
+            Assert.Same(sales, Assert.IsType<AstFlatFileResourceNode>(archive.Source).FlatFileConnection);
+            Assert.Same(package.Variables[1], Assert.IsType<AstVariableResourceNode>(archive.Destination).Variable);
             return root;
         }
 

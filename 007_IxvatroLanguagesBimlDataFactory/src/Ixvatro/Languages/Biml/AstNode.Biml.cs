@@ -74,7 +74,20 @@ namespace Ixvatro.Languages.Biml
                 }
                 else if (binding.Kind == BindingKind.Node && value is AstNode node)
                 {
-                    node.GetBimlFragment(builder, indentCount, false);
+                    // A node made in code is written under the element it is read back from (rules 1 and 2 of the
+                    // README); one whose element another property would take is wrapped in this property's element.
+                    node.XmlMapping.XmlElementName = node.XmlMapping.XmlElementName ?? binding.ElementNameOf(node.GetType());
+                    var wrap = binding.ValueType.IsAbstract && NodeBindings.Get(GetType()).All.FirstOrDefault(i => i.MatchesElement(node.GetSchemaLocalName())) != binding;
+                    if (wrap)
+                    {
+                        builder.AppendLine(indentCount, "<{0}>", binding.XName);
+                    }
+
+                    node.GetBimlFragment(builder, indentCount + (wrap ? 1 : 0), false);
+                    if (wrap)
+                    {
+                        builder.AppendLine(indentCount, "</{0}>", binding.XName);
+                    }
                 }
                 else if (binding.Kind == BindingKind.List && ((IList)value).Count > 0)
                 {

@@ -99,7 +99,7 @@ namespace Ixvatro.Languages.Biml
             }
             else if (single != null)
             {
-                var node = ParseChildNode(single, child, context, -1);
+                var node = ParseChildNode(single, single.IsWrapper(localName) ? child.Elements().FirstOrDefault() ?? child : child, context, -1);
                 if (node != null)
                 {
                     single.Property.SetValue(this, node);

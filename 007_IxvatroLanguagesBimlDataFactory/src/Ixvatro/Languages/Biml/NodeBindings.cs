@@ -113,6 +113,18 @@ namespace Ixvatro.Languages.Biml
             return NodeBindings.FindNodeClass(ValueType, localName);
         }
 
+        /// <summary>The element a node of <paramref name="type"/> is read back from into this property by rule 1 or 2; null when only its class's element name (rule 3) is.</summary>
+        public string ElementNameOf(Type type)
+        {
+            return _subtypes.FirstOrDefault(i => i.Value == type).Key ?? (type == ValueType ? XName : null);
+        }
+
+        /// <summary>Whether the element is this abstract node property's own, around the node's element (as written when another property would take that element).</summary>
+        public bool IsWrapper(string localName)
+        {
+            return Kind == BindingKind.Node && localName == XName && ValueType.IsAbstract && !_subtypes.ContainsKey(localName);
+        }
+
         public object Convert(string text)
         {
             var type = Nullable.GetUnderlyingType(ValueType) ?? ValueType;
