@@ -345,7 +345,9 @@ namespace Ixvatro.Biml.SsisImporter.Translator
             }
             else
             {
-                proposedName = dtsId;
+                // A file given by its path (Utility.LookupFileConnection) names its connection after
+                // the file; the path is the connection's FilePath.
+                proposedName = dtsId.Substring(dtsId.LastIndexOfAny(new[] { '/', '\\' }) + 1);
             }
 
             var candidateName = proposedName;
@@ -370,6 +372,11 @@ namespace Ixvatro.Biml.SsisImporter.Translator
 
             var placeholderConnectionNode = InferConnectionNode(context.SsisImportOptions.AstRootNode, targetPropertyType, description);
             placeholderConnectionNode.Name = candidateName;
+            if (placeholderConnectionNode is AstFileConnectionNode fileConnection && proposedName != dtsId)
+            {
+                fileConnection.FilePath = dtsId;
+            }
+
             // CreateInProject keeps the placeholder in the lookup across ResetForNewPackage calls.
             placeholderConnectionNode.CreateInProject = true;
 

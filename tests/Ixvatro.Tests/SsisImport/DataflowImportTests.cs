@@ -393,6 +393,17 @@ namespace Ixvatro.Tests.SsisImport
             Assert.Equal(new[] { "Id>>1", "CustomerName>Customer>0", "Note-" }, ((AstSourceNode)t[0]).Columns.Select(i => i.SourceColumn + (i.IsUsed ? ">" + i.TargetColumn + ">" + i.SortKeyPosition : "-")));
         }
         [Fact]
+        public void RawFileSourceReadByPathGetsAFileConnectionForThatPath()
+        {
+            Run(RulesPackage.Replace(@"componentClassID=""Attunity.SSISOraSrc.2"" name=""Oracle Rows"">", @"componentClassID=""Microsoft.RawSource"" name=""Oracle Rows""><properties><property dataType=""System.String"" name=""FileName"">/data/raw/orders.raw</property></properties>"));
+            Assert.Equal(new string[0], _context.ValidationReporter.Errors.Select(i => i.Message));
+            var root = Run(null, Directory.GetFiles(Path.Combine(_directory, "out"), "*.biml", SearchOption.AllDirectories));
+
+            var file = Assert.IsType<AstFileResourceNode>(Assert.IsType<AstRawFileSourceNode>(Assert.IsType<AstDataflowTaskNode>(Assert.Single(Assert.Single(root.Packages).Tasks)).Transformations[3]).Source);
+            Assert.Equal(("orders.raw", "/data/raw/orders.raw"), (file.FileConnection.Name, file.FileConnection.FilePath));
+        }
+
+        [Fact]
         public void OfflineSchemaRecordsTheColumnsOfEachQueryOnItsConnection()
         {
             var packagePath = Path.Combine(_directory, "Customers.dtsx");
