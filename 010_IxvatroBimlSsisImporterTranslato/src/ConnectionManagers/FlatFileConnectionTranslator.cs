@@ -114,6 +114,7 @@ namespace Ixvatro.Biml.SsisImporter.Translator.ConnectionManagers
                     if (successor is Executable executable && !string.IsNullOrEmpty(executable.ExecutableType))
                     {
                         if (executable.ExecutableType.StartsWith("SSIS.Pipeline", StringComparison.OrdinalIgnoreCase) ||
+                            executable.ExecutableType.StartsWith("Microsoft.Pipeline", StringComparison.OrdinalIgnoreCase) ||
                             executable.ExecutableType.StartsWith("DTS.Pipeline", StringComparison.OrdinalIgnoreCase))
                         {
                             var xml = XmlReader.Create(new System.IO.StringReader(executable.ObjectData.Xml));
@@ -127,7 +128,8 @@ namespace Ixvatro.Biml.SsisImporter.Translator.ConnectionManagers
 
                             foreach (Component component in pipeline.components)
                             {
-                                if (component.connections.Any(item => item.ConnectionManagerId == dtsId))
+                                // From the 2012 format on, components name the connection manager by its refId.
+                                if (component.connections.Any(item => item.ConnectionManagerId == dtsId || item.ConnectionManagerId == Utility.GetSsisPropertyValue<string>(connectionManager, "refId", dtsId)))
                                 {
                                     pipelineComponent = component;
                                 }
@@ -152,7 +154,8 @@ namespace Ixvatro.Biml.SsisImporter.Translator.ConnectionManagers
 
                         if (externalColumn != null)
                         {
-                            var columnNode = outputNode.outputColumns.FirstOrDefault(item => item.ExternalMetadataColumnId == externalColumn.ID.ToString(System.Globalization.CultureInfo.InvariantCulture));
+                            // As in ComponentTranslator.ProcessColumnMappings, 2012 and later formats name external columns by refId.
+                            var columnNode = outputNode.outputColumns.FirstOrDefault(item => item.ExternalMetadataColumnId == (context.SsisImportOptions.SsisVersion >= Ixvatro.Languages.Biml.Platform.SsisVersion.Sql2012 ? externalColumn.RefId : externalColumn.ID.ToString(System.Globalization.CultureInfo.InvariantCulture)));
 
                             if (columnNode != null)
                             {

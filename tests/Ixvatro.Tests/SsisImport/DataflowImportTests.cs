@@ -404,6 +404,15 @@ namespace Ixvatro.Tests.SsisImport
         }
 
         [Fact]
+        public void FlatFileFormatColumnTakesTheLengthOfTheSourceColumnReadingIt()
+        {
+            // Read File is the only component on the Rejects connection; its Customer column reads the file's CustomerName.
+            Run(RulesPackage.Replace(@"<connections><connection refId=""Package\Load\Write File.Connections[FlatFileConnection]"" connectionManagerRefId=""Package.ConnectionManagers[Rejects]"" name=""FlatFileConnection"" /></connections>", string.Empty));
+            var format = Assert.IsType<Ixvatro.Languages.Biml.FileFormat.AstFlatFileFormatNode>(Assert.Single(Run(null, Directory.GetFiles(Path.Combine(_directory, "out"), "*.biml", SearchOption.AllDirectories)).FileFormats));
+            Assert.Equal(new[] { 0, 50 }, format.Columns.Select(i => i.Length));
+        }
+
+        [Fact]
         public void OfflineSchemaRecordsTheColumnsOfEachQueryOnItsConnection()
         {
             var packagePath = Path.Combine(_directory, "Customers.dtsx");
