@@ -45,9 +45,10 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Activities
         /// <summary>
         /// Dispatches a design node to the translator for its concrete type and returns the
         /// resulting deployment activities. Every case except group containers yields a
-        /// single-element array.
+        /// single-element array. activityMapping is the calling container's node-to-activity map,
+        /// into which a group container maps its flattened children.
         /// </summary>
-        internal static System.Collections.Generic.IEnumerable<Activity> Translate(Context context, IFrameworkItem parentItem, AstAdfActivityBaseNode activityNode)
+        internal static System.Collections.Generic.IEnumerable<Activity> Translate(Context context, IFrameworkItem parentItem, AstAdfActivityBaseNode activityNode, System.Collections.Generic.Dictionary<AstAdfActivityBaseNode, Activity> activityMapping)
         {
             switch (activityNode)
             {
@@ -89,7 +90,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Activities
                     // Group containers are the only case returning the translator's sequence
                     // directly, because a group may produce zero, one or several activities rather
                     // than exactly one.
-                    return GroupContainerActivityTranslator.GetActivity(context, parentItem, groupContainerActivityNode);
+                    return GroupContainerActivityTranslator.GetActivity(context, parentItem, groupContainerActivityNode, activityMapping);
                 case AstAdfHdInsightHiveActivityNode hdInsightHiveActivityNode:
                     return new[]{HdInsightHiveActivityTranslator.GetActivity(context, parentItem, hdInsightHiveActivityNode)};
                 case AstAdfHdInsightMapReduceActivityNode hdInsightMapReduceActivityNode:
@@ -217,7 +218,8 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Activities
         /// <summary>
         /// Emits each child's dependencies into the target model as DependsOn references that name
         /// the upstream activity. Group containers are skipped on both ends of a dependency, so no
-        /// reference ever names a group container. A dependency is emitted only when both the child
+        /// reference ever names a group container; a group's children, which its translator mapped
+        /// into activityMapping, are emitted in its place. A dependency is emitted only when both the child
         /// and its upstream node are keys in activityMapping. A dependency with a null or unmapped
         /// upstream node is dropped without error.
         /// </summary>
@@ -225,6 +227,9 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Activities
         {
             foreach (var childActivitySource in childActivities)
             {
+                if (childActivitySource is AstAdfGroupContainerActivityNode groupActivityNode)
+                    EmitActivityDependencies(groupActivityNode.Activities, activityMapping);
+
                 if (childActivitySource.Dependencies.Count > 0 && !(childActivitySource is AstAdfGroupContainerActivityNode) && activityMapping.TryGetValue(childActivitySource, out var childActivityTarget))
                 {
                     foreach (var dependency in childActivitySource.Dependencies)

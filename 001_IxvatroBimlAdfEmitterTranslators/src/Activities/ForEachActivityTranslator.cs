@@ -27,7 +27,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Activities
             {
                 // One node may translate to several activities; all are added, but the dictionary
                 // keeps only the last one for that node.
-                foreach (Activity act in ActivityBaseTranslator.Translate(context, activity.TypeProperties, activityNode))
+                foreach (Activity act in ActivityBaseTranslator.Translate(context, activity.TypeProperties, activityNode, childActivityDictionary))
                 {
                     activity.TypeProperties.Activities.Add(act);
                     childActivityDictionary[activityNode] = act;

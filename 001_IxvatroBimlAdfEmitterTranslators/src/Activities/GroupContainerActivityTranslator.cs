@@ -11,14 +11,13 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Activities
 {
 	/// <summary>
 	/// Flattens a group container into its child activities, with no wrapping activity emitted, and
-	/// rewires dependencies on and from the group onto those children.
+	/// rewires dependencies on and from the group onto those children. The children are mapped into
+	/// the parent's activityMapping, so the parent emits their links once every name is prefixed.
 	/// </summary>
 	internal static class GroupContainerActivityTranslator
 	{
-		internal static IEnumerable<Activity> GetActivity(Context context, IFrameworkItem parentItem, AstAdfGroupContainerActivityNode activityNode)
+		internal static IEnumerable<Activity> GetActivity(Context context, IFrameworkItem parentItem, AstAdfGroupContainerActivityNode activityNode, Dictionary<AstAdfActivityBaseNode, Activity> activityMapping)
 		{
-			var activityLookup = new Dictionary<AstAdfActivityBaseNode, Activity>();
-
 			// Dependency-mode dependencies are added to the child nodes first, so that the root
 			// and leaf passes below see them.
 			ContainerActivityBaseTranslator.AddGroupActivityDependencyModeDependencies(context, activityNode.Activities, activityNode.DependencyMode);
@@ -28,22 +27,19 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Activities
 			// One child node can translate into several activities, for example a nested group;
 			// each one gets the prefix.
 			foreach (var childActivityNode in activityNode.Activities)
-				foreach (var childActivity in ActivityBaseTranslator.Translate(context, parentItem, childActivityNode))
+				foreach (var childActivity in ActivityBaseTranslator.Translate(context, parentItem, childActivityNode, activityMapping))
 				{
 					// Prepend activity name with group activity name
 					childActivity.Name = $"{activityNode.Name}_{childActivity.Name}";
 
 					activities.Add(childActivity);
-					activityLookup[childActivityNode] = childActivity;
+					activityMapping[childActivityNode] = childActivity;
 				}
 
-			// These run after translation but before EmitActivityDependencies, so the added
-			// dependency nodes are still emitted.
+			// These run after translation but before the parent's EmitActivityDependencies, so
+			// the added dependency nodes are still emitted.
 			ProcessRootDependencies(activityNode);
 			ProcessLeafDependencies(activityNode);
-
-			// Also map any internal dependencies
-			ContainerActivityBaseTranslator.EmitActivityDependencies(activityNode.Activities, activityLookup);
 
 			return activities;
 		}

@@ -28,7 +28,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Activities
 			// Branch children are translated with the type properties as their parent, not the
 			// pipeline item.
 			foreach (var childActivityNode in ifConditionActivityNode.IfTrueActivities)
-				foreach (var childActivity in ActivityBaseTranslator.Translate(context, activity.TypeProperties, childActivityNode))
+				foreach (var childActivity in ActivityBaseTranslator.Translate(context, activity.TypeProperties, childActivityNode, activityLookup))
 				{
 					activity.TypeProperties.IfTrueActivities.Add(childActivity);
 					// One lookup serves both branches, keyed by source node. When a node yields
@@ -37,7 +37,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Activities
 				}
 
 			foreach (var childActivityNode in ifConditionActivityNode.IfFalseActivities)
-				foreach (var childActivity in ActivityBaseTranslator.Translate(context, activity.TypeProperties, childActivityNode))
+				foreach (var childActivity in ActivityBaseTranslator.Translate(context, activity.TypeProperties, childActivityNode, activityLookup))
 				{
 					activity.TypeProperties.IfFalseActivities.Add(childActivity);
 					activityLookup[childActivityNode] = childActivity;

@@ -28,7 +28,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Activities
 			ContainerActivityBaseTranslator.AddGroupActivityDependencyModeDependencies(context, untilActivityNode.Activities, untilActivityNode.DependencyMode);
 
 			foreach (var childActivityNode in untilActivityNode.Activities)
-				foreach (var childActivity in ActivityBaseTranslator.Translate(context, activity.TypeProperties, childActivityNode))
+				foreach (var childActivity in ActivityBaseTranslator.Translate(context, activity.TypeProperties, childActivityNode, activityLookup))
 				{
 					activity.TypeProperties.Activities.Add(childActivity);
 					// Keyed by source node, so dependencies can be mapped to translated

@@ -41,13 +41,13 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Triggers
             foreach(var activityNode in pipelineNode.Activities)
             {
                 // One activity node may translate into several activities.
-                var activities = ActivityBaseTranslator.Translate(context, pipeline, activityNode);
+                var activities = ActivityBaseTranslator.Translate(context, pipeline, activityNode, dictionary);
 
                 foreach(var activity in activities)
                 {
                     pipeline.Properties.Activities.Add(activity);
-                    // When a node yields several activities, only the last one stays mapped to the
-                    // node, so dependency links resolve to it.
+                    // Only a group yields several activities; its translator maps each child node
+                    // to its own activity, and the group itself is never a dependency end.
                     dictionary[activityNode] = activity;
                 }
             }

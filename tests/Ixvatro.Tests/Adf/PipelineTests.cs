@@ -259,6 +259,33 @@ namespace Ixvatro.Tests.Adf
             Assert.Equal(new[] { "", "GetWatermark:Succeeded", "", "" }, loadOrders.Select(links));
         }
 
+        /// <summary>Links across a group's edge (and a nested group's) reach its flattened activities under their emitted names.</summary>
+        [Fact]
+        public void GroupDependenciesCrossIntoAndOutOfTheGroup()
+        {
+            var pipeline = @"<Pipeline Name=""Grouped"">
+          <Activities>
+            <AdfWaitActivity Name=""A"" WaitTimeInSeconds=""1"" />
+            <AdfGroupContainerActivity Name=""G"" DependencyMode=""LinearOnSucceeded"">
+              <Dependencies><Dependency DependsOnActivityName=""A"" /></Dependencies>
+              <Activities>
+                <AdfWaitActivity Name=""G1"" WaitTimeInSeconds=""1"" />
+                <AdfWaitActivity Name=""G2"" WaitTimeInSeconds=""1"" />
+                <AdfGroupContainerActivity Name=""N""><Activities><AdfWaitActivity Name=""N1"" WaitTimeInSeconds=""1"" /></Activities></AdfGroupContainerActivity>
+                <AdfWaitActivity Name=""G3"" WaitTimeInSeconds=""1"" />
+              </Activities>
+            </AdfGroupContainerActivity>
+            <AdfWaitActivity Name=""B"" WaitTimeInSeconds=""1""><Dependencies><Dependency DependsOnActivityName=""G"" /></Dependencies></AdfWaitActivity>
+          </Activities>
+        </Pipeline>";
+            var output = Run(Factory.Replace("<Pipeline Name=\"Child\" />", "<Pipeline Name=\"Child\" />" + pipeline), AdfVersion.AdfNative, AdfBuildMode.MultipleJsonFiles);
+
+            Assert.Empty(_context.ValidationReporter.Errors);
+            var activities = Read(Path.Combine(output, "pipeline", "Grouped.json"))["properties"]["activities"];
+            Assert.Equal(new[] { "A:", "G_G1:A", "G_G2:G_G1", "G_N_N1:G_G2", "G_G3:G_N_N1", "B:G_G3" },
+                activities.Select(a => a["name"] + ":" + string.Join(" ", (a["dependsOn"] ?? new JArray()).Select(d => d["activity"]))));
+        }
+
         /// <summary>An event trigger lists its events; a tumbling window trigger names its pipeline and the trigger it depends on.</summary>
         [Fact]
         public void TriggersCarryTheirEventsPipelinesAndDependencies()
