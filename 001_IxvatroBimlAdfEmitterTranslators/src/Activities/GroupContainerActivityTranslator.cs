@@ -22,6 +22,10 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Activities
 			// and leaf passes below see them.
 			ContainerActivityBaseTranslator.AddGroupActivityDependencyModeDependencies(context, activityNode.Activities, activityNode.DependencyMode);
 
+			// Roots take the group's dependencies before the children are translated, so a nested
+			// group among the roots hands them on to its own roots.
+			ProcessRootDependencies(activityNode);
+
 			List<Activity> activities = new List<Activity>();
 
 			// One child node can translate into several activities, for example a nested group;
@@ -36,9 +40,8 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Activities
 					activityMapping[childActivityNode] = childActivity;
 				}
 
-			// These run after translation but before the parent's EmitActivityDependencies, so
+			// This runs after translation but before the parent's EmitActivityDependencies, so
 			// the added dependency nodes are still emitted.
-			ProcessRootDependencies(activityNode);
 			ProcessLeafDependencies(activityNode);
 
 			return activities;

@@ -269,6 +269,7 @@ namespace Ixvatro.Tests.Adf
             <AdfGroupContainerActivity Name=""G"" DependencyMode=""LinearOnSucceeded"">
               <Dependencies><Dependency DependsOnActivityName=""A"" /></Dependencies>
               <Activities>
+                <AdfGroupContainerActivity Name=""M""><Activities><AdfWaitActivity Name=""M1"" WaitTimeInSeconds=""1"" /></Activities></AdfGroupContainerActivity>
                 <AdfWaitActivity Name=""G1"" WaitTimeInSeconds=""1"" />
                 <AdfWaitActivity Name=""G2"" WaitTimeInSeconds=""1"" />
                 <AdfGroupContainerActivity Name=""N""><Activities><AdfWaitActivity Name=""N1"" WaitTimeInSeconds=""1"" /></Activities></AdfGroupContainerActivity>
@@ -282,7 +283,7 @@ namespace Ixvatro.Tests.Adf
 
             Assert.Empty(_context.ValidationReporter.Errors);
             var activities = Read(Path.Combine(output, "pipeline", "Grouped.json"))["properties"]["activities"];
-            Assert.Equal(new[] { "A:", "G_G1:A", "G_G2:G_G1", "G_N_N1:G_G2", "G_G3:G_N_N1", "B:G_G3" },
+            Assert.Equal(new[] { "A:", "G_M_M1:A", "G_G1:G_M_M1", "G_G2:G_G1", "G_N_N1:G_G2", "G_G3:G_N_N1", "B:G_G3" },
                 activities.Select(a => a["name"] + ":" + string.Join(" ", (a["dependsOn"] ?? new JArray()).Select(d => d["activity"]))));
         }
 
