@@ -363,8 +363,8 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
         }
 
         /// <summary>
-        /// A Remove action deletes each old entry by its original offset. When the list ends up
-        /// empty, the wrapping collection element is removed as well.
+        /// A Remove action deletes each old entry by its original offset. The Operation entries sit
+        /// directly in this node's element, as ParseChild reads them.
         /// </summary>
         private void OperationChildren_EmitCollectionXml(Ixvatro.Flow.FlowFramework.Engine.Actions.AstEngineCollectionAction action) {
             if ((action.ActionType == Ixvatro.Flow.FlowFramework.Engine.Actions.ActionType.Add))
@@ -403,7 +403,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
         private void OperationChildren_EmitCollectionAddXml(int index) {
             System.Xml.Linq.XElement siblingElement = null;
             OperationType addedItem = this.OperationChildren[index];
-            System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("Operation", "");
+            System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("Operation", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
             addedItem.ParentItem = this;
             System.Xml.Linq.XObject generatedXmlDocument = null;
             if ((addedItem.XmlMapping.XPath != null))
@@ -499,7 +499,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 System.Xml.Linq.XElement xElement = (this.XmlMapping.GetXObject() as System.Xml.Linq.XElement);
                 if ((xElement != null))
                 {
-                    System.Xml.Linq.XElement xCollectionElement = xElement.Element(System.Xml.Linq.XName.Get("OperationChildren", ""));
+                    System.Xml.Linq.XElement xCollectionElement = xElement;
                     if ((xCollectionElement != null))
                     {
                         // The entry is located by its offset within the removed range. For
@@ -539,7 +539,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 System.Xml.Linq.XElement xElement = (this.XmlMapping.GetXObject() as System.Xml.Linq.XElement);
                 if ((xElement != null))
                 {
-                    System.Xml.Linq.XElement xCollectionElement = xElement.Element(System.Xml.Linq.XName.Get("OperationChildren", ""));
+                    System.Xml.Linq.XElement xCollectionElement = xElement;
                     // A move is only written when there are at least two items and the index
                     // actually changes.
                     if (((xCollectionElement != null) 
@@ -575,12 +575,12 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 System.Xml.Linq.XElement xElement = (this.XmlMapping.GetXObject() as System.Xml.Linq.XElement);
                 if ((xElement != null))
                 {
-                    System.Xml.Linq.XElement xCollectionElement = xElement.Element(System.Xml.Linq.XName.Get("OperationChildren", ""));
+                    System.Xml.Linq.XElement xCollectionElement = xElement;
                     if ((xCollectionElement != null))
                     {
                         System.Xml.Linq.XElement xElementToReplace = Ixvatro.Flow.FlowFramework.Engine.XmlEmitter.GetTargetCollectionXElement(xCollectionElement, index, true);
                         OperationType newItem = this.OperationChildren[index];
-                        System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("Operation", "");
+                        System.Xml.Linq.XName xName = System.Xml.Linq.XName.Get("Operation", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                         newItem.ParentItem = this;
                         // The replacement reuses the new item's own bound XObject, renamed to
                         // Operation, and rebinds the item to it before swapping it into the

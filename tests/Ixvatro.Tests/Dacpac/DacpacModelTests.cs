@@ -4,9 +4,11 @@ using System.Linq;
 using System.Xml.Linq;
 using Ixvatro.Biml.DacpacEmitter.Model;
 using Ixvatro.Flow.FlowFramework.Engine;
+using Ixvatro.Flow.FlowFramework.Engine.Actions;
 using Ixvatro.Flow.FlowFramework.Engine.Binding;
 using Ixvatro.Flow.FlowFramework.Files;
 using Ixvatro.Utility.Common;
+using Ixvatro.Utility.Xml;
 using Xunit;
 
 namespace Ixvatro.Tests.Dacpac
@@ -83,6 +85,18 @@ namespace Ixvatro.Tests.Dacpac
   <Name>Sales</Name>
 </DacType>";
 
+        /// <summary>A refactor log as the model writes it (each operation's properties inside its Properties wrapper).</summary>
+        private const string RefactorLogXml = @"<Operations Version=""1.0"" xmlns=""http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"">
+  <Operation Name=""Rename Refactor"" Key=""0f5e2a1c-0000-4000-8000-000000000002"" ChangeDateTime=""01/02/2024 03:04:05"">
+    <Properties>
+      <Property Name=""ElementName"" Value=""[crm].[Region].[Id]"" />
+      <Property Name=""NewName"" Value=""RegionId"" />
+    </Properties>
+  </Operation>
+  <Operation Name=""Move Schema"" Key=""0f5e2a1c-0000-4000-8000-000000000003"" ChangeDateTime=""01/03/2024 03:04:05"" />
+  <Operation Name=""Rename Refactor"" Key=""0f5e2a1c-0000-4000-8000-000000000004"" ChangeDateTime=""01/04/2024 03:04:05"" />
+</Operations>";
+
         private readonly string _directory = Directory.CreateTempSubdirectory("dacpac").FullName;
 
         public void Dispose()
@@ -98,6 +112,7 @@ namespace Ixvatro.Tests.Dacpac
             var document = XDocument.Load(path, LoadOptions.SetLineInfo);
             var node = AstNode.Instantiate(rootType, null);
             node.BimlFile = new BimlFile(path, XmlIRDocumentType.ModelFile, document);
+            node.XmlMapping = new XmlMapping(document.Root, null, node.BimlFile);
             AstParser.ParseElement(document.Root, node, node.BimlFile, new UnboundReferences(), new LanguageSettings(Namespace, rootType), false);
             return node;
         }
@@ -123,6 +138,25 @@ namespace Ixvatro.Tests.Dacpac
             // The JSON form holds the same top-level children.
             using var json = System.Text.Json.JsonDocument.Parse("{" + node.GetExternalJson() + "}");
             Assert.All(XElement.Parse(xml).Elements(), i => Assert.True(json.RootElement.TryGetProperty(char.ToLowerInvariant(i.Name.LocalName[0]) + i.Name.LocalName.Substring(1), out _), i.Name.LocalName));
+        }
+
+        /// <summary>A refactor log is read and written back; an edit of its operations goes into its document, which reads back as the model writes it.</summary>
+        [Fact]
+        public void RefactorLogIsReadAndWrittenBackWithItsEdits()
+        {
+            var log = (OperationsType)Read(typeof(OperationsType), "Sales.refactorlog", RefactorLogXml);
+            Assert.Equal(Canonical(XElement.Parse(RefactorLogXml)), Canonical(XElement.Parse(Write(log))));
+
+            // The first operation moves to the end, then the one now in the middle is removed, each change written into the document.
+            log.OperationChildren.Move(0, 2);
+            log.EmitXmlForAction(new AstEngineCollectionAction("OperationChildren", ActionType.Move, null, 2, null, 0));
+            var removed = log.OperationChildren[1];
+            log.OperationChildren.RemoveAt(1);
+            log.EmitXmlForAction(new AstEngineCollectionAction("OperationChildren", ActionType.Remove, null, -1, new[] { removed }, 1));
+
+            var reread = (OperationsType)Read(typeof(OperationsType), "Edited.refactorlog", log.BimlFile.Document.ToString());
+            Assert.Equal(new[] { "0f5e2a1c-0000-4000-8000-000000000003", "0f5e2a1c-0000-4000-8000-000000000002" }, reread.OperationChildren.Select(i => i.Key));
+            Assert.Equal(Canonical(XElement.Parse(Write(log))), Canonical(XElement.Parse(Write(reread))));
         }
 
         /// <summary>Element names, attributes (sorted) and texts, whitespace and boolean case aside.</summary>
