@@ -2,6 +2,7 @@ using System.Linq;
 using Ixvatro.Biml.SsasTabularEmitter.Model;
 using Ixvatro.Flow.FlowFramework;
 using Ixvatro.Flow.FlowFramework.Validation;
+using Ixvatro.Languages.Biml.Table;
 using Ixvatro.Languages.Biml.Tabular;
 
 namespace Ixvatro.Biml.SsasTabularEmitter.Translators
@@ -198,8 +199,12 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Translators
             AstTabularColumnTranslationNode columnTranslationNode)
         {
             // Only checked when the table was found, so a missing table yields one warning rather
-            // than one per child.
-            if (matchingTabularTable != null && !matchingTabularTable.Columns.Any(c => c.Name == columnTranslationNode.Column))
+            // than one per child. A table that auto-creates its columns has its source table's
+            // columns, under their own names (as TableTranslator creates them).
+            var columnNames = matchingTabularTable?.AutoCreateColumns == true
+                ? matchingTabularTable.FirstParent<AstTableNode>()?.Columns.Select(c => c.Name)
+                : matchingTabularTable?.Columns.Select(c => c.Name);
+            if (columnNames != null && !columnNames.Contains(columnTranslationNode.Column))
             {
                 var qualifiedColumnName = $"{matchingTabularTable.ScopedName}.{columnTranslationNode.Column}";
                 validationReporter.Report(columnTranslationNode, Severity.Warning, $"Tabular column with the name '{qualifiedColumnName}' does not exist.", "Specify the name of an existing column.");

@@ -129,7 +129,7 @@ namespace Ixvatro.Tests.Tabular
             <Model Model=""Rules"" TranslatedCaption=""Règles"">
               <Tables>
                 <Table Table=""Events"" TranslatedCaption=""Événements"">
-                  <Columns><Column Column=""Missing"" TranslatedCaption=""Absent"" /></Columns>
+                  <Columns><Column Column=""Missing"" TranslatedCaption=""Absent"" /><Column Column=""Price"" TranslatedCaption=""Prix"" /></Columns>
                   <Measures><Measure Measure=""Events"" TranslatedDisplayFolder=""Comptes"" /></Measures>
                 </Table>
               </Tables>
@@ -272,6 +272,7 @@ namespace Ixvatro.Tests.Tabular
             Assert.Equal("Absent", tables[0].GetProperty("columns")[0].GetProperty("translatedCaption").GetString());
             Assert.Equal("Comptes", tables[0].GetProperty("measures")[0].GetProperty("translatedDisplayFolder").GetString());
             Assert.Equal("Période", tables[1].GetProperty("columns")[0].GetProperty("translatedCaption").GetString());
+            // Price, a column the table auto-creates from its source table, is known.
             var warning = Assert.Single(_context.ValidationReporter.Warnings);
             Assert.Equal("Tabular column with the name 'Event.Event.Missing' does not exist.", warning.Message);
         }
