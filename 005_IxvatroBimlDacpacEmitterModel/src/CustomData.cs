@@ -477,7 +477,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 newItem.GetBimlFragment(fragmentBuilder, 0, false);
                 XElement fragmentXElement = XElement.Parse(fragmentBuilder.ToString());
                 // The fragment is produced without an xmlns attribute, so an unqualified name is
-                // moved into the engine namespace to match its siblings.
+                // moved into the package namespace to match its siblings.
                 if (string.IsNullOrWhiteSpace(fragmentXElement.Name.NamespaceName))
                 {
                     fragmentXElement.Name = XName.Get(fragmentXElement.Name.LocalName, "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");

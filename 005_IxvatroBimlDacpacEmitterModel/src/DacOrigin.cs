@@ -467,7 +467,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             {
                 if (PackageProperties == null)
                 {
-                    // Always looks up the element in the fixed engine namespace, not in the
+                    // Always looks up the element in the fixed package namespace, not in the
                     // language default namespace that the parser uses.
                     XElement node = xobj.Element(XName.Get("PackageProperties", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (node != null)
@@ -1349,7 +1349,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
         }
 
         /// <summary>
-        /// Writes this node as markup at the given indent. The default engine namespace is declared
+        /// Writes this node as markup at the given indent. The default package namespace is declared
         /// only when asked, so nested children, which are passed false, inherit it.
         /// </summary>
         public override void GetBimlFragment(CulturedStringBuilder builder, int indentCount, bool includeDefaultNamespace)

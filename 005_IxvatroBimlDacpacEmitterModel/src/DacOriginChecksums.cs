@@ -205,7 +205,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
                 CulturedStringBuilder itemBuilder = new CulturedStringBuilder();
                 item.GetBimlFragment(itemBuilder, 0, false);
                 XElement itemXElement = XElement.Parse(itemBuilder.ToString());
-                // Parsed fragments with no namespace are placed in the engine namespace, so they
+                // Parsed fragments with no namespace are placed in the package namespace, so they
                 // match the names the parser expects.
                 if (string.IsNullOrWhiteSpace(itemXElement.Name.NamespaceName)) {
                     itemXElement.Name = XName.Get(itemXElement.Name.LocalName, "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
@@ -349,7 +349,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
                         && (this.BimlFile != null))) {
                 XElement parent = (this.XmlMapping.GetXObject() as XElement);
                 if ((parent != null)) {
-                    // This lookup uses the engine namespace, while the other helpers look up
+                    // This lookup uses the package namespace, while the other helpers look up
                     // "Checksums" with no namespace.
                     XElement removing = parent.Element(XName.Get(propertyName, "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if ((removing != null)) {

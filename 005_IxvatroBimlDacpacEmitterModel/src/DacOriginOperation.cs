@@ -1301,7 +1301,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             {
                  
                // Child elements are matched in the language's default XML namespace from the
-               // parser context. This is not necessarily the fixed analysis services namespace
+               // parser context. This is not necessarily the fixed package namespace
                // used when emitting. Each match returns at once, so the order of these tests does
                // not matter. Anything unmatched falls through to the base parser.
                if (child.Name == System.Xml.Linq.XName.Get("End", context.LanguageSettings.DefaultXmlNamespace))

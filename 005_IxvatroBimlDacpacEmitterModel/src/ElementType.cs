@@ -946,7 +946,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 CulturedStringBuilder sb = new CulturedStringBuilder();
                 copiedItem.GetBimlFragment(sb, 0, false);
                 XElement newElement = XElement.Parse(sb.ToString());
-                // Fragments are produced without a namespace, so they are moved into the engine
+                // Fragments are produced without a namespace, so they are moved into the package
                 // namespace to match their siblings.
                 if (string.IsNullOrWhiteSpace(newElement.Name.NamespaceName))
                 {

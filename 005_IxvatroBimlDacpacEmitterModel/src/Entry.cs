@@ -1864,7 +1864,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
 
         /// <summary>
         /// Removes the named wrapper element from this node's XML. The name is looked up in the
-        /// engine namespace, not the parser's default namespace.
+        /// package namespace, not the parser's default namespace.
         /// </summary>
         private void RemoveCollectionXmlElement(string propertyName) {
             if (this.XmlMapping != null && this.BimlFile != null) {

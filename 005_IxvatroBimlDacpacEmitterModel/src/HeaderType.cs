@@ -356,7 +356,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
         CulturedStringBuilder builder = new CulturedStringBuilder();
         _item.GetBimlFragment(builder, 0, false);
         XElement xElement = XElement.Parse(builder.ToString());
-        // Fragments rendered without a namespace get the engine namespace so they match their
+        // Fragments rendered without a namespace get the package namespace so they match their
         // siblings in the document.
         if (string.IsNullOrWhiteSpace(xElement.Name.NamespaceName))
         {

@@ -714,7 +714,7 @@ using Ixvatro.Biml.DacpacEmitter;
                 item.GetBimlFragment(bimlBuilder, 0, false);
                 
                 // The Biml fragment is written without a namespace declaration, so it parses into
-                // the empty namespace. It is then moved into the engine namespace, so that it
+                // the empty namespace. It is then moved into the package namespace, so that it
                 // matches its siblings.
                 var bimlXml = XElement.Parse(bimlBuilder.ToString());
                 
@@ -1001,7 +1001,7 @@ using Ixvatro.Biml.DacpacEmitter;
             // Emit the item's Xml
             XObject itemXml = null;
             // A bound item is renamed into place. An unbound item is rendered from Biml and moved
-            // into the engine namespace.
+            // into the package namespace.
             if (item.XmlMapping.XPath != null)
             {
                 itemXml = XmlEmitter.ChangeXObjectName(item.XmlMapping.GetXObject(), xName);

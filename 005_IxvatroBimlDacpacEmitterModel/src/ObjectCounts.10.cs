@@ -144,7 +144,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
             XElement element = XmlMapping.GetXObject() as XElement;
             if (element != null) {
                 // The XML name here is plural while the property is singular. The lookup matches
-                // only "DatabaseOptions" in the engine namespace, so an existing singular
+                // only "DatabaseOptions" in the package namespace, so an existing singular
                 // "DatabaseOption" element is not found and a second child is appended.
                 XName name = XName.Get("DatabaseOptions", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 if (_isDatabaseOptionExplicitlySet) {

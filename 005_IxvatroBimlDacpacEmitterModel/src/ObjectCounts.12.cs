@@ -27,7 +27,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			XElement xobj = XmlMapping.GetXObject() as XElement;
 			if (xobj != null)
 			{
-				// Only a child in the engine namespace matches. An element with the same local
+				// Only a child in the package namespace matches. An element with the same local
 				// name in another namespace is ignored, and a second element would be added beside
 				// it.
 				XName name = XName.Get("ResourceGovernor", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");

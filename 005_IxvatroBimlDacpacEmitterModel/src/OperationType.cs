@@ -519,8 +519,8 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
         
         /// <summary>
         /// Writes the item at index into the markup: an item already bound to markup has its
-        /// element renamed into the engine namespace and reused, otherwise its markup is built,
-        /// parsed, and given the engine namespace when it has none.
+        /// element renamed into the package namespace and reused, otherwise its markup is built,
+        /// parsed, and given the package namespace when it has none.
         /// </summary>
         private void Properties_EmitCollectionAddXml(int index, XElement listElement)
         {
@@ -718,7 +718,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
         }
         
         /// <summary>
-        /// The current item's markup is renamed into the engine namespace, rebound, and swapped for
+        /// The current item's markup is renamed into the package namespace, rebound, and swapped for
         /// the element at index; the item must already have a markup node.
         /// </summary>
         private void Properties_EmitCollectionReplaceXml(int index)

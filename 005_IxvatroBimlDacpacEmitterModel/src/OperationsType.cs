@@ -415,7 +415,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 Ixvatro.Utility.Common.CulturedStringBuilder tempDocumentStringBuilder = new Ixvatro.Utility.Common.CulturedStringBuilder();
                 addedItem.GetBimlFragment(tempDocumentStringBuilder, 0, false);
                 System.Xml.Linq.XElement parsedElement = System.Xml.Linq.XElement.Parse(tempDocumentStringBuilder.ToString());
-                // Parsed fragments without a namespace are moved into the analysis-services engine
+                // Parsed fragments without a namespace are moved into the package
                 // namespace so that they match the element family this node emits.
                 if (string.IsNullOrWhiteSpace(parsedElement.Name.NamespaceName))
                 {
@@ -692,7 +692,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
         }
 
         /// <summary>
-        /// Removes the named collection wrapper element, looked up in the engine namespace,
+        /// Removes the named collection wrapper element, looked up in the package namespace,
         /// together with the text nodes before it. It then empties the parent if the parent holds
         /// only whitespace.
         /// </summary>

@@ -245,7 +245,7 @@ public class RelationshipType : NamedItem
             item.GetBimlFragment(builder, 0, false);
 
             // An entry with no existing markup is serialized and reparsed. An element without a
-            // namespace is moved into the analysis services engine namespace so that it matches
+            // namespace is moved into the package namespace so that it matches
             // its siblings in the file.
             var itemXml = XElement.Parse(builder.ToString());
             if (string.IsNullOrWhiteSpace(itemXml.Name.NamespaceName))

@@ -285,7 +285,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 item.GetBimlFragment(emissionBuilder, 0, false);
                 XElement parsedElement = XElement.Parse(emissionBuilder.ToString());
                 // Fragments are built without the default namespace, so an unqualified root is
-                // moved into the engine namespace to match its siblings.
+                // moved into the package namespace to match its siblings.
                 if (string.IsNullOrWhiteSpace(parsedElement.Name.NamespaceName))
                 {
                     parsedElement.Name = XName.Get(parsedElement.Name.LocalName, "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
