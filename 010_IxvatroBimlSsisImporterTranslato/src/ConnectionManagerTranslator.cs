@@ -218,7 +218,6 @@ namespace Ixvatro.Biml.SsisImporter.Translator
             return connectionBase;
         }
 
-#if SSIS_DATAFLOW
         public AstConnectionBaseNode TranslateReference(Context context, Connection connection, AstNode targetNode)
         {
             return TranslateReference(context, connection, targetNode, "Connection");
@@ -243,7 +242,6 @@ namespace Ixvatro.Biml.SsisImporter.Translator
             var description = connection.Description;
             return TranslateReference(context, dtsId, description, targetType, targetPropertyName);
         }
-#endif
 
         public AstConnectionBaseNode TranslateReference(Context context, string dtsId, AstNode targetNode)
         {

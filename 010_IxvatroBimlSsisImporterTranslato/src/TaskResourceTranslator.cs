@@ -29,7 +29,6 @@ namespace Ixvatro.Biml.SsisImporter.Translator
             return sourceResource;
         }
 
-#if SSIS_DATAFLOW
         /// <summary>
         /// Each access mode produces a different resource kind: a table name, a variable holding a
         /// table name, inline SQL, or a variable holding SQL. Any other mode returns null.
@@ -119,7 +118,6 @@ namespace Ixvatro.Biml.SsisImporter.Translator
 
             return fromResource;
         }
-#endif
 
         /// <summary>
         /// The source type strings are compared exactly and are case-sensitive. An unknown type, a

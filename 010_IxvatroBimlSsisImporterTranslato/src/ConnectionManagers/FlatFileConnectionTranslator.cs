@@ -102,7 +102,6 @@ namespace Ixvatro.Biml.SsisImporter.Translator.ConnectionManagers
                 columnResult.Scale = Utility.ConvertObjectDataToBiml<int>(context.SsisImportOptions.SsisVersion, flatFileColumn, namespaceManager, "DataScale", AstFlatFileColumnNode.ScaleDefaultValue);
                 columnResult.TextQualified = Utility.ConvertObjectDataToBiml<bool>(context.SsisImportOptions.SsisVersion, flatFileColumn, namespaceManager, "TextQualified", AstFlatFileColumnNode.TextQualifiedDefaultValue, false);
 
-#if SSIS_DATAFLOW
                 Component pipelineComponent = null;
 
                 #region Find Pipeline Component for External Metadata Column
@@ -168,7 +167,6 @@ namespace Ixvatro.Biml.SsisImporter.Translator.ConnectionManagers
                         }
                     }
                 }
-#endif
 
                 connectionResult.Columns.Add(columnResult);
             }

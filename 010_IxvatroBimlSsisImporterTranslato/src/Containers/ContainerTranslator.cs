@@ -20,7 +20,6 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Containers
     /// </summary>
     internal static class ContainerTranslator
     {
-#if SSIS_DATAFLOW
         /// <summary>
         /// Entry point used through the translator mapping. Any node that is not an
         /// AstContainerTaskNode yields null instead of an exception.
@@ -31,7 +30,6 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Containers
             var container = node as AstContainerTaskNode;
             return container == null ? null : Translate(container, parentItem, context);
         }
-#endif
 
         /// <summary>
         /// Builds a new container node under parentItem. ExecutableTranslator runs before the
@@ -137,9 +135,7 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Containers
                 if (container == null)
                 {
                     var taskGraph = dataflowItem as TaskDataflowGraph;
-#if SSIS_DATAFLOW
                     var transformationGraph = dataflowItem as TransformationDataflowGraph;
-#endif
                     if (taskGraph != null)
                     {
                         container = taskGraph.RootContainer as AstTaskNode;
@@ -149,7 +145,6 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Containers
                             break;
                         }
                     }
-#if SSIS_DATAFLOW
                     else if (transformationGraph != null)
                     {
                         container = transformationGraph.RootContainer as AstTaskNode;
@@ -159,7 +154,6 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Containers
                             break;
                         }
                     }
-#endif
                 }
 
                 // If an item is neither a task nor one of the two graph kinds, container stays
@@ -265,7 +259,6 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Containers
             {
             }
 
-#if SSIS_DATAFLOW
             // Dataflow Task
             if (executable.ExecutableType.StartsWith("SSIS.Pipeline", StringComparison.OrdinalIgnoreCase) ||
                 executable.ExecutableType.StartsWith("Microsoft.Pipeline", StringComparison.OrdinalIgnoreCase) ||
@@ -279,7 +272,6 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Containers
                 return DataflowTranslator.Translate(executable, parentItem, context) as AstTaskNode;
             }
             else
-#endif
             // AS Ddl Task
             if (executable.ExecutableType.StartsWith("Microsoft.DataTransformationServices.Tasks.DTSProcessingTask.ASExecuteDDLTask", StringComparison.OrdinalIgnoreCase) ||
                      executable.ExecutableType.StartsWith("Microsoft.ASExecuteDDLTask", StringComparison.OrdinalIgnoreCase) ||
@@ -380,7 +372,6 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Containers
             {
                 return MessageQueueTranslator.Translate(executable, parentItem, context) as AstTaskNode;
             }
-#if SSIS_DATAFLOW
             // Script Task
             else if (executable.ExecutableType.StartsWith("Microsoft.SqlServer.Dts.Tasks.ScriptTask.ScriptTask", StringComparison.OrdinalIgnoreCase) ||
                      executable.ExecutableType.StartsWith("Microsoft.ScriptTask", StringComparison.OrdinalIgnoreCase) ||
@@ -389,7 +380,6 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Containers
             {
                 return ScriptTranslator.Translate(executable, parentItem, context) as AstTaskNode;
             }
-#endif
             // Send Mail Task
             else if (executable.ExecutableType.StartsWith("Microsoft.SqlServer.Dts.Tasks.SendMailTask.SendMailTask", StringComparison.OrdinalIgnoreCase) ||
                      executable.ExecutableType.StartsWith("Microsoft.SendMailTask", StringComparison.OrdinalIgnoreCase))

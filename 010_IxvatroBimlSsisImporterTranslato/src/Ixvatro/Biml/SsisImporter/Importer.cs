@@ -659,7 +659,6 @@ namespace Ixvatro.Biml.SsisImporter
             {
                 AstPackageNode packageNode = PackageTranslator.ToBimlModel(package, context.SsisImportOptions.AstRootNode, context, astPackageProjectNode);
 
-#if SSIS_DATAFLOW
                 if (context.SsisImportOptions.CreateOfflineSchema)
                 {
                     OfflineSchemaBuilder offlineSchemaBuilder = new OfflineSchemaBuilder(context.SsisImportOptions.AstRootNode);
@@ -683,7 +682,6 @@ namespace Ixvatro.Biml.SsisImporter
 
                     context.SsisImportOptions.AstRootNode.Metadata.Add(offlineSchemaBuilder.AstOfflineSchemaNode);
                 }
-#endif
 
                 // A null translation is still returned, but it is not registered.
                 if (packageNode != null)

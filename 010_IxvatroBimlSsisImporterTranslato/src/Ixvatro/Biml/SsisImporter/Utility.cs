@@ -13,9 +13,7 @@ using Ixvatro.Biml.SsisEmitter.Model.ControlFlow;
 using Ixvatro.Biml.SsisEmitter.Model.Dataflow;
 using Ixvatro.Biml.SsisEmitter.Model.Interfaces.ControlFlow;
 using Ixvatro.Biml.SsisImporter.IR;
-#if SSIS_DATAFLOW
 using Ixvatro.Biml.SsisImporter.Translator.Components;
-#endif
 using Ixvatro.Flow.FlowFramework.Markup;
 using Ixvatro.Flow.FlowFramework.Model;
 using Ixvatro.Languages.Biml;
@@ -33,7 +31,6 @@ namespace Ixvatro.Biml.SsisImporter
     {
         public static bool ForceDisableIncrementalChangeTracking;
 
-#if SSIS_DATAFLOW
         /// <summary>
         /// Registers the input paths for single in transforms
         /// </summary>
@@ -89,7 +86,6 @@ namespace Ixvatro.Biml.SsisImporter
             context.DataflowIdManager.RegisterOutputPath(context, errorOutput, errorPath);
             return mainOutput;
         }
-#endif
 
         /// <summary>
         /// Attempt to convert an SSIS property to a biml property of the given type.
@@ -121,7 +117,6 @@ namespace Ixvatro.Biml.SsisImporter
             return defaultValue;
         }
 
-#if SSIS_DATAFLOW
         /// <summary>
         /// Attempt to convert an SSIS property to a biml property of the given type.
         /// Returns the default value if the conversion could not be done
@@ -158,7 +153,6 @@ namespace Ixvatro.Biml.SsisImporter
 
             return defaultValue;
         }
-#endif
 
         /// <summary>
         /// Converts from one enum type to another, accounting for offset of NotSet
@@ -215,7 +209,6 @@ namespace Ixvatro.Biml.SsisImporter
             return bimlValue;
         }
 
-#if SSIS_DATAFLOW
         /// <summary>
         /// Converts from one enum type to another, accounting for offset of NotSet
         /// </summary>
@@ -247,7 +240,6 @@ namespace Ixvatro.Biml.SsisImporter
 
             return defaultValue;
         }
-#endif
 
         /// <summary>
         /// Attempt to get the datatype of a dts property converted to a .NET type
@@ -310,7 +302,6 @@ namespace Ixvatro.Biml.SsisImporter
             }
         }
 
-#if SSIS_DATAFLOW
         /// <summary>
         /// Reads the description and applies it as an annotation if a non-empty description is present and SSIS Annotations are enabled
         /// </summary>
@@ -342,7 +333,6 @@ namespace Ixvatro.Biml.SsisImporter
                 });
             }
         }
-#endif
 
         private static XElement GetObjectDataElement(string objectData, string namespacePrefix, string namespaceName, out XmlNamespaceManager namespaceManager)
         {
@@ -700,7 +690,6 @@ namespace Ixvatro.Biml.SsisImporter
             }
         }
 
-#if SSIS_DATAFLOW
         public static void ExpandComparisonFlags(int comparisonFlags, IList<ComparisonFlags> comparisonFlagsList)
         {
             var flagList = comparisonFlagsList;
@@ -716,7 +705,6 @@ namespace Ixvatro.Biml.SsisImporter
                 }
             }
         }
-#endif
 
         public static string DecodeHexToSpecialCharacters(string encodedString)
         {
