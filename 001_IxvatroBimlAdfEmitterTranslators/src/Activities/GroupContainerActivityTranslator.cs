@@ -72,15 +72,13 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Activities
 		}
 
 		/// <summary>
-		/// Leaves are children that no sibling depends on. Any sibling of the group that depends on
-		/// the group also gets a dependency on every leaf, with the same condition.
+		/// Leaves are children that no sibling depends on; a leaf that is itself a group stands for
+		/// its own leaves. Any sibling of the group that depends on the group also gets a dependency
+		/// on every leaf, with the same condition.
 		/// </summary>
 		private static void ProcessLeafDependencies(AstAdfGroupContainerActivityNode groupActivityNode)
 		{
-			var leaves = groupActivityNode
-					.Activities
-					.Where(i => !groupActivityNode.Activities.Any(j => j.Dependencies.Any(k => k.DependsOnActivity == i)))
-					.ToList();
+			var leaves = GetLeaves(groupActivityNode);
 
 			// Siblings are looked up in the parent. For an if-condition parent, only the branch
 			// that holds this group is used. With any other parent, no leaf dependencies are
@@ -126,6 +124,15 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Activities
 					}
 				}
 			}
+		}
+
+		private static List<AstAdfActivityBaseNode> GetLeaves(AstAdfGroupContainerActivityNode groupActivityNode)
+		{
+			return groupActivityNode
+					.Activities
+					.Where(i => !groupActivityNode.Activities.Any(j => j.Dependencies.Any(k => k.DependsOnActivity == i)))
+					.SelectMany(i => i is AstAdfGroupContainerActivityNode nestedGroup ? GetLeaves(nestedGroup) : new List<AstAdfActivityBaseNode> { i })
+					.ToList();
 		}
 	}
 }

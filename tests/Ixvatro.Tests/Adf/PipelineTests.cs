@@ -274,6 +274,7 @@ namespace Ixvatro.Tests.Adf
                 <AdfWaitActivity Name=""G2"" WaitTimeInSeconds=""1"" />
                 <AdfGroupContainerActivity Name=""N""><Activities><AdfWaitActivity Name=""N1"" WaitTimeInSeconds=""1"" /></Activities></AdfGroupContainerActivity>
                 <AdfWaitActivity Name=""G3"" WaitTimeInSeconds=""1"" />
+                <AdfGroupContainerActivity Name=""L""><Activities><AdfWaitActivity Name=""L1"" WaitTimeInSeconds=""1"" /></Activities></AdfGroupContainerActivity>
               </Activities>
             </AdfGroupContainerActivity>
             <AdfWaitActivity Name=""B"" WaitTimeInSeconds=""1""><Dependencies><Dependency DependsOnActivityName=""G"" /></Dependencies></AdfWaitActivity>
@@ -283,7 +284,7 @@ namespace Ixvatro.Tests.Adf
 
             Assert.Empty(_context.ValidationReporter.Errors);
             var activities = Read(Path.Combine(output, "pipeline", "Grouped.json"))["properties"]["activities"];
-            Assert.Equal(new[] { "A:", "G_M_M1:A", "G_G1:G_M_M1", "G_G2:G_G1", "G_N_N1:G_G2", "G_G3:G_N_N1", "B:G_G3" },
+            Assert.Equal(new[] { "A:", "G_M_M1:A", "G_G1:G_M_M1", "G_G2:G_G1", "G_N_N1:G_G2", "G_G3:G_N_N1", "G_L_L1:G_G3", "B:G_L_L1" },
                 activities.Select(a => a["name"] + ":" + string.Join(" ", (a["dependsOn"] ?? new JArray()).Select(d => d["activity"]))));
         }
 
