@@ -70,14 +70,6 @@ namespace Ixvatro.Tests.SourceControl
                 Assert.True(tf.Revert(new[] { a }).Succeeded);
                 Assert.Equal(SourceControlStatus.Checkin, tf.Status(a).Item1);
 
-                var renamed = Path.Combine(root, "a2.biml");
-                Assert.True(tf.Rename(a, renamed).Succeeded);
-                Assert.Equal(SourceControlStatus.Rename, tf.Status(renamed).Item1);
-                Assert.Equal(a, tf.GetOldPath(renamed));
-                var id = tf.Commit(new Dictionary<string, SourceControlStatus> { [renamed] = SourceControlStatus.Rename }, "rename").Commit.Id;
-                var change = tf.GetCommitInfoWithChanges(root, id, null).Changes.Single();
-                Assert.Equal((SourceControlStatus.Rename, renamed, a), (change.Status, change.Path, change.OldPath));
-
                 Assert.True(tf.Delete(b).Succeeded);
                 Assert.Equal(SourceControlStatus.Delete, tf.Status(b).Item1);
                 Assert.True(tf.Revert(new[] { b }).Succeeded);
@@ -85,6 +77,17 @@ namespace Ixvatro.Tests.SourceControl
                 File.Delete(b);
                 Assert.True(tf.Update(new[] { root }).Succeeded);
                 Assert.True(File.Exists(b));
+
+                var renamed = Path.Combine(root, "a2.biml");
+                Assert.True(tf.Rename(a, renamed).Succeeded);
+                Assert.Equal(SourceControlStatus.Rename, tf.Status(renamed).Item1);
+                Assert.Equal(a, tf.GetOldPath(renamed));
+                Assert.True(tf.Delete(b).Succeeded);
+                var id = tf.Commit(new Dictionary<string, SourceControlStatus> { [renamed] = SourceControlStatus.Rename, [b] = SourceControlStatus.Delete }, "rename").Commit.Id;
+                var changes = tf.GetCommitInfoWithChanges(root, id, null).Changes;
+                var change = changes.Single(x => x.Status == SourceControlStatus.Rename);
+                Assert.Equal((SourceControlStatus.Rename, renamed, a), (change.Status, change.Path, change.OldPath));
+                Assert.Contains(changes, x => x.Status == SourceControlStatus.Delete && x.Path == b);
 
                 var c = env.Write(Path.Combine("Proj", "c.biml"), "<Biml/>");
                 string error;
