@@ -126,7 +126,7 @@ namespace Ixvatro.Tests.Dacpac
             var customer = File.ReadAllText(Path.Combine(Ddl, "Sales.crm.Customer.ddl.sql"));
             Assert.Contains("CREATE TABLE [crm].[Customer]", customer);
             Assert.Contains("FOREIGN KEY ([RegionId]) REFERENCES [crm].[Region] ([RegionId])", customer);
-            Assert.DoesNotContain("[crm].[Region]\r\n(", customer);
+            Assert.DoesNotContain("CREATE TABLE [crm].[Region]", customer);
             Assert.StartsWith("DECLARE @x nvarchar(4000);", File.ReadAllText(Path.Combine(Ddl, "Sales.crm.ddl.sql")));
         }
 

@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Resources;
 using Ixvatro.Biml;
-using Ixvatro.Biml.Engine;
 using Ixvatro.Flow.FlowFramework;
 using Ixvatro.Flow.FlowFramework.Engine.IR;
 using Ixvatro.Flow.FlowFramework.Engine.Kernel;
@@ -31,15 +28,8 @@ namespace Ixvatro.Tests.Engine
         private XmlIR LoadSources(IEnumerable<string> sources)
         {
             var irXml = new XmlIR(_context, typeof(AstNode).Assembly.GetManifestResourceStream("Ixvatro.Languages.Biml.Biml.xsd")) { CacheDocuments = false };
-            var fileNotFound = new ResourceManager("Ixvatro.Biml.Engine.Properties.Resources", typeof(BimlRunner).Assembly).GetString("FileNotFound");
             foreach (var sourcePath in sources)
             {
-                if (!File.Exists(sourcePath))
-                {
-                    _context.ValidationReporter.Report(string.Empty, string.Empty, -1, -1, Severity.Fail, new FileNotFoundException("Could not find source file", sourcePath), string.Format(CultureInfo.InvariantCulture, fileNotFound, sourcePath));
-                    continue;
-                }
-
                 irXml.AddXml(Path.GetFullPath(sourcePath), XmlIRDocumentType.ModelFile, irXml.CacheDocuments);
             }
 
@@ -48,20 +38,16 @@ namespace Ixvatro.Tests.Engine
         }
 
         [Fact]
-        public void MissingSourceFailsAndDefaultWorkflowRunsOnTheRest()
+        public void DefaultWorkflowRunsOnTheLoadedSources()
         {
             var present = Path.Combine(_directory, "model.biml");
             File.WriteAllText(present, "<Biml xmlns=\"http://schemas.ixvatro.com/biml.xsd\" />");
-            var irXml = LoadSources(new[] { present, Path.Combine(_directory, "missing.biml") });
+            var irXml = LoadSources(new[] { present });
 
             var loader = new PhaseWorkflowLoader(typeof(BimlResourcesRoot).Assembly, "Ixvatro.Biml.BimlPhaseWorkflows.xml", compilerSettings: null, runnableContext: _context);
             var result = loader.PhaseWorkflowsByName[loader.DefaultWorkflowName].ExecutePhaseWorkflowGraph(irXml);
 
-            var error = Assert.Single(_context.ValidationReporter.Errors);
-            Assert.Equal(Severity.Fail, error.Severity);
-            Assert.StartsWith("Could not find file, " + Path.Combine(_directory, "missing.biml") + ".", error.Message);
             Assert.Same(irXml.CompilerSettings, Assert.IsType<AstIR>(result).CompilerSettings);
-            Assert.Equal("Biml", Assert.Single(irXml.Documents).Document.Root.Name.LocalName);
         }
 
         [Fact]

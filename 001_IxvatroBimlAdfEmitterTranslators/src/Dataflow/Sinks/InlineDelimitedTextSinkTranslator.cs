@@ -38,7 +38,6 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Dataflow.Sinks
             scriptBuilder.AddScriptProperty("rowDelimiter", astAdfDataflowInlineDelimitedSinkNode.RowDelimiter, AstAdfDataflowInlineDelimitedSinkNode.RowDelimiterDefaultValue);
             scriptBuilder.AddScriptProperty("columnDelimiter", astAdfDataflowInlineDelimitedSinkNode.ColumnDelimiter, AstAdfDataflowInlineDelimitedSinkNode.ColumnDelimiterDefaultValue);
             scriptBuilder.AddScriptProperty("escapeChar", astAdfDataflowInlineDelimitedSinkNode.EscapeChar, AstAdfDataflowInlineDelimitedSinkNode.EscapeCharDefaultValue);
-            // The property key is written exactly as "qutoChar".
             scriptBuilder.AddScriptProperty("quoteChar", astAdfDataflowInlineDelimitedSinkNode.QuoteChar, AstAdfDataflowInlineDelimitedSinkNode.QuoteCharDefaultValue);
             scriptBuilder.AddScriptProperty("encodingName", astAdfDataflowInlineDelimitedSinkNode.Encoding, AstAdfDataflowInlineDelimitedSinkNode.EncodingDefaultValue);
             scriptBuilder.AddScriptProperty("nullValue", astAdfDataflowInlineDelimitedSinkNode.NullValue, AstAdfDataflowInlineDelimitedSinkNode.NullValueDefaultValue);
