@@ -261,7 +261,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter
             builder.AppendLine("# Visual Studio 14");
             builder.AppendLine("VisualStudioVersion = 14.0.25123.0");
             builder.AppendLine("MinimumVisualStudioVersion = 10.0.40219.1");
-            builder.AppendLine(@"Project(""{6870E480-7721-4708-BFB8-9AE898AA21B3}"") = """ + projectName + @""", """ + projectName + @".smproj"", ""{8CE414BB-95B2-4C99-9E03-51BA72086E22}");
+            builder.AppendLine(@"Project(""{6870E480-7721-4708-BFB8-9AE898AA21B3}"") = """ + projectName + @""", """ + projectName + @".smproj"", ""{8CE414BB-95B2-4C99-9E03-51BA72086E22}""");
             builder.AppendLine("EndProject");
             builder.AppendLine("Global");
             builder.AppendLine("GlobalSection(SolutionConfigurationPlatforms) = preSolution");

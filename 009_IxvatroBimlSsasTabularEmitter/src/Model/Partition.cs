@@ -268,34 +268,34 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
             }
         }
 
-        private string _sourceType;
-        private bool _isSourceTypeExplicitlySet;
-        private int _countSetSourceType;
+        private string _xXXXXSourceTypeXXXXXX;
+        private bool _isXXXXXSourceTypeXXXXXXExplicitlySet;
+        private int _countSetXXXXXSourceTypeXXXXXX;
         [AstXNameBinding("SourceType", PropertyRole.PropertyElement, SchemaType.Xsd)]
-        public string SourceType
+        public string XXXXXSourceTypeXXXXXX
         {
-            get { return _sourceType; }
+            get { return _xXXXXSourceTypeXXXXXX; }
             set
             {
                 if (VulcanNotifyPropertyChanged.OverrideReadOnlyFrameworkItems || (!IsAstNodeReadOnly))
                 {
-                    _countSetSourceType++;
+                    _countSetXXXXXSourceTypeXXXXXX++;
                     if (VulcanNotifyPropertyChanged.DisableAllChangedEventInfrastructure)
                     {
-                        if (_sourceType != value)
-                            _isSourceTypeExplicitlySet = true;
+                        if (_xXXXXSourceTypeXXXXXX != value)
+                            _isXXXXXSourceTypeXXXXXXExplicitlySet = true;
 
-                        _sourceType = value;
+                        _xXXXXSourceTypeXXXXXX = value;
                         return;
                     }
 
-                    if (_sourceType != value)
+                    if (_xXXXXSourceTypeXXXXXX != value)
                     {
-                        var oldValue = _sourceType;
-                        _sourceType = value;
-                        _isSourceTypeExplicitlySet = true;
-                        VulcanOnPropertyChanged(@"SourceType", oldValue, _sourceType);
-                        if (PropertyChangeNotificationTarget != null) PropertyChangeNotificationTarget.NotifySingletonPropertyChanged(this, new PropertyChangedEventArgs(@"SourceType"));
+                        var oldValue = _xXXXXSourceTypeXXXXXX;
+                        _xXXXXSourceTypeXXXXXX = value;
+                        _isXXXXXSourceTypeXXXXXXExplicitlySet = true;
+                        VulcanOnPropertyChanged(@"XXXXXSourceTypeXXXXXX", oldValue, _xXXXXSourceTypeXXXXXX);
+                        if (PropertyChangeNotificationTarget != null) PropertyChangeNotificationTarget.NotifySingletonPropertyChanged(this, new PropertyChangedEventArgs(@"XXXXXSourceTypeXXXXXX"));
                     }
                 }
             }
@@ -311,7 +311,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
             if (propertyName == @"ErrorMessage") return ErrorMessage;
             if (propertyName == @"Mode") return Mode;
             if (propertyName == @"RefreshedTime") return RefreshedTime;
-            if (propertyName == @"SourceType") return SourceType;
+            if (propertyName == @"XXXXXSourceTypeXXXXXX") return XXXXXSourceTypeXXXXXX;
             return base.GetPropertyValue(propertyName);
         }
 
@@ -338,7 +338,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
             _state = @"ready";
             _dataView = @"default";
             _mode = @"default";
-            _sourceType = @"none";
+            _xXXXXSourceTypeXXXXXX = @"none";
         }
 
         /// <summary>
@@ -436,7 +436,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
             // explicitly set only when the value changes, copying a value equal to the target's
             // current one leaves that flag as it was.
             target.RefreshedTime = this.RefreshedTime;
-            target.SourceType = this.SourceType;
+            target.XXXXXSourceTypeXXXXXX = this.XXXXXSourceTypeXXXXXX;
             
         }
 
@@ -523,9 +523,11 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
                 builder.AppendFormat("{0}\"{1}\": {2}", includeLeadingComma ? "," : string.Empty, camelCaseNames ? "refreshedTime" : "RefreshedTime", "\"" + Ixvatro.Utility.Online.JsonExtensions.JsonEscape(RefreshedTime.ToString("s", System.Globalization.CultureInfo.InvariantCulture)) + "\"");
                 includeLeadingComma = true;
             }
-            if (SourceType != "none" || includeDefaultValues)
+            if (XXXXXSourceTypeXXXXXX != "none" || includeDefaultValues)
             {
-                builder.AppendFormat("{0}\"{1}\": {2}", includeLeadingComma ? "," : string.Empty, camelCaseNames ? "sourceType" : "SourceType", (SourceType == null ? "null" : "\"" + Ixvatro.Utility.Online.JsonExtensions.JsonEscape(SourceType.ToString()) + "\""));
+                // The JSON key is built from the property name, not from the "SourceType" binding
+                // name used in markup.
+                builder.AppendFormat("{0}\"{1}\": {2}", includeLeadingComma ? "," : string.Empty, camelCaseNames ? "xXXXXSourceTypeXXXXXX" : "XXXXXSourceTypeXXXXXX", (XXXXXSourceTypeXXXXXX == null ? "null" : "\"" + Ixvatro.Utility.Online.JsonExtensions.JsonEscape(XXXXXSourceTypeXXXXXX.ToString()) + "\""));
                 includeLeadingComma = true;
             }
         }
@@ -544,7 +546,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
                 if (input == "Mode") return typeof(Partition).GetProperty("Mode");
                 if (input == "RefreshedTime") return typeof(Partition).GetProperty("RefreshedTime");
                 // The markup name "SourceType" resolves to the differently named property.
-                if (input == "SourceType") return typeof(Partition).GetProperty("SourceType");
+                if (input == "SourceType") return typeof(Partition).GetProperty("XXXXXSourceTypeXXXXXX");
             }
             else
             {
@@ -583,7 +585,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
             if (ErrorMessage != value.ErrorMessage) return false;
             if (Mode != value.Mode) return false;
             if (RefreshedTime != value.RefreshedTime) return false;
-            if (SourceType != value.SourceType) return false;
+            if (XXXXXSourceTypeXXXXXX != value.XXXXXSourceTypeXXXXXX) return false;
             return true;
         }
 
@@ -640,7 +642,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
             get { return default(DateTime); }
         }
 
-        public new static string SourceTypeDefaultValue
+        public new static string XXXXXSourceTypeXXXXXXDefaultValue
         {
             get { return "none"; }
         }
@@ -653,7 +655,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
             if (propertyName == "ErrorMessage") return ErrorMessageDefaultValue;
             if (propertyName == "Mode") return ModeDefaultValue;
             if (propertyName == "RefreshedTime") return RefreshedTimeDefaultValue;
-            if (propertyName == "SourceType") return SourceTypeDefaultValue;
+            if (propertyName == "XXXXXSourceTypeXXXXXX") return XXXXXSourceTypeXXXXXXDefaultValue;
             return NamedItem.GetDefaultValue(propertyName);
         }
 
@@ -702,7 +704,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
             if (Mode != "default") builder.Append(" Mode=\"{0}\"", UnencodedXml.EscapeXmlAttribute(Mode == null ? String.Empty : Mode.ToString()));
             // Uses the invariant "s" pattern so the attribute reads back the same in any culture.
             if (RefreshedTime != default(DateTime)) builder.Append(" RefreshedTime=\"{0}\"", UnencodedXml.EscapeXmlAttribute(RefreshedTime.ToString("s",CultureInfo.InvariantCulture)));
-            if (SourceType != "none") builder.Append(" SourceType=\"{0}\"", UnencodedXml.EscapeXmlAttribute(SourceType == null ? String.Empty : SourceType.ToString()));
+            if (XXXXXSourceTypeXXXXXX != "none") builder.Append(" SourceType=\"{0}\"", UnencodedXml.EscapeXmlAttribute(XXXXXSourceTypeXXXXXX == null ? String.Empty : XXXXXSourceTypeXXXXXX.ToString()));
         }
 
         /// <summary>

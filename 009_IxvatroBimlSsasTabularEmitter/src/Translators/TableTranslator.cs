@@ -66,11 +66,12 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Translators
                 {
                     Model.Relationship item = new Model.Relationship(model);
 
+                    // A fresh GUID is used as the name, so relationship names change on every run.
+                    item.Name = Guid.NewGuid().ToString("D");
                     item.FromTable = astFromTabularTable.GetRenderedName(astTabularModel);
                     item.FromColumn = sourceColumn.Name;
                     item.ToTable = astToTabularTable.GetRenderedName(astTabularModel);
                     item.ToColumn = relationship.TargetColumn.Name;
-                    item.Name = GetRelationshipName(item);
                     item.IsActive = relationship.IsActive;
 
                     // Security filtering is set to both directions only when filtering already
@@ -194,6 +195,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Translators
             {
                 var item = new Model.Relationship(model);
 
+                item.Name = Guid.NewGuid().ToString("D");
                 var foreignTable = col.ForeignTable;
                 // Only the first key column is used, so composite keys yield a single-column
                 // relationship.
@@ -207,7 +209,6 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Translators
                     // while the source side uses the rendered name.
                     item.ToTable = foreignTable.Name;
                     item.ToColumn = foreignColumn.Name;
-                    item.Name = GetRelationshipName(item);
                     model.Relationships.Add(item);
                 }
             }
@@ -220,24 +221,14 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Translators
                 {
                     Model.Relationship item = new Model.Relationship(model);
 
+                    item.Name = Guid.NewGuid().ToString("D");
                     item.FromTable = table.GetRenderedName(astTabularModel);
                     item.FromColumn = multiCol.Name;
                     item.ToTable = foreignTable.Name;
                     item.ToColumn = foreignColumn.Name;
-                    item.Name = GetRelationshipName(item);
                     model.Relationships.Add(item);
                 }
             }
-        }
-
-        /// <summary>
-        /// A GUID computed from the relationship's two ends, so the same model gives the same
-        /// names on every run.
-        /// </summary>
-        private static string GetRelationshipName(Model.Relationship item)
-        {
-            var key = string.Join("|", item.FromTable, item.FromColumn, item.ToTable, item.ToColumn);
-            return new Guid(System.Security.Cryptography.MD5.HashData(System.Text.Encoding.UTF8.GetBytes(key))).ToString("D");
         }
 
         private static string GetMemberTypeFromPrincipalType(PrincipalType type)

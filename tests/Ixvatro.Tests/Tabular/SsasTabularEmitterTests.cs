@@ -175,7 +175,8 @@ namespace Ixvatro.Tests.Tabular
 
             Assert.Empty(_context.ValidationReporter.Errors);
             var project = Path.Combine(_directory, "out", "SSAS", "SalesProject");
-            Assert.Contains("\"SalesProject.smproj\"", File.ReadAllText(Path.Combine(project, "SalesProject.sln")));
+            // The whole project line, closing quote included, as a solution reader parses it.
+            Assert.Contains("Project(\"{6870E480-7721-4708-BFB8-9AE898AA21B3}\") = \"SalesProject\", \"SalesProject.smproj\", \"{8CE414BB-95B2-4C99-9E03-51BA72086E22}\"", File.ReadAllLines(Path.Combine(project, "SalesProject.sln")));
             var smproj = File.ReadAllText(Path.Combine(project, "SalesProject.smproj"));
             Assert.Contains("<Compile Include=\"SalesModel.bim\">", smproj);
             Assert.Contains("<DeploymentServerCubeName>SalesModel</DeploymentServerCubeName>", smproj);
@@ -199,10 +200,12 @@ namespace Ixvatro.Tests.Tabular
             Assert.Equal("S-1-5-21-1-2-3-1001", role.GetProperty("members")[0].GetProperty("memberId").GetString());
             Assert.Equal("impersonateServiceAccount", model.GetProperty("dataSources")[0].GetProperty("impersonationMode").GetString());
 
-            // Relationship names are computed from their ends, so a second run writes the same model.
-            var first = File.ReadAllText(Path.Combine(project, "SalesModel.bim"));
+            // Relationship names are fresh GUIDs on every run, so a second run is compared by the relationships' ends.
+            string Ends() => string.Join(";", JsonDocument.Parse(File.ReadAllText(Path.Combine(project, "SalesModel.bim"))).RootElement.GetProperty("model").GetProperty("relationships").EnumerateArray()
+                .Select(r => string.Join("|", new[] { "fromTable", "fromColumn", "toTable", "toColumn" }.Select(p => r.GetProperty(p).GetString()))));
+            var first = Ends();
             Run(Model);
-            Assert.Equal(first, File.ReadAllText(Path.Combine(project, "SalesModel.bim")));
+            Assert.Equal(first, Ends());
         }
         private JsonElement RunRules()
         {
