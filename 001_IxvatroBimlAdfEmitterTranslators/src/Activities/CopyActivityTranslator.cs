@@ -240,7 +240,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Activities
                 "EnableSkipIncompatibleRow");
 
             // The redirect linked service name and the dependency below both come from
-            // StagingSettings, so this block relies on StagingSettings being set too.
+            // RedirectIncompatibleRowSettings itself.
             if (copyActivityNode.RedirectIncompatibleRowSettings != null)
             {
                 var settings = new Model.NestedTypeProperty(copyActivity.TypeProperties)
@@ -253,7 +253,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Activities
                     Name = "linkedServiceName"
                 };
 
-                linkedService.Properties.AddSimple(context, "referenceName", copyActivityNode.StagingSettings.LinkedService.Name, (string)null, true, copyActivityNode?.StagingSettings?.LinkedService?.GetType(), "Name");
+                linkedService.Properties.AddSimple(context, "referenceName", copyActivityNode.RedirectIncompatibleRowSettings.LinkedService.Name, (string)null, true, copyActivityNode?.RedirectIncompatibleRowSettings?.LinkedService?.GetType(), "Name");
                 linkedService.Properties.AddSimple(context, "type", "LinkedServiceReference", (string)null, true, typeof(string));
 
                 settings.Properties.Add(linkedService);
@@ -267,7 +267,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Activities
                     copyActivityNode?.RedirectIncompatibleRowSettings?.GetType(),
                     "Path");
 
-                parentItem.AddArmTemplateDependency(copyActivityNode.StagingSettings.LinkedService.ArmTemplateId);
+                parentItem.AddArmTemplateDependency(copyActivityNode.RedirectIncompatibleRowSettings.LinkedService.ArmTemplateId);
 
                 copyActivity.TypeProperties.Properties.Add(settings);
             }

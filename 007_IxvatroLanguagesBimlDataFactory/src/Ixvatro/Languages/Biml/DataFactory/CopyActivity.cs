@@ -382,6 +382,7 @@ namespace Ixvatro.Languages.Biml.DataFactory
     {
         public AstAdfCopyActivityRedirectIncompatibleRowSettingsNode(IFrameworkItem parentItem) : base(parentItem) { }
 
+        [AstXNameBinding("LinkedServiceName")] public AstAdfLinkedServiceBaseNode LinkedService { get; set; }
         [AstXNameBinding] public string Path { get; set; }
         public static string PathDefaultValue => null;
     }
