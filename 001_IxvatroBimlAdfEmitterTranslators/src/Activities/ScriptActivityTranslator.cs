@@ -76,7 +76,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Activities
 		}
 
         /// <summary>
-        /// Log location settings are emitted only when the destination is activity output; the
+        /// Log location settings are emitted only when the destination is not activity output; the
         /// linked service name may be null here and is still written as a required reference.
         /// </summary>
         private static void AddLogSettingsProperty(this TypeProperties parent, IR.Context context, AstAdfScriptActivityLogSettingsNode logSettingsNode)
@@ -89,7 +89,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Activities
                 };
 
                 logSettingsProperty.Properties.AddSimple(context, "logDestination", logSettingsNode.LogDestination, AstAdfScriptActivityLogSettingsNode.LogDestinationDefaultValue, true, nameOfProperty: "LogDestination");
-                if (logSettingsNode.LogDestination == AdfLogSettingsLogDestination.ActivityOutput.ToString())
+                if (logSettingsNode.LogDestination != AdfLogSettingsLogDestination.ActivityOutput.ToString())
                 {
                     NestedTypeProperty logLocationSettingsProperty = new NestedTypeProperty(logSettingsProperty)
                     {
