@@ -26,7 +26,8 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Dataflow.Sinks.SinkSettings
                 AstAdfDataflowDelimitedSinkSettingsNode.SkipLineCountDataflowOverrideTypeDefaultValue);
 
             // HeaderExpression
-            stringWriter.AppendLine($"header:({sinkSettingsNode.HeaderExpression}),");
+            if (!string.IsNullOrEmpty(sinkSettingsNode.HeaderExpression))
+                stringWriter.AppendLine($"header:({sinkSettingsNode.HeaderExpression}),");
 
             return stringWriter.ToString();
         }
