@@ -175,15 +175,15 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Dataflow.Sources.SourceSettings
             buffer.AppendLine("ignoreNoFilesFound: false,");
 
             // A plain query is wrapped in quotes, while an expression query is wrapped in
-            // parentheses so the script evaluates it; in both cases single quotes are
-            // backslash-escaped.
+            // parentheses so the script evaluates it; only the plain query has its single
+            // quotes backslash-escaped.
             if (!settingsNode.QueryContainsAdfExpressions.ToBoolean())
             {
                 buffer.AppendLine($"query: '{settingsNode.Query.Replace("'", "\\'").Trim()}',");
             }
             else
             {
-                buffer.AppendLine($"query: ({settingsNode.Query.Replace("'", "\\'").Trim()}),");
+                buffer.AppendLine($"query: ({settingsNode.Query.Trim()}),");
             }
 
             buffer.AppendLine("format: 'query'");
