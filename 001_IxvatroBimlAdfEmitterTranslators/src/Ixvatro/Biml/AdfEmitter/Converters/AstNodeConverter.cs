@@ -127,7 +127,7 @@ namespace Ixvatro.Biml.AdfEmitter.Converters
             return new TypeProperty(parent)
             {
                 Name = pair.Key,
-                Value = JsonEncoding.EncodeJSString(pair.Value.ToObject<string>()),
+                Value = JsonEncoding.EncodeJSString(pair.Value is JContainer ? pair.Value.ToString(Formatting.None) : pair.Value.ToObject<string>()),
                 RawData = pair.Value
             };
         }
