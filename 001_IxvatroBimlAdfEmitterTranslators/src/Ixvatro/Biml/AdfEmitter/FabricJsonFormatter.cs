@@ -41,7 +41,7 @@ namespace Ixvatro.Biml.AdfEmitter
 
         private static JsonNode DeepClone(JsonNode node)
         {
-            return JsonNode.Parse(node.ToJsonString());
+            return node == null ? null : JsonNode.Parse(node.ToJsonString());
         }
 
         private static JsonNode ReorderJson(JsonNode node, int depth = 0, string contextKey = null)
