@@ -45,9 +45,9 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.LinkedServices
             linkedServiceObject.Properties.TypeProperties.AddSimple(context, "azureCloudType", linkedServiceNode.AzureCloudType, AstAdfAzureBlobStorageLinkedServiceNode.AzureCloudTypeDefaultValue, false, propertyOf: linkedServiceNode.GetType(), propertyName: nameof(linkedServiceNode.AzureCloudType));
             linkedServiceObject.Properties.TypeProperties.AddSimple(context, "accountKind", linkedServiceNode.AccountKind, AstAdfAzureBlobStorageLinkedServiceNode.AccountKindDefaultValue, false, propertyOf: linkedServiceNode.GetType(), propertyName: nameof(linkedServiceNode.AccountKind));
 
-            // Only SAS URI and managed identity authentication take the endpoint as
+            // Only SAS URI, managed identity and service principal authentication take the endpoint as
             // "serviceEndpoint"; connection-string auth carries it inside the string instead.
-            if ((linkedServiceNode.AuthenticationMethod == AdfAzureBlobStorageAuthenticationMethod.SASUri.ToString()) || (linkedServiceNode.AuthenticationMethod == AdfAzureBlobStorageAuthenticationMethod.ManagedSystemAssignedIdentity.ToString()))
+            if ((linkedServiceNode.AuthenticationMethod == AdfAzureBlobStorageAuthenticationMethod.SASUri.ToString()) || (linkedServiceNode.AuthenticationMethod == AdfAzureBlobStorageAuthenticationMethod.ManagedSystemAssignedIdentity.ToString()) || (linkedServiceNode.AuthenticationMethod == AdfAzureBlobStorageAuthenticationMethod.ServicePrincipal.ToString()))
             {
                 linkedServiceObject.Properties.TypeProperties.AddSimple(context, "serviceEndpoint", linkedServiceNode.Endpoint, AstAdfAzureBlobStorageLinkedServiceNode.EndpointDefaultValue, false, propertyOf: linkedServiceNode.GetType(), propertyName: nameof(linkedServiceNode.Endpoint));
             }
