@@ -34,9 +34,9 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.LinkedServices
                 result.Properties.TypeProperties.AddSimple(context, @"certificateCommonName", linkedServiceNode.CertificateCommon, AstAdfDb2LinkedServiceNode.CertificateCommonDefaultValue, false, linkedServiceNode?.GetType(), @"CertificateCommon");
 
                 // Server, database and credentials are written only when the connection string is
-                // null or empty and a vault reference for it exists. In every other case they are
+                // null or empty and no vault reference for it exists. In every other case they are
                 // left out.
-                if (string.IsNullOrEmpty(linkedServiceNode.ConnectionString) && linkedServiceNode.ConnectionStringKVS != null)
+                if (string.IsNullOrEmpty(linkedServiceNode.ConnectionString) && linkedServiceNode.ConnectionStringKVS == null)
                 {
                     result.Properties.TypeProperties.AddSimple(context, @"server", linkedServiceNode.Server, AstAdfDb2LinkedServiceNode.ServerDefaultValue, false, linkedServiceNode?.GetType(), @"Server");
                     result.Properties.TypeProperties.AddSimple(context, @"database", linkedServiceNode.Database, AstAdfDb2LinkedServiceNode.DatabaseDefaultValue, false, linkedServiceNode?.GetType(), @"Database");
