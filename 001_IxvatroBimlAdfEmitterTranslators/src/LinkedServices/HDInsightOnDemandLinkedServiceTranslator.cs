@@ -38,9 +38,11 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.LinkedServices
                 linkedServiceEndpointProperty.Properties.AddSimple(context, "referenceName", linkedServiceNode.LinkedService.Name, null, true, typeof(string));
                 linkedServiceEndpointProperty.Properties.AddSimple(context, "type", "LinkedServiceReference", null, true, typeof(string));
 
-                // Unlike the existing-cluster translator, this method adds no ARM template
-                // dependency for the referenced storage linked service.
+                // As in the existing-cluster translator, the referenced storage linked service is
+                // recorded as an ARM template dependency.
                 linkedService.Properties.TypeProperties.Properties.Add(linkedServiceEndpointProperty);
+
+                linkedService.AddArmTemplateDependency(linkedServiceNode.LinkedService.ArmTemplateId);
 
                 linkedService.Properties.TypeProperties.AddSimple(context, "clusterResourceGroup", linkedServiceNode.ClusterResourceGroup, AstAdfHdInsightOnDemandLinkedServiceNode.ClusterResourceGroupDefaultValue, true, linkedServiceNode?.GetType(), nameof(AstAdfHdInsightOnDemandLinkedServiceNode.ClusterResourceGroup));
                 linkedService.Properties.TypeProperties.AddSimple(context, "timeToLive", linkedServiceNode.TimeToLive, AstAdfHdInsightOnDemandLinkedServiceNode.TimeToLiveDefaultValue, true, linkedServiceNode?.GetType(), nameof(AstAdfHdInsightOnDemandLinkedServiceNode.TimeToLive));
