@@ -41,7 +41,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.LinkedServices
                 result.Properties.TypeProperties.AddSimple(context, @"embeddedCertData", linkedServiceNode.EmbeddedCertData, AstAdfHttpLinkedServiceNode.EmbeddedCertDataDefaultValue, false, linkedServiceNode?.GetType(), @"EmbeddedCertData");
                 result.Properties.TypeProperties.AddSimple(context, @"certThumbprint", linkedServiceNode.CertThumbprint, AstAdfHttpLinkedServiceNode.CertThumbprintDefaultValue, false, linkedServiceNode?.GetType(), @"CertThumbprint");
 
-                result.Properties.TypeProperties.AddAuthHeaders(context, @"authHeader", linkedServiceNode.AuthHeaders);
+                result.Properties.TypeProperties.AddAuthHeaders(context, @"authHeaders", linkedServiceNode.AuthHeaders);
 
                 return result;
             }
