@@ -20,7 +20,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Sinks
             sinkBase.Properties.AddSimple(context, "ignoreNullValues", sinkNode.IgnoreNullValues, AstAdfDynamicsSinkBaseNode.IgnoreNullValuesDefaultValue, false, sinkNode?.GetType(), nameof(sinkNode.IgnoreNullValues));
             // The alternate key is written only when it differs from the default value passed
             // here.
-            sinkBase.Properties.AddSimple(context, "alternateKeyName", sinkNode.AlternateKey, AstAdfDynamicsSinkBaseNode.IgnoreNullValuesDefaultValue, false, sinkNode?.GetType(), nameof(sinkNode.AlternateKey));
+            sinkBase.Properties.AddSimple(context, "alternateKeyName", sinkNode.AlternateKey, null, false, sinkNode?.GetType(), nameof(sinkNode.AlternateKey));
             return sinkBase;
         }
     }
