@@ -853,7 +853,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators
                         }
                         else
                         {
-                            Type t = value.GetType();
+                            Type t = value?.GetType();
                             if (t == typeof(byte))
                             {
                                 byte val = Convert.ToByte(value);
