@@ -177,33 +177,34 @@ namespace Ixvatro.Biml.Driver
                                 options.BuildOnly.Add(bo);
                             }
 
-                            // From here on, scalar settings are copied unconditionally from a
-                            // fresh BimlCompilerOptions parsed for this line alone. The last
-                            // non-blank response-file line therefore decides these values, even
-                            // when that line does not mention them.
-                            options.BuildDocumentation = tempOptions.BuildDocumentation;
-                            options.DocumentationOutputPath = tempOptions.DocumentationOutputPath;
-                            options.DocumentationSettings = tempOptions.DocumentationSettings;
-                            options.DocumentationTemplate = tempOptions.DocumentationTemplate;
-                            options.SqlVersion = tempOptions.SqlVersion;
-                            options.AdfVersion = tempOptions.AdfVersion;
-                            options.SsisVersion = tempOptions.SsisVersion;
-                            options.SsasVersion = tempOptions.SsasVersion;
-                            options.SsasTabularVersion = tempOptions.SsasTabularVersion;
-                            options.SsisDeploymentModel = tempOptions.SsisDeploymentModel;
-                            options.CleanOutputFolder = tempOptions.CleanOutputFolder;
-                            options.WarnAsError = tempOptions.WarnAsError;
-                            options.Warn = tempOptions.Warn;
-                            options.PackageConfigurationPath = tempOptions.PackageConfigurationPath;
-                            options.BuildOnlyWithDependencies = tempOptions.BuildOnlyWithDependencies;
-                            options.TransformationScriptSettings = tempOptions.TransformationScriptSettings;
-                            options.TransformationScriptResourceAssembly = tempOptions.TransformationScriptResourceAssembly;
-                            options.TransformationScriptBundle = tempOptions.TransformationScriptBundle;
-                            options.SsisEncryptionPassword = tempOptions.SsisEncryptionPassword;
-                            options.SsisExternalColumnsQueryTimeout = tempOptions.SsisExternalColumnsQueryTimeout;
-                            options.ImportSsis = tempOptions.ImportSsis;
-                            options.EnableBimlFlex = tempOptions.EnableBimlFlex;
-                            options.DisableAuthTokenCache = tempOptions.DisableAuthTokenCache;
+                            // From here on, scalar settings are copied from a fresh
+                            // BimlCompilerOptions parsed for this line alone, but only when the
+                            // line's value differs from the default, so values from earlier lines
+                            // are kept when this line does not mention them.
+                            var defaultOptions = new BimlCompilerOptions();
+                            options.BuildDocumentation = PickLineValue(options.BuildDocumentation, tempOptions.BuildDocumentation, defaultOptions.BuildDocumentation);
+                            options.DocumentationOutputPath = PickLineValue(options.DocumentationOutputPath, tempOptions.DocumentationOutputPath, defaultOptions.DocumentationOutputPath);
+                            options.DocumentationSettings = PickLineValue(options.DocumentationSettings, tempOptions.DocumentationSettings, defaultOptions.DocumentationSettings);
+                            options.DocumentationTemplate = PickLineValue(options.DocumentationTemplate, tempOptions.DocumentationTemplate, defaultOptions.DocumentationTemplate);
+                            options.SqlVersion = PickLineValue(options.SqlVersion, tempOptions.SqlVersion, defaultOptions.SqlVersion);
+                            options.AdfVersion = PickLineValue(options.AdfVersion, tempOptions.AdfVersion, defaultOptions.AdfVersion);
+                            options.SsisVersion = PickLineValue(options.SsisVersion, tempOptions.SsisVersion, defaultOptions.SsisVersion);
+                            options.SsasVersion = PickLineValue(options.SsasVersion, tempOptions.SsasVersion, defaultOptions.SsasVersion);
+                            options.SsasTabularVersion = PickLineValue(options.SsasTabularVersion, tempOptions.SsasTabularVersion, defaultOptions.SsasTabularVersion);
+                            options.SsisDeploymentModel = PickLineValue(options.SsisDeploymentModel, tempOptions.SsisDeploymentModel, defaultOptions.SsisDeploymentModel);
+                            options.CleanOutputFolder = PickLineValue(options.CleanOutputFolder, tempOptions.CleanOutputFolder, defaultOptions.CleanOutputFolder);
+                            options.WarnAsError = PickLineValue(options.WarnAsError, tempOptions.WarnAsError, defaultOptions.WarnAsError);
+                            options.Warn = PickLineValue(options.Warn, tempOptions.Warn, defaultOptions.Warn);
+                            options.PackageConfigurationPath = PickLineValue(options.PackageConfigurationPath, tempOptions.PackageConfigurationPath, defaultOptions.PackageConfigurationPath);
+                            options.BuildOnlyWithDependencies = PickLineValue(options.BuildOnlyWithDependencies, tempOptions.BuildOnlyWithDependencies, defaultOptions.BuildOnlyWithDependencies);
+                            options.TransformationScriptSettings = PickLineValue(options.TransformationScriptSettings, tempOptions.TransformationScriptSettings, defaultOptions.TransformationScriptSettings);
+                            options.TransformationScriptResourceAssembly = PickLineValue(options.TransformationScriptResourceAssembly, tempOptions.TransformationScriptResourceAssembly, defaultOptions.TransformationScriptResourceAssembly);
+                            options.TransformationScriptBundle = PickLineValue(options.TransformationScriptBundle, tempOptions.TransformationScriptBundle, defaultOptions.TransformationScriptBundle);
+                            options.SsisEncryptionPassword = PickLineValue(options.SsisEncryptionPassword, tempOptions.SsisEncryptionPassword, defaultOptions.SsisEncryptionPassword);
+                            options.SsisExternalColumnsQueryTimeout = PickLineValue(options.SsisExternalColumnsQueryTimeout, tempOptions.SsisExternalColumnsQueryTimeout, defaultOptions.SsisExternalColumnsQueryTimeout);
+                            options.ImportSsis = PickLineValue(options.ImportSsis, tempOptions.ImportSsis, defaultOptions.ImportSsis);
+                            options.EnableBimlFlex = PickLineValue(options.EnableBimlFlex, tempOptions.EnableBimlFlex, defaultOptions.EnableBimlFlex);
+                            options.DisableAuthTokenCache = PickLineValue(options.DisableAuthTokenCache, tempOptions.DisableAuthTokenCache, defaultOptions.DisableAuthTokenCache);
 
                             if (!string.IsNullOrWhiteSpace(tempOptions.ImportSsisOptionsPath))
                             {
@@ -234,6 +235,13 @@ namespace Ixvatro.Biml.Driver
                                 // A blank string (a path this line did not give) keeps the value of
                                 // an earlier line, as the path checks above intend.
                                 if (option.Value is string text && string.IsNullOrWhiteSpace(text) && options.Options.ContainsKey(option.Key))
+                                {
+                                    continue;
+                                }
+
+                                // A setting this line left at its default keeps the value of an
+                                // earlier line, as the scalar settings above do.
+                                if (defaultOptions.Options.ContainsKey(option.Key) && Equals(option.Value, defaultOptions.Options[option.Key]))
                                 {
                                     continue;
                                 }
@@ -362,6 +370,11 @@ namespace Ixvatro.Biml.Driver
                 }
             }
             return err;
+        }
+
+        private static T PickLineValue<T>(T current, T lineValue, T defaultValue)
+        {
+            return EqualityComparer<T>.Default.Equals(lineValue, defaultValue) ? current : lineValue;
         }
 
         private static void RemoveDuplicateListItems(

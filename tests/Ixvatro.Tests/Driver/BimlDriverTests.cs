@@ -101,9 +101,9 @@ namespace Ixvatro.Tests.Driver
             Assert.Equal("x;y", options["Flavour"]);
             Assert.True((bool)options["WarnAsError"]);
 
-            // Scalars come from the last line unconditionally, so its defaults replace line one's.
-            Assert.Equal(SsisVersion.V2012, AstRootNode.GlobalBuildSettings.SsisVersion);
-            Assert.Equal(DdlBuildMode.Silent, AstRootNode.GlobalBuildSettings.DdlBuildMode);
+            // A later line that leaves a setting at its default keeps line one's value.
+            Assert.Equal(SsisVersion.V2008, AstRootNode.GlobalBuildSettings.SsisVersion);
+            Assert.Equal(DdlBuildMode.SingleSqlFile, AstRootNode.GlobalBuildSettings.DdlBuildMode);
             Assert.True(AstRootNode.GlobalBuildSettings.UseProjectDeploymentModel);
         }
     }
