@@ -145,7 +145,7 @@ namespace Ixvatro.Biml.Extensions.SourceControl
                     }
 
                     return
-                        svnStatus.Where(i => i.Path == path)
+                        svnStatus.Where(i => i.Path == convertedPath)
                             .Select(i => new Tuple<SourceControlStatus, LockStatus>(ConvertSvnStatusToStatus(i.LocalContentStatus), i.LocalLock == null ? LockStatus.NotLocked : LockStatus.Locked))
                             .FirstOrDefault();
                 }
@@ -177,7 +177,7 @@ namespace Ixvatro.Biml.Extensions.SourceControl
                         var folderPath = Path.GetDirectoryName(svnStatEvent.FullPath);
                         var newStatus = SourceControlStatus.Invalid;
 
-                        if ((status.ContainsKey(folderPath) && status[folderPath].Item1 == SourceControlStatus.Rename) ||
+                        if ((folderPath != null && status.ContainsKey(folderPath) && status[folderPath].Item1 == SourceControlStatus.Rename) ||
                             !string.IsNullOrEmpty(svnStatEvent.MovedFrom))
                         {
                             newStatus = svnStatEvent.LocalContentStatus == SvnStatus.Added && string.IsNullOrEmpty(svnStatEvent.MovedFrom)
@@ -214,24 +214,22 @@ namespace Ixvatro.Biml.Extensions.SourceControl
 
             var results = new SourceControlOperationResult();
             var outputErrorMessage = string.Empty;
-            var isSucceeded = false;
+            var isSucceeded = true;
             using (var svnClient = new SvnClient())
             {
                 foreach (var path in paths.Select(i => i.Replace("\\\\", "\\")))
                 {
                     try
                     {
-                        isSucceeded = svnClient.Add(path);
+                        isSucceeded = svnClient.Add(path) && isSucceeded;
                     }
                     catch (Exception exception)
                     {
-                        // An item that is already versioned counts as success. This returns at
-                        // once, and the remaining paths in the list are not attempted.
+                        // An item that is already versioned counts as success, and the remaining
+                        // paths in the list are still attempted.
                         if (exception.Message.ToLower().Contains("already under version control"))
                         {
-                            results.Succeeded = true;
-                            results.ErrorMessage = "";
-                            return results;
+                            continue;
                         }
 
                         // When the parent folder is not versioned, the parent is added first and
@@ -261,7 +259,7 @@ namespace Ixvatro.Biml.Extensions.SourceControl
                 }
             }
 
-            // Succeeded reflects only the last path attempted, while ErrorMessage collects the
+            // Succeeded is true only when every path was added, while ErrorMessage collects the
             // text of every failure.
             results.Succeeded = isSucceeded;
             results.ErrorMessage = outputErrorMessage;
@@ -882,7 +880,8 @@ namespace Ixvatro.Biml.Extensions.SourceControl
 
                 // Otherwise the parent folder's old path is looked up recursively, and the file
                 // name is re-appended to it.
-                var directoryPath = GetOldPath(Path.GetDirectoryName(filePath));
+                var parentPath = Path.GetDirectoryName(filePath);
+                var directoryPath = !string.IsNullOrEmpty(parentPath) && IsStatusValid(parentPath) ? GetOldPath(parentPath) : string.Empty;
                 if (!string.IsNullOrEmpty(directoryPath))
                 {
                     return Path.Combine(directoryPath, Path.GetFileName(filePath));
