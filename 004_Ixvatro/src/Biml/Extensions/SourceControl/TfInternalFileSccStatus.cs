@@ -114,7 +114,7 @@ namespace Ixvatro.Biml.Extensions.SourceControl
                             var parentPath = Path.GetDirectoryName(localPath);
                             // Parents must come before their children in the output for this
                             // inheritance to apply. Only Checkin children become Rename.
-                            if (statusDict.ContainsKey(parentPath) && statusDict[parentPath].Item1 == SourceControlStatus.Rename)
+                            if (parentPath != null && statusDict.ContainsKey(parentPath) && statusDict[parentPath].Item1 == SourceControlStatus.Rename)
                             {
                                 if (scStatus == SourceControlStatus.Checkin)
                                 {
