@@ -269,16 +269,17 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 					Properties[i].MergeFrom(target, unboundReferences, mergeBoundXObjects);
 				}
 				else {
+					var oldItem = Properties[i];
 					Properties.RemoveAt(i);
 					Properties.Insert(i, (PropertyType) AstNode.InstantiateForMerge(target.GetType(), this, null, ForceDisableIncrementalChangeTracking));
 					Properties[i].MergeFrom(target, unboundReferences, mergeBoundXObjects);
-					// References held by the replaced item are redirected to the source item only
+					// References held by the replaced item are redirected to the new item only
 					// when the names match. Each is redirected from a copied list because
 					// redirecting changes the References collection being walked.
-					if (Properties[i].Name == target.Name) {
-						var references = new List<FrameworkItemReference>(Properties[i].References);
+					if (oldItem.Name == target.Name) {
+						var references = new List<FrameworkItemReference>(oldItem.References);
 						foreach (var reference in references) {
-							reference.RedirectReference(target);
+							reference.RedirectReference(Properties[i]);
 						}
 					}
 				}
@@ -320,7 +321,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             }
 
             if (action.ActionType == ActionType.Remove) {
-                for(int i = 0; i < action.OldItems.Count; i++)
+                for(int i = action.OldItems.Count - 1; i >= 0; i--)
                 {
                     Properties_EmitCollectionRemoveXml(i, action);
                 }
