@@ -283,12 +283,13 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
 
                     var emittableNode = node as IEmittableAstNode;
                     if (emittableNode != null) {
-                        // Unlike UpdateEmittableNode, this switch has no Unknown case, so a file
-                        // whose EmitType is Unknown throws here but is accepted during parsing.
+                        // As in UpdateEmittableNode, a file whose EmitType is Unknown clears the
+                        // Emit flag.
                         switch (bimlFile.EmitType) {
                             case XmlIRDocumentType.ConnectionManager:
                                 emittableNode.Emit = true;
                                 break;
+                            case XmlIRDocumentType.Unknown:
                             case XmlIRDocumentType.ConfigurationMetadata:
                                 emittableNode.Emit = false;
                                 break;
@@ -479,11 +480,11 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
         public virtual void GetJson(StringBuilder builder, ref bool includeLeadingComma, bool includeGuid, bool includeScopedName, bool camelCaseNames, bool includeObjectType, bool includeDefaultValues, bool includeNullValues, bool includeEmptyCollections) {
             if (includeObjectType) {
                 string objectType = (camelCaseNames ? "bimlObjectType" : "BimlObjectType");
-                // The first member is written without a leading comma. The flag is then set so
-                // later members prepend one. For example, with camelCase and both flags on, the
+                // A leading comma is written only when the incoming flag is set. The flag is then
+                // set so later members prepend one. For example, with camelCase and both flags on, the
                 // output is "bimlObjectType": "Entry", "guid": "..."; the GetType().Name value is
                 // inserted without escaping.
-                builder.AppendFormat("\"{0}\": \"{1}\"", objectType, GetType().Name);
+                builder.AppendFormat("{0}\"{1}\": \"{2}\"", (includeLeadingComma ? ", " : string.Empty), objectType, GetType().Name);
                 includeLeadingComma = true;
             }
 
