@@ -311,17 +311,18 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 {
                     // An entry of a different runtime type can't be merged in place, so it is
                     // replaced with a new instance of the source's type.
+                    Metadata oldItem = this.Metadatas[replaceIndex];
                     this.Metadatas.RemoveAt(replaceIndex);
                     this.Metadatas.Insert(replaceIndex, ((Metadata)(AstNode.InstantiateForMerge(currentNode.GetType(), this, null, this.ForceDisableIncrementalChangeTracking))));
                     this.Metadatas[replaceIndex].MergeFrom(currentNode, unboundReferences, mergeBoundXObjects);
-                    // When the Name is the same, references are pointed at the source node. The
+                    // When the Name is the same, references are pointed at the new item. The
                     // references list is copied first because redirecting changes the collection
                     // being iterated.
-                    if ((this.Metadatas[replaceIndex].Name == currentNode.Name))
+                    if ((oldItem.Name == currentNode.Name))
                     {
-                        foreach (FrameworkItemReference reference in new List<FrameworkItemReference>(this.Metadatas[replaceIndex].References))
+                        foreach (FrameworkItemReference reference in new List<FrameworkItemReference>(oldItem.References))
                         {
-                            reference.RedirectReference(currentNode);
+                            reference.RedirectReference(this.Metadatas[replaceIndex]);
                         }
                     }
                 }
@@ -429,10 +430,10 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             }
             if ((action.ActionType == ActionType.Remove))
             {
-                // Each removal targets OldStartingIndex + i against the current list element. The
-                // target lookup itself decides which element that resolves to after earlier
-                // removals.
-                for (int i = 0; (i < action.OldItems.Count); i = (i + 1))
+                // Each removal targets OldStartingIndex + i against the current list element.
+                // Removals run from the last index back to the first, so earlier removals do not
+                // shift the targets still to come.
+                for (int i = (action.OldItems.Count - 1); (i >= 0); i = (i - 1))
                 {
                     this.Metadatas_EmitCollectionRemoveXml(i, action);
                 }
