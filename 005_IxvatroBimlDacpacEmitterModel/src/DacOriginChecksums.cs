@@ -168,7 +168,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
             if ((action.ActionType == ActionType.Remove)) {
                 // Removals are indexed from action.OldStartingIndex plus i. In the remove helper,
                 // i is added to that starting index.
-                for (int i = 0; (i < action.OldItems.Count); i = (i + 1)) {
+                for (int i = (action.OldItems.Count - 1); (i >= 0); i = (i - 1)) {
                     this.Checksums_EmitCollectionRemoveXml(i, action);
                 }
                 // The container element is dropped once the last item is gone, so no empty
@@ -268,7 +268,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
                         && (this.BimlFile != null))) {
                 XElement parent = (this.XmlMapping.GetXObject() as XElement);
                 if ((parent != null)) {
-                    XElement containerElement = parent.Element(XName.Get("Checksums"));
+                    XElement containerElement = parent;
                     if ((containerElement != null)) {
                         // Position is counted within the container element.
                         XElement existingElement = XmlEmitter.GetTargetCollectionXElement(containerElement, (action.OldStartingIndex + index), true);
@@ -301,7 +301,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
                         && (this.BimlFile != null))) {
                 XElement parent = (this.XmlMapping.GetXObject() as XElement);
                 if ((parent != null)) {
-                    XElement existingElement = parent.Element(XName.Get("Checksums"));
+                    XElement existingElement = parent;
                     if (((existingElement != null) 
                                 && ((this.Checksums.Count > 1) 
                                 && (oldIndex != newIndex)))) {
@@ -328,11 +328,11 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
                         && (this.BimlFile != null))) {
                 XElement parent = (this.XmlMapping.GetXObject() as XElement);
                 if ((parent != null)) {
-                    XElement element = parent.Element(XName.Get("Checksums"));
+                    XElement element = parent;
                     if ((element != null)) {
                         XElement existingElement = XmlEmitter.GetTargetCollectionXElement(element, index, true);
                         Checksum item = this.Checksums[index];
-                        XName name = XName.Get("Checksum");
+                        XName name = XName.Get("Checksum", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                         item.ParentItem = this;
                         // The item's existing XObject is reused and renamed, so this needs the
                         // item to be bound to XML already.
@@ -349,8 +349,8 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
                         && (this.BimlFile != null))) {
                 XElement parent = (this.XmlMapping.GetXObject() as XElement);
                 if ((parent != null)) {
-                    // This lookup uses the package namespace, while the other helpers look up
-                    // "Checksums" with no namespace.
+                    // This lookup uses the package namespace, while the other helpers work on this
+                    // node's own element.
                     XElement removing = parent.Element(XName.Get(propertyName, "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if ((removing != null)) {
                         XText node = (removing.PreviousNode as XText);
