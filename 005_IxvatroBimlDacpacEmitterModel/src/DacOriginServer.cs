@@ -403,9 +403,10 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             var xReplacingTarget = xElement.Element(XName.Get("ObjectCounts", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
             if (xReplacingTarget != null)
             {
-              // This path returns early, so the child's XmlMapping is not rebuilt here. Only a
-              // newly appended element gets the new mapping below.
+              // This path returns early, so the child's XmlMapping is rebuilt here against the
+              // element that now sits in the tree.
               xReplacingTarget.ReplaceWith(xObject);
+              ObjectCounts.XmlMapping =  new XmlMapping(xObject, "ObjectCounts", BimlFile);
               return;
             }
             else
