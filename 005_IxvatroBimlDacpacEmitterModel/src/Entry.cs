@@ -399,6 +399,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
                 } else {
                     // On a type mismatch the old item is replaced outright rather than merged,
                     // because MergeFrom is only used across identical runtime types in this list.
+                    var oldItem = this.References[rightIndex];
                     this.References.RemoveAt(rightIndex);
                     this.References.Insert(rightIndex, (ReferencesType)AstNode.InstantiateForMerge(sourceItem.GetType(), this, null, ForceDisableIncrementalChangeTracking));
                     this.References[rightIndex].MergeFrom(sourceItem, unboundReferences, mergeBoundXObjects);
@@ -406,12 +407,12 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
                     // now that we've got a new object underlying references from a different Designer instance,
                     // symbols have to be redirected from the old reference object to the new reference object
                     // especially important because the old reference object will be deleted (on optimization)
-                    if (this.References[rightIndex].Name == sourceItem.Name) {
+                    if (oldItem.Name == sourceItem.Name) {
                         // The references are copied into a new list first, so the loop still
                         // completes if RedirectReference changes the item's References while it
                         // runs.
-                        foreach (var reference in new List<Ixvatro.Flow.FlowFramework.Engine.Binding.FrameworkItemReference>(this.References[rightIndex].References)) {
-                            reference.RedirectReference(sourceItem);
+                        foreach (var reference in new List<Ixvatro.Flow.FlowFramework.Engine.Binding.FrameworkItemReference>(oldItem.References)) {
+                            reference.RedirectReference(this.References[rightIndex]);
                         }
                     }
                 }
@@ -465,6 +466,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
                 } else {
                     // A type mismatch rebuilds the item from a fresh husk of the source type
                     // instead of merging across types.
+                    var oldItem = this.Elements[rightIndex];
                     this.Elements.RemoveAt(rightIndex);
                     this.Elements.Insert(rightIndex, (ElementType)AstNode.InstantiateForMerge(sourceItem.GetType(), this, null, ForceDisableIncrementalChangeTracking));
                     this.Elements[rightIndex].MergeFrom(sourceItem, unboundReferences, mergeBoundXObjects);
@@ -472,11 +474,11 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
                     // now that we've got a new object underlying references from a different Designer instance,
                     // symbols have to be redirected from the old reference object to the new reference object
                     // especially important because the old reference object will be deleted (on optimization)
-                    if (this.Elements[rightIndex].Name == sourceItem.Name) {
+                    if (oldItem.Name == sourceItem.Name) {
                         // Snapshot of References so that redirecting cannot disturb the
                         // enumeration.
-                        foreach (var reference in new List<Ixvatro.Flow.FlowFramework.Engine.Binding.FrameworkItemReference>(this.Elements[rightIndex].References)) {
-                            reference.RedirectReference(sourceItem);
+                        foreach (var reference in new List<Ixvatro.Flow.FlowFramework.Engine.Binding.FrameworkItemReference>(oldItem.References)) {
+                            reference.RedirectReference(this.Elements[rightIndex]);
                         }
                     }
                 }
@@ -530,6 +532,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
                 } else {
                     // Different runtime types are never merged. The old item is removed and a new
                     // one of the source type takes its slot.
+                    var oldItem = this.Annotations[rightIndex];
                     this.Annotations.RemoveAt(rightIndex);
                     this.Annotations.Insert(rightIndex, (AnnotationType)AstNode.InstantiateForMerge(sourceItem.GetType(), this, null, ForceDisableIncrementalChangeTracking));
                     this.Annotations[rightIndex].MergeFrom(sourceItem, unboundReferences, mergeBoundXObjects);
@@ -537,11 +540,11 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
                     // now that we've got a new object underlying references from a different Designer instance,
                     // symbols have to be redirected from the old reference object to the new reference object
                     // especially important because the old reference object will be deleted (on optimization)
-                    if (this.Annotations[rightIndex].Name == sourceItem.Name) {
+                    if (oldItem.Name == sourceItem.Name) {
                         // The list is copied before redirecting so the loop is independent of
                         // changes to References.
-                        foreach (var reference in new List<Ixvatro.Flow.FlowFramework.Engine.Binding.FrameworkItemReference>(this.Annotations[rightIndex].References)) {
-                            reference.RedirectReference(sourceItem);
+                        foreach (var reference in new List<Ixvatro.Flow.FlowFramework.Engine.Binding.FrameworkItemReference>(oldItem.References)) {
+                            reference.RedirectReference(this.Annotations[rightIndex]);
                         }
                     }
                 }
@@ -594,6 +597,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
                     this.AttachedAnnotations[rightIndex].MergeFrom(sourceItem, unboundReferences, mergeBoundXObjects);
                 } else {
                     // A type mismatch replaces the item rather than merging across types.
+                    var oldItem = this.AttachedAnnotations[rightIndex];
                     this.AttachedAnnotations.RemoveAt(rightIndex);
                     this.AttachedAnnotations.Insert(rightIndex, (AnnotationReferenceType)AstNode.InstantiateForMerge(sourceItem.GetType(), this, null, ForceDisableIncrementalChangeTracking));
                     this.AttachedAnnotations[rightIndex].MergeFrom(sourceItem, unboundReferences, mergeBoundXObjects);
@@ -601,11 +605,11 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
                     // now that we've got a new object underlying references from a different Designer instance,
                     // symbols have to be redirected from the old reference object to the new reference object
                     // especially important because the old reference object will be deleted (on optimization)
-                    if (this.AttachedAnnotations[rightIndex].Name == sourceItem.Name) {
+                    if (oldItem.Name == sourceItem.Name) {
                         // References are snapshotted so that RedirectReference may change the live
                         // collection.
-                        foreach (var reference in new List<Ixvatro.Flow.FlowFramework.Engine.Binding.FrameworkItemReference>(this.AttachedAnnotations[rightIndex].References)) {
-                            reference.RedirectReference(sourceItem);
+                        foreach (var reference in new List<Ixvatro.Flow.FlowFramework.Engine.Binding.FrameworkItemReference>(oldItem.References)) {
+                            reference.RedirectReference(this.AttachedAnnotations[rightIndex]);
                         }
                     }
                 }
@@ -725,7 +729,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
             if (action.ActionType == Ixvatro.Flow.FlowFramework.Engine.Actions.ActionType.RemoveItems) {
                 // Each removed item is located by OldStartingIndex + i in the XML as it stood
                 // before this loop.
-                for (int i = 0; i < action.OldItems.Count; i++) References_EmitCollectionRemoveXml(i, action);
+                for (int i = action.OldItems.Count - 1; i >= 0; i--) References_EmitCollectionRemoveXml(i, action);
 
                 // Once the model list is empty, the wrapper element and the whitespace before it
                 // are also removed.
@@ -999,7 +1003,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
 
             if (action.ActionType == Ixvatro.Flow.FlowFramework.Engine.Actions.ActionType.RemoveItems) {
                 // Removals are located by OldStartingIndex + i, one per removed item.
-                for (int i = 0; i < action.OldItems.Count; i++) Elements_EmitCollectionRemoveXml(i, action);
+                for (int i = action.OldItems.Count - 1; i >= 0; i--) Elements_EmitCollectionRemoveXml(i, action);
 
                 // An empty Elements list also loses its XML wrapper.
                 if (this.Elements.Count == 0) {
@@ -1223,7 +1227,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
             }
 
             if (action.ActionType == Ixvatro.Flow.FlowFramework.Engine.Actions.ActionType.RemoveItems) {
-                for (int i = 0; i < action.OldItems.Count; i++) Annotations_EmitCollectionRemoveXml(i, action);
+                for (int i = action.OldItems.Count - 1; i >= 0; i--) Annotations_EmitCollectionRemoveXml(i, action);
 
                 // An empty Annotations list also loses its XML wrapper.
                 if (this.Annotations.Count == 0) {
@@ -1440,7 +1444,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
             }
 
             if (action.ActionType == Ixvatro.Flow.FlowFramework.Engine.Actions.ActionType.RemoveItems) {
-                for (int i = 0; i < action.OldItems.Count; i++) AttachedAnnotations_EmitCollectionRemoveXml(i, action);
+                for (int i = action.OldItems.Count - 1; i >= 0; i--) AttachedAnnotations_EmitCollectionRemoveXml(i, action);
 
                 // An empty AttachedAnnotations list also loses its XML wrapper.
                 if (this.AttachedAnnotations.Count == 0) {
@@ -1655,7 +1659,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model {
             }
 
             if (action.ActionType == Ixvatro.Flow.FlowFramework.Engine.Actions.ActionType.RemoveItems) {
-                for (int i = 0; i < action.OldItems.Count; i++) Positions_EmitCollectionRemoveXml(i, action);
+                for (int i = action.OldItems.Count - 1; i >= 0; i--) Positions_EmitCollectionRemoveXml(i, action);
 
                 // An empty Positions list also loses its XML wrapper.
                 if (this.Positions.Count == 0) {
