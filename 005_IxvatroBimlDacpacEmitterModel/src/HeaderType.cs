@@ -307,7 +307,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
       {
         // Each removed item is looked up by OldStartingIndex plus its offset inside the removed
         // range.
-        for (int i = 0; i < action.OldItems.Count; i++)
+        for (int i = action.OldItems.Count - 1; i >= 0; i--)
         {
           this.CustomDatas_EmitCollectionRemoveXml(i, action);
         }
@@ -424,7 +424,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
         XElement parent = this.XmlMapping.GetXObject() as XElement;
         if (parent != null) 
         {
-          XElement wrapper = parent.Element(XName.Get("CustomDatas"));
+          XElement wrapper = parent;
           if (wrapper != null) 
           {
             // The final true is passed through to the index lookup inside the wrapper element.
@@ -461,7 +461,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
         XElement parent = this.XmlMapping.GetXObject() as XElement;
         if (parent != null) 
         {
-          XElement wrapper = parent.Element(XName.Get("CustomDatas"));
+          XElement wrapper = parent;
           // A move needs at least two items and two different positions; otherwise the XML order
           // is already correct.
           if (wrapper != null && CustomDatas.Count > 1 && oldIndex != newIndex) 
@@ -491,13 +491,13 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
         XElement parent = this.XmlMapping.GetXObject() as XElement;
         if (parent != null) 
         {
-          XElement wrapper = parent.Element(XName.Get("CustomDatas"));
+          XElement wrapper = parent;
           if (wrapper != null) 
           {
             XElement collectionItem = XmlEmitter.GetTargetCollectionXElement(wrapper, index, true);
 
             CustomData _item = this.CustomDatas[index];
-            XName _xmlName = XName.Get("CustomData");
+            XName _xmlName = XName.Get("CustomData", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
 
             _item.ParentItem = this;
 
