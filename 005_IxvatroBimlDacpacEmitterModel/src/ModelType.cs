@@ -432,19 +432,20 @@ using Ixvatro.Biml.DacpacEmitter;
                 {
                     // When the types differ, the existing item is swapped for a fresh instance of
                     // the source type. Only then is the source state merged into it.
+                    var oldItem = Annotations[index];
                     Annotations.RemoveAt(index);
                     Annotations.Insert(index, (AnnotationType)InstantiateForMerge(sourceItem.GetType(), this, null, ForceDisableIncrementalChangeTracking));
                     Annotations[index].MergeFrom(sourceItem, unboundReferences, mergeBoundXObjects);
 
                     // The replacement carries the source's name, so any references that still
-                    // point at the new target item are redirected to the source item.
-                    if (Annotations[index].Name == sourceItem.Name)
+                    // point at the old target item are redirected to the new item.
+                    if (oldItem.Name == sourceItem.Name)
                     {
                         // The references are copied into a list first because RedirectReference
                         // can change the References collection while it is being walked.
-                        foreach (FrameworkItemReference reference in new List<FrameworkItemReference>(Annotations[index].References))
+                        foreach (FrameworkItemReference reference in new List<FrameworkItemReference>(oldItem.References))
                         {
-                            reference.RedirectReference((IReferenceableItem)sourceItem);
+                            reference.RedirectReference((IReferenceableItem)Annotations[index]);
                         }
                     }
                 }
@@ -500,17 +501,18 @@ using Ixvatro.Biml.DacpacEmitter;
                 // Otherwise if the types are not equal then remove the target and insert the source into the target list
                 else
                 {
+                    var oldItem = AttachedAnnotations[index];
                     AttachedAnnotations.RemoveAt(index);
                     AttachedAnnotations.Insert(index, (AnnotationReferenceType)InstantiateForMerge(sourceItem.GetType(), this, null, ForceDisableIncrementalChangeTracking));
                     AttachedAnnotations[index].MergeFrom(sourceItem, unboundReferences, mergeBoundXObjects);
 
                     // The references are snapshotted before redirecting, because redirection can
                     // mutate the References collection.
-                    if (AttachedAnnotations[index].Name == sourceItem.Name)
+                    if (oldItem.Name == sourceItem.Name)
                     {
-                        foreach (FrameworkItemReference reference in new List<FrameworkItemReference>(AttachedAnnotations[index].References))
+                        foreach (FrameworkItemReference reference in new List<FrameworkItemReference>(oldItem.References))
                         {
-                            reference.RedirectReference((IReferenceableItem)sourceItem);
+                            reference.RedirectReference((IReferenceableItem)AttachedAnnotations[index]);
                         }
                     }
                 }
@@ -564,17 +566,18 @@ using Ixvatro.Biml.DacpacEmitter;
                 // Otherwise if the types are not equal then remove the target and insert the source into the target list
                 else
                 {
+                    var oldItem = Elements[index];
                     Elements.RemoveAt(index);
                     Elements.Insert(index, (ElementType)InstantiateForMerge(sourceItem.GetType(), this, null, ForceDisableIncrementalChangeTracking));
                     Elements[index].MergeFrom(sourceItem, unboundReferences, mergeBoundXObjects);
 
-                    if (Elements[index].Name == sourceItem.Name)
+                    if (oldItem.Name == sourceItem.Name)
                     {
                         // The references are snapshotted before redirecting, because redirection
                         // can mutate the References collection.
-                        foreach (FrameworkItemReference reference in new List<FrameworkItemReference>(Elements[index].References))
+                        foreach (FrameworkItemReference reference in new List<FrameworkItemReference>(oldItem.References))
                         {
-                            reference.RedirectReference((IReferenceableItem)sourceItem);
+                            reference.RedirectReference((IReferenceableItem)Elements[index]);
                         }
                     }
                 }
@@ -660,7 +663,7 @@ using Ixvatro.Biml.DacpacEmitter;
             {
                 // Each iteration passes an offset within the removed block. The remove helper adds
                 // OldStartingIndex to it, so each iteration addresses its own removed item.
-                for (var index = 0; index < action.OldItems.Count; index++)
+                for (var index = action.OldItems.Count - 1; index >= 0; index--)
                 {
                     Unattacheds_EmitCollectionRemoveXml(index, action);
                 }
@@ -964,7 +967,7 @@ using Ixvatro.Biml.DacpacEmitter;
             }
             if (action.ActionType == ActionType.Remove)
             {
-                for (var index = 0; index < action.OldItems.Count; index++)
+                for (var index = action.OldItems.Count - 1; index >= 0; index--)
                 {
                     Annotations_EmitCollectionRemoveXml(index, action);
                 }
@@ -1225,7 +1228,7 @@ using Ixvatro.Biml.DacpacEmitter;
             }
             if (action.ActionType == ActionType.Remove)
             {
-                for (var index = 0; index < action.OldItems.Count; index++)
+                for (var index = action.OldItems.Count - 1; index >= 0; index--)
                 {
                     AttachedAnnotations_EmitCollectionRemoveXml(index, action);
                 }
@@ -1484,7 +1487,7 @@ using Ixvatro.Biml.DacpacEmitter;
             }
             if (action.ActionType == ActionType.Remove)
             {
-                for (var index = 0; index < action.OldItems.Count; index++)
+                for (var index = action.OldItems.Count - 1; index >= 0; index--)
                 {
                     Elements_EmitCollectionRemoveXml(index, action);
                 }
