@@ -536,7 +536,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 {
                     if (r.ReferencingItem == frameworkItem && r.ReferencedItem == this)
                     {
-                        retVal = retVal || this.References.Remove(r);
+                        retVal = this.References.Remove(r) || retVal;
                     }
                 }
                 
@@ -663,7 +663,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
         public void NotifyScopeBoundaryItemLabelChanged(string oldItemLabel, string newItemLabel)
         {
             var refName = "." + this.Name;
-            this.OnScopedNameChanged(oldItemLabel + refName, newItemLabel + refName);
+            this.OnItemLabelChanged(oldItemLabel + refName, newItemLabel + refName);
         }
 
         protected void OnItemLabelChanged(String oldValue, String newValue)
