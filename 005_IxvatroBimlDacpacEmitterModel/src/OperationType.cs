@@ -492,7 +492,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             if ((action.ActionType == ActionType.Remove))
             {
                 int indexCounter;
-                for (indexCounter = 0; (indexCounter < action.OldItems.Count); indexCounter = (indexCounter + 1))
+                for (indexCounter = (action.OldItems.Count - 1); (indexCounter >= 0); indexCounter = (indexCounter - 1))
                 {
                     this.Properties_EmitCollectionRemoveXml(indexCounter, action);
                 }
