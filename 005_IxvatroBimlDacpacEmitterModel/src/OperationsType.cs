@@ -373,7 +373,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             }
             if ((action.ActionType == Ixvatro.Flow.FlowFramework.Engine.Actions.ActionType.Remove))
             {
-                for (int i = 0; (i < action.OldItems.Count); i = (i + 1))
+                for (int i = (action.OldItems.Count - 1); (i >= 0); i = (i - 1))
                 {
                     this.OperationChildren_EmitCollectionRemoveXml(i, action);
                 }
@@ -662,9 +662,10 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                     System.Xml.Linq.XElement currentPropertyXElement = xElement.Element(System.Xml.Linq.XName.Get("Operations", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if ((currentPropertyXElement != null))
                     {
-                        // This replaces the existing nested element and returns early, without
-                        // rebinding the mapping here.
+                        // This replaces the existing nested element, rebinds the mapping and
+                        // returns early.
                         currentPropertyXElement.ReplaceWith(newItemXObject);
+                        this.Operations.XmlMapping = new Ixvatro.Utility.Xml.XmlMapping(newItemXObject, "Operations", this.BimlFile);
                         return;
                     }
                     else
