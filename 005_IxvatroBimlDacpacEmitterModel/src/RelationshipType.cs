@@ -196,7 +196,7 @@ public class RelationshipType : NamedItem
 
         if (action.ActionType == ActionType.Remove)
         {
-            for (int itemIndex = 0; itemIndex < action.OldItems.Count; itemIndex++)
+            for (int itemIndex = action.OldItems.Count - 1; itemIndex >= 0; itemIndex--)
             {
                 this.Entries_EmitCollectionRemoveXml(itemIndex, action);
             }
@@ -324,7 +324,7 @@ public class RelationshipType : NamedItem
 
             if (thisXml != null)
             {
-                var collectionElement = thisXml.Element(XName.Get("Entries"));
+                var collectionElement = thisXml;
 
                 if (collectionElement != null)
                 {
@@ -367,7 +367,7 @@ public class RelationshipType : NamedItem
 
             if (thisXml != null)
             {
-                var collectionElement = thisXml.Element(XName.Get("Entries"));
+                var collectionElement = thisXml;
 
                 // A move needs at least two entries and two different indexes. Otherwise the
                 // markup already matches.
@@ -403,13 +403,13 @@ public class RelationshipType : NamedItem
 
             if (thisXml != null)
             {
-                var collectionElement = thisXml.Element(XName.Get("Entries"));
+                var collectionElement = thisXml;
 
                 if (collectionElement != null)
                 {
                     var replaceElement = XmlEmitter.GetTargetCollectionXElement(collectionElement, index, true);
                     Entry item = this.Entries[index];
-                    XName localParentName = XName.Get("Entry");
+                    XName localParentName = XName.Get("Entry", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                     item.ParentItem = this;
                     // The replacing entry's existing element is renamed to "Entry" and rebound.
                     // This requires the new entry to already have an XmlMapping.
