@@ -170,6 +170,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 {
                     // In the case where a simple node has a derived node mixed with it, remove and
                     // replace along with redirecting any references to the original node.
+                    AnnotationType oldItem = this.Annotations[i];
                     this.Annotations.RemoveAt(i);
                     this.Annotations.Insert(i, ((AnnotationType)(AstNode.InstantiateForMerge(srcItem.GetType(), this, null, this.ForceDisableIncrementalChangeTracking))));
                     this.Annotations[i].MergeFrom(srcItem, unboundReferences, mergeBoundXObjects);
@@ -177,11 +178,11 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                     // name, so existing references keep pointing at a definition of the same name;
                     // the list is copied first because redirecting changes References while it is
                     // enumerated.
-                    if ((this.Annotations[i].Name == srcItem.Name))
+                    if ((oldItem.Name == srcItem.Name))
                     {
-                        foreach (FrameworkItemReference reference in new List<FrameworkItemReference>(this.Annotations[i].References))
+                        foreach (FrameworkItemReference reference in new List<FrameworkItemReference>(oldItem.References))
                         {
-                            reference.RedirectReference(((IReferenceableItem)(srcItem)));
+                            reference.RedirectReference(((IReferenceableItem)(this.Annotations[i])));
                         }
                         
                     }
@@ -234,7 +235,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             {
                 // The offset i is added to OldStartingIndex inside the remove helper; the XML
                 // targets are looked up after each earlier removal.
-                for (int i = 0; (i < action.OldItems.Count); i++)
+                for (int i = (action.OldItems.Count - 1); (i >= 0); i--)
                 {
                     this.Annotations_EmitCollectionRemoveXml(i, action);
                 }
