@@ -160,13 +160,17 @@ namespace Ixvatro.Tests.Language
         public void MetadataProviderLoadsTheInstanceDataIntoTheModelWrapper()
         {
             var root = Run(("model.biml", XmlIRDocumentType.ModelFile, Model("A", "I", "A")));
-            var wrapper = new ModelWrapper();
+            var wrapper = new ModelWrapper { AstMetadataModelNode = root.MetadataModels[0] };
 
             new BimlInstanceMetadataProvider<ModelWrapper>(root.MetadataInstances[0]).Load(wrapper);
 
             var entity = Assert.Single(wrapper.Entities);
             Assert.Equal(("Table", "Customers"), (entity.EntityName, entity.Name));
             Assert.Equal("sales", entity.Values["Schema"]);
+
+            var otherModelWrapper = new ModelWrapper();
+            new BimlInstanceMetadataProvider<ModelWrapper>(root.MetadataInstances[0]).Load(otherModelWrapper);
+            Assert.Empty(otherModelWrapper.Entities);
         }
 
         private T ParseInto<T>(T node, XElement element) where T : AstNode
@@ -180,10 +184,7 @@ namespace Ixvatro.Tests.Language
         {
             public List<EntityWrapper> Entities { get; } = new List<EntityWrapper>();
 
-            public IAstMetadataModelNode AstMetadataModelNode
-            {
-                get { return null; }
-            }
+            public IAstMetadataModelNode AstMetadataModelNode { get; set; }
 
             public IMetadataEntityWrapperObject CreateEntity(string entityName)
             {
