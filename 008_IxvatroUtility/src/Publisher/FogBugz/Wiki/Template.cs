@@ -60,9 +60,9 @@ namespace Ixvatro.Utility.Publisher.FogBugz.Wiki
         {
             var body = new Dictionary<string, string> { { "sTemplate", title }, { "sBodyHTML", html }, { "sBodyCSS", css }, { "sComment", comment } };
 
-            XElement response = fogBugzEngine.Execute("newWiki", body);
+            XElement response = fogBugzEngine.Execute("newTemplate", body);
 
-            var id = response.XPathSelectElement("/response/wiki/ixTemplate").Value;
+            var id = response.XPathSelectElement("/response/template/ixTemplate").Value;
 
             return new Template(fogBugzEngine, id, title, html, css);
         }
