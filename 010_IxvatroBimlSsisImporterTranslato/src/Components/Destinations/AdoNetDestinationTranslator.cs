@@ -44,9 +44,9 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Components.Destinations
             dataWriterDestination.Timeout = component.GetSsisPropertyValue("CommandTimeout", AstAdoNetDestinationNode.TimeoutDefaultValue);
             dataWriterDestination.BatchSize = component.GetSsisPropertyValue("BatchSize", AstAdoNetDestinationNode.BatchSizeDefaultValue);
             dataWriterDestination.UseFastLoadIfAvailable = component.GetSsisPropertyValue("UseBulkInsertWhenPossible", AstAdoNetDestinationNode.UseFastLoadIfAvailableDefaultValue);
-            // Bulk insert is treated as table mode and plain inserts as command mode, so the table
-            // name below is read as a table or as a command depending on this flag.
-            var accessMode = dataWriterDestination.UseFastLoadIfAvailable ? DestinationAccessMode.OpenRowset : DestinationAccessMode.SqlCommand;
+            // The table name below is always read as a table reference, whether or not bulk
+            // insert is used.
+            var accessMode = DestinationAccessMode.OpenRowset;
 
             var tableOrViewName = component.GetSsisPropertyValue<string>("TableOrViewName");
             // Both variable arguments are null because this destination takes its table name only
