@@ -377,6 +377,7 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Components
             foreach (XElement packageFileElement in packageFileElements)
             {
                 string fileName = packageFileElement.Attribute("Name").Value;
+                fileName = fileName.StartsWith("\\", StringComparison.Ordinal) ? fileName : "\\" + fileName;
 
                 if (fileName.EndsWith(".vbproj", StringComparison.OrdinalIgnoreCase) || fileName.EndsWith(".csproj", StringComparison.OrdinalIgnoreCase))
                 {
@@ -421,6 +422,7 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Components
                                           ForceDisableIncrementalChangeTracking = Utility.ForceDisableIncrementalChangeTracking
                                       };
                     string path = arrayElement.Value;
+                    path = path.StartsWith("\\", StringComparison.Ordinal) ? path : "\\" + path;
 
                     // True means the path is generated boilerplate. Such a file never gets a Path
                     // and is never added to Files, though its contents element is still consumed.
