@@ -43,7 +43,7 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Components.Transforms
             astFuzzyLookupNode.MaxOutputMatches = Utility.GetSsisPropertyValue(component, "MaxOutputMatchesPerInput", AstFuzzyLookupNode.MaxOutputMatchesDefaultValue);
             // The stored similarity is a fraction; the node holds a whole percentage, truncated,
             // so 0.855 becomes 85.
-            astFuzzyLookupNode.MinSimilarity = (int)(Utility.GetSsisPropertyValue(component, "MinSimilarity", 0.0) * 100);
+            astFuzzyLookupNode.MinSimilarity = (int)((decimal)Utility.GetSsisPropertyValue(component, "MinSimilarity", 0.0) * 100);
             astFuzzyLookupNode.Delimiters = Utility.DecodeHexToSpecialCharacters(Utility.GetSsisPropertyValue<string>(component, "Delimiters", null));
             astFuzzyLookupNode.Exhaustive = Utility.GetSsisPropertyValue(component, "Exhaustive", AstFuzzyLookupNode.ExhaustiveDefaultValue);
             astFuzzyLookupNode.WarmCaches = Utility.GetSsisPropertyValue(component, "WarmCaches", AstFuzzyLookupNode.WarmCachesDefaultValue);
@@ -76,7 +76,7 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Components.Transforms
                 {
                     // Same scaling as the component-level similarity: a fraction such as 0.8
                     // becomes 80.
-                    int minSim = (int)(100.0 * Utility.GetSsisPropertyValue(inputColumn, "MinSimilarity", 0.0));
+                    int minSim = (int)(100m * (decimal)Utility.GetSsisPropertyValue(inputColumn, "MinSimilarity", 0.0));
                     int comparisonFlags = Utility.GetSsisPropertyValue(inputColumn, "FuzzyComparisonFlags", 1);
                     int comparisonFlagsEx = Utility.GetSsisPropertyValue(inputColumn, "FuzzyComparisonFlagsEx", 0);
                     // JoinType 1 is read as an exact match; any other value is a fuzzy match.
