@@ -41,7 +41,7 @@ namespace Ixvatro.Biml.SsisImporter.Translator.ConnectionManagers
                 astFtpConnectionNode.ServerPort = Utility.ConvertObjectDataToBiml(context.SsisImportOptions.SsisVersion, ftpConnectionElement, xmlNsMgr, "ServerPort", AstFtpConnectionNode.ServerPortDefaultValue);
                 astFtpConnectionNode.Timeout = Utility.ConvertObjectDataToBiml(context.SsisImportOptions.SsisVersion, ftpConnectionElement, xmlNsMgr, "TimeOut", AstFtpConnectionNode.TimeoutDefaultValue);
                 astFtpConnectionNode.UsePassiveMode = Utility.ConvertObjectDataToBiml(context.SsisImportOptions.SsisVersion, ftpConnectionElement, xmlNsMgr, "UsePassiveMode", AstFtpConnectionNode.UsePassiveModeDefaultValue);
-                astFtpConnectionNode.UserName = Utility.ConvertObjectDataToBiml(context.SsisImportOptions.SsisVersion, ftpConnectionElement, xmlNsMgr, "UserName", AstFtpConnectionNode.UserNameDefaultValue);
+                astFtpConnectionNode.UserName = Utility.ConvertObjectDataToBiml(context.SsisImportOptions.SsisVersion, ftpConnectionElement, xmlNsMgr, "ServerUserName", AstFtpConnectionNode.UserNameDefaultValue);
 
                 return context.SsisImportResults.RegisterConnection(astFtpConnectionNode);
             }
