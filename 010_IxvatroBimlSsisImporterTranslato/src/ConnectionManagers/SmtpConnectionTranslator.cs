@@ -42,10 +42,10 @@ namespace Ixvatro.Biml.SsisImporter.Translator.ConnectionManagers
                     if (smptServerIndex > -1)
                     {
                         var serverStartIndex = smptServerIndex + "SmtpServer=".Length;
-                        // The value runs up to the next ';' after the key, so the key must be
-                        // followed by a ';'; when it is the last pair with no trailing ';',
-                        // IndexOf returns -1 and Substring throws.
-                        result.SmtpServer = connectionString.Substring(serverStartIndex, connectionString.IndexOf(';', smptServerIndex) - serverStartIndex);
+                        // The value runs up to the next ';' after the key, or to the end of the
+                        // string when it is the last pair with no trailing ';'.
+                        var serverEndIndex = connectionString.IndexOf(';', smptServerIndex);
+                        result.SmtpServer = connectionString.Substring(serverStartIndex, (serverEndIndex > -1 ? serverEndIndex : connectionString.Length) - serverStartIndex);
                     }
 
                     if (useWindowsAuthIndex > -1)
@@ -53,13 +53,15 @@ namespace Ixvatro.Biml.SsisImporter.Translator.ConnectionManagers
                         var windowsAuthStartIndex = useWindowsAuthIndex + "UseWindowsAuthentication=".Length;
                         // bool.Parse accepts only "True" or "False" in any case with surrounding
                         // whitespace, and throws on any other text, including an empty value.
-                        result.UseWindowsAuthentication = bool.Parse(connectionString.Substring(windowsAuthStartIndex, connectionString.IndexOf(';', useWindowsAuthIndex) - windowsAuthStartIndex));
+                        var windowsAuthEndIndex = connectionString.IndexOf(';', useWindowsAuthIndex);
+                        result.UseWindowsAuthentication = bool.Parse(connectionString.Substring(windowsAuthStartIndex, (windowsAuthEndIndex > -1 ? windowsAuthEndIndex : connectionString.Length) - windowsAuthStartIndex));
                     }
 
                     if (enableSslIndex > -1)
                     {
                         var enableSslIndexStartIndex = enableSslIndex + "EnableSsl=".Length;
-                        result.EnableSsl = bool.Parse(connectionString.Substring(enableSslIndexStartIndex, connectionString.IndexOf(';', enableSslIndex) - enableSslIndexStartIndex));
+                        var enableSslEndIndex = connectionString.IndexOf(';', enableSslIndex);
+                        result.EnableSsl = bool.Parse(connectionString.Substring(enableSslIndexStartIndex, (enableSslEndIndex > -1 ? enableSslEndIndex : connectionString.Length) - enableSslIndexStartIndex));
                     }
                 }
             }

@@ -31,7 +31,7 @@ namespace Ixvatro.Biml.SsisImporter.Translator.ConnectionManagers
 
                 var serverIndex = connectionString.IndexOf("ServerName=", StringComparison.OrdinalIgnoreCase);
 
-                // Unlike the SMTP parser, each value here may also be the last pair: with no ';'
+                // As in the SMTP parser, each value here may also be the last pair: with no ';'
                 // after the key, the value runs to the end of the string.
                 if (serverIndex > -1)
                 {
