@@ -120,7 +120,7 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Containers
 
             // Stays true until the first valid link is seen. If no link is ever checked, as with a
             // single child, arrangeableOperation keeps its And default and the container becomes
-            // Parallel.
+            // Linear.
             bool foundFirstPrecedence = true;
             int i = 0;
             // Each item is moved to slot i. Slots before i are already final, so moving one item
@@ -214,10 +214,10 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Containers
             if (isArrangeable)
             {
                 // With every link using And, the constraints only restate the task order, so they
-                // are removed and the container is marked Parallel.
+                // are removed and the container is marked Linear.
                 if (arrangeableOperation == TaskEvaluationOperationValue.And)
                 {
-                    node.ConstraintMode = ContainerConstraintMode.Parallel;
+                    node.ConstraintMode = ContainerConstraintMode.Linear;
                     foreach (var container in node.Tasks)
                     {
                         if (container.PrecedenceConstraints != null)
