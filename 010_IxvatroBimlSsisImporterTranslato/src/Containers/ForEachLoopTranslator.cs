@@ -46,8 +46,8 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Containers
                 if (forEachEnumeratorExecutable != null)
                 {
                     // Stays null when the enumerator kind is unrecognised or its settings element
-                    // is missing. The mapping and expression loops below then dereference it, so
-                    // every branch that returns a node must assign it.
+                    // is missing, and then no node is returned. Every branch that returns a node
+                    // must assign it.
                     AstForEachLoopNode astForEachLoopNode = null;
 
                     XmlNamespaceManager namespaceManager;
@@ -384,6 +384,11 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Containers
                         astForEachAzureBlobLoopNode.TimeRangeFrom = forEachAzureBlobEnumeratorElement.GetAttributeValue<DateTime>("TimeRangeFrom", astForEachAzureBlobLoopNode.TimeRangeFrom);
                         astForEachAzureBlobLoopNode.TimeRangeTo = forEachAzureBlobEnumeratorElement.GetAttributeValue<DateTime>("TimeRangeTo", astForEachAzureBlobLoopNode.TimeRangeTo);
                         astForEachAzureBlobLoopNode.Connection = context.ConnectionManagerTranslator.TranslateReference(context, forEachAzureBlobEnumeratorElement.GetAttributeValue("Connection"), astForEachAzureBlobLoopNode) as AstAzureStorageConnectionNode;
+                    }
+
+                    if (astForEachLoopNode == null)
+                    {
+                        return null;
                     }
 
                     // Variable mappings are present in all ForEach Loop types
