@@ -148,14 +148,20 @@ namespace Ixvatro.Biml.SsisImporter
                 foreach (T item in rootCollection)
                 {
                     if (frameworkItem.Name == item.Name && frameworkItem.StructureEquals(item))
+                    {
+                        AddReferenceAnnotation(item);
                         return item;
+                    }
                 }
             }
 
             // Search through the collection looking for an item with the same original name already imported
             T match = importCollection.FirstOrDefault(i => IsOriginalNameMatch(i, frameworkItem.Name) && i.StructureEquals(frameworkItem));
             if (match != null)
+            {
+                AddReferenceAnnotation(match);
                 return match;
+            }
 
             // At this point we should never return an item that was already imported because that would
             // imply that we have already imported the item
