@@ -628,7 +628,7 @@ namespace Ixvatro.Biml.SsisImporter
                 case SsisDataType.DT_NTEXT:
                     return DbType.Object;
                 case SsisDataType.DT_DBTIME2:
-                    return DbType.DateTime2;
+                    return DbType.Time;
                 case SsisDataType.DT_DBTIME:
                     return DbType.Time;
                 case SsisDataType.DT_UI2:
