@@ -89,13 +89,13 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Tasks
                 // Each column list is stored as one newline-separated string, and empty entries
                 // are dropped, so the index i lines up across the parallel source lists only if
                 // none of them hold blank lines.
-                var sourceColumnNames = Utility.GetAttributeValue<string>(taskElement, "SourceColumnNames").Split(new[] { "\n" }, StringSplitOptions.RemoveEmptyEntries);
+                var sourceColumnNames = Utility.GetAttributeValue<string>(taskElement, "SourceColumnNames")?.Split(new[] { "\n" }, StringSplitOptions.RemoveEmptyEntries) ?? Array.Empty<string>();
                 var sourceColumnTypes = Utility.GetAttributeValue<string>(taskElement, "SourceColumnTypes")?.Split(new[] { "\n" }, StringSplitOptions.RemoveEmptyEntries);
                 var sourceColumnWidths = Utility.GetAttributeValue<string>(taskElement, "SourceColumnWidths")?.Split(new[] { "\n" }, StringSplitOptions.RemoveEmptyEntries);
                 var sourceColumnPrecisions = Utility.GetAttributeValue<string>(taskElement, "SourceColumnPrecisions")?.Split(new[] { "\n" }, StringSplitOptions.RemoveEmptyEntries);
                 var sourceColumnScales = Utility.GetAttributeValue<string>(taskElement, "SourceColumnScales")?.Split(new[] { "\n" }, StringSplitOptions.RemoveEmptyEntries);
 
-                var destinationColumnNames = Utility.GetAttributeValue<string>(taskElement, "DestinationColumnNames").Split(new[] { "\n" }, StringSplitOptions.RemoveEmptyEntries);
+                var destinationColumnNames = Utility.GetAttributeValue<string>(taskElement, "DestinationColumnNames")?.Split(new[] { "\n" }, StringSplitOptions.RemoveEmptyEntries) ?? Array.Empty<string>();
                 var destinationColumnTypes = Utility.GetAttributeValue<string>(taskElement, "DestinationColumnTypes")?.Split(new[] { "\n" }, StringSplitOptions.RemoveEmptyEntries);
                 var destinationColumnWidths = Utility.GetAttributeValue<string>(taskElement, "DestinationColumnWidths")?.Split(new[] { "\n" }, StringSplitOptions.RemoveEmptyEntries);
                 var destinationColumnPrecisions = Utility.GetAttributeValue<string>(taskElement, "DestinationColumnPrecisions")?.Split(new[] { "\n" }, StringSplitOptions.RemoveEmptyEntries);
