@@ -178,10 +178,10 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Tasks
             {
                 foreach (XElement columnElement in columnContainer.Elements(ns + "Column"))
                 {
-                    var columnName = Utility.GetAttributeValue<string>(columnElement, "ColumnName");
+                    var columnName = GetColumnName(columnElement);
                     // A Column element without ColumnName still adds an empty entry, so the number
-                    // and order of key columns match the source. Unlike the other column lists,
-                    // wildcard flags are not checked here.
+                    // and order of key columns match the source. As in the other column lists,
+                    // wildcard flags are checked here.
                     profileRequest.KeyColumns.Add(columnName ?? string.Empty);
                 }
             }
