@@ -112,9 +112,13 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Tasks
 
             foreach (var component in pipeline.components)
             {
-                // Indexing the dictionary throws if a component was not translated, because only
-                // translated components are added to it.
-                ErrorHandlingTranslator.Translate(component, tempDictionary[component], context);
+                // Components that were not translated are skipped, because only translated
+                // components are added to the dictionary.
+                AstTransformationNode transformationNode;
+                if (tempDictionary.TryGetValue(component, out transformationNode))
+                {
+                    ErrorHandlingTranslator.Translate(component, transformationNode, context);
+                }
             }
 
             context.DataflowIdManager = null;
