@@ -39,7 +39,10 @@ namespace Ixvatro.Biml.SsisImporter.Translator
                 astVariableNode.Namespace = Utility.GetSsisPropertyValue(variable, "Namespace", AstVariableNode.NamespaceDefaultValue);
                 astVariableNode.ReadOnly = Utility.GetSsisPropertyValue(variable, "ReadOnly", AstVariableNode.ReadOnlyDefaultValue);
                 astVariableNode.RaiseChangedEvent = Utility.GetSsisPropertyValue(variable, "RaiseChangedEvent", AstVariableNode.RaiseChangedEventDefaultValue);
-                astVariableNode.DataType = Utility.ConvertToTypeCode(variable.VariableValue.DataType);
+                if (variable.VariableValue != null)
+                {
+                    astVariableNode.DataType = Utility.ConvertToTypeCode(variable.VariableValue.DataType);
+                }
                 // Expression variables keep the expression text as their value, and any literal
                 // value is ignored.
                 if (astVariableNode.EvaluateAsExpression)
