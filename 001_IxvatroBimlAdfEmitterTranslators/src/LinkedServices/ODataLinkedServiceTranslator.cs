@@ -35,8 +35,8 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.LinkedServices
                 result.Properties.TypeProperties.AddSimple(context, @"azureCloudType", linkedServiceNode.AzureCloudType, AstAdfAzureSqlMiLinkedServiceNode.AzureCloudTypeDefaultValue, false, linkedServiceNode?.GetType(), @"AzureCloudType");
 
                 // Auth headers are added last, after the URL and authentication type, under the
-                // key "authHeader".
-                result.Properties.TypeProperties.AddAuthHeaders(context, @"authHeader", linkedServiceNode.AuthHeaders);
+                // key "authHeaders".
+                result.Properties.TypeProperties.AddAuthHeaders(context, @"authHeaders", linkedServiceNode.AuthHeaders);
 
                 return result;
             }
