@@ -47,10 +47,8 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Sources
             NestedTypeProperty nestedTypeProperty = TabularSourceBaseTranslator.GetSource(context, parentItem, (AstAdfTabularSourceBaseNode) sourceNode, "sqlReaderQuery");
             nestedTypeProperty.Properties.AddSimple(context, "sqlReaderStoredProcedureName", sourceNode.StoredProcedure, AstAdfSqlServerSourceBaseNode.StoredProcedureDefaultValue, false, sourceNode?.GetType(), "StoredProcedure");
             nestedTypeProperty.Properties.AddStoredProcedureParametersProperty(context, "storedProcedureParameters", sourceNode.StoredProcedureParameters);
-            // The default passed here is StoredProcedureDefaultValue, not a ProduceAdditionalTypes
-            // default, so the value is compared against the stored procedure default when deciding
-            // whether to omit it.
-            nestedTypeProperty.Properties.AddSimple(context, "produceAdditionalTypes", sourceNode.ProduceAdditionalTypes, AstAdfSqlServerSourceBaseNode.StoredProcedureDefaultValue, false, sourceNode?.GetType(), "ProduceAdditionalTypes");
+            // ProduceAdditionalTypes has no default, so it is written whenever it is set.
+            nestedTypeProperty.Properties.AddSimple(context, "produceAdditionalTypes", sourceNode.ProduceAdditionalTypes, null, false, sourceNode?.GetType(), "ProduceAdditionalTypes");
             nestedTypeProperty.Properties.AddSimple(context, "partitionOption", sourceNode.PartitionOption, AstAdfSqlServerSourceBaseNode.PartitionOptionDefaultValue, false, sourceNode?.GetType(), "PartitionOption");
             // Partition settings are written only when an option other than None is chosen; with
             // None the partitionSettings object is left out entirely.
