@@ -18,7 +18,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Sinks
             // with it.
             sinkBase.Properties.AddSimple(context, "sqlWriterStoredProcedureName", sinkNode.StoredProcedure, AstAdfSqlServerDatabaseSinkBaseNode.StoredProcedureDefaultValue, false, sinkNode?.GetType(), nameof(sinkNode.StoredProcedure));
             sinkBase.Properties.AddSimple(context, "sqlWriterTableType", sinkNode.TableType, AstAdfSqlServerDatabaseSinkBaseNode.TableTypeDefaultValue, false, sinkNode?.GetType(), nameof(sinkNode.TableType));
-            sinkBase.Properties.AddSimple(context, "storedProcedureTableTypeParameterName", sinkNode.StoredProcedureTableTypeParameterName, AstAdfSqlServerDatabaseSinkBaseNode.TableTypeDefaultValue, false, sinkNode?.GetType(), nameof(sinkNode.StoredProcedureTableTypeParameterName));
+            sinkBase.Properties.AddSimple(context, "storedProcedureTableTypeParameterName", sinkNode.StoredProcedureTableTypeParameterName, null, false, sinkNode?.GetType(), nameof(sinkNode.StoredProcedureTableTypeParameterName));
             // The parameter collection gets its own nested property under this name.
             sinkBase.Properties.AddStoredProcedureParametersProperty(context, "storedProcedureParameters", sinkNode.StoredProcedureParameters);
             return sinkBase;
