@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using Ixvatro.Biml;
+using Ixvatro.Biml.AdfEmitter;
 using Ixvatro.Flow.FlowFramework.Engine.IR;
 using Ixvatro.Flow.FlowFramework.Engine.Kernel;
 using Ixvatro.Flow.FlowFramework.Files;
@@ -286,6 +287,50 @@ namespace Ixvatro.Tests.Adf
             var activities = Read(Path.Combine(output, "pipeline", "Grouped.json"))["properties"]["activities"];
             Assert.Equal(new[] { "A:", "G_M_M1:A", "G_G1:G_M_M1", "G_G2:G_G1", "G_N_N1:G_G2", "G_G3:G_N_N1", "G_L_L1:G_G3", "B:G_L_L1" },
                 activities.Select(a => a["name"] + ":" + string.Join(" ", (a["dependsOn"] ?? new JArray()).Select(d => d["activity"]))));
+        }
+
+        /// <summary>Redirected rows (with no staging) and a script's external log name their own linked service; a log kept in the activity output names none.</summary>
+        [Fact]
+        public void RedirectAndLogSettingsNameTheirOwnLinkedService()
+        {
+            var activities = @"
+            <AdfCopyActivity Name=""CopyChecked"" EnableSkipIncompatibleRow=""true"">
+              <AdfAzureSqlDatabaseSource DatasetName=""Orders"" />
+              <AdfAzureBlobSink DatasetName=""OrdersCsv""><AdfDelimitedTextFormatSink /></AdfAzureBlobSink>
+              <RedirectIncompatibleRowSettings LinkedServiceName=""Rejects"" Path=""bad"" />
+            </AdfCopyActivity>
+            <AdfScriptActivity Name=""Logged"" LinkedServiceName=""Warehouse""><Scripts><Script Query=""select 1"" /></Scripts><LogSettings LogDestination=""ExternalStore"" LinkedServiceName=""Lake"" Path=""logs"" /></AdfScriptActivity>
+            <AdfScriptActivity Name=""Quiet"" LinkedServiceName=""Warehouse""><Scripts><Script Query=""select 1"" /></Scripts><LogSettings LogDestination=""ActivityOutput"" /></AdfScriptActivity>";
+            var rejects = @"  <AdfAzureBlobStorageLinkedService Name=""Rejects"" ConnectionString=""DefaultEndpointsProtocol=https;AccountName=rejects"" />
+      </LinkedServices>";
+            var output = Run(Factory.Replace("<AdfForeachActivity", activities + "\n            <AdfForeachActivity").Replace("</LinkedServices>", rejects), AdfVersion.AdfNative, AdfBuildMode.MultipleJsonFiles | AdfBuildMode.ArmTemplate);
+
+            Assert.Empty(_context.ValidationReporter.Errors);
+            var pipeline = Read(Path.Combine(output, "pipeline", "LoadOrders.json"))["properties"]["activities"].ToDictionary(a => (string)a["name"], a => a["typeProperties"]);
+            Assert.Equal("Rejects", pipeline["CopyChecked"]["redirectIncompatibleRowSettings"]["linkedServiceName"]["referenceName"]);
+            var location = pipeline["Logged"]["logSettings"]["logLocationSettings"];
+            Assert.Equal("logs", location["path"]);
+            Assert.Equal("Lake", location["linkedServiceName"]["referenceName"]);
+            Assert.Null(pipeline["Quiet"]["logSettings"]["logLocationSettings"]);
+            var armPipeline = Read(Path.Combine(output, "ArmTemplate", "arm_template.json"))["resources"].Single(r => (string)r["name"] == "[concat(parameters('factoryName'), '/LoadOrders')]");
+            Assert.Contains("[concat(variables('factoryId'), '/linkedServices/Rejects')]", armPipeline["dependsOn"].Select(d => (string)d));
+        }
+
+        [Fact]
+        public void ANullItemInAnArrayDefaultIsSkipped()
+        {
+            var output = Run(Factory.Replace("[&quot;a&quot;, &quot;b&quot;]", "[&quot;a&quot;, null, &quot;b&quot;]"), AdfVersion.AdfNative, AdfBuildMode.MultipleJsonFiles);
+
+            Assert.Equal(new JArray("a", "b"), Read(Path.Combine(output, "pipeline", "LoadOrders.json"))["properties"]["variables"]["files"]["defaultValue"]);
+        }
+
+        /// <summary>The Fabric layout keeps a JSON null (a required value left unset) as null.</summary>
+        [Fact]
+        public void FabricLayoutKeepsNullValues()
+        {
+            var content = JObject.Parse(FabricJsonFormatter.Format("{ \"name\": \"P\", \"properties\": { \"activities\": [ { \"name\": \"Pause\", \"type\": \"Wait\", \"typeProperties\": { \"waitTimeInSeconds\": null } } ] } }"));
+
+            Assert.Equal(JTokenType.Null, content["properties"]["activities"][0]["typeProperties"]["waitTimeInSeconds"].Type);
         }
 
         /// <summary>An event trigger lists its events; a tumbling window trigger names its pipeline and the trigger it depends on.</summary>
