@@ -147,6 +147,29 @@ namespace Ixvatro.Tests.Adf
             Assert.Equal("sp-secret", Read(Path.Combine(output, "ArmTemplate", "arm_template_parameters.json"))["parameters"]["Warehouse_servicePrincipalKey"]["value"]);
         }
 
+        /// <summary>What a linked service connects with: DB2 server and login without a connection string, a blob endpoint under service principal, HTTP and OData headers, an on-demand cluster's storage deployed first.</summary>
+        [Fact]
+        public void LinkedServicesWriteWhatTheyConnectWith()
+        {
+            var services = @"
+        <AdfDb2LinkedService Name=""Mainframe"" Server=""db2.example"" Database=""SALES"" Username=""loader"" Password=""pw"" />
+        <AdfAzureBlobStorageLinkedService Name=""SpBlob"" AuthenticationMethod=""ServicePrincipal"" Endpoint=""https://lake.blob.core.windows.net/"" ServicePrincipalId=""app"" ServicePrincipalKey=""key"" Tenant=""t"" />
+        <AdfHttpLinkedService Name=""Api"" Url=""https://api.example/"" AuthenticationType=""Anonymous""><AuthHeaders><LinkedServiceAuthHeader Name=""x-key"" Value=""v"" /></AuthHeaders></AdfHttpLinkedService>
+        <AdfODataLinkedService Name=""Feed"" Url=""https://odata.example/"" AuthenticationType=""Anonymous""><AuthHeaders><LinkedServiceAuthHeader Name=""x-key"" Value=""v"" /></AuthHeaders></AdfODataLinkedService>
+        <AdfHdInsightOnDemandLinkedService Name=""OnDemand"" LinkedServiceName=""Lake"" ClusterSize=""4"" TimeToLive=""00:15:00"" Version=""4.0"" HostSubscriptionId=""s"" ClusterResourceGroup=""g"" Tenant=""t"" />";
+            var output = Run(Factory.Replace("</LinkedServices>", services + "\n      </LinkedServices>"), AdfBuildMode.MultipleJsonFiles | AdfBuildMode.ArmTemplate);
+
+            Assert.Empty(_context.ValidationReporter.Errors);
+            Func<string, JToken> typeProperties = name => Read(Path.Combine(output, "linkedService", name + ".json"))["properties"]["typeProperties"];
+            var db2 = typeProperties("Mainframe");
+            Assert.Equal(new[] { "db2.example", "SALES", "loader", "pw" }, new[] { db2["server"], db2["database"], db2["username"], db2["password"]["value"] }.Select(v => (string)v));
+            Assert.Equal("https://lake.blob.core.windows.net/", typeProperties("SpBlob")["serviceEndpoint"]);
+            Assert.Equal("v", typeProperties("Api")["authHeaders"]["x-key"]["value"]);
+            Assert.Equal("v", typeProperties("Feed")["authHeaders"]["x-key"]["value"]);
+            var resources = Read(Path.Combine(output, "ArmTemplate", "arm_template.json"))["resources"].ToDictionary(r => (string)r["name"]);
+            Assert.Contains("[concat(variables('factoryId'), '/linkedServices/Lake')]", resources["[concat(parameters('factoryName'), '/OnDemand')]"]["dependsOn"].Select(d => (string)d));
+        }
+
         [Fact]
         public void LinkedTemplatesFollowTheDependencyWaves()
         {
