@@ -359,6 +359,18 @@ namespace Ixvatro.Tests.Adf
             Assert.Equal(14, sinks.Count());
         }
 
+        /// <summary>A delimited sink without a header expression writes no header; a query with expressions keeps its quotes.</summary>
+        [Fact]
+        public void UnsetHeaderIsLeftOutAndExpressionQueryKeepsItsQuotes()
+        {
+            var script = string.Join("\n", ScriptLines(@"
+          <Sources><AdfDataflowInlineSqlServerSource Name=""Sql"" LinkedServiceName=""Warehouse""><AdfDataflowQuerySourceSettings Query=""concat('select * from ', $table)"" QueryContainsAdfExpressions=""true"" /></AdfDataflowInlineSqlServerSource></Sources>
+          <Sinks><AdfDataflowInlineDelimitedSink Name=""CsvOut"" LinkedServiceName=""Lake"" InputStreamName=""Sql.Output"" Container=""c""><SinkSettings QuoteAll=""true"" /></AdfDataflowInlineDelimitedSink></Sinks>"));
+
+            Assert.Contains("query: (concat('select * from ', $table)),", script);
+            Assert.EndsWith("quoteAll: true) ~> CsvOut", script);
+        }
+
         private static string Text(StringBuilder builder)
         {
             return builder.ToString().Replace("\r\n", "\n");
