@@ -1,8 +1,10 @@
 using System.Linq;
+using System.Text;
 using Ixvatro.Biml.AdfEmitter.Converters;
 using Ixvatro.Languages.Biml;
 using Ixvatro.Languages.Biml.DataFactory;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace Ixvatro.Tests.Adf
@@ -24,6 +26,18 @@ namespace Ixvatro.Tests.Adf
             Assert.Equal("Orders", dataset.Table);
             Assert.Same(factory.LinkedServices.Single(), dataset.LinkedService);
             Assert.Same(factory, dataset.ParentItem);
+        }
+
+        [Fact]
+        public void FreeFormTypePropertiesKeepArraysAndDeeperObjectsInsideAnObject()
+        {
+            var json = "{\"name\":\"Copy\",\"typeProperties\":{\"source\":{\"type\":\"AzureSqlSource\",\"additionalColumns\":[\"a\",\"b\"],\"storeSettings\":{\"options\":{\"recursive\":true}}}}}";
+
+            var activity = JsonConvert.DeserializeObject<Ixvatro.Biml.AdfEmitter.Model.Activity>(json, new AstNodeConverter(astNode: typeof(Ixvatro.Biml.AdfEmitter.Model.AstNode)));
+
+            var builder = new StringBuilder();
+            Assert.Single(activity.TypeProperties.Properties).WriteValue(builder);
+            Assert.True(JToken.DeepEquals(JObject.Parse(json)["typeProperties"]["source"], JObject.Parse(builder.ToString())));
         }
     }
 }
