@@ -45,6 +45,30 @@ namespace Ixvatro.Tests.SourceControl
         }
 
         [Fact]
+        public void AddListTriesEveryPath()
+        {
+            using (var env = new SccTestEnvironment())
+            {
+                var wc = env.SvnWorkingCopy();
+                var a = env.Write(Path.Combine("wc", "a.biml"), "<Biml/>");
+                var b = env.Write(Path.Combine("wc", "b.biml"), "two");
+                var c = env.Write(Path.Combine("wc", "c.biml"), "three");
+                var svn = new Svn(new SourceControlOptions());
+                Assert.True(svn.Add(new[] { a }).Succeeded);
+
+                // An already versioned first item does not stop the rest of the list.
+                Assert.True(svn.Add(new[] { a, b }).Succeeded);
+                Assert.Equal(SourceControlStatus.Add, svn.Status(b).Item1);
+
+                // A failed path fails the whole list, even when a later path is added.
+                var result = svn.Add(new[] { Path.Combine(wc, "missing.biml"), c });
+                Assert.False(result.Succeeded);
+                Assert.Contains("missing.biml", result.ErrorMessage);
+                Assert.Equal(SourceControlStatus.Add, svn.Status(c).Item1);
+            }
+        }
+
+        [Fact]
         public void RenameLockDeleteRevertAndUpdate()
         {
             using (var env = new SccTestEnvironment())
@@ -60,6 +84,8 @@ namespace Ixvatro.Tests.SourceControl
                 Assert.True(svn.Rename(a, renamed).Succeeded);
                 Assert.Equal(SourceControlStatus.Rename, svn.Status(renamed).Item1);
                 Assert.Equal(a, svn.GetOldPath(renamed));
+                // A file that was never moved has no old path; the lookup stops at the working copy root.
+                Assert.Equal(string.Empty, svn.GetOldPath(b));
                 var id = svn.Commit(new[] { renamed }, "rename").Commit.Id;
                 var change = svn.GetCommitInfoWithChanges(renamed, id, null).Changes.Single();
                 Assert.Equal((SourceControlStatus.Rename, renamed, a), (change.Status, change.Path, change.OldPath));
