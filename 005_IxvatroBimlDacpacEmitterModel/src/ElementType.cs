@@ -525,18 +525,19 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 else
                 {
+                    PropertyType oldItem = Properties[i];
                     Properties.RemoveAt(i);
                     Properties.Insert(i, (PropertyType)InstantiateForMerge(source.GetType(), this, null, ForceDisableIncrementalChangeTracking));
                     Properties[i].MergeFrom(source, unboundReferences, mergeBoundXObjects);
 
-                    // References are redirected to the source only when the names agree. The list
+                    // References are redirected to the new item only when the names agree. The list
                     // is copied first because RedirectReference may change the References
                     // collection while it is being iterated.
-                    if (Properties[i].Name == source.Name)  // Redirect references if this AstNode isn't in an identified list
+                    if (oldItem.Name == source.Name)  // Redirect references if this AstNode isn't in an identified list
                     {
-                        foreach (FrameworkItemReference reference in new List<FrameworkItemReference>(Properties[i].References))
+                        foreach (FrameworkItemReference reference in new List<FrameworkItemReference>(oldItem.References))
                         {
-                            reference.RedirectReference(source);
+                            reference.RedirectReference(Properties[i]);
                         }
                     }
                 }
@@ -589,15 +590,16 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 else
                 {
+                    AnnotationType oldItem = Annotations[i];
                     Annotations.RemoveAt(i);
                     Annotations.Insert(i, (AnnotationType)InstantiateForMerge(source.GetType(), this, null, ForceDisableIncrementalChangeTracking));
                     Annotations[i].MergeFrom(source, unboundReferences, mergeBoundXObjects);
 
-                    if (Annotations[i].Name == source.Name)  // Redirect references if this AstNode isn't in an identified list
+                    if (oldItem.Name == source.Name)  // Redirect references if this AstNode isn't in an identified list
                     {
-                        foreach (FrameworkItemReference reference in new List<FrameworkItemReference>(Annotations[i].References))
+                        foreach (FrameworkItemReference reference in new List<FrameworkItemReference>(oldItem.References))
                         {
-                            reference.RedirectReference(source);
+                            reference.RedirectReference(Annotations[i]);
                         }
                     }
                 }
@@ -648,15 +650,16 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 else
                 {
+                    AnnotationReferenceType oldItem = AttachedAnnotations[i];
                     AttachedAnnotations.RemoveAt(i);
                     AttachedAnnotations.Insert(i, (AnnotationReferenceType)InstantiateForMerge(source.GetType(), this, null, ForceDisableIncrementalChangeTracking));
                     AttachedAnnotations[i].MergeFrom(source, unboundReferences, mergeBoundXObjects);
 
-                    if (AttachedAnnotations[i].Name == source.Name)  // Redirect references if this AstNode isn't in an identified list
+                    if (oldItem.Name == source.Name)  // Redirect references if this AstNode isn't in an identified list
                     {
-                        foreach (FrameworkItemReference reference in new List<FrameworkItemReference>(AttachedAnnotations[i].References))
+                        foreach (FrameworkItemReference reference in new List<FrameworkItemReference>(oldItem.References))
                         {
-                            reference.RedirectReference(source);
+                            reference.RedirectReference(AttachedAnnotations[i]);
                         }
                     }
                 }
@@ -766,15 +769,16 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 else
                 {
+                    RelationshipType oldItem = Relationships[i];
                     Relationships.RemoveAt(i);
                     Relationships.Insert(i, (RelationshipType)InstantiateForMerge(source.GetType(), this, null, ForceDisableIncrementalChangeTracking));
                     Relationships[i].MergeFrom(source, unboundReferences, mergeBoundXObjects);
 
-                    if (Relationships[i].Name == source.Name)  // Redirect references if this AstNode isn't in an identified list
+                    if (oldItem.Name == source.Name)  // Redirect references if this AstNode isn't in an identified list
                     {
-                        foreach (FrameworkItemReference reference in new List<FrameworkItemReference>(Relationships[i].References))
+                        foreach (FrameworkItemReference reference in new List<FrameworkItemReference>(oldItem.References))
                         {
-                            reference.RedirectReference(source);
+                            reference.RedirectReference(Relationships[i]);
                         }
                     }
                 }
@@ -896,7 +900,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             }
             if (action.ActionType == ActionType.Remove)
             {
-                for (int i = 0; i < action.OldItems.Count; i++)
+                for (int i = action.OldItems.Count - 1; i >= 0; i--)
                 {
                     Properties_EmitCollectionRemoveXml(i, action);
                 }
@@ -1183,7 +1187,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             }
             if (action.ActionType == ActionType.Remove)
             {
-                for (int i = 0; i < action.OldItems.Count; i++)
+                for (int i = action.OldItems.Count - 1; i >= 0; i--)
                 {
                     Annotations_EmitCollectionRemoveXml(i, action);
                 }
@@ -1410,7 +1414,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             }
             if (action.ActionType == ActionType.Remove)
             {
-                for (int i = 0; i < action.OldItems.Count; i++)
+                for (int i = action.OldItems.Count - 1; i >= 0; i--)
                 {
                     AttachedAnnotations_EmitCollectionRemoveXml(i, action);
                 }
@@ -1637,7 +1641,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             }
             if (action.ActionType == ActionType.Remove)
             {
-                for (int i = 0; i < action.OldItems.Count; i++)
+                for (int i = action.OldItems.Count - 1; i >= 0; i--)
                 {
                     Positions_EmitCollectionRemoveXml(i, action);
                 }
@@ -1864,7 +1868,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             }
             if (action.ActionType == ActionType.Remove)
             {
-                for (int i = 0; i < action.OldItems.Count; i++)
+                for (int i = action.OldItems.Count - 1; i >= 0; i--)
                 {
                     Relationships_EmitCollectionRemoveXml(i, action);
                 }
