@@ -516,10 +516,10 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                     XElement existingNode = xobj.Element(XName.Get("PackageProperties", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"));
                     if (existingNode != null)
                     {
-                        // Replacing in place keeps the element's position among its siblings. In
-                        // this branch the child's XmlMapping is not rebuilt; only the append
-                        // branch below rebuilds it.
+                        // Replacing in place keeps the element's position among its siblings. The
+                        // child's XmlMapping is rebuilt here as in the append branch below.
                         existingNode.ReplaceWith(updatedXmlNode);
+                        PackageProperties.XmlMapping = new XmlMapping(updatedXmlNode, "PackageProperties", BimlFile);
                     }
                     else
                     {
@@ -595,6 +595,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                     if (existingNode != null)
                     {
                         existingNode.ReplaceWith(updatedXmlNode);
+                        Operation.XmlMapping = new XmlMapping(updatedXmlNode, "Operation", BimlFile);
                     }
                     else
                     {
@@ -660,6 +661,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                     if (existingNode != null)
                     {
                         existingNode.ReplaceWith(updatedXmlNode);
+                        Server.XmlMapping = new XmlMapping(updatedXmlNode, "Server", BimlFile);
                     }
                     else
                     {
@@ -725,6 +727,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                     if (existingNode != null)
                     {
                         existingNode.ReplaceWith(updatedXmlNode);
+                        ExportStatistics.XmlMapping = new XmlMapping(updatedXmlNode, "ExportStatistics", BimlFile);
                     }
                     else
                     {
@@ -790,6 +793,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                     if (existingNode != null)
                     {
                         existingNode.ReplaceWith(updatedXmlNode);
+                        Checksums.XmlMapping = new XmlMapping(updatedXmlNode, "Checksums", BimlFile);
                     }
                     else
                     {
