@@ -737,6 +737,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			if (oldElement != null)
 			{
 				oldElement.ReplaceWith(newRootObject);
+				Model.XmlMapping = new Ixvatro.Utility.Xml.XmlMapping(newRootObject, nameof(Model), BimlFile);
 			}
 			else
 			{
@@ -757,8 +758,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 					oldRoot.Add(newRootObject);
 				}
 				
-				// The mapping is reset only when the element was newly added. On replacement, the
-				// child keeps its existing mapping.
+				// The mapping is reset to the element just added, as on replacement above.
 				Model.XmlMapping = new Ixvatro.Utility.Xml.XmlMapping(newRootObject, nameof(Model), BimlFile);
 			}
 		} // Model_EmitSingletonXml method
@@ -814,6 +814,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
 			if (oldElement != null)
 			{
 				oldElement.ReplaceWith(newRootObject);
+				Header.XmlMapping = new Ixvatro.Utility.Xml.XmlMapping(newRootObject, nameof(Header), BimlFile);
 			}
 			else
 			{
