@@ -318,6 +318,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                     // is kept, and no padding is added because the old element's padding is still
                     // there.
                     xObject_Replace.ReplaceWith(xObjectName);
+                    this.ComplexValue.XmlMapping = new XmlMapping(xObjectName, "ComplexValue", this.BimlFile);
                     return;
                 }
                 bool fileIsUsingTabSpacings = XmlEmitter.UsesTabSpacing(xObject_Unique);
