@@ -159,6 +159,55 @@ namespace Ixvatro.Tests.Dacpac
             Assert.Equal(Canonical(XElement.Parse(Write(log))), Canonical(XElement.Parse(Write(reread))));
         }
 
+        /// <summary>Edits of a model go into its document: two adjacent elements removed in one action, and the entries of a relationship (which sit directly in its element) moved.</summary>
+        [Fact]
+        public void ModelEditsAreWrittenIntoItsDocument()
+        {
+            const string xml = @"<DataSchemaModel FileFormatVersion=""1.2"" SchemaVersion=""2.9"" DspName=""Sql150DatabaseSchemaProvider"" CollationLcid=""1033"" CollationCaseSensitive=""False"" xmlns=""http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02"">
+  <Model>
+    <Elements>
+      <Element Type=""SqlSchema"" Name=""[crm]"" />
+      <Element Type=""SqlSchema"" Name=""[stage]"" />
+      <Element Type=""SqlPrimaryKeyConstraint"" Name=""[crm].[PK_Region]"">
+        <Relationships>
+          <Relationship Name=""ColumnSpecifications"">
+            <Entry><References><Reference Name=""[crm].[Region].[RegionId]"" /></References></Entry>
+            <Entry><References><Reference Name=""[crm].[Region].[Code]"" /></References></Entry>
+          </Relationship>
+        </Relationships>
+      </Element>
+    </Elements>
+  </Model>
+</DataSchemaModel>";
+            var model = (DataSchemaModel)Read(typeof(DataSchemaModel), "model.xml", xml);
+            var elements = model.Model.Elements;
+            var removed = new[] { elements[0], elements[1] };
+            elements.RemoveAt(0);
+            elements.RemoveAt(0);
+            model.Model.EmitXmlForAction(new AstEngineCollectionAction("Elements", ActionType.Remove, null, -1, removed, 0));
+            var relationship = elements[0].Relationships[0];
+            relationship.Entries.Move(0, 1);
+            relationship.EmitXmlForAction(new AstEngineCollectionAction("Entries", ActionType.Move, null, 1, null, 0));
+
+            var reread = (DataSchemaModel)Read(typeof(DataSchemaModel), "Edited.xml", model.BimlFile.Document.ToString());
+            Assert.Equal(Canonical(XElement.Parse(Write(model))), Canonical(XElement.Parse(Write(reread))));
+        }
+
+        /// <summary>A new child put in place of an existing element is bound to the element that replaces it, so a later edit of the child goes into the document.</summary>
+        [Fact]
+        public void EditOfAChildPutInPlaceOfAnElementIsWrittenIntoTheDocument()
+        {
+            var origin = (DacOrigin)Read(typeof(DacOrigin), "Origin.xml", OriginXml);
+            var counts = new ObjectCounts(origin.Server);
+            origin.Server.ObjectCounts = counts;
+            origin.Server.EmitXmlForAction(new AstEnginePropertyAction("ObjectCounts"));
+            counts.Table = 5;
+            counts.EmitXmlForAction(new AstEnginePropertyAction("Table"));
+
+            var reread = (DacOrigin)Read(typeof(DacOrigin), "Edited.xml", origin.BimlFile.Document.ToString());
+            Assert.Equal(5, reread.Server.ObjectCounts.Table);
+        }
+
         /// <summary>Element names, attributes (sorted) and texts, whitespace and boolean case aside.</summary>
         private static string Canonical(XElement element)
         {
