@@ -45,7 +45,7 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Components.Transforms
 
 			// The stored fraction is scaled to a whole percentage and truncated: 0.8 becomes 80,
 			// and 0.805 becomes 80.
-			astNode.MinSimilarity = (int)(Utility.GetSsisPropertyValue(component, "MinSimilarity", 0.0) * 100);
+			astNode.MinSimilarity = (int)((decimal)Utility.GetSsisPropertyValue(component, "MinSimilarity", 0.0) * 100);
 			astNode.Delimiters = Utility.GetSsisPropertyValue(
 				component,
 				"Delimiters",
@@ -83,7 +83,7 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Components.Transforms
 
 						AstFuzzyGroupingColumnMappingNode fuzzyColumnMapping = new AstFuzzyGroupingColumnMappingNode(astNode) { ForceDisableIncrementalChangeTracking = Utility.ForceDisableIncrementalChangeTracking };
 
-						fuzzyColumnMapping.MinSimilarity = (int)(Utility.GetSsisPropertyValue(inputColumn, "MinSimilarity", 0.0) * 100);
+						fuzzyColumnMapping.MinSimilarity = (int)((decimal)Utility.GetSsisPropertyValue(inputColumn, "MinSimilarity", 0.0) * 100);
 						fuzzyColumnMapping.Numerals = (FuzzyGroupingTransformNumeralOption)Utility.GetSsisPropertyValue(inputColumn, "LeadingTrailingNumeralsSignificant", 0);
 
 						ExpandComparisonFlags(Utility.GetSsisPropertyValue(inputColumn, "FuzzyComparisonFlags", 0), fuzzyColumnMapping.ComparisonFlags);
