@@ -205,6 +205,71 @@ namespace Ixvatro.Tests.SsisImport
             Assert.Equal("Load", Assert.Single(project.Packages).Package.Name);
         }
 
+        /// <summary>Runs the import on the package with these connection managers, variables and (in Stage) executables added; parses the Biml back.</summary>
+        private AstRootNode ImportWith(string connectionManagers, string variables, string executables)
+        {
+            var package = Write("Load.dtsx", Package.Replace("</DTS:ConnectionManagers>", connectionManagers + "</DTS:ConnectionManagers>").Replace("</DTS:Variables>", variables + "</DTS:Variables>").Replace(@"<DTS:Executable DTS:refId=""Package\Stage\Bulk""", executables + @"<DTS:Executable DTS:refId=""Package\Stage\Bulk"""));
+            Run(Options("FileSystemDtsx", "\"DtsxFilePaths\": [\"" + package + "\"]"));
+            Assert.Equal(new string[0], _context.ValidationReporter.Errors.Select(i => i.Message));
+            var root = Run(null, Directory.GetFiles(Path.Combine(_directory, "out"), "*.biml", SearchOption.AllDirectories));
+            Assert.Equal(new string[0], _context.ValidationReporter.Errors.Select(i => i.Message));
+            return root;
+        }
+
+        [Fact]
+        public void VariableWithoutValueSmtpPairEndingTheStringAndLoopOfAnUnknownEnumeratorImport()
+        {
+            string Smtp(int id, string name, string connectionString) => @"<DTS:ConnectionManager DTS:CreationName=""SMTP"" DTS:DTSID=""{B1D0A2E1-0000-4000-8000-00000000001" + id + @"}"" DTS:ObjectName=""" + name + @"""><DTS:ObjectData><SmtpConnectionManager ConnectionString=""" + connectionString + @""" /></DTS:ObjectData></DTS:ConnectionManager>";
+            var root = ImportWith(
+                Smtp(4, "Relay", "SmtpServer=relay.example.com") + Smtp(5, "Office", "SmtpServer=mail.example.com;UseWindowsAuthentication=True") + Smtp(6, "Cloud", "SmtpServer=smtp.example.com;UseWindowsAuthentication=False;EnableSsl=True"),
+                @"<DTS:Variable DTS:DTSID=""{B1D0A2E1-0000-4000-8000-000000000010}"" DTS:Namespace=""User"" DTS:ObjectName=""Unset"" />",
+                @"
+        <DTS:Executable DTS:refId=""Package\Stage\Each"" DTS:CreationName=""STOCK:FOREACHLOOP"" DTS:DTSID=""{B1D0A2E1-0000-4000-8000-000000000011}"" DTS:ExecutableType=""STOCK:FOREACHLOOP"" DTS:ObjectName=""Each"">
+          <DTS:ForEachEnumerator DTS:CreationName=""Acme.WidgetEnumerator"" DTS:DTSID=""{B1D0A2E1-0000-4000-8000-000000000012}"" DTS:ObjectName=""Widgets""><DTS:ObjectData><WidgetEnumerator /></DTS:ObjectData></DTS:ForEachEnumerator>
+          <DTS:ForEachVariableMappings><DTS:ForEachVariableMapping DTS:DTSID=""{B1D0A2E1-0000-4000-8000-000000000013}"" DTS:ObjectName=""Map"" DTS:ValueIndex=""0"" DTS:VariableName=""User::Archive"" /></DTS:ForEachVariableMappings>
+        </DTS:Executable>
+        ");
+
+            Assert.Equal("Unset", Assert.Single(root.Packages).Variables[2].Name);
+            var smtp = new[] { "Relay", "Office", "Cloud" }.Select(n => root.Connections.OfType<AstSmtpConnectionNode>().Single(i => i.Name == n));
+            Assert.Equal(new[] { ("relay.example.com", false, false), ("mail.example.com", true, false), ("smtp.example.com", false, true) }, smtp.Select(i => (i.SmtpServer, i.UseWindowsAuthentication, i.EnableSsl)));
+            Assert.Contains(_context.ValidationReporter.Warnings, i => i.Message.Contains("task Each"));
+        }
+
+        [Fact]
+        public void FtpUserNameWildcardKeyColumnAndScriptSettingsAreKept()
+        {
+            var root = ImportWith(@"
+    <DTS:ConnectionManager DTS:CreationName=""FTP"" DTS:DTSID=""{B1D0A2E1-0000-4000-8000-000000000020}"" DTS:ObjectName=""Drop""><DTS:ObjectData><DTS:ConnectionManager DTS:ConnectionString=""ftp.example.com:21""><DTS:FtpConnection DTS:ServerName=""ftp.example.com"" DTS:ServerUserName=""loader"" /></DTS:ConnectionManager></DTS:ObjectData></DTS:ConnectionManager>
+    <DTS:ConnectionManager DTS:CreationName=""ADO.NET:System.Data.SqlClient.SqlConnection"" DTS:DTSID=""{B1D0A2E1-0000-4000-8000-000000000021}"" DTS:ObjectName=""Mart""><DTS:ObjectData><DTS:ConnectionManager DTS:ConnectionString=""Data Source=127.0.0.1;Initial Catalog=Mart;"" /></DTS:ObjectData></DTS:ConnectionManager>
+    ", string.Empty, @"
+        <DTS:Executable DTS:refId=""Package\Stage\Keys"" DTS:CreationName=""Microsoft.DataProfilingTask"" DTS:DTSID=""{B1D0A2E1-0000-4000-8000-000000000022}"" DTS:ExecutableType=""Microsoft.DataProfilingTask"" DTS:ObjectName=""Keys"">
+          <DTS:ObjectData><DataProfilingTaskData DestinationType=""Variable"" Destination=""User::Archive""><ProfileInput>&lt;DataProfile xmlns=""http://schemas.microsoft.com/sqlserver/2008/DataDebugger/""&gt;&lt;DataProfileInput&gt;&lt;Requests&gt;&lt;CandidateKeyProfileRequest ID=""OrderKey""&gt;&lt;DataSourceID&gt;{B1D0A2E1-0000-4000-8000-000000000021}&lt;/DataSourceID&gt;&lt;Table Schema=""dbo"" Table=""Orders"" /&gt;&lt;KeyColumns&gt;&lt;Column IsWildCard=""true"" /&gt;&lt;/KeyColumns&gt;&lt;/CandidateKeyProfileRequest&gt;&lt;/Requests&gt;&lt;/DataProfileInput&gt;&lt;/DataProfile&gt;</ProfileInput></DataProfilingTaskData></DTS:ObjectData>
+        </DTS:Executable>
+        <DTS:Executable DTS:refId=""Package\Stage\Say"" DTS:CreationName=""Microsoft.ScriptTask"" DTS:DTSID=""{B1D0A2E1-0000-4000-8000-000000000023}"" DTS:ExecutableType=""Microsoft.ScriptTask"" DTS:ObjectName=""Say"">
+          <DTS:ObjectData><ScriptProject Name=""ST_Say""><ProjectItem Name=""\ScriptMain.cs"">public partial class ScriptMain { }</ProjectItem><ProjectItem Name=""Properties\Settings.settings"">&lt;SettingsFile xmlns=""http://schemas.microsoft.com/VisualStudio/2004/01/settings""&gt;&lt;Settings&gt;&lt;Setting Name=""Region"" Type=""System.String"" Scope=""User""&gt;&lt;Value&gt;West&lt;/Value&gt;&lt;/Setting&gt;&lt;/Settings&gt;&lt;/SettingsFile&gt;</ProjectItem></ScriptProject></DTS:ObjectData>
+        </DTS:Executable>
+        ");
+
+            Assert.Equal("loader", root.Connections.OfType<AstFtpConnectionNode>().Single().UserName);
+            var profiling = Assert.Single(Assert.IsType<AstContainerTaskNode>(Assert.Single(root.Packages).Tasks[0]).Tasks.OfType<AstDataProfilingTaskNode>());
+            Assert.Equal("*", Assert.Single(Assert.IsType<AstCandidateKeyProfileRequestNode>(Assert.Single(profiling.ProfileRequests)).KeyColumns));
+            var setting = Assert.Single(Assert.Single(root.ScriptProjects).Settings);
+            Assert.Equal(("Region", "West"), (setting.Name, setting.Value));
+        }
+
+        [Fact]
+        public void ConnectionSharedByTwoPackagesIsTaggedWithEach()
+        {
+            var load = Write("Load.dtsx", Package);
+            var reload = Write("Reload.dtsx", Package.Replace(@"DTS:ObjectName=""Load""", @"DTS:ObjectName=""Reload"""));
+            Run(Options("FileSystemDtsx", "\"DtsxFilePaths\": [\"" + load + "\", \"" + reload + "\"], \"AddImportedFromPackageAnnotation\": true"));
+            Assert.Equal(new string[0], _context.ValidationReporter.Errors.Select(i => i.Message));
+
+            var root = Run(null, Directory.GetFiles(Path.Combine(_directory, "out"), "*.biml", SearchOption.AllDirectories));
+            Assert.Equal(new[] { "Load", "Reload" }, root.Connections.Single(i => i.Name == "Dw").Annotations.Select(i => i.Text));
+        }
+
         [Fact]
         public void FileThatIsNotAPackageAndMissingOptionsFileAreReported()
         {
