@@ -363,6 +363,25 @@ namespace Ixvatro.Tests.SsisImport
             Assert.Equal("CustomerName>Name", file.Columns[0].SourceColumn + ">" + file.Columns[0].TargetColumn);
         }
         [Fact]
+        public void AdoNetDestinationWithoutBulkInsertWritesToItsTableAndTimeColumnsStayTimes()
+        {
+            // Customer Regions as an ADO.NET destination on its own connection; the derived column a DT_DBTIME2.
+            Run(Package
+                .Replace("</DTS:ConnectionManagers>", @"<DTS:ConnectionManager DTS:CreationName=""ADO.NET:System.Data.SqlClient.SqlConnection"" DTS:DTSID=""{C2D0A2E1-0000-4000-8000-000000000010}"" DTS:ObjectName=""Mart""><DTS:ObjectData><DTS:ConnectionManager DTS:ConnectionString=""Data Source=127.0.0.1;Initial Catalog=Mart;"" /></DTS:ObjectData></DTS:ConnectionManager></DTS:ConnectionManagers>")
+                .Replace(@"componentClassID=""Microsoft.OLEDBDestination""", @"componentClassID=""Microsoft.ManagedComponentHost""")
+                .Replace(@"name=""OpenRowset"">[dbo].[CustomerRegion]</property>", @"name=""TableOrViewName"">[dbo].[CustomerRegion]</property><property dataType=""System.Boolean"" name=""UseBulkInsertWhenPossible"">false</property><property dataType=""System.String"" name=""UserComponentTypeName"">Microsoft.ADONETDestination</property>")
+                .Replace(@"Customer Regions.Connections[OleDbConnection]"" connectionManagerID=""Package.ConnectionManagers[Dw]"" connectionManagerRefId=""Package.ConnectionManagers[Dw]""", @"Customer Regions.Connections[IDbConnection]"" connectionManagerRefId=""Package.ConnectionManagers[Mart]""")
+                .Replace(@"dataType=""wstr"" length=""5"" errorOrTruncationOperation=""Computation""", @"dataType=""dbTime2"" scale=""3"" errorOrTruncationOperation=""Computation"""));
+            Assert.Equal(new string[0], _context.ValidationReporter.Errors.Select(i => i.Message));
+            var t = Assert.IsType<AstDataflowTaskNode>(Assert.Single(Assert.Single(Run(null, Directory.GetFiles(Path.Combine(_directory, "out"), "*.biml", SearchOption.AllDirectories)).Packages).Tasks)).Transformations;
+            Assert.Equal(new string[0], _context.ValidationReporter.Errors.Select(i => i.Message));
+
+            var table = Assert.IsType<AstAdoNetDestinationNode>(t[4]);
+            Assert.Equal(("Mart", false, "[dbo].[CustomerRegion]"), (table.Connection.Name, table.UseFastLoadIfAvailable, Assert.IsType<AstUnmanagedTableResourceNode>(table.Destination).Table));
+            Assert.Equal(System.Data.DbType.Time, Assert.Single(Assert.IsType<AstDerivedColumnListNode>(t[1]).Columns).DataType);
+        }
+
+        [Fact]
         public void ComponentsGoToTheTranslatorOfTheirClassAndUnknownOrUnlicensedOnesToTheCustomComponent()
         {
             Run(RulesPackage, ", \"AddUnmappedExternalDestinationColumnAnnotation\": true");
