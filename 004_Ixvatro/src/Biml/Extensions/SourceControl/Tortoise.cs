@@ -41,15 +41,15 @@ namespace Ixvatro.Biml.Extensions.SourceControl
         {
             try
             {
-                string stdError = string.Empty;
-                string stdInput = string.Empty;
+                string output = string.Empty;
+                string error = string.Empty;
                 // Plain -v text output is enough here because only the leading status character is
                 // checked.
-                RunProcess(Svn, @"status -v " + EnquotePath(path), true, ref stdError, false, ref stdInput);
-                // Output is read through the stdError argument of RunProcess. Any non-empty output
+                RunProcess(Svn, @"status -v " + EnquotePath(path), true, ref output, false, ref error);
+                // Only standard output is captured here. Any non-empty output
                 // counts as valid unless its first non-blank character is "?", which svn uses for
                 // an unversioned item; empty output gives false.
-                return stdError.Length > 0 && !stdError.TrimStart().StartsWith("?", StringComparison.Ordinal);
+                return output.Length > 0 && !output.TrimStart().StartsWith("?", StringComparison.Ordinal);
             }
             catch (Exception)
             {
@@ -115,12 +115,12 @@ namespace Ixvatro.Biml.Extensions.SourceControl
 
         public Tuple<SourceControlStatus, LockStatus> Status(string path)
         {
-            string stdError = string.Empty;
-            string stdInput = string.Empty;
+            string output = string.Empty;
+            string error = string.Empty;
             // --xml is required: GetStatus parses the output as XML and throws on plain text.
-            RunProcess(Svn, @"status " + EnquotePath(path) + @" -v --xml", true, ref stdError, false, ref stdInput);
+            RunProcess(Svn, @"status " + EnquotePath(path) + @" -v --xml", true, ref output, false, ref error);
             // Returns null when svn writes nothing.
-            return GetStatus(stdError);
+            return GetStatus(output);
         }
 
         /// <summary>
@@ -201,12 +201,12 @@ namespace Ixvatro.Biml.Extensions.SourceControl
 
         public Dictionary<string, Tuple<SourceControlStatus, LockStatus>> RecursiveStatus(string path)
         {
-            string stdError = string.Empty;
-            string stdInput = string.Empty;
+            string output = string.Empty;
+            string error = string.Empty;
             // Without --depth, svn status -v recurses, so this lists every versioned item below
             // the path.
-            RunProcess(Svn, @"status " + EnquotePath(path) + @" -v --xml", true, ref stdError, false, ref stdInput);
-            return GetRecursiveStatus(path, stdError);
+            RunProcess(Svn, @"status " + EnquotePath(path) + @" -v --xml", true, ref output, false, ref error);
+            return GetRecursiveStatus(path, output);
         }
 
         /// <summary>
@@ -242,12 +242,12 @@ namespace Ixvatro.Biml.Extensions.SourceControl
         [EnvironmentPermission(SecurityAction.LinkDemand, Unrestricted = true)]
         public SourceControlOperationResult Add(IEnumerable<string> paths)
         {
-            string stdError = string.Empty;
-            string stdInput = string.Empty;
+            string output = string.Empty;
+            string error = string.Empty;
             return new SourceControlOperationResult
             {
-                Succeeded = (RunProcess(TortoiseProc, BuildCommandLineArguments("add", EnquotePaths(paths)), false, ref stdError, false, ref stdInput) == 0),
-                ErrorMessage = stdInput
+                Succeeded = (RunProcess(TortoiseProc, BuildCommandLineArguments("add", EnquotePaths(paths)), false, ref output, false, ref error) == 0),
+                ErrorMessage = error
             };
         }
 
@@ -271,13 +271,13 @@ namespace Ixvatro.Biml.Extensions.SourceControl
         [EnvironmentPermission(SecurityAction.LinkDemand, Unrestricted = true)]
         public SourceControlOperationResult Commit(IEnumerable<string> paths, string comment)
         {
-            string stdError = string.Empty;
-            string stdInput = string.Empty;
+            string output = string.Empty;
+            string error = string.Empty;
             return new SourceControlOperationResult
             {
                 // The comment goes in as the dialog's log message, double quotes made single.
-                Succeeded = (RunProcess(TortoiseProc, BuildCommandLineArguments("commit", EnquotePaths(paths)) + " /logmsg:" + EnquotePath((comment ?? string.Empty).Replace("\"", "'")), false, ref stdError, true, ref stdInput) == 0),
-                ErrorMessage = stdInput
+                Succeeded = (RunProcess(TortoiseProc, BuildCommandLineArguments("commit", EnquotePaths(paths)) + " /logmsg:" + EnquotePath((comment ?? string.Empty).Replace("\"", "'")), false, ref output, true, ref error) == 0),
+                ErrorMessage = error
             };
         }
 
@@ -311,12 +311,12 @@ namespace Ixvatro.Biml.Extensions.SourceControl
         [EnvironmentPermission(SecurityAction.LinkDemand, Unrestricted = true)]
         public SourceControlOperationResult Delete(string path)
         {
-            string stdError = string.Empty;
-            string stdInput = string.Empty;
+            string output = string.Empty;
+            string error = string.Empty;
             return new SourceControlOperationResult
             {
-                Succeeded = RunProcess(TortoiseProc, BuildCommandLineArguments("remove", EnquotePath(path)), false, ref stdError, true, ref stdInput) == 0,
-                ErrorMessage = stdInput
+                Succeeded = RunProcess(TortoiseProc, BuildCommandLineArguments("remove", EnquotePath(path)), false, ref output, true, ref error) == 0,
+                ErrorMessage = error
             };
         }
 
@@ -329,12 +329,12 @@ namespace Ixvatro.Biml.Extensions.SourceControl
         [EnvironmentPermission(SecurityAction.LinkDemand, Unrestricted = true)]
         public SourceControlOperationResult Lock(IEnumerable<string> paths, LockStatus lockStatus)
         {
-            string stdError = string.Empty;
-            string stdInput = string.Empty;
+            string output = string.Empty;
+            string error = string.Empty;
             return new SourceControlOperationResult
             {
-                Succeeded = RunProcess(TortoiseProc, BuildCommandLineArguments("lock", EnquotePaths(paths)), false, ref stdError, true, ref stdInput) == 0,
-                ErrorMessage = stdInput
+                Succeeded = RunProcess(TortoiseProc, BuildCommandLineArguments("lock", EnquotePaths(paths)), false, ref output, true, ref error) == 0,
+                ErrorMessage = error
             };
         }
 
@@ -347,12 +347,12 @@ namespace Ixvatro.Biml.Extensions.SourceControl
         [EnvironmentPermission(SecurityAction.LinkDemand, Unrestricted = true)]
         public SourceControlOperationResult Rename(string oldPath, string newPath)
         {
-            string stdError = string.Empty;
-            string stdInput = string.Empty;
+            string output = string.Empty;
+            string error = string.Empty;
             return new SourceControlOperationResult {
                 Succeeded = (RunProcess(Svn, @"move " + EnquotePath(oldPath) + " " + EnquotePath(newPath), false,
-                ref stdError, true, ref stdInput) == 0),
-                ErrorMessage = stdInput
+                ref output, true, ref error) == 0),
+                ErrorMessage = error
             };
         }
 
@@ -364,12 +364,12 @@ namespace Ixvatro.Biml.Extensions.SourceControl
         [EnvironmentPermission(SecurityAction.LinkDemand, Unrestricted = true)]
         public SourceControlOperationResult Revert(IEnumerable<string> paths)
         {
-            string stdError = string.Empty;
-            string stdInput = string.Empty;
+            string output = string.Empty;
+            string error = string.Empty;
             return new SourceControlOperationResult
             {
-                Succeeded = (RunProcess(TortoiseProc, BuildCommandLineArguments("revert", EnquotePaths(paths)), false, ref stdError, true, ref stdInput) == 0),
-                ErrorMessage = stdInput
+                Succeeded = (RunProcess(TortoiseProc, BuildCommandLineArguments("revert", EnquotePaths(paths)), false, ref output, true, ref error) == 0),
+                ErrorMessage = error
             };
         }
 
@@ -381,12 +381,12 @@ namespace Ixvatro.Biml.Extensions.SourceControl
         [EnvironmentPermission(SecurityAction.LinkDemand, Unrestricted = true)]
         public SourceControlOperationResult Unlock(IEnumerable<string> paths)
         {
-            string stdError = string.Empty;
-            string stdInput = string.Empty;
+            string output = string.Empty;
+            string error = string.Empty;
             return new SourceControlOperationResult
             {
-                Succeeded = (RunProcess(TortoiseProc, BuildCommandLineArguments("unlock", EnquotePaths(paths)), false, ref stdError, true, ref stdInput) == 0),
-                ErrorMessage = stdInput
+                Succeeded = (RunProcess(TortoiseProc, BuildCommandLineArguments("unlock", EnquotePaths(paths)), false, ref output, true, ref error) == 0),
+                ErrorMessage = error
             };
         }
 
@@ -398,12 +398,12 @@ namespace Ixvatro.Biml.Extensions.SourceControl
         [EnvironmentPermission(SecurityAction.LinkDemand, Unrestricted = true)]
         public SourceControlOperationResult Update(IEnumerable<string> paths)
         {
-            string stdError = string.Empty;
-            string stdInput = string.Empty;
+            string output = string.Empty;
+            string error = string.Empty;
             return new SourceControlOperationResult
             {
-                Succeeded = (RunProcess(TortoiseProc, BuildCommandLineArguments("update", EnquotePaths(paths)), false, ref stdError, true, ref stdInput) == 0),
-                ErrorMessage = stdInput
+                Succeeded = (RunProcess(TortoiseProc, BuildCommandLineArguments("update", EnquotePaths(paths)), false, ref output, true, ref error) == 0),
+                ErrorMessage = error
             };
         }
 
