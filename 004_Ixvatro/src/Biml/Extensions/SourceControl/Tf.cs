@@ -13,16 +13,16 @@ namespace Ixvatro.Biml.Extensions.SourceControl
         private static readonly object _lockObject = new object();
 
         /// <summary>
-        /// Runs the tool with both outputs captured (never null) and relativePath as its working
+        /// Runs the tool with both outputs captured (never null) and workingDirectory as its working
         /// folder. useShell is accepted for the callers but not used: captured output rules out
         /// the shell. With isLoggingEnabled, the command (password masked) and its outputs go to
         /// the default log.
         /// </summary>
-        private static int RunProcess(string sccName, string arguments, [Optional] bool useShell, out string outputText, [Optional] bool isLoggingEnabled, out string errorText, string relativePath = null)
+        private static int RunProcess(string sccName, string arguments, [Optional] bool useShell, out string outputText, [Optional] bool isLoggingEnabled, out string errorText, string workingDirectory = null)
         {
             string output = string.Empty;
             string error = string.Empty;
-            int exitCode = RunProcess(sccName, arguments, true, relativePath, ref output, true, ref error);
+            int exitCode = RunProcess(sccName, arguments, true, workingDirectory, ref output, true, ref error);
             outputText = output ?? string.Empty;
             errorText = error ?? string.Empty;
             if (isLoggingEnabled)

@@ -127,7 +127,7 @@ namespace Ixvatro.Biml.Extensions.SourceControl
                     Options.ExeLocation,
                     BuildCommandLineArguments(Options, "changeset", EnquotePath(id), " /noprompt", recursive: false),
                     useShell: true,
-                    relativePath: path,
+                    workingDirectory: path,
                     outputText: out processOutput,
                     isLoggingEnabled: false,
                     errorText: out error);
