@@ -304,14 +304,14 @@ namespace Ixvatro.Biml.Extensions.SourceControl
                         }
                     }
 
-                    var filestoCommit = statusEvents.Select(x => x.FullPath).ToList();
+                    var filesToCommit = statusEvents.Select(x => x.FullPath).ToList();
                     // The source side of each move is included so both halves of the move are
                     // committed together.
                     if (statusEvents.Any(i => !string.IsNullOrWhiteSpace(i.MovedFrom)))
-                        filestoCommit.AddRange(
+                        filesToCommit.AddRange(
                             statusEvents.Where(i => !string.IsNullOrWhiteSpace(i.MovedFrom)).Select(i => i.MovedFrom));
 
-                    SvnCommitResult out_result = null;
+                    SvnCommitResult commitResult = null;
                     var outputCommitStatus = false;
 
                     try
@@ -321,11 +321,11 @@ namespace Ixvatro.Biml.Extensions.SourceControl
                         if (!string.IsNullOrWhiteSpace(Options.Username) && !string.IsNullOrWhiteSpace(Options.Password))
                         {
                             svnClient.Authentication.ForceCredentials(Options.Username, Options.Password);
-                            outputCommitStatus = svnClient.Commit(filestoCommit, new SvnCommitArgs { LogMessage = comment }, out out_result);
+                            outputCommitStatus = svnClient.Commit(filesToCommit, new SvnCommitArgs { LogMessage = comment }, out commitResult);
                         }
                         else
                         {
-                            outputCommitStatus = svnClient.Commit(filestoCommit, new SvnCommitArgs { LogMessage = comment }, out out_result);
+                            outputCommitStatus = svnClient.Commit(filesToCommit, new SvnCommitArgs { LogMessage = comment }, out commitResult);
                         }
                     }
                     catch (SvnAuthenticationException)
@@ -337,13 +337,13 @@ namespace Ixvatro.Biml.Extensions.SourceControl
                     // returned as failed with that error text.
                     if (outputCommitStatus)
                     {
-                        if (out_result != null)
+                        if (commitResult != null)
                         {
-                            if(!String.IsNullOrEmpty(out_result.PostCommitError)) {
-                                outputErrorMessage = out_result.PostCommitError;
+                            if(!String.IsNullOrEmpty(commitResult.PostCommitError)) {
+                                outputErrorMessage = commitResult.PostCommitError;
                             } else {                            
-                                results.Commit = new BimlStudio.Extensions.SourceControl.SourceControlCommit(out_result.Author,
-                                    comment, out_result.Revision.ToString(), out_result.Time);
+                                results.Commit = new BimlStudio.Extensions.SourceControl.SourceControlCommit(commitResult.Author,
+                                    comment, commitResult.Revision.ToString(), commitResult.Time);
                                 isSucceeded = true;
                             }    
                         }
@@ -352,8 +352,8 @@ namespace Ixvatro.Biml.Extensions.SourceControl
                             outputErrorMessage = "No result returned from commit.";
                         }
                         
-                    } else if(out_result != null && !String.IsNullOrEmpty(out_result.PostCommitError)) {
-                        outputErrorMessage = out_result.PostCommitError;
+                    } else if(commitResult != null && !String.IsNullOrEmpty(commitResult.PostCommitError)) {
+                        outputErrorMessage = commitResult.PostCommitError;
                     }
 
                 }
@@ -615,10 +615,10 @@ namespace Ixvatro.Biml.Extensions.SourceControl
                 }
                 catch (Exception exception)
                 {
-                    var apiExcption = exception as SvnClientApiException;
+                    var apiException = exception as SvnClientApiException;
                     // A path with no committed revision yields null rather than an empty list.
                     // Every other error is rethrown.
-                    if (apiExcption != null && apiExcption.ToString().Contains("has no committed revision"))
+                    if (apiException != null && apiException.ToString().Contains("has no committed revision"))
                         return null;
                     throw exception;
                 }
