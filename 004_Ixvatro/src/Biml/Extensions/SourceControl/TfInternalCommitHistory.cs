@@ -185,13 +185,13 @@ namespace Ixvatro.Biml.Extensions.SourceControl
         /// Parses the items block one line at a time. It returns null if any line throws, for
         /// example on a missing "$" or a non-numeric id.
         /// </summary>
-        private ICollection<SourceControlItemChange> GetChangedPaths(string p, string path, string id)
+        private ICollection<SourceControlItemChange> GetChangedPaths(string items, string path, string id)
         {
             try
             {
                 // Splits on Environment.NewLine, so an output using bare "\n" stays as a single
                 // line.
-                var split = p.Split(new[] { Environment.NewLine }, StringSplitOptions.None).Select(x => x.Trim()).ToList();
+                var split = items.Split(new[] { Environment.NewLine }, StringSplitOptions.None).Select(x => x.Trim()).ToList();
                 var list = new List<SourceControlItemChange>();
 
                 bool foundPath = false;
@@ -233,16 +233,16 @@ namespace Ixvatro.Biml.Extensions.SourceControl
                             // The text before "$" is the action. The path runs up to ";X" when
                             // present, otherwise to the end of the line.
                             int firstIndexOfProjectFolder = line.IndexOf("$");
-                            string path2 = line.Substring(
+                            string relativePath = line.Substring(
                                 firstIndexOfProjectFolder,
                                 indexOfSemiColonX >= 0 ? indexOfSemiColonX - firstIndexOfProjectFolder : line.Length - firstIndexOfProjectFolder).Trim();
 
                             // Remove the $/
-                            path2 = path2.Substring(2);
+                            relativePath = relativePath.Substring(2);
 
                             // Replace '/' with the platform's separator.
-                            path2 = path2.Replace('/', Path.DirectorySeparatorChar);
-                            var fullPath = GetFullPath(path, path2);
+                            relativePath = relativePath.Replace('/', Path.DirectorySeparatorChar);
+                            var fullPath = GetFullPath(path, relativePath);
                             var change = new SourceControlItemChange
                             {
                                 Path = fullPath,
@@ -280,10 +280,10 @@ namespace Ixvatro.Biml.Extensions.SourceControl
                             int modified = lower.LastIndexOf("modified");
                             int edit = lower.LastIndexOf("edit");
                             int renameOnly = lower.LastIndexOf("rename");
-                            int renameandMod = lower.LastIndexOf("modified, renamed");
+                            int renameAndModified = lower.LastIndexOf("modified, renamed");
                             int editAndRename = lower.LastIndexOf("rename, edit");
                             int oldRenamePath = lower.LastIndexOf("delete, source rename");
-                            var maxValue = new List<int> { add, delete, modified, edit, renameOnly, renameandMod, editAndRename, oldRenamePath }.Max();
+                            var maxValue = new List<int> { add, delete, modified, edit, renameOnly, renameAndModified, editAndRename, oldRenamePath }.Max();
 
                             if (maxValue == add)
                             {
@@ -294,9 +294,9 @@ namespace Ixvatro.Biml.Extensions.SourceControl
                             {
                                 // A value greater than 0 means the combined phrase is present past
                                 // position 0. Its start index is also where the path text ends.
-                                if (renameandMod > 0)
+                                if (renameAndModified > 0)
                                 {
-                                    list.Add(PopulateItemChange(line, renameandMod, SourceControlStatus.Add, path));
+                                    list.Add(PopulateItemChange(line, renameAndModified, SourceControlStatus.Add, path));
                                 }
                                 else if (oldRenamePath > 0)
                                 {
@@ -411,25 +411,25 @@ namespace Ixvatro.Biml.Extensions.SourceControl
         /// Order matters: "delete, source rename" must be tested before "rename", and "rename"
         /// before "delete".
         /// </summary>
-        private SourceControlStatus GetStatusFromChangesetInfo(string p)
+        private SourceControlStatus GetStatusFromChangesetInfo(string action)
         {
-            if (p.Contains("delete, source rename"))
+            if (action.Contains("delete, source rename"))
             {
                 return SourceControlStatus.OldPath;
             }
-            else if (p.Contains("rename"))
+            else if (action.Contains("rename"))
             {
                 return SourceControlStatus.Rename;
             }
-            else if (p.Contains("delete"))
+            else if (action.Contains("delete"))
             {
                 return SourceControlStatus.Delete;
             }
-            else if (p.Contains("add"))
+            else if (action.Contains("add"))
             {
                 return SourceControlStatus.Add;
             }
-            else if (p.Contains("edit") || p.Contains("modif"))
+            else if (action.Contains("edit") || action.Contains("modif"))
             {
                 return SourceControlStatus.Checkout;
             }

@@ -46,7 +46,7 @@ namespace Ixvatro.Biml.Extensions.SourceControl
         /// For renamed files, a renamed parent folder is checked in as well, and the file itself
         /// only if it has pending changes. Other statuses pass straight through.
         /// </summary>
-        public SourceControlOperationResult Commit(Dictionary<string, SourceControlStatus> commitedFiles, string comment)
+        public SourceControlOperationResult Commit(Dictionary<string, SourceControlStatus> committedFiles, string comment)
         {
             var output = string.Empty;
             var error = string.Empty;
@@ -54,7 +54,7 @@ namespace Ixvatro.Biml.Extensions.SourceControl
             var fileNames = new List<string>();
             var folderStatusDictionary = new Dictionary<string, SourceControlStatus>();
 
-            foreach (var kvp in commitedFiles)
+            foreach (var kvp in committedFiles)
             {
                 var path = kvp.Key;
                 var status = kvp.Value;

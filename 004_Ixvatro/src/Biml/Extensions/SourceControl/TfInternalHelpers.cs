@@ -94,8 +94,8 @@ namespace Ixvatro.Biml.Extensions.SourceControl
 
                         if(indexOfColon > -1)
                         {
-                            int r = Convert.ToInt32(lines[1].Substring(indexOfColon + 1).Trim());
-                            if (r >= changesetId)
+                            int entryChangesetId = Convert.ToInt32(lines[1].Substring(indexOfColon + 1).Trim());
+                            if (entryChangesetId >= changesetId)
                             {
                                 continue;
                             }
