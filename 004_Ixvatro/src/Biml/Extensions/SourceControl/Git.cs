@@ -619,7 +619,7 @@ namespace Ixvatro.Biml.Extensions.SourceControl
 
             foreach (Commit commit in commits)
             {
-                var sourceCont = new SourceControlCommit
+                var sourceControlCommit = new SourceControlCommit
                 {
                     Author = commit.Author.Name,
                     Email = commit.Author.Email,
@@ -643,8 +643,8 @@ namespace Ixvatro.Biml.Extensions.SourceControl
                                     });
                 }
 
-                sourceCont.Changes = changeItems;
-                diff.Add(sourceCont);
+                sourceControlCommit.Changes = changeItems;
+                diff.Add(sourceControlCommit);
             }
 
             return diff;
