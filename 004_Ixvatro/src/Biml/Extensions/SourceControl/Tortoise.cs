@@ -72,9 +72,7 @@ namespace Ixvatro.Biml.Extensions.SourceControl
             // enumerated many times; pass a materialized collection.
             for (int i = 0; i < paths.Count(); ++i)
             {
-                string p = paths.ElementAt(i);
-
-                ret += p;
+                ret += paths.ElementAt(i);
 
                 if (i < paths.Count() - 1)
                 {
@@ -170,7 +168,7 @@ namespace Ixvatro.Biml.Extensions.SourceControl
             {
                 using (XmlTextReader reader = new XmlTextReader(new StringReader(output)))
                 {
-                    var returnVal =
+                    return
                         XDocument.Load(reader)
                             .Descendants("entry")
                             .Select(
@@ -189,8 +187,6 @@ namespace Ixvatro.Biml.Extensions.SourceControl
                                     })
                             .Select(entry => new Tuple<SourceControlStatus, LockStatus>(entry.Status, entry.LockStatus))
                             .FirstOrDefault();
-
-                    return returnVal;
                 }
             }
             else
@@ -221,11 +217,9 @@ namespace Ixvatro.Biml.Extensions.SourceControl
             {
                 using (XmlTextReader reader = new XmlTextReader(new StringReader(output)))
                 {
-                    var returnVal = XDocument.Load(reader).Descendants("entry")
+                    return XDocument.Load(reader).Descendants("entry")
                             .Select(entry => new { Path = Path.Combine(path, entry.Attribute("path").Value), Status = ConvertStringToStatus(entry.Element("wc-status").Attribute("item").Value.Replace("\"", string.Empty)), LockStatus = entry.Element("wc-status").Element("lock") != null ? LockStatus.Checkin : LockStatus.None })
                             .ToDictionary(entry => entry.Path, entry => new Tuple<SourceControlStatus, LockStatus>(entry.Status, entry.LockStatus));
-
-                    return returnVal;
                 }
             }
             else
@@ -414,10 +408,8 @@ namespace Ixvatro.Biml.Extensions.SourceControl
         /// </summary>
         private string BuildCommandLineArguments(string command, string path)
         {
-            bool tortoiseCloseWindowOnEnd = Options.TortoiseCloseWindowOnEnd;
-
             return CommandParam + command + @" /path:" + path + @" /notempfile"
-                   + (tortoiseCloseWindowOnEnd ? @" /closeonend:1" : string.Empty);
+                   + (Options.TortoiseCloseWindowOnEnd ? @" /closeonend:1" : string.Empty);
         }
         public string GetOldPath(string filePath)
         {
