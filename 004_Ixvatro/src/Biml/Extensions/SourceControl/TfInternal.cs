@@ -69,7 +69,7 @@ namespace Ixvatro.Biml.Extensions.SourceControl
             }
             catch (Exception e)
             {
-                string msg = $"Path : " + path + " Error: " + e;
+                string msg = "Path : " + path + " Error: " + e;
 
                 LoggingManager.GetDefaultLoggingManager().IsEnabled = true;
                 LoggingManager.TryDefaultLogStart(true, "Tf Error Output", msg);

@@ -48,9 +48,6 @@ namespace Ixvatro.Biml.Extensions.SourceControl
         /// </summary>
         public SourceControlOperationResult Commit(Dictionary<string, SourceControlStatus> committedFiles, string comment)
         {
-            var output = string.Empty;
-            var error = string.Empty;
-
             var fileNames = new List<string>();
             var folderStatusDictionary = new Dictionary<string, SourceControlStatus>();
 
@@ -103,7 +100,7 @@ namespace Ixvatro.Biml.Extensions.SourceControl
             // Double quotes are turned into single quotes so the comment cannot end the quoted
             // /comment argument early.
             var safeComment = (comment ?? string.Empty).Replace("\"", "'");
-            string arguments = BuildCommandLineArguments(Options, "checkin /saved", EnquotePaths(pathList), "" + " /comment:\"" + safeComment + "\"");
+            string arguments = BuildCommandLineArguments(Options, "checkin /saved", EnquotePaths(pathList), " /comment:\"" + safeComment + "\"");
             var commitResult = RunProcess(Options.ExeLocation,
                 arguments,
                 outputText: out output,
