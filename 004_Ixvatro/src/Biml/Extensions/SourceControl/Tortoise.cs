@@ -23,7 +23,7 @@ namespace Ixvatro.Biml.Extensions.SourceControl
         const string TortoiseProc = "TortoiseProc.exe";
 
         /// <summary>
-        /// These three constants are not used; BuildCommandLineArguments writes the same switches
+        /// CloseOnEnd and NoTempFile are not used; BuildCommandLineArguments writes those switches
         /// as literals, so a change here has no effect.
         /// </summary>
         private const string CloseOnEnd = "/closeonend:1";
