@@ -46,15 +46,12 @@ namespace Ixvatro.Biml.Extensions.SourceControl
         /// For renamed files, a renamed parent folder is checked in as well, and the file itself
         /// only if it has pending changes. Other statuses pass straight through.
         /// </summary>
-        public SourceControlOperationResult Commit(Dictionary<string, SourceControlStatus> commitedFiles, string comment)
+        public SourceControlOperationResult Commit(Dictionary<string, SourceControlStatus> committedFiles, string comment)
         {
-            var output = string.Empty;
-            var error = string.Empty;
-
             var fileNames = new List<string>();
             var folderStatusDictionary = new Dictionary<string, SourceControlStatus>();
 
-            foreach (var kvp in commitedFiles)
+            foreach (var kvp in committedFiles)
             {
                 var path = kvp.Key;
                 var status = kvp.Value;
@@ -103,7 +100,7 @@ namespace Ixvatro.Biml.Extensions.SourceControl
             // Double quotes are turned into single quotes so the comment cannot end the quoted
             // /comment argument early.
             var safeComment = (comment ?? string.Empty).Replace("\"", "'");
-            string arguments = BuildCommandLineArguments(Options, "checkin /saved", EnquotePaths(pathList), "" + " /comment:\"" + safeComment + "\"");
+            string arguments = BuildCommandLineArguments(Options, "checkin /saved", EnquotePaths(pathList), " /comment:\"" + safeComment + "\"");
             var commitResult = RunProcess(Options.ExeLocation,
                 arguments,
                 outputText: out output,

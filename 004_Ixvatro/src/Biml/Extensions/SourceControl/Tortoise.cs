@@ -23,7 +23,7 @@ namespace Ixvatro.Biml.Extensions.SourceControl
         const string TortoiseProc = "TortoiseProc.exe";
 
         /// <summary>
-        /// These three constants are not used; BuildCommandLineArguments writes the same switches
+        /// CloseOnEnd and NoTempFile are not used; BuildCommandLineArguments writes those switches
         /// as literals, so a change here has no effect.
         /// </summary>
         private const string CloseOnEnd = "/closeonend:1";
@@ -41,15 +41,15 @@ namespace Ixvatro.Biml.Extensions.SourceControl
         {
             try
             {
-                string stdError = string.Empty;
-                string stdInput = string.Empty;
+                string output = string.Empty;
+                string error = string.Empty;
                 // Plain -v text output is enough here because only the leading status character is
                 // checked.
-                RunProcess(Svn, @"status -v " + EnquotePath(path), true, ref stdError, false, ref stdInput);
-                // Output is read through the stdError argument of RunProcess. Any non-empty output
+                RunProcess(Svn, @"status -v " + EnquotePath(path), true, ref output, false, ref error);
+                // Only standard output is captured here. Any non-empty output
                 // counts as valid unless its first non-blank character is "?", which svn uses for
                 // an unversioned item; empty output gives false.
-                return stdError.Length > 0 && !stdError.TrimStart().StartsWith("?", StringComparison.Ordinal);
+                return output.Length > 0 && !output.TrimStart().StartsWith("?", StringComparison.Ordinal);
             }
             catch (Exception)
             {
@@ -72,9 +72,7 @@ namespace Ixvatro.Biml.Extensions.SourceControl
             // enumerated many times; pass a materialized collection.
             for (int i = 0; i < paths.Count(); ++i)
             {
-                string p = paths.ElementAt(i);
-
-                ret += p;
+                ret += paths.ElementAt(i);
 
                 if (i < paths.Count() - 1)
                 {
@@ -115,12 +113,12 @@ namespace Ixvatro.Biml.Extensions.SourceControl
 
         public Tuple<SourceControlStatus, LockStatus> Status(string path)
         {
-            string stdError = string.Empty;
-            string stdInput = string.Empty;
+            string output = string.Empty;
+            string error = string.Empty;
             // --xml is required: GetStatus parses the output as XML and throws on plain text.
-            RunProcess(Svn, @"status " + EnquotePath(path) + @" -v --xml", true, ref stdError, false, ref stdInput);
+            RunProcess(Svn, @"status " + EnquotePath(path) + @" -v --xml", true, ref output, false, ref error);
             // Returns null when svn writes nothing.
-            return GetStatus(stdError);
+            return GetStatus(output);
         }
 
         /// <summary>
@@ -170,7 +168,7 @@ namespace Ixvatro.Biml.Extensions.SourceControl
             {
                 using (XmlTextReader reader = new XmlTextReader(new StringReader(output)))
                 {
-                    var returnVal =
+                    return
                         XDocument.Load(reader)
                             .Descendants("entry")
                             .Select(
@@ -189,8 +187,6 @@ namespace Ixvatro.Biml.Extensions.SourceControl
                                     })
                             .Select(entry => new Tuple<SourceControlStatus, LockStatus>(entry.Status, entry.LockStatus))
                             .FirstOrDefault();
-
-                    return returnVal;
                 }
             }
             else
@@ -201,12 +197,12 @@ namespace Ixvatro.Biml.Extensions.SourceControl
 
         public Dictionary<string, Tuple<SourceControlStatus, LockStatus>> RecursiveStatus(string path)
         {
-            string stdError = string.Empty;
-            string stdInput = string.Empty;
+            string output = string.Empty;
+            string error = string.Empty;
             // Without --depth, svn status -v recurses, so this lists every versioned item below
             // the path.
-            RunProcess(Svn, @"status " + EnquotePath(path) + @" -v --xml", true, ref stdError, false, ref stdInput);
-            return GetRecursiveStatus(path, stdError);
+            RunProcess(Svn, @"status " + EnquotePath(path) + @" -v --xml", true, ref output, false, ref error);
+            return GetRecursiveStatus(path, output);
         }
 
         /// <summary>
@@ -221,11 +217,9 @@ namespace Ixvatro.Biml.Extensions.SourceControl
             {
                 using (XmlTextReader reader = new XmlTextReader(new StringReader(output)))
                 {
-                    var returnVal = XDocument.Load(reader).Descendants("entry")
+                    return XDocument.Load(reader).Descendants("entry")
                             .Select(entry => new { Path = Path.Combine(path, entry.Attribute("path").Value), Status = ConvertStringToStatus(entry.Element("wc-status").Attribute("item").Value.Replace("\"", string.Empty)), LockStatus = entry.Element("wc-status").Element("lock") != null ? LockStatus.Checkin : LockStatus.None })
                             .ToDictionary(entry => entry.Path, entry => new Tuple<SourceControlStatus, LockStatus>(entry.Status, entry.LockStatus));
-
-                    return returnVal;
                 }
             }
             else
@@ -242,12 +236,12 @@ namespace Ixvatro.Biml.Extensions.SourceControl
         [EnvironmentPermission(SecurityAction.LinkDemand, Unrestricted = true)]
         public SourceControlOperationResult Add(IEnumerable<string> paths)
         {
-            string stdError = string.Empty;
-            string stdInput = string.Empty;
+            string output = string.Empty;
+            string error = string.Empty;
             return new SourceControlOperationResult
             {
-                Succeeded = (RunProcess(TortoiseProc, BuildCommandLineArguments("add", EnquotePaths(paths)), false, ref stdError, false, ref stdInput) == 0),
-                ErrorMessage = stdInput
+                Succeeded = (RunProcess(TortoiseProc, BuildCommandLineArguments("add", EnquotePaths(paths)), false, ref output, false, ref error) == 0),
+                ErrorMessage = error
             };
         }
 
@@ -271,13 +265,13 @@ namespace Ixvatro.Biml.Extensions.SourceControl
         [EnvironmentPermission(SecurityAction.LinkDemand, Unrestricted = true)]
         public SourceControlOperationResult Commit(IEnumerable<string> paths, string comment)
         {
-            string stdError = string.Empty;
-            string stdInput = string.Empty;
+            string output = string.Empty;
+            string error = string.Empty;
             return new SourceControlOperationResult
             {
                 // The comment goes in as the dialog's log message, double quotes made single.
-                Succeeded = (RunProcess(TortoiseProc, BuildCommandLineArguments("commit", EnquotePaths(paths)) + " /logmsg:" + EnquotePath((comment ?? string.Empty).Replace("\"", "'")), false, ref stdError, true, ref stdInput) == 0),
-                ErrorMessage = stdInput
+                Succeeded = (RunProcess(TortoiseProc, BuildCommandLineArguments("commit", EnquotePaths(paths)) + " /logmsg:" + EnquotePath((comment ?? string.Empty).Replace("\"", "'")), false, ref output, true, ref error) == 0),
+                ErrorMessage = error
             };
         }
 
@@ -311,12 +305,12 @@ namespace Ixvatro.Biml.Extensions.SourceControl
         [EnvironmentPermission(SecurityAction.LinkDemand, Unrestricted = true)]
         public SourceControlOperationResult Delete(string path)
         {
-            string stdError = string.Empty;
-            string stdInput = string.Empty;
+            string output = string.Empty;
+            string error = string.Empty;
             return new SourceControlOperationResult
             {
-                Succeeded = RunProcess(TortoiseProc, BuildCommandLineArguments("remove", EnquotePath(path)), false, ref stdError, true, ref stdInput) == 0,
-                ErrorMessage = stdInput
+                Succeeded = RunProcess(TortoiseProc, BuildCommandLineArguments("remove", EnquotePath(path)), false, ref output, true, ref error) == 0,
+                ErrorMessage = error
             };
         }
 
@@ -329,12 +323,12 @@ namespace Ixvatro.Biml.Extensions.SourceControl
         [EnvironmentPermission(SecurityAction.LinkDemand, Unrestricted = true)]
         public SourceControlOperationResult Lock(IEnumerable<string> paths, LockStatus lockStatus)
         {
-            string stdError = string.Empty;
-            string stdInput = string.Empty;
+            string output = string.Empty;
+            string error = string.Empty;
             return new SourceControlOperationResult
             {
-                Succeeded = RunProcess(TortoiseProc, BuildCommandLineArguments("lock", EnquotePaths(paths)), false, ref stdError, true, ref stdInput) == 0,
-                ErrorMessage = stdInput
+                Succeeded = RunProcess(TortoiseProc, BuildCommandLineArguments("lock", EnquotePaths(paths)), false, ref output, true, ref error) == 0,
+                ErrorMessage = error
             };
         }
 
@@ -347,12 +341,12 @@ namespace Ixvatro.Biml.Extensions.SourceControl
         [EnvironmentPermission(SecurityAction.LinkDemand, Unrestricted = true)]
         public SourceControlOperationResult Rename(string oldPath, string newPath)
         {
-            string stdError = string.Empty;
-            string stdInput = string.Empty;
+            string output = string.Empty;
+            string error = string.Empty;
             return new SourceControlOperationResult {
                 Succeeded = (RunProcess(Svn, @"move " + EnquotePath(oldPath) + " " + EnquotePath(newPath), false,
-                ref stdError, true, ref stdInput) == 0),
-                ErrorMessage = stdInput
+                ref output, true, ref error) == 0),
+                ErrorMessage = error
             };
         }
 
@@ -364,12 +358,12 @@ namespace Ixvatro.Biml.Extensions.SourceControl
         [EnvironmentPermission(SecurityAction.LinkDemand, Unrestricted = true)]
         public SourceControlOperationResult Revert(IEnumerable<string> paths)
         {
-            string stdError = string.Empty;
-            string stdInput = string.Empty;
+            string output = string.Empty;
+            string error = string.Empty;
             return new SourceControlOperationResult
             {
-                Succeeded = (RunProcess(TortoiseProc, BuildCommandLineArguments("revert", EnquotePaths(paths)), false, ref stdError, true, ref stdInput) == 0),
-                ErrorMessage = stdInput
+                Succeeded = (RunProcess(TortoiseProc, BuildCommandLineArguments("revert", EnquotePaths(paths)), false, ref output, true, ref error) == 0),
+                ErrorMessage = error
             };
         }
 
@@ -381,12 +375,12 @@ namespace Ixvatro.Biml.Extensions.SourceControl
         [EnvironmentPermission(SecurityAction.LinkDemand, Unrestricted = true)]
         public SourceControlOperationResult Unlock(IEnumerable<string> paths)
         {
-            string stdError = string.Empty;
-            string stdInput = string.Empty;
+            string output = string.Empty;
+            string error = string.Empty;
             return new SourceControlOperationResult
             {
-                Succeeded = (RunProcess(TortoiseProc, BuildCommandLineArguments("unlock", EnquotePaths(paths)), false, ref stdError, true, ref stdInput) == 0),
-                ErrorMessage = stdInput
+                Succeeded = (RunProcess(TortoiseProc, BuildCommandLineArguments("unlock", EnquotePaths(paths)), false, ref output, true, ref error) == 0),
+                ErrorMessage = error
             };
         }
 
@@ -398,12 +392,12 @@ namespace Ixvatro.Biml.Extensions.SourceControl
         [EnvironmentPermission(SecurityAction.LinkDemand, Unrestricted = true)]
         public SourceControlOperationResult Update(IEnumerable<string> paths)
         {
-            string stdError = string.Empty;
-            string stdInput = string.Empty;
+            string output = string.Empty;
+            string error = string.Empty;
             return new SourceControlOperationResult
             {
-                Succeeded = (RunProcess(TortoiseProc, BuildCommandLineArguments("update", EnquotePaths(paths)), false, ref stdError, true, ref stdInput) == 0),
-                ErrorMessage = stdInput
+                Succeeded = (RunProcess(TortoiseProc, BuildCommandLineArguments("update", EnquotePaths(paths)), false, ref output, true, ref error) == 0),
+                ErrorMessage = error
             };
         }
 
@@ -414,10 +408,8 @@ namespace Ixvatro.Biml.Extensions.SourceControl
         /// </summary>
         private string BuildCommandLineArguments(string command, string path)
         {
-            bool tortoiseCloseWindowOnEnd = Options.TortoiseCloseWindowOnEnd;
-
             return CommandParam + command + @" /path:" + path + @" /notempfile"
-                   + (tortoiseCloseWindowOnEnd ? @" /closeonend:1" : string.Empty);
+                   + (Options.TortoiseCloseWindowOnEnd ? @" /closeonend:1" : string.Empty);
         }
         public string GetOldPath(string filePath)
         {
