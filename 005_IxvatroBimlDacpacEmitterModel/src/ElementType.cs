@@ -954,7 +954,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 // namespace to match their siblings.
                 if (string.IsNullOrWhiteSpace(newElement.Name.NamespaceName))
                 {
-                    newElement.Name = XName.Get(((XElement)newElement).Name.LocalName, @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
+                    newElement.Name = XName.Get(newElement.Name.LocalName, @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 }
                 newItem = newElement;
             }
@@ -1231,7 +1231,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement newElement = XElement.Parse(sb.ToString());
                 if (string.IsNullOrWhiteSpace(newElement.Name.NamespaceName))
                 {
-                    newElement.Name = XName.Get(((XElement)newElement).Name.LocalName, @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
+                    newElement.Name = XName.Get(newElement.Name.LocalName, @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 }
                 newItem = newElement;
             }
@@ -1458,7 +1458,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement newElement = XElement.Parse(sb.ToString());
                 if (string.IsNullOrWhiteSpace(newElement.Name.NamespaceName))
                 {
-                    newElement.Name = XName.Get(((XElement)newElement).Name.LocalName, @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
+                    newElement.Name = XName.Get(newElement.Name.LocalName, @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 }
                 newItem = newElement;
             }
@@ -1685,7 +1685,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement newElement = XElement.Parse(sb.ToString());
                 if (string.IsNullOrWhiteSpace(newElement.Name.NamespaceName))
                 {
-                    newElement.Name = XName.Get(((XElement)newElement).Name.LocalName, @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
+                    newElement.Name = XName.Get(newElement.Name.LocalName, @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 }
                 newItem = newElement;
             }
@@ -1912,7 +1912,7 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 XElement newElement = XElement.Parse(sb.ToString());
                 if (string.IsNullOrWhiteSpace(newElement.Name.NamespaceName))
                 {
-                    newElement.Name = XName.Get(((XElement)newElement).Name.LocalName, @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
+                    newElement.Name = XName.Get(newElement.Name.LocalName, @"http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                 }
                 newItem = newElement;
             }

@@ -66,12 +66,12 @@ namespace Ixvatro.Biml.CoreLowerer
                 {
                     // An absent DdlBuildMode means Undefined, which skips all emission and returns
                     // the IR unchanged.
-                    DdlBuildMode ddlBuildMode = ((IDictionary<string, object>)((XmlIR)astIr).CompilerSettings).ContainsKey("DdlBuildMode") ? (DdlBuildMode)((IDictionary<string, object>)((XmlIR)astIr).CompilerSettings)["DdlBuildMode"] : DdlBuildMode.Undefined;
+                    DdlBuildMode ddlBuildMode = astIr.CompilerSettings.ContainsKey("DdlBuildMode") ? (DdlBuildMode)astIr.CompilerSettings["DdlBuildMode"] : DdlBuildMode.Undefined;
                     // DdlBuildMode is a set of flags: each of the two modes runs when its flag is set.
                     if ((ddlBuildMode & (DdlBuildMode.Single | DdlBuildMode.Multiple)) != 0)
                     {
                         // A missing or empty TargetPath is reported and nothing is written.
-                        if (!((IDictionary<string, object>)((XmlIR)astIr).CompilerSettings).ContainsKey("TargetPath") || string.IsNullOrEmpty(((IDictionary<string, object>)((XmlIR)astIr).CompilerSettings)["TargetPath"] as string))
+                        if (!astIr.CompilerSettings.ContainsKey("TargetPath") || string.IsNullOrEmpty(astIr.CompilerSettings["TargetPath"] as string))
                         {
                             RunnableContext.ValidationReporter.Report(null, Severity.Error, ValidationCode.ConfigurationInformation,
                                 "Internal Error: Could not find required compiler setting TargetPath. Please contact Ixvatro Support for more information.",
@@ -79,10 +79,10 @@ namespace Ixvatro.Biml.CoreLowerer
                             return astIr;
                         }
 
-                        var targetPath = ((IDictionary<string, object>)((XmlIR)astIr).CompilerSettings)["TargetPath"].ToString();
+                        var targetPath = astIr.CompilerSettings["TargetPath"].ToString();
 
                         // Defaults to SqlServer2016 when no SqlVersion setting is present.
-                        var sqlServerVersion = (SqlServerVersion)(((IDictionary<string, object>)((XmlIR)astIr).CompilerSettings).ContainsKey("SqlVersion") ? (SqlServerVersion)((IDictionary<string, object>)((XmlIR)astIr).CompilerSettings)["SqlVersion"] : SqlServerVersion.SqlServer2016);
+                        var sqlServerVersion = astIr.CompilerSettings.ContainsKey("SqlVersion") ? (SqlServerVersion)astIr.CompilerSettings["SqlVersion"] : SqlServerVersion.SqlServer2016;
 
                         List<DdlEmit> ddlEmit = new List<DdlEmit>();
                         foreach (AstDatabaseNode databaseNode in astRootNode.Databases)
@@ -152,7 +152,7 @@ namespace Ixvatro.Biml.CoreLowerer
                                 ddlScript.AppendLine(ddlData.ConstraintCreation);
                                 
                                 var fileName = this.GetUniqueName(emittedFileNames, ddlData.AssetName, ".ddl.sql");
-                                File.WriteAllText(Path.Combine(ddlFilePath, fileName.ToString()), ddlScript.ToString());
+                                File.WriteAllText(Path.Combine(ddlFilePath, fileName), ddlScript.ToString());
                             }
                         }
                     }
