@@ -537,9 +537,9 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 else
                 {
-                    XNamespace nsArberSchNs = null;
-                    XName xName1 = nsArberSchNs == null ? XName.Get("Type") : nsArberSchNs.GetName("Type");
-                    e.SetAttributeValue(xName1, this.Type == null ? string.Empty : this.Type.ToString());
+                    XNamespace attributeNamespace = null;
+                    XName attributeName = attributeNamespace == null ? XName.Get("Type") : attributeNamespace.GetName("Type");
+                    e.SetAttributeValue(attributeName, this.Type == null ? string.Empty : this.Type.ToString());
                 }
             }
         }
@@ -558,13 +558,13 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 else
                 {
-                    XNamespace nsArberSchNs = null;
-                    XName xName1 = nsArberSchNs == null ? XName.Get("Disambiguator") : nsArberSchNs.GetName("Disambiguator");
+                    XNamespace attributeNamespace = null;
+                    XName attributeName = attributeNamespace == null ? XName.Get("Disambiguator") : attributeNamespace.GetName("Disambiguator");
                     // The attribute is written only after an assignment that actually changed the
                     // value. A non-null value that was never set that way leaves the markup as it
                     // was.
                     if (this._isDisambiguatorExplicitlySet) {
-                        e.SetAttributeValue(xName1, this.Disambiguator == null ? string.Empty : this.Disambiguator.ToString());
+                        e.SetAttributeValue(attributeName, this.Disambiguator == null ? string.Empty : this.Disambiguator.ToString());
                     }
                 }
             }
