@@ -353,20 +353,20 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             var node = Properties[index];
 
             var ns = "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02";
-            var xName1 = XName.Get("Property", ns);
+            var newName = XName.Get("Property", ns);
 			node.ParentItem = this;
 			XObject addNode = null;
 			if (node.XmlMapping.XPath != null) {
-				addNode = XmlEmitter.ChangeXObjectName(node.XmlMapping.GetXObject(), xName1);
+				addNode = XmlEmitter.ChangeXObjectName(node.XmlMapping.GetXObject(), newName);
 			}
 			else {
                 var bimlFragment = new CulturedStringBuilder();
 				node.GetBimlFragment(bimlFragment, 0, false);
-                var xElement1 = XElement.Parse(bimlFragment.ToString());
-                if (string.IsNullOrWhiteSpace(xElement1.Name.NamespaceName)) {
-                    xElement1.Name = XName.Get(xElement1.Name.LocalName, ns);
+                var newElement = XElement.Parse(bimlFragment.ToString());
+                if (string.IsNullOrWhiteSpace(newElement.Name.NamespaceName)) {
+                    newElement.Name = XName.Get(newElement.Name.LocalName, ns);
                 }
-                addNode = xElement1;
+                addNode = newElement;
 			}
 
 			// There is no element at this index, so the node is appended at the end of the list
@@ -510,9 +510,9 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 if (collectionElement != null) {
                     var target = XmlEmitter.GetTargetCollectionXElement(collectionElement, index, true);
                     var node = Properties[index];
-                    var xName1 = XName.Get("Property", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
+                    var newName = XName.Get("Property", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                     node.ParentItem = this;
-                    var xObject = XmlEmitter.ChangeXObjectName(node.XmlMapping.GetXObject(), xName1);
+                    var xObject = XmlEmitter.ChangeXObjectName(node.XmlMapping.GetXObject(), newName);
                     node.XmlMapping = new XmlMapping(xObject, "Properties", BimlFile);
                     target.ReplaceWith(xObject);
                 }
