@@ -353,20 +353,20 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
             var node = Properties[index];
 
             var ns = "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02";
-            var xName1 = XName.Get("Property", ns);
+            var newName = XName.Get("Property", ns);
 			node.ParentItem = this;
 			XObject addNode = null;
 			if (node.XmlMapping.XPath != null) {
-				addNode = XmlEmitter.ChangeXObjectName(node.XmlMapping.GetXObject(), xName1);
+				addNode = XmlEmitter.ChangeXObjectName(node.XmlMapping.GetXObject(), newName);
 			}
 			else {
                 var bimlFragment = new CulturedStringBuilder();
 				node.GetBimlFragment(bimlFragment, 0, false);
-                var xElement1 = XElement.Parse(bimlFragment.ToString());
-                if (string.IsNullOrWhiteSpace(xElement1.Name.NamespaceName)) {
-                    xElement1.Name = XName.Get(xElement1.Name.LocalName, ns);
+                var newElement = XElement.Parse(bimlFragment.ToString());
+                if (string.IsNullOrWhiteSpace(newElement.Name.NamespaceName)) {
+                    newElement.Name = XName.Get(newElement.Name.LocalName, ns);
                 }
-                addNode = xElement1;
+                addNode = newElement;
 			}
 
 			// There is no element at this index, so the node is appended at the end of the list
@@ -510,9 +510,9 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 if (collectionElement != null) {
                     var target = XmlEmitter.GetTargetCollectionXElement(collectionElement, index, true);
                     var node = Properties[index];
-                    var xName1 = XName.Get("Property", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
+                    var newName = XName.Get("Property", "http://schemas.microsoft.com/sqlserver/dac/Serialization/2012/02");
                     node.ParentItem = this;
-                    var xObject = XmlEmitter.ChangeXObjectName(node.XmlMapping.GetXObject(), xName1);
+                    var xObject = XmlEmitter.ChangeXObjectName(node.XmlMapping.GetXObject(), newName);
                     node.XmlMapping = new XmlMapping(xObject, "Properties", BimlFile);
                     target.ReplaceWith(xObject);
                 }
@@ -537,9 +537,9 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 else
                 {
-                    XNamespace nsArberSchNs = null;
-                    XName xName1 = nsArberSchNs == null ? XName.Get("Type") : nsArberSchNs.GetName("Type");
-                    e.SetAttributeValue(xName1, this.Type == null ? string.Empty : this.Type.ToString());
+                    XNamespace attributeNamespace = null;
+                    XName attributeName = attributeNamespace == null ? XName.Get("Type") : attributeNamespace.GetName("Type");
+                    e.SetAttributeValue(attributeName, this.Type == null ? string.Empty : this.Type.ToString());
                 }
             }
         }
@@ -558,13 +558,13 @@ namespace Ixvatro.Biml.DacpacEmitter.Model
                 }
                 else
                 {
-                    XNamespace nsArberSchNs = null;
-                    XName xName1 = nsArberSchNs == null ? XName.Get("Disambiguator") : nsArberSchNs.GetName("Disambiguator");
+                    XNamespace attributeNamespace = null;
+                    XName attributeName = attributeNamespace == null ? XName.Get("Disambiguator") : attributeNamespace.GetName("Disambiguator");
                     // The attribute is written only after an assignment that actually changed the
                     // value. A non-null value that was never set that way leaves the markup as it
                     // was.
                     if (this._isDisambiguatorExplicitlySet) {
-                        e.SetAttributeValue(xName1, this.Disambiguator == null ? string.Empty : this.Disambiguator.ToString());
+                        e.SetAttributeValue(attributeName, this.Disambiguator == null ? string.Empty : this.Disambiguator.ToString());
                     }
                 }
             }
