@@ -572,7 +572,7 @@ public AstAdfFileCompressionNode Compression
             base.DuplicateInto(targetItem, duplicateMapping);
             // Checked after the base copy has already run, so a wrong target may be partly filled
             // in before the exception is thrown.
-            if (targetItem == null || !typeof (AstAdfFormatCompressionDatasetBaseNode).IsAssignableFrom(((IFrameworkItem)targetItem).GetType()))
+            if (targetItem == null || !typeof (AstAdfFormatCompressionDatasetBaseNode).IsAssignableFrom(targetItem.GetType()))
             {
                 throw new ArgumentException("Provided target node is not of the correct type.");
             }

@@ -171,7 +171,7 @@ namespace Ixvatro.Languages.Biml.DataFactory {
             if (((this.LinkedService == null) 
                         && validationReporter.Errors.Any(delegate (ValidationItem error) {
                             return ((error.ValidationCode == ValidationCode.PropertyNotCompletedProperly) 
-                                        && (((object)error.InvalidItem) == this)) 
+                                        && (error.InvalidItem == this)) 
                                         && (error.PropertyName == "LinkedService");
                         }) == false)) {
                 validationReporter.Report(this, "LinkedService", "LinkedServiceName", Severity.Error, ValidationCode.MissingRequiredAttribute, "Required property \'LinkedService\' was not supplied for \'" + this.ItemLabel + "\'.", "Supply a value for \'LinkedService\'. In Biml, supply the corresponding \'LinkedServiceName\' attr" +

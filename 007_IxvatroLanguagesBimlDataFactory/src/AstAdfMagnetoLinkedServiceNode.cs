@@ -346,7 +346,7 @@ namespace Ixvatro.Languages.Biml.DataFactory
     		// It's an attribute but it's not in a namespace
 			if (attribute.Name == (XName)"Host")
 			{
-				this.Host = (string) attribute.Value;
+				this.Host = attribute.Value;
 			    attribute.AddAnnotation(this);
 				attribute.AddAnnotation("Host");
 				return;

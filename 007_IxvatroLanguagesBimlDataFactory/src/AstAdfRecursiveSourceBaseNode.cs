@@ -157,7 +157,7 @@ namespace Ixvatro.Languages.Biml.DataFactory {
 				XElement frameworkItemXObject = this.XmlMapping.GetXObject() as XElement;
 				XName frameworkItemXName = XName.Get("IsRecursive");
 				if (frameworkItemXObject != null) {
-					XAttribute frameworkItemXAttribute = frameworkItemXObject.Attribute(frameworkItemXName) as XAttribute;
+					XAttribute frameworkItemXAttribute = frameworkItemXObject.Attribute(frameworkItemXName);
 					if (frameworkItemXAttribute != null) {
 						frameworkItemXAttribute.RemoveAnnotations(typeof(IFrameworkItem));
 						frameworkItemXAttribute.AddAnnotation(this);

@@ -254,7 +254,7 @@ private string _connectionString;
 				{
 					foreach(var reference in new List<Ixvatro.Flow.FlowFramework.Engine.Binding.FrameworkItemReference>(ConnectionStringKVS.References))
 					{
-						reference.RedirectReference((IReferenceableItem) src.ConnectionStringKVS);
+						reference.RedirectReference(src.ConnectionStringKVS);
 					}
 				}
 			}
@@ -285,7 +285,7 @@ private string _connectionString;
 				{
 					foreach(var reference in new List<Ixvatro.Flow.FlowFramework.Engine.Binding.FrameworkItemReference>(PasswordKVS.References))
 					{
-						reference.RedirectReference((IReferenceableItem) src.PasswordKVS);
+						reference.RedirectReference(src.PasswordKVS);
 					}
 				}
 			}
@@ -374,7 +374,7 @@ private string _connectionString;
 				{
 					var nsName = XName.Get("ConnectionStringKVS", "http://schemas.ixvatro.com/biml.xsd");
 					ConnectionStringKVS.ParentItem = this;
-					var newChild = ConnectionStringKVS.XmlMapping.GetXObject() as XObject;
+					var newChild = ConnectionStringKVS.XmlMapping.GetXObject();
 					if (newChild != null)
 						newChild = XmlEmitter.ChangeXObjectName(newChild, nsName);
 					else
@@ -451,7 +451,7 @@ private string _connectionString;
 				{
 					var nsName = XName.Get("PasswordKVS", "http://schemas.ixvatro.com/biml.xsd");
 					PasswordKVS.ParentItem = this;
-					var newChild = PasswordKVS.XmlMapping.GetXObject() as XObject;
+					var newChild = PasswordKVS.XmlMapping.GetXObject();
 					if (newChild != null)
 						newChild = XmlEmitter.ChangeXObjectName(newChild, nsName);
 					else
@@ -675,11 +675,11 @@ newTargetItem.Password = Password;
 				return false;
     		if(ConnectionString != value.ConnectionString)
     			return false;
-    		if((ConnectionStringKVS != value.ConnectionStringKVS) && (ConnectionStringKVS == null || !((AstNode)ConnectionStringKVS).StructureEquals(value.ConnectionStringKVS)))
+    		if((ConnectionStringKVS != value.ConnectionStringKVS) && (ConnectionStringKVS == null || !ConnectionStringKVS.StructureEquals(value.ConnectionStringKVS)))
     			return false;
     		if(Password != value.Password)
     			return false;
-    		if((PasswordKVS != value.PasswordKVS) && (PasswordKVS == null || !((AstNode)PasswordKVS).StructureEquals(value.PasswordKVS)))
+    		if((PasswordKVS != value.PasswordKVS) && (PasswordKVS == null || !PasswordKVS.StructureEquals(value.PasswordKVS)))
     			return false;
 
 			return true;
@@ -750,14 +750,14 @@ newTargetItem.Password = Password;
 			{
 				get
 				{
-					return (string) null;
+					return null;
 				}
 			}
 			public static string PasswordDefaultValue
 			{
 				get
 				{
-					return (string) null;
+					return null;
 				}
 			}
 		public static new object GetDefaultValue(string propertyName)

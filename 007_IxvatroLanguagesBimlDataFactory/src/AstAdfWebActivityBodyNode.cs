@@ -158,7 +158,7 @@ namespace Ixvatro.Languages.Biml.DataFactory
                 // would not resolve to items that were added after parsing.
                 foreach (IReferenceableItem newItem in e.NewItems)
                 {
-                    ((IFrameworkItem)newItem).XmlMapping.PropertyName = "KeyValues";
+                    newItem.XmlMapping.PropertyName = "KeyValues";
 					newItem.DefineSymbol();
                 }
             }

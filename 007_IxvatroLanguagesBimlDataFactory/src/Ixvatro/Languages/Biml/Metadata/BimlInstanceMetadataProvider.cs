@@ -14,7 +14,7 @@ namespace Ixvatro.Languages.Biml.Metadata
 
         public void Load(T instance)
         {
-            if (_astMetadataInstanceNode != null && instance.AstMetadataModelNode == (IAstMetadataModelNode)_astMetadataInstanceNode.MetadataModel)
+            if (_astMetadataInstanceNode != null && instance.AstMetadataModelNode == _astMetadataInstanceNode.MetadataModel)
             {
                 foreach (AstMetadataItemEntityNode entity in _astMetadataInstanceNode.Entities)
                 {
