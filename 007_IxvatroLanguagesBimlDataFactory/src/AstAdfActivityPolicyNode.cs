@@ -1039,8 +1039,7 @@ namespace Ixvatro.Languages.Biml.DataFactory
 				{
 					// Enum.Parse here ignores case, so "oldestfirst" is accepted. An unknown name
 					// throws, the catch below swallows it, and the current order is kept.
-					AdfExecutionPriorityOrder outValue = (AdfExecutionPriorityOrder)(Enum.Parse(typeof(AdfExecutionPriorityOrder), attribute.Value, true));
-					ExecutionPriorityOrder = outValue;
+					ExecutionPriorityOrder = (AdfExecutionPriorityOrder)(Enum.Parse(typeof(AdfExecutionPriorityOrder), attribute.Value, true));
 				}
 				catch(Exception)
 				{

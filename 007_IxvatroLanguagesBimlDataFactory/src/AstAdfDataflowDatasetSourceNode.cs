@@ -726,8 +726,7 @@ namespace Ixvatro.Languages.Biml.DataFactory
                 {
                     // Parsing ignores case, and any value that is not a member name or fails to
                     // parse is swallowed, keeping the current level.
-                    AdfDataflowSourceIsolationLevel valueTmp = (AdfDataflowSourceIsolationLevel)Enum.Parse(typeof(AdfDataflowSourceIsolationLevel), attribute.Value, true);
-                    this.IsolationLevel = valueTmp;
+                    this.IsolationLevel = (AdfDataflowSourceIsolationLevel)Enum.Parse(typeof(AdfDataflowSourceIsolationLevel), attribute.Value, true);
                 }
                 catch (Exception) { }
                 

@@ -310,8 +310,7 @@ namespace Ixvatro.Languages.Biml.DataFactory
 		public static IEnumerable<PropertyInfo> GetPotentialParentProperties()
 		{
 			// Returns an empty list, so this type reports no potential parent properties.
-			var retVal = new List<PropertyInfo>();
-			return retVal;
+			return new List<PropertyInfo>();
 		}
 		
 		#region StructureEquals

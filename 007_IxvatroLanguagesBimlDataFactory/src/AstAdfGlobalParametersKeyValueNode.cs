@@ -295,8 +295,7 @@ namespace Ixvatro.Languages.Biml.DataFactory
 
 		protected override void ParseSelf(XElement selfElement, ParserContext context)
 		{
-		    var valueValue = String.Join(string.Empty, selfElement.Nodes().OfType<XText>().Select(i => i.Value).ToArray());
-		    this.Value = valueValue;
+		    this.Value = String.Join(string.Empty, selfElement.Nodes().OfType<XText>().Select(i => i.Value).ToArray());
 		    selfElement.AddAnnotation(this);
 		    selfElement.AddAnnotation("Value");
 		}

@@ -577,8 +577,7 @@ namespace Ixvatro.Languages.Biml.DataFactory
                     // The parse ignores case, so "info" and "INFO" are both accepted. Any parse
                     // failure, such as an unknown name, is swallowed, and the attribute is still
                     // annotated.
-                    var eValue = (AdfLogSettingsLogLevel)Enum.Parse(typeof(AdfLogSettingsLogLevel), attribute.Value, true);
-                    LogLevel = eValue;
+                    LogLevel = (AdfLogSettingsLogLevel)Enum.Parse(typeof(AdfLogSettingsLogLevel), attribute.Value, true);
                 }                
                 catch (Exception)
                 {

@@ -367,8 +367,7 @@ namespace Ixvatro.Languages.Biml.DataFactory {
 		public static IEnumerable<PropertyInfo> GetPotentialParentProperties() {
 			// No parent properties are declared for this abstract type, so the result is always
 			// empty.
-			var returnList = new List<PropertyInfo>();
-			return returnList; 
+			return new List<PropertyInfo>();
 		}
 		#region Structural Equality Methods
 		/// <summary>

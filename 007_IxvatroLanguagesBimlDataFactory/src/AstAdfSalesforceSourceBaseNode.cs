@@ -273,8 +273,7 @@ namespace Ixvatro.Languages.Biml.DataFactory
 		public static new IEnumerable<PropertyInfo> GetPotentialParentProperties()
 		{
 			// This type adds no parent properties of its own, so the result is always empty.
-			var propertyList = new List<PropertyInfo>();
-			return propertyList;
+			return new List<PropertyInfo>();
 		}
 		
 		public override bool StructureEquals(object value)

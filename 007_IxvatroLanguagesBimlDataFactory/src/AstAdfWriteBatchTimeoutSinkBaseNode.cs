@@ -375,8 +375,7 @@ namespace Ixvatro.Languages.Biml.DataFactory
         public static new IEnumerable<System.Reflection.PropertyInfo> GetPotentialParentProperties()
         {
             // Always returns an empty list.
-            List<System.Reflection.PropertyInfo> parentProperties = new List<System.Reflection.PropertyInfo>();
-            return parentProperties;
+            return new List<System.Reflection.PropertyInfo>();
         }        
         #endregion
         

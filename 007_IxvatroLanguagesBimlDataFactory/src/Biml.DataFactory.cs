@@ -660,8 +660,7 @@ namespace Ixvatro.Languages.Biml.DataFactory
 					// is swallowed and Direction is not assigned, which leaves its set count at
 					// zero. Numeric text that Enum.Parse accepts is assigned even if it names no
 					// defined member.
-					AdfDataflowWindowSortDirection value = (AdfDataflowWindowSortDirection)Enum.Parse(typeof(AdfDataflowWindowSortDirection), attribute.Value, true);
-				Direction = value;
+					Direction = (AdfDataflowWindowSortDirection)Enum.Parse(typeof(AdfDataflowWindowSortDirection), attribute.Value, true);
 				}
 				// ReSharper disable EmptyGeneralCatchClause
 				catch (Exception)
@@ -698,8 +697,7 @@ namespace Ixvatro.Languages.Biml.DataFactory
 			// Only text nodes are joined; CDATA counts because XCData derives from XText. Child
 			// elements and comments are dropped. An empty element gives an empty string rather
 			// than null, and that still counts as an explicit set.
-			string stringValue = string.Join(string.Empty, selfElement.Nodes().OfType<XText>().Select(i => i.Value).ToArray());
-			Expression = stringValue;
+			Expression = string.Join(string.Empty, selfElement.Nodes().OfType<XText>().Select(i => i.Value).ToArray());
 			selfElement.AddAnnotation(this);
 			selfElement.AddAnnotation("Expression");
 		}
