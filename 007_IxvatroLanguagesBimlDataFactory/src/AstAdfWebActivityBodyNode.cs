@@ -494,7 +494,6 @@ namespace Ixvatro.Languages.Biml.DataFactory
             // no element there yet.
             XElement previousSibling = XmlEmitter.GetTargetCollectionXElement(listElement, index, false);
             AstAdfLinkedServiceReferenceNode item = LinkedServices[index];
-            XName elementName = XName.Get("LinkedService", "http://schemas.ixvatro.com/biml.xsd");
             int indentCount = 0;
 
             if (previousSibling != null)
@@ -702,7 +701,6 @@ namespace Ixvatro.Languages.Biml.DataFactory
         {
             XElement previousSibling = XmlEmitter.GetTargetCollectionXElement(listElement, index, false);
             AstAdfDatasetReferenceNode item = Datasets[index];
-            XName elementName = XName.Get("Dataset", "http://schemas.ixvatro.com/biml.xsd");
             int indentCount = 0;
 
             if (previousSibling != null)
@@ -893,7 +891,6 @@ namespace Ixvatro.Languages.Biml.DataFactory
         {
             XElement previousSibling = XmlEmitter.GetTargetCollectionXElement(listElement, index, false);
             AstAdfWebActivityKeyValueNode item = KeyValues[index];
-            XName elementName = XName.Get("KeyValue", "http://schemas.ixvatro.com/biml.xsd");
             int indentCount = 0;
 
             if (previousSibling != null)
