@@ -1274,8 +1274,8 @@ namespace Ixvatro.Languages.Biml.DataFactory
         {
             // Paths use '/' between levels, such as "Datasets/Dataset" for the item type or
             // "Datasets/Dataset/Name", which is passed on to the child type with the rest "Name".
-            int seperatorIndex = input.IndexOf("/", StringComparison.Ordinal);
-            if (seperatorIndex < 0)
+            int separatorIndex = input.IndexOf("/", StringComparison.Ordinal);
+            if (separatorIndex < 0)
             {
                 // A single segment names one of this node's collection properties.
                 if (input == "LinkedServices")
@@ -1296,15 +1296,15 @@ namespace Ixvatro.Languages.Biml.DataFactory
             }
             else
             {
-                string topNode = input.Substring(0, seperatorIndex);
-                string remainingNodes = input.Substring(seperatorIndex + 1);
+                string topNode = input.Substring(0, separatorIndex);
+                string remainingNodes = input.Substring(separatorIndex + 1);
 
                 if (topNode == "LinkedServices")
                 {
                     // Below a wrapper, the next segment must be the item element name. Anything
                     // else falls through to the base lookup.
-                    int remainingSeperatorIndex = remainingNodes.IndexOf("/", StringComparison.Ordinal);
-                    if (remainingSeperatorIndex < 0)
+                    int remainingSeparatorIndex = remainingNodes.IndexOf("/", StringComparison.Ordinal);
+                    if (remainingSeparatorIndex < 0)
                     {
                         if (remainingNodes == "LinkedService")
                         {
@@ -1313,8 +1313,8 @@ namespace Ixvatro.Languages.Biml.DataFactory
                     }
                     else
                     {
-                        topNode = remainingNodes.Substring(0, remainingSeperatorIndex);
-                        remainingNodes = remainingNodes.Substring(remainingSeperatorIndex + 1);
+                        topNode = remainingNodes.Substring(0, remainingSeparatorIndex);
+                        remainingNodes = remainingNodes.Substring(remainingSeparatorIndex + 1);
                         
                         if (topNode == "LinkedService")
                         {
@@ -1325,8 +1325,8 @@ namespace Ixvatro.Languages.Biml.DataFactory
 
                 if (topNode == "Datasets")
                 {
-                    int remainingSeperatorIndex = remainingNodes.IndexOf("/", StringComparison.Ordinal);
-                    if (remainingSeperatorIndex < 0)
+                    int remainingSeparatorIndex = remainingNodes.IndexOf("/", StringComparison.Ordinal);
+                    if (remainingSeparatorIndex < 0)
                     {
                         if (remainingNodes == "Dataset")
                         {
@@ -1335,8 +1335,8 @@ namespace Ixvatro.Languages.Biml.DataFactory
                     }
                     else
                     {
-                        topNode = remainingNodes.Substring(0, remainingSeperatorIndex);
-                        remainingNodes = remainingNodes.Substring(remainingSeperatorIndex + 1);
+                        topNode = remainingNodes.Substring(0, remainingSeparatorIndex);
+                        remainingNodes = remainingNodes.Substring(remainingSeparatorIndex + 1);
                         
                         if (topNode == "Dataset")
                         {
@@ -1347,8 +1347,8 @@ namespace Ixvatro.Languages.Biml.DataFactory
 
                 if (topNode == "KeyValues")
                 {
-                    int remainingSeperatorIndex = remainingNodes.IndexOf("/", StringComparison.Ordinal);
-                    if (remainingSeperatorIndex < 0)
+                    int remainingSeparatorIndex = remainingNodes.IndexOf("/", StringComparison.Ordinal);
+                    if (remainingSeparatorIndex < 0)
                     {
                         if (remainingNodes == "KeyValue")
                         {
@@ -1357,8 +1357,8 @@ namespace Ixvatro.Languages.Biml.DataFactory
                     }
                     else
                     {
-                        topNode = remainingNodes.Substring(0, remainingSeperatorIndex);
-                        remainingNodes = remainingNodes.Substring(remainingSeperatorIndex + 1);
+                        topNode = remainingNodes.Substring(0, remainingSeparatorIndex);
+                        remainingNodes = remainingNodes.Substring(remainingSeparatorIndex + 1);
                         
                         if (topNode == "KeyValue")
                         {
