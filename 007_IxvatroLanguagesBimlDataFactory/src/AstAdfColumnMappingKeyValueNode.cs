@@ -522,10 +522,10 @@ namespace Ixvatro.Languages.Biml.DataFactory
                 throw new ArgumentException("Provided target node is not of the correct type.");
             }
 
-            var ofTargetItem = (AstAdfColumnMappingKeyValueNode)targetItem;
+            var typedTargetItem = (AstAdfColumnMappingKeyValueNode)targetItem;
 
-            ofTargetItem.SourceColumn = SourceColumn;
-            ofTargetItem.SinkColumn = SinkColumn;
+            typedTargetItem.SourceColumn = SourceColumn;
+            typedTargetItem.SinkColumn = SinkColumn;
         }
 
         /// <summary>

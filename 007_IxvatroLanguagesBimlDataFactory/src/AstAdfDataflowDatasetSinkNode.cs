@@ -1406,9 +1406,9 @@ namespace Ixvatro.Languages.Biml.DataFactory
         private void ColumnMappings_EmitCollectionAddWithWrapperXml(int startingIndex, int count)
         {
             var listElement = XmlEmitter.GetListElement(this.XmlMapping, this.BimlFile, @"ColumnMappings", @"http://schemas.ixvatro.com/biml.xsd", this.ColumnMappings.Count, count);
-            for (var count2 = 0; count2 < count; count2++)
+            for (var offset = 0; offset < count; offset++)
             {
-                this.ColumnMappings_EmitCollectionAddXml(startingIndex + count2, listElement);
+                this.ColumnMappings_EmitCollectionAddXml(startingIndex + offset, listElement);
             }
         }
 
@@ -1499,15 +1499,15 @@ namespace Ixvatro.Languages.Biml.DataFactory
                         // RuleMapping are the only two names bound to this collection.
                         XName xName = null;
                         {
-                            var typedItem = item as AstAdfDataflowFixedMappingColumnNode;
-                            if (typedItem != null)
+                            var fixedMapping = item as AstAdfDataflowFixedMappingColumnNode;
+                            if (fixedMapping != null)
                             {
                                 xName = XName.Get(@"FixedMapping", @"http://schemas.ixvatro.com/biml.xsd");
                             }
                             else
                             {
-                                var typedItem2 = item as AstAdfDataflowRuleMappingColumnNode;
-                                if (typedItem2 != null)
+                                var ruleMapping = item as AstAdfDataflowRuleMappingColumnNode;
+                                if (ruleMapping != null)
                                 {
                                     xName = XName.Get(@"RuleMapping", @"http://schemas.ixvatro.com/biml.xsd");
                                 }

@@ -268,7 +268,7 @@ namespace Ixvatro.Languages.Biml.DataFactory
 
 		public override bool StructureEquals(object value)
 		{
-			return value is AstAdfGlobalParametersKeyValueNode context && StructureEquals(context);
+			return value is AstAdfGlobalParametersKeyValueNode typedValue && StructureEquals(typedValue);
 		}
 
 		private bool StructureEquals(AstAdfGlobalParametersKeyValueNode value)
