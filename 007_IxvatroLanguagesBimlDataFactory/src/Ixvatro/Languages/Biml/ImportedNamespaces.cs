@@ -1,4 +1,4 @@
-// The first commit's node files import these namespaces, which hold nothing they use; declaring them
+// The generated node files import these namespaces, which hold nothing they use; declaring them
 // (empty) here lets those using directives stand as they are.
 namespace Ixvatro.Biml.CoreLowerer.SchemaManagement { }
 namespace Ixvatro.Biml.Customization { }

@@ -4,7 +4,7 @@ using Ixvatro.Utility.Collections;
 
 namespace Ixvatro.Languages.Biml.DataFactory
 {
-    /// <summary>A data-flow source or sink (AstAdfDataflowNodes.cs, and 007's generated variant).</summary>
+    /// <summary>A data-flow source or sink (AstAdfDataflowNodes.cs, and the generated AstAdfDataflowDatasetSourceNode and AstAdfDataflowDatasetSinkNode).</summary>
     public abstract class AstAdfDataflowDatasetBaseNode : AstNamedNode
     {
         protected AstAdfDataflowDatasetBaseNode(IFrameworkItem parentItem)
