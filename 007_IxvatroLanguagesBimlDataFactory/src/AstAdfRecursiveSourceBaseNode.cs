@@ -157,7 +157,7 @@ namespace Ixvatro.Languages.Biml.DataFactory {
 				XElement frameworkItemXObject = this.XmlMapping.GetXObject() as XElement;
 				XName frameworkItemXName = XName.Get("IsRecursive");
 				if (frameworkItemXObject != null) {
-					XAttribute frameworkItemXAttribute = frameworkItemXObject.Attribute(frameworkItemXName) as XAttribute;
+					XAttribute frameworkItemXAttribute = frameworkItemXObject.Attribute(frameworkItemXName);
 					if (frameworkItemXAttribute != null) {
 						frameworkItemXAttribute.RemoveAnnotations(typeof(IFrameworkItem));
 						frameworkItemXAttribute.AddAnnotation(this);
@@ -367,8 +367,7 @@ namespace Ixvatro.Languages.Biml.DataFactory {
 		public static IEnumerable<PropertyInfo> GetPotentialParentProperties() {
 			// No parent properties are declared for this abstract type, so the result is always
 			// empty.
-			var returnList = new List<PropertyInfo>();
-			return returnList; 
+			return new List<PropertyInfo>();
 		}
 		#region Structural Equality Methods
 		/// <summary>

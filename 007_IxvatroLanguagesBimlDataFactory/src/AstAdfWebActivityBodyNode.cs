@@ -158,7 +158,7 @@ namespace Ixvatro.Languages.Biml.DataFactory
                 // would not resolve to items that were added after parsing.
                 foreach (IReferenceableItem newItem in e.NewItems)
                 {
-                    ((IFrameworkItem)newItem).XmlMapping.PropertyName = "KeyValues";
+                    newItem.XmlMapping.PropertyName = "KeyValues";
 					newItem.DefineSymbol();
                 }
             }
@@ -494,7 +494,6 @@ namespace Ixvatro.Languages.Biml.DataFactory
             // no element there yet.
             XElement previousSibling = XmlEmitter.GetTargetCollectionXElement(listElement, index, false);
             AstAdfLinkedServiceReferenceNode item = LinkedServices[index];
-            XName elementName = XName.Get("LinkedService", "http://schemas.ixvatro.com/biml.xsd");
             int indentCount = 0;
 
             if (previousSibling != null)
@@ -702,7 +701,6 @@ namespace Ixvatro.Languages.Biml.DataFactory
         {
             XElement previousSibling = XmlEmitter.GetTargetCollectionXElement(listElement, index, false);
             AstAdfDatasetReferenceNode item = Datasets[index];
-            XName elementName = XName.Get("Dataset", "http://schemas.ixvatro.com/biml.xsd");
             int indentCount = 0;
 
             if (previousSibling != null)
@@ -893,7 +891,6 @@ namespace Ixvatro.Languages.Biml.DataFactory
         {
             XElement previousSibling = XmlEmitter.GetTargetCollectionXElement(listElement, index, false);
             AstAdfWebActivityKeyValueNode item = KeyValues[index];
-            XName elementName = XName.Get("KeyValue", "http://schemas.ixvatro.com/biml.xsd");
             int indentCount = 0;
 
             if (previousSibling != null)
@@ -1277,8 +1274,8 @@ namespace Ixvatro.Languages.Biml.DataFactory
         {
             // Paths use '/' between levels, such as "Datasets/Dataset" for the item type or
             // "Datasets/Dataset/Name", which is passed on to the child type with the rest "Name".
-            int seperatorIndex = input.IndexOf("/", StringComparison.Ordinal);
-            if (seperatorIndex < 0)
+            int separatorIndex = input.IndexOf("/", StringComparison.Ordinal);
+            if (separatorIndex < 0)
             {
                 // A single segment names one of this node's collection properties.
                 if (input == "LinkedServices")
@@ -1299,15 +1296,15 @@ namespace Ixvatro.Languages.Biml.DataFactory
             }
             else
             {
-                string topNode = input.Substring(0, seperatorIndex);
-                string remainingNodes = input.Substring(seperatorIndex + 1);
+                string topNode = input.Substring(0, separatorIndex);
+                string remainingNodes = input.Substring(separatorIndex + 1);
 
                 if (topNode == "LinkedServices")
                 {
                     // Below a wrapper, the next segment must be the item element name. Anything
                     // else falls through to the base lookup.
-                    int remainingSeperatorIndex = remainingNodes.IndexOf("/", StringComparison.Ordinal);
-                    if (remainingSeperatorIndex < 0)
+                    int remainingSeparatorIndex = remainingNodes.IndexOf("/", StringComparison.Ordinal);
+                    if (remainingSeparatorIndex < 0)
                     {
                         if (remainingNodes == "LinkedService")
                         {
@@ -1316,8 +1313,8 @@ namespace Ixvatro.Languages.Biml.DataFactory
                     }
                     else
                     {
-                        topNode = remainingNodes.Substring(0, remainingSeperatorIndex);
-                        remainingNodes = remainingNodes.Substring(remainingSeperatorIndex + 1);
+                        topNode = remainingNodes.Substring(0, remainingSeparatorIndex);
+                        remainingNodes = remainingNodes.Substring(remainingSeparatorIndex + 1);
                         
                         if (topNode == "LinkedService")
                         {
@@ -1328,8 +1325,8 @@ namespace Ixvatro.Languages.Biml.DataFactory
 
                 if (topNode == "Datasets")
                 {
-                    int remainingSeperatorIndex = remainingNodes.IndexOf("/", StringComparison.Ordinal);
-                    if (remainingSeperatorIndex < 0)
+                    int remainingSeparatorIndex = remainingNodes.IndexOf("/", StringComparison.Ordinal);
+                    if (remainingSeparatorIndex < 0)
                     {
                         if (remainingNodes == "Dataset")
                         {
@@ -1338,8 +1335,8 @@ namespace Ixvatro.Languages.Biml.DataFactory
                     }
                     else
                     {
-                        topNode = remainingNodes.Substring(0, remainingSeperatorIndex);
-                        remainingNodes = remainingNodes.Substring(remainingSeperatorIndex + 1);
+                        topNode = remainingNodes.Substring(0, remainingSeparatorIndex);
+                        remainingNodes = remainingNodes.Substring(remainingSeparatorIndex + 1);
                         
                         if (topNode == "Dataset")
                         {
@@ -1350,8 +1347,8 @@ namespace Ixvatro.Languages.Biml.DataFactory
 
                 if (topNode == "KeyValues")
                 {
-                    int remainingSeperatorIndex = remainingNodes.IndexOf("/", StringComparison.Ordinal);
-                    if (remainingSeperatorIndex < 0)
+                    int remainingSeparatorIndex = remainingNodes.IndexOf("/", StringComparison.Ordinal);
+                    if (remainingSeparatorIndex < 0)
                     {
                         if (remainingNodes == "KeyValue")
                         {
@@ -1360,8 +1357,8 @@ namespace Ixvatro.Languages.Biml.DataFactory
                     }
                     else
                     {
-                        topNode = remainingNodes.Substring(0, remainingSeperatorIndex);
-                        remainingNodes = remainingNodes.Substring(remainingSeperatorIndex + 1);
+                        topNode = remainingNodes.Substring(0, remainingSeparatorIndex);
+                        remainingNodes = remainingNodes.Substring(remainingSeparatorIndex + 1);
                         
                         if (topNode == "KeyValue")
                         {
