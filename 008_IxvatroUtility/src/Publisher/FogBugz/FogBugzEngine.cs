@@ -143,7 +143,7 @@ namespace Ixvatro.Utility.Publisher.FogBugz
         private static string CallRestApiWithFiles(string url, Dictionary<string, string> args, Dictionary<string, byte[]>[] files)
         {
             var randomString = GetRandomString(30);
-            var bondary = "--" + randomString;
+            var dashBoundary = "--" + randomString;
             var encoding = new ASCIIEncoding();
             var utf8 = new UTF8Encoding();
 
@@ -158,7 +158,7 @@ namespace Ixvatro.Utility.Publisher.FogBugz
             // Add any fields
             foreach (var pair in args)
             {
-                byteQueue.Enqueue(encoding.GetBytes(bondary + newLine));
+                byteQueue.Enqueue(encoding.GetBytes(dashBoundary + newLine));
                 byteQueue.Enqueue(encoding.GetBytes("Content-Type: text/plain; charset=\"utf-8\"" + newLine));
                 byteQueue.Enqueue(encoding.GetBytes("Content-Disposition: form-data; name=\"" + pair.Key + "\"" + newLine + newLine));
                 byteQueue.Enqueue(utf8.GetBytes(pair.Value));
@@ -170,7 +170,7 @@ namespace Ixvatro.Utility.Publisher.FogBugz
             {
                 foreach (var file in files)
                 {
-                    byteQueue.Enqueue(encoding.GetBytes(bondary + newLine));
+                    byteQueue.Enqueue(encoding.GetBytes(dashBoundary + newLine));
                     byteQueue.Enqueue(encoding.GetBytes("Content-Disposition: form-data; name=\""));
                     byteQueue.Enqueue(file["name"]);
                     byteQueue.Enqueue(encoding.GetBytes("\"; filename=\""));
@@ -186,7 +186,7 @@ namespace Ixvatro.Utility.Publisher.FogBugz
 
             }
 
-            byteQueue.Enqueue(encoding.GetBytes(bondary + "--"));
+            byteQueue.Enqueue(encoding.GetBytes(dashBoundary + "--"));
 
             var length = 0;
             foreach (byte[] ba in byteQueue)

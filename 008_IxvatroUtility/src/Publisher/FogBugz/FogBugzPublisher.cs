@@ -163,13 +163,13 @@ namespace Ixvatro.Utility.Publisher.FogBugz
 
             if (!string.IsNullOrEmpty(startMatch.Value) && !string.IsNullOrEmpty(finishMatch.Value))
             {
-                var startPostition = startMatch.Index;
+                var startPosition = startMatch.Index;
                 var finishPosition = finishMatch.Index + finishMatch.Length;
                 var sb = new CulturedStringBuilder();
 
-                if (startPostition > 0)
+                if (startPosition > 0)
                 {
-                    sb.Append(oldContent.Substring(0, startPostition));
+                    sb.Append(oldContent.Substring(0, startPosition));
                 }
                 sb.Append(AnnotateContent(uniqueId, newContent));
                 if (finishPosition < oldContent.Length)
