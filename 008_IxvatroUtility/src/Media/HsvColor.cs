@@ -65,17 +65,17 @@ namespace Ixvatro.Utility.Media
 
         public static HsvColor FromRgb(byte red, byte green, byte blue)
         {
-            var computedHue = ToByte(ComputeHSVHue((decimal)red, green, blue) * 255 / 360);
-            var computedSaturation = ToByte(ComputeHsvSaturation((decimal)red, green, blue) * 255);
+            var computedHue = ToByte(ComputeHSVHue(red, green, blue) * 255 / 360);
+            var computedSaturation = ToByte(ComputeHsvSaturation(red, green, blue) * 255);
             var computedValue = ToByte(ComputeHsvValue(red, green, blue));
             return new HsvColor(computedHue, computedSaturation, computedValue);
         }
 
         public static HsvColor Interpolate(HsvColor minColor, HsvColor maxColor, decimal proportion)
         {
-            decimal interpolatedHue = (decimal)minColor.H + proportion * (maxColor.H - minColor.H);
-            decimal interpolatedSaturation = (decimal)minColor.S + proportion * (maxColor.S - minColor.S);
-            decimal interpolatedValue = (decimal)minColor.V + proportion * (maxColor.V - minColor.V);
+            decimal interpolatedHue = minColor.H + proportion * (maxColor.H - minColor.H);
+            decimal interpolatedSaturation = minColor.S + proportion * (maxColor.S - minColor.S);
+            decimal interpolatedValue = minColor.V + proportion * (maxColor.V - minColor.V);
 
             return new HsvColor(ToByte(interpolatedHue), ToByte(interpolatedSaturation), ToByte(interpolatedValue));
         }
