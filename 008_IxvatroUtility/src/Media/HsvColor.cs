@@ -57,10 +57,7 @@ namespace Ixvatro.Utility.Media
 
         public static HsvColor FromRgb(RgbColor rgbColor)
         {
-            byte r = rgbColor.R;
-            byte g = rgbColor.G;
-            byte b = rgbColor.B;
-            return FromRgb(r, g, b);
+            return FromRgb(rgbColor.R, rgbColor.G, rgbColor.B);
         }
 
         public static HsvColor FromRgb(byte red, byte green, byte blue)
