@@ -77,13 +77,13 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
                     if ((this._value != value))
                     {
                         //VulcanAbstractSetRawValueHook
-                        string oldvalue = this._value;
+                        string oldValue = this._value;
                         // The field and flag are updated before the events fire, so handlers
                         // already see the new value.
                         this._value = value;
                         this._isValueExplicitlySet = true;
                         //VulcanAbstractGenerateEventHook
-                        base.VulcanOnPropertyChanged("Value", oldvalue, this._value);
+                        base.VulcanOnPropertyChanged("Value", oldValue, this._value);
                         //VulcanAbstractRaisePropertyNotificationHook
                         if ((this.PropertyChangeNotificationTarget != null))
                         {

@@ -346,14 +346,14 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
 			{
 				throw new ArgumentException("Provided target node is not of the correct type.");
 			}
-			CalculationItem success = (CalculationItem)targetItem;
+			CalculationItem typedTargetItem = (CalculationItem)targetItem;
 			// The copy goes through the public setters, so a read-only target silently keeps its
 			// old values unless OverrideReadOnlyFrameworkItems is on, and each copied value counts
 			// as a set and raises change events on the target.
-			success.Expression = this.Expression;
-			success.FormatString = this.FormatString;
-			success.Description = this.Description;
-			success.Ordinal = this.Ordinal;
+			typedTargetItem.Expression = this.Expression;
+			typedTargetItem.FormatString = this.FormatString;
+			typedTargetItem.Description = this.Description;
+			typedTargetItem.Ordinal = this.Ordinal;
 		}
 
 		/// <summary>

@@ -60,13 +60,13 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
 	                    {
 	                        // The prior value is kept so the change event can report both the old
 	                        // and the new value.
-	                        var priors = _provider;
+	                        var oldValue = _provider;
 	                        _provider = value;
 	                        _isProviderExplicitlySet = true;
 	                        
 	                        // The field is assigned before the event fires, so handlers reading
 	                        // the property see the new value.
-	                        this.VulcanOnPropertyChanged("Provider", priors, _provider);
+	                        this.VulcanOnPropertyChanged("Provider", oldValue, _provider);
 	                        
 	                        // The notification target is optional. Without one, only the node's
 	                        // own change event is raised.
@@ -104,11 +104,11 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
                     {
                     	if (_connectionString != value)
 	                    {
-	                        var priors = _connectionString;
+	                        var oldValue = _connectionString;
 	                        _connectionString = value;
 	                        _isConnectionStringExplicitlySet = true;
 	                        
-	                        this.VulcanOnPropertyChanged("ConnectionString", priors, _connectionString);
+	                        this.VulcanOnPropertyChanged("ConnectionString", oldValue, _connectionString);
 	                        
 	                        if (this.PropertyChangeNotificationTarget != null) {
 	                        	this.PropertyChangeNotificationTarget.NotifySingletonPropertyChanged(this, new PropertyChangedEventArgs("ConnectionString"));
@@ -144,11 +144,11 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
                     {
                     	if (_maxConnections != value)
 	                    {
-	                        var priors = _maxConnections;
+	                        var oldValue = _maxConnections;
 	                        _maxConnections = value;
 	                        _isMaxConnectionsExplicitlySet = true;
 	                        
-	                        this.VulcanOnPropertyChanged("MaxConnections", priors, _maxConnections);
+	                        this.VulcanOnPropertyChanged("MaxConnections", oldValue, _maxConnections);
 	                        
 	                        if (this.PropertyChangeNotificationTarget != null) {
 	                        	this.PropertyChangeNotificationTarget.NotifySingletonPropertyChanged(this, new PropertyChangedEventArgs("MaxConnections"));
@@ -184,11 +184,11 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
                     {
                     	if (_impersonationMode != value)
 	                    {
-	                        var priors = _impersonationMode;
+	                        var oldValue = _impersonationMode;
 	                        _impersonationMode = value;
 	                        _isImpersonationModeExplicitlySet = true;
 	                        
-	                        this.VulcanOnPropertyChanged("ImpersonationMode", priors, _impersonationMode);
+	                        this.VulcanOnPropertyChanged("ImpersonationMode", oldValue, _impersonationMode);
 	                        
 	                        if (this.PropertyChangeNotificationTarget != null) {
 	                        	this.PropertyChangeNotificationTarget.NotifySingletonPropertyChanged(this, new PropertyChangedEventArgs("ImpersonationMode"));
@@ -224,11 +224,11 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
                     {
                     	if (_account != value)
 	                    {
-	                        var priors = _account;
+	                        var oldValue = _account;
 	                        _account = value;
 	                        _isAccountExplicitlySet = true;
 	                        
-	                        this.VulcanOnPropertyChanged("Account", priors, _account);
+	                        this.VulcanOnPropertyChanged("Account", oldValue, _account);
 	                        
 	                        if (this.PropertyChangeNotificationTarget != null) {
 	                        	this.PropertyChangeNotificationTarget.NotifySingletonPropertyChanged(this, new PropertyChangedEventArgs("Account"));
@@ -264,11 +264,11 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
                     {
                     	if (_description != value)
 	                    {
-	                        var priors = _description;
+	                        var oldValue = _description;
 	                        _description = value;
 	                        _isDescriptionExplicitlySet = true;
 	                        
-	                        this.VulcanOnPropertyChanged("Description", priors, _description);
+	                        this.VulcanOnPropertyChanged("Description", oldValue, _description);
 	                        
 	                        if (this.PropertyChangeNotificationTarget != null) {
 	                        	this.PropertyChangeNotificationTarget.NotifySingletonPropertyChanged(this, new PropertyChangedEventArgs("Description"));
@@ -304,11 +304,11 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
                     {
                     	if (_type != value)
 	                    {
-	                        var priors = _type;
+	                        var oldValue = _type;
 	                        _type = value;
 	                        _isTypeExplicitlySet = true;
 	                        
-	                        this.VulcanOnPropertyChanged("Type", priors, _type);
+	                        this.VulcanOnPropertyChanged("Type", oldValue, _type);
 	                        
 	                        if (this.PropertyChangeNotificationTarget != null) {
 	                        	this.PropertyChangeNotificationTarget.NotifySingletonPropertyChanged(this, new PropertyChangedEventArgs("Type"));

@@ -617,12 +617,12 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
 				// The duplicate of each level must already be in the mapping, put there by
 				// GetSourceToDuplicateDefinitionMappings; a missing entry makes the dictionary
 				// lookup throw KeyNotFoundException.
-				var collectionParent = duplicateMapping[item];
+				var duplicateLevel = duplicateMapping[item];
 				// The duplicate level is added to the target collection before its own properties
 				// are filled in, so collection-change handling sees an empty husk and the level's
 				// children are copied into it afterwards.
-				targetTypedItem.Levels.Add((Level)collectionParent);
-				item.DuplicateInto(collectionParent, duplicateMapping);
+				targetTypedItem.Levels.Add((Level)duplicateLevel);
+				item.DuplicateInto(duplicateLevel, duplicateMapping);
 			}
 			targetTypedItem.RefreshedTime = RefreshedTime;
 			targetTypedItem.State = State;

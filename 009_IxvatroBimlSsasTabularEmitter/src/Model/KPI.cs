@@ -579,19 +579,19 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
 			{
 				throw new System.ArgumentException("Provided target node is not of the correct type.");
 			}
-			KPI tCasted = (KPI) targetItem;
+			KPI typedTargetItem = (KPI) targetItem;
 			// Values are assigned through the public setters, so a read-only target ignores them
 			// and a live target raises change notifications for each differing value.
-			tCasted.Description = this.Description;
-			tCasted.StatusDescription = this.StatusDescription;
-			tCasted.StatusExpression = this.StatusExpression;
-			tCasted.StatusGraphic = this.StatusGraphic;
-			tCasted.TargetDescription = this.TargetDescription;
-			tCasted.TargetExpression = this.TargetExpression;
-			tCasted.TargetFormatString = this.TargetFormatString;
-			tCasted.TrendDescription = this.TrendDescription;
-			tCasted.TrendExpression = this.TrendExpression;
-			tCasted.TrendGraphic = this.TrendGraphic;
+			typedTargetItem.Description = this.Description;
+			typedTargetItem.StatusDescription = this.StatusDescription;
+			typedTargetItem.StatusExpression = this.StatusExpression;
+			typedTargetItem.StatusGraphic = this.StatusGraphic;
+			typedTargetItem.TargetDescription = this.TargetDescription;
+			typedTargetItem.TargetExpression = this.TargetExpression;
+			typedTargetItem.TargetFormatString = this.TargetFormatString;
+			typedTargetItem.TrendDescription = this.TrendDescription;
+			typedTargetItem.TrendExpression = this.TrendExpression;
+			typedTargetItem.TrendGraphic = this.TrendGraphic;
 		}
 		[EditorBrowsable(EditorBrowsableState.Advanced)]
 		public override IFrameworkItem DuplicateHusk(IFrameworkItem parentItem)
@@ -749,8 +749,8 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
 		public override bool StructureEquals(object value)
 		{
 			// Any object that is not a KPI, including null, is structurally unequal.
-			KPI tCast = value as KPI;
-			return tCast != null && this.StructureEquals(tCast);
+			KPI typedValue = value as KPI;
+			return typedValue != null && this.StructureEquals(typedValue);
 		}
 
 		private bool StructureEquals(KPI value)

@@ -683,10 +683,10 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
         {
             // The flag reports whether anything was written, counting the base's children as well
             // as the three collections here.
-            bool flag1 = base.GetBimlChildFragment(builder, indentCount);
+            bool hasChildren = base.GetBimlChildFragment(builder, indentCount);
             if (this.Columns.Count > 0)
             {
-                flag1 = true;
+                hasChildren = true;
                 // Empty collections produce no wrapper element. The wrapper and each item element
                 // are indented one level deeper than the last.
                 builder.AppendLine(indentCount, "<Columns>");
@@ -700,7 +700,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
             }
             if (this.Measures.Count > 0)
             {
-                flag1 = true;
+                hasChildren = true;
                 builder.AppendLine(indentCount, "<Measures>");
                 foreach (ObjectTranslationMeasure node in this.Measures)
                 {
@@ -710,7 +710,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
             }
             if (this.Hierarchies.Count > 0)
             {
-                flag1 = true;
+                hasChildren = true;
                 builder.AppendLine(indentCount, "<Hierarchies>");
                 foreach (ObjectTranslationHierarchy node in this.Hierarchies)
                 {
@@ -718,7 +718,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
                 }
                 builder.AppendLine(indentCount, "</Hierarchies>");
             }
-            return flag1;
+            return hasChildren;
         }
 
         protected override bool HasAnyBimlChildNodes()

@@ -259,8 +259,8 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
         
         public override bool StructureEquals(object value) 
         {
-            var pc = value as PerspectiveColumn;
-            return pc != null && StructureEquals(pc);
+            var typedValue = value as PerspectiveColumn;
+            return typedValue != null && StructureEquals(typedValue);
         }
         
         private bool StructureEquals(PerspectiveColumn value) 

@@ -660,14 +660,14 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
         public override bool StructureEquals(object value)
         {
             // Any non-Role value, including null, compares unequal.
-            Role value0 = value as Role;
+            Role typedValue = value as Role;
 
-            if (value0 == null)
+            if (typedValue == null)
             {
                 return false;
             }
 
-            return StructureEquals(value0);
+            return StructureEquals(typedValue);
         }
 
 		private bool StructureEquals(Role value)
@@ -690,18 +690,18 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
 			}
 			else
 			{
-				for (int i0 = 0; i0 < this.Members.Count; i0++)
+				for (int i = 0; i < this.Members.Count; i++)
 				{
 					// When both sides hold the very same instance, including both null, the pair
 					// counts as equal without a deep compare.
-					if (ReferenceEquals(this.Members[i0], value.Members[i0]))
+					if (ReferenceEquals(this.Members[i], value.Members[i]))
 					{
 						continue;
 					}
 
 					// A null entry on this side that is not matched by the same reference on the
 					// other side makes the roles unequal.
-					if (this.Members[i0] == null || !this.Members[i0].StructureEquals(value.Members[i0]))
+					if (this.Members[i] == null || !this.Members[i].StructureEquals(value.Members[i]))
 					{
 						return false;
 					}
@@ -714,14 +714,14 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
 			}
 			else
 			{
-				for (int i0 = 0; i0 < this.TablePermissions.Count; i0++)
+				for (int i = 0; i < this.TablePermissions.Count; i++)
 				{
-					if (ReferenceEquals(this.TablePermissions[i0], value.TablePermissions[i0]))
+					if (ReferenceEquals(this.TablePermissions[i], value.TablePermissions[i]))
 					{
 						continue;
 					}
 
-					if (this.TablePermissions[i0] == null || !this.TablePermissions[i0].StructureEquals(value.TablePermissions[i0]))
+					if (this.TablePermissions[i] == null || !this.TablePermissions[i].StructureEquals(value.TablePermissions[i]))
 					{
 						return false;
 					}

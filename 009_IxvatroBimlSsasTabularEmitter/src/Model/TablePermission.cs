@@ -76,14 +76,14 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
                         {
                             // The previous value is captured before overwriting so the change
                             // event can report both old and new values.
-                            string dotNetPropertyValueT = this._filterExpression;
+                            string oldValue = this._filterExpression;
                             this._filterExpression = value;
 
                             _isFilterExpressionExplicitlySet = true;
 
                             // The flag and the field are updated before listeners run, so a
                             // handler reading the property sees the new value.
-                            this.VulcanOnPropertyChanged("FilterExpression", dotNetPropertyValueT, this._filterExpression);
+                            this.VulcanOnPropertyChanged("FilterExpression", oldValue, this._filterExpression);
                             // The singleton notification target is optional; with no target only
                             // the local change event is raised.
                             if (this.PropertyChangeNotificationTarget != null)
@@ -268,9 +268,9 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
         
         public override bool StructureEquals(object value)
         {
-            TablePermission dotNetValue = value as TablePermission;
+            TablePermission typedValue = value as TablePermission;
             // Anything that is not a TablePermission, including null, is never structurally equal.
-            return dotNetValue != null && this.StructureEquals(dotNetValue);
+            return typedValue != null && this.StructureEquals(typedValue);
         }
 
         private bool StructureEquals(TablePermission value)
