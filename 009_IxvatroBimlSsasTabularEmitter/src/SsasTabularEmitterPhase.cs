@@ -128,16 +128,16 @@ namespace Ixvatro.Biml.SsasTabularEmitter
             else
             {
                 projects = new List<AstTabularProjectNode>();
-                var p = new AstTabularProjectNode(root){Name = "Tabular"};
+                var defaultProject = new AstTabularProjectNode(root){Name = "Tabular"};
 
                 foreach (
                     AstTabularModelNode item in root.TabularModels)
                 {
-                    p.ServerName = "localhost";
-                    p.TabularModels.Add(new AstTabularModelReferenceNode(p) { TabularModel = item });
+                    defaultProject.ServerName = "localhost";
+                    defaultProject.TabularModels.Add(new AstTabularModelReferenceNode(defaultProject) { TabularModel = item });
                 }
 
-                projects.Add(p);
+                projects.Add(defaultProject);
             }
 
             int projectCount = 1;
@@ -164,8 +164,8 @@ namespace Ixvatro.Biml.SsasTabularEmitter
 
                     var jsonModel = TableTranslator.Translate(tabularModelNode, root, project, compatibilityLevel, RunnableContext.ValidationReporter);
                     var builder = new StringBuilder();
-                    bool @base = false;
-                    jsonModel.GetJson(builder, null, ref @base, false, false, true, false, false, false, false);
+                    bool includeLeadingComma = false;
+                    jsonModel.GetJson(builder, null, ref includeLeadingComma, false, false, true, false, false, false, false);
                     
                     var modelString = builder.ToString();
 

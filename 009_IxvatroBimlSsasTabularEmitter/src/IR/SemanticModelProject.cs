@@ -44,11 +44,11 @@ namespace Ixvatro.Biml.SsasTabularEmitter.IR
 
             for (int i = 0; i < nameCollection.Count; ++i)
             {
-                XmlNode name1 = nameCollection.Item(i);
+                XmlNode nameNode = nameCollection.Item(i);
 
-                if (name1 != null)
+                if (nameNode != null)
                 {
-                    name1.InnerText = name;
+                    nameNode.InnerText = name;
                 }
             }
         }
@@ -62,15 +62,15 @@ namespace Ixvatro.Biml.SsasTabularEmitter.IR
 
         public void ModifyAllTags(string tagName, string value)
         {
-            XmlNodeList nameCollection = this._projectXmlDocument.GetElementsByTagName(tagName);
+            XmlNodeList tagCollection = this._projectXmlDocument.GetElementsByTagName(tagName);
 
-            for (int i = 0; i < nameCollection.Count; ++i)
+            for (int i = 0; i < tagCollection.Count; ++i)
             {
-                XmlNode name1 = nameCollection.Item(i);
+                XmlNode tagNode = tagCollection.Item(i);
 
-                if (name1 != null)
+                if (tagNode != null)
                 {
-                    name1.InnerText = value;
+                    tagNode.InnerText = value;
                 }
             }
         }

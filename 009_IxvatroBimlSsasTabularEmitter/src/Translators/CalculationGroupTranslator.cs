@@ -24,9 +24,9 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Translators
                 // so with precedences 3, default and default the defaulted groups get 4 and 5.
                 var maxPrecedence = astCalculationGroups.Max(x => x.Precedence);
 
-                foreach (var astCalculationGroupBase in astCalculationGroups)
+                foreach (var astCalculationGroup in astCalculationGroups)
                 {
-                    var precedence = astCalculationGroupBase.Precedence;
+                    var precedence = astCalculationGroup.Precedence;
                     
                     // A lone group keeps the default value even if it is the default; only with
                     // two or more groups does a default get lifted above the highest precedence.
@@ -37,7 +37,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Translators
                         precedence = ++maxPrecedence;
                     }
 
-                    var modelTable = CalculationGroupTranslator.Translate(astTabularModel, model, astCalculationGroupBase, precedence);
+                    var modelTable = CalculationGroupTranslator.Translate(astTabularModel, model, astCalculationGroup, precedence);
                     model.Tables.Add(modelTable);
                 }
             }

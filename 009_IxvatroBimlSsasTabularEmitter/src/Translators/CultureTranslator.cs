@@ -224,12 +224,11 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Translators
             ObjectTranslationTable tableTranslation,
             AstTabularMeasureTranslationNode measureTranslationNode)
         {
-            // Measures are matched by exact name; the message names the measure though the local
-            // variable says column.
+            // Measures are matched by exact name.
             if (matchingTabularTable != null && !matchingTabularTable.Measures.Any(c => c.Name == measureTranslationNode.Measure))
             {
-                var qualifiedColumnName = $"{matchingTabularTable.ScopedName}.{measureTranslationNode.Measure}";
-                validationReporter.Report(measureTranslationNode, Severity.Warning, $"Tabular measure with the name '{qualifiedColumnName}' does not exist.", "Specify the name of an existing measure.");
+                var qualifiedMeasureName = $"{matchingTabularTable.ScopedName}.{measureTranslationNode.Measure}";
+                validationReporter.Report(measureTranslationNode, Severity.Warning, $"Tabular measure with the name '{qualifiedMeasureName}' does not exist.", "Specify the name of an existing measure.");
             }
 
             var measureTranslation = new ObjectTranslationMeasure(tableTranslation);

@@ -430,7 +430,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Translators
             var astUnderlyingTable = astTable.FirstParent<AstTableNode>();
             // The connection is collected so that Translate can later emit one data source per
             // distinct connection.
-            var dbmapping = astUnderlyingTable?.Connection;
+            var connection = astUnderlyingTable?.Connection;
             if (astUnderlyingTable != null && astUnderlyingTable.Connection != null)
             {
                 connections.Add(astUnderlyingTable.Connection);
@@ -447,9 +447,9 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Translators
                 table.Partitions.Add(partition);
 
                 partition.Source = new Model.PartitionSource(partition);
-                if (dbmapping != null)
+                if (connection != null)
                 {
-                    partition.Source.DataSource = dbmapping.Name;
+                    partition.Source.DataSource = connection.Name;
                 }
 
                 partition.Source.Query = string.Format("SELECT [{0}].[{1}].* FROM [{0}].[{1}]", astUnderlyingTable.SchemaName, astUnderlyingTable.Name);
@@ -460,20 +460,20 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Translators
                 // This assumes astUnderlyingTable is non-null whenever AutoCreateColumns is set.
                 foreach (AstTableColumnBaseNode column in astUnderlyingTable.Columns)
                 {
-                    var column2 = new Model.Column(table);
-                    column2.Name = column.Name;
+                    var modelColumn = new Model.Column(table);
+                    modelColumn.Name = column.Name;
                     // A DbType with no entry in the mapping list leaves the column without a data
                     // type and provider type.
                     var mapping = DataTypeMappings.FirstOrDefault(x => x.DbType == column.DataType);
                     if (mapping != null)
                     {
-                        column2.DataType = ToCamelCase(mapping.TabularDataType.ToString());
-                        column2.SourceProviderType = mapping.SourceProviderTypeName;
+                        modelColumn.DataType = ToCamelCase(mapping.TabularDataType.ToString());
+                        modelColumn.SourceProviderType = mapping.SourceProviderTypeName;
                     }
-                    column2.State = ToCamelCase(ObjectState.ready.ToString());
-                    column2.SourceColumn = column.Name;
+                    modelColumn.State = ToCamelCase(ObjectState.ready.ToString());
+                    modelColumn.SourceColumn = column.Name;
 
-                    table.Columns.Add(column2);
+                    table.Columns.Add(modelColumn);
                     InferRelationshipsFromColumn(astTabularModel, column, model, astTable);
                 }
             }
