@@ -247,7 +247,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter
                 else
                 {
                     // Versions without a Sql name (V1470) carry their compatibility level as value.
-                    mainCompatibilityLevel = (TabularCompatibilityLevel)(int)ssasTabularVersion;
+                    mainCompatibilityLevel = (TabularCompatibilityLevel)ssasTabularVersion;
                 }
             }
 

@@ -106,9 +106,8 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Translators
             var model = new Model.Model(null);
             model.Name = String.IsNullOrWhiteSpace(astTabularModel.OutputLabel) ? astTabularModel.Name : astTabularModel.OutputLabel;
 
-            // Implicit measures are discouraged only above compatibility level 1400. This relies
-            // on the enum values being the numeric levels.
-            if ((int)tabularCompatibilityLevel > 1400)
+            // Implicit measures are discouraged only above compatibility level 1400 (Sql2017).
+            if (tabularCompatibilityLevel > TabularCompatibilityLevel.Sql2017)
             {
                 model.DiscourageImplicitMeasures = true;
             }
