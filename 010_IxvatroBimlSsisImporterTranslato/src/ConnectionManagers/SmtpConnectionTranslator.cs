@@ -35,16 +35,16 @@ namespace Ixvatro.Biml.SsisImporter.Translator.ConnectionManagers
 
                     // Each key is found case-insensitively anywhere in the string, so a key that
                     // also appears inside another key's value would match there first.
-                    int smptServerIndex = connectionString.IndexOf("SmtpServer=", StringComparison.OrdinalIgnoreCase);
+                    int smtpServerIndex = connectionString.IndexOf("SmtpServer=", StringComparison.OrdinalIgnoreCase);
                     int useWindowsAuthIndex = connectionString.IndexOf("UseWindowsAuthentication=", StringComparison.OrdinalIgnoreCase);
                     int enableSslIndex = connectionString.IndexOf("EnableSsl=", StringComparison.OrdinalIgnoreCase);
 
-                    if (smptServerIndex > -1)
+                    if (smtpServerIndex > -1)
                     {
-                        var serverStartIndex = smptServerIndex + "SmtpServer=".Length;
+                        var serverStartIndex = smtpServerIndex + "SmtpServer=".Length;
                         // The value runs up to the next ';' after the key, or to the end of the
                         // string when it is the last pair with no trailing ';'.
-                        var serverEndIndex = connectionString.IndexOf(';', smptServerIndex);
+                        var serverEndIndex = connectionString.IndexOf(';', smtpServerIndex);
                         result.SmtpServer = connectionString.Substring(serverStartIndex, (serverEndIndex > -1 ? serverEndIndex : connectionString.Length) - serverStartIndex);
                     }
 
@@ -59,9 +59,9 @@ namespace Ixvatro.Biml.SsisImporter.Translator.ConnectionManagers
 
                     if (enableSslIndex > -1)
                     {
-                        var enableSslIndexStartIndex = enableSslIndex + "EnableSsl=".Length;
+                        var enableSslStartIndex = enableSslIndex + "EnableSsl=".Length;
                         var enableSslEndIndex = connectionString.IndexOf(';', enableSslIndex);
-                        result.EnableSsl = bool.Parse(connectionString.Substring(enableSslIndexStartIndex, (enableSslEndIndex > -1 ? enableSslEndIndex : connectionString.Length) - enableSslIndexStartIndex));
+                        result.EnableSsl = bool.Parse(connectionString.Substring(enableSslStartIndex, (enableSslEndIndex > -1 ? enableSslEndIndex : connectionString.Length) - enableSslStartIndex));
                     }
                 }
             }

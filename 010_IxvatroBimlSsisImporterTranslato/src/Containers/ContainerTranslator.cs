@@ -294,10 +294,10 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Containers
             // Maintenance tasks are checked after the Dataflow and Analysis Services tasks and
             // before all others. Returning here ends the search, so later branches run only when
             // this returns null.
-            var maintaneceTranslated = TranslateMaintenanceTasks(executable, guidType, parentItem, context);
-            if (maintaneceTranslated != null)
+            var maintenanceTranslated = TranslateMaintenanceTasks(executable, guidType, parentItem, context);
+            if (maintenanceTranslated != null)
             {
-                return maintaneceTranslated;
+                return maintenanceTranslated;
             }
 
 

@@ -143,9 +143,9 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Containers
                     else if (creationName.StartsWith("Microsoft.SqlServer.Dts.Runtime.Enumerators.ADO.ForEachSchemaRowsetEnumerator", StringComparison.OrdinalIgnoreCase)
                         || creationName.StartsWith("Microsoft.ForEachSchemaRowsetEnumerator", StringComparison.OrdinalIgnoreCase))
                     {
-                        XElement aschemaRowsetElement = taskHostElement.Element("FEESchemaRowset");
+                        XElement schemaRowsetElement = taskHostElement.Element("FEESchemaRowset");
 
-                        if (aschemaRowsetElement != null)
+                        if (schemaRowsetElement != null)
                         {
                             astForEachLoopNode = new AstForEachAdoNetSchemaLoopNode(parentItem) { ForceDisableIncrementalChangeTracking = Utility.ForceDisableIncrementalChangeTracking };
                             AstForEachAdoNetSchemaLoopNode astForEachAdoNetSchemaLoopNode = astForEachLoopNode as AstForEachAdoNetSchemaLoopNode;
@@ -155,13 +155,13 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Containers
 
                             // The cast yields null when the referenced connection is not an
                             // ADO.NET connection.
-                            astForEachAdoNetSchemaLoopNode.Connection = context.ConnectionManagerTranslator.TranslateReference(context, aschemaRowsetElement.GetAttributeValue("Connection"), astForEachAdoNetSchemaLoopNode) as AstAdoNetConnectionNode;
-                            astForEachAdoNetSchemaLoopNode.Schema = aschemaRowsetElement.GetAttributeValue("Schema");
+                            astForEachAdoNetSchemaLoopNode.Connection = context.ConnectionManagerTranslator.TranslateReference(context, schemaRowsetElement.GetAttributeValue("Connection"), astForEachAdoNetSchemaLoopNode) as AstAdoNetConnectionNode;
+                            astForEachAdoNetSchemaLoopNode.Schema = schemaRowsetElement.GetAttributeValue("Schema");
 
                             // A restriction value is prefixed "t:" for literal text or "v:" for a
                             // variable name. The two-character prefix is removed before use.
                             // Values with no prefix, or with no Value attribute, are skipped.
-                            foreach (XElement restrictionElement in aschemaRowsetElement.Elements("Restriction"))
+                            foreach (XElement restrictionElement in schemaRowsetElement.Elements("Restriction"))
                             {
                                 string value = restrictionElement.GetAttributeValue("Value");
 

@@ -201,12 +201,12 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Containers
             int pos = configurationVariableName.IndexOf("[", StringComparison.OrdinalIgnoreCase);
             if (pos > -1)
             {
-                int endPost = configurationVariableName.IndexOf("]", pos, StringComparison.OrdinalIgnoreCase);
-                if (endPost > -1)
+                int endPos = configurationVariableName.IndexOf("]", pos, StringComparison.OrdinalIgnoreCase);
+                if (endPos > -1)
                 {
-                    // For "[abc]" with pos 0 and endPost 4, this takes 3 characters starting at 1,
+                    // For "[abc]" with pos 0 and endPos 4, this takes 3 characters starting at 1,
                     // giving "abc".
-                    string variableName = configurationVariableName.Substring(pos + 1, endPost - pos - 1);
+                    string variableName = configurationVariableName.Substring(pos + 1, endPos - pos - 1);
                     return Utility.LookupVariable(context, astPackageNode, variableName);
                 }
             }

@@ -102,8 +102,8 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Components.Transforms
 
             // A missing InputColumnLineageID property defaults to "-1", which is passed unchanged
             // to the name lookup.
-            string inputColumnLinageId = Utility.GetSsisPropertyValue(outputColumn, "InputColumnLineageID", "-1");
-            astCharacterMapColumnNode.SourceColumn = context.DataflowIdManager.GetOutputColumnName(inputColumnLinageId);
+            string inputColumnLineageId = Utility.GetSsisPropertyValue(outputColumn, "InputColumnLineageID", "-1");
+            astCharacterMapColumnNode.SourceColumn = context.DataflowIdManager.GetOutputColumnName(inputColumnLineageId);
             astCharacterMapColumnNode.TargetColumn = outputColumn.Name;
 
             astCharacterMapNode.Columns.Add(astCharacterMapColumnNode);
