@@ -573,7 +573,7 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Components
                     ScriptProjectSettingsScope settingScope = Utility.GetAttributeValue<ScriptProjectSettingsScope>(element, "Scope");
                     // Setting values sit in the settings XML namespace. A plain "Value" name would
                     // not match them.
-                    string value2 = Utility.GetElementValue<string>(element, "{http://schemas.microsoft.com/VisualStudio/2004/01/settings}Value");
+                    string settingValue = Utility.GetElementValue<string>(element, "{http://schemas.microsoft.com/VisualStudio/2004/01/settings}Value");
 
                     scriptProject.Settings.Add(new AstScriptProjectSettingsNode(scriptProject)
                     {
@@ -581,7 +581,7 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Components
                         Name = settingName,
                         TypeName = settingType,
                         Scope = settingScope,
-                        Value = value2
+                        Value = settingValue
                     });
                 }
             }
@@ -606,14 +606,14 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Components
                 if (element.Name.LocalName == "data")
                 {
                     string name = Utility.GetAttributeValue<string>(element, "name");
-                    string value2 = Utility.GetElementValue<string>(element, "value");
+                    string resourceValue = Utility.GetElementValue<string>(element, "value");
                     string comment = Utility.GetElementValue<string>(element, "comment");
 
                     scriptProject.Resources.Add(new AstScriptProjectResourcesNode(scriptProject)
                     {
                         ForceDisableIncrementalChangeTracking = Utility.ForceDisableIncrementalChangeTracking,
                         Name = name,
-                        Value = value2,
+                        Value = resourceValue,
                         Comment = comment
                     });
                 }

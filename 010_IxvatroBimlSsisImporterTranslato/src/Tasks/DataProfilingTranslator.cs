@@ -93,9 +93,9 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Tasks
                             // Each child of Requests is tried as a profile request, and unknown
                             // element kinds are dropped quietly. The order of requests in the
                             // source is kept.
-                            foreach (XElement element2 in requests.Elements())
+                            foreach (XElement requestElement in requests.Elements())
                             {
-                                AstDataProfileRequestNode request = ProcessDataProfilingRequest(context, node, element2);
+                                AstDataProfileRequestNode request = ProcessDataProfilingRequest(context, node, requestElement);
 
                                 if (request != null)
                                 {

@@ -145,11 +145,11 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Components.Transforms
             if (outputColumn != null)
             {
                 OutputColumn c = context.DataflowIdManager.GetOutputColumn(inputColumn.LineageId);
-                var c1 = string.IsNullOrEmpty(inputColumn.Name) ? c.Name : inputColumn.Name;
-                if (c1 != outputColumn.Name)
+                var name = string.IsNullOrEmpty(inputColumn.Name) ? c.Name : inputColumn.Name;
+                if (name != outputColumn.Name)
                 {
                     var inputColumnNode = new AstDataflowColumnMappingNode(astMergeJoinNode) {ForceDisableIncrementalChangeTracking = Utility.ForceDisableIncrementalChangeTracking};
-                    inputColumnNode.SourceColumn = c1;
+                    inputColumnNode.SourceColumn = name;
                     inputColumnNode.TargetColumn = outputColumn.Name;
                     inputColumnNode.SortKeyPosition = outputColumn.SortKeyPosition;
                     columns.Add(inputColumnNode);

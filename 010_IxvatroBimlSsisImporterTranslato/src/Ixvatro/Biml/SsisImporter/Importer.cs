@@ -751,15 +751,15 @@ namespace Ixvatro.Biml.SsisImporter
                         }
                     }
 
-                    foreach (var source2 in properties.Elements(XName.Get("Property", nameSpace)))
+                    foreach (var property in properties.Elements(XName.Get("Property", nameSpace)))
                     {
-                        var propertyName = source2.GetAttributeValue<string>(XName.Get("Name", nameSpace));
+                        var propertyName = property.GetAttributeValue<string>(XName.Get("Name", nameSpace));
 
                         if (IgnoreCaseEquals(propertyName, "ID"))
                         {
                             // A malformed ID makes the Guid constructor throw. On the project
                             // paths this ends the whole project import at the caller's catch.
-                            Guid id = new Guid(source2.Value.Trim());
+                            Guid id = new Guid(property.Value.Trim());
                             // The ID mapping is recorded even when ImportSsisIds is off, so
                             // references to this parameter can still be resolved.
                             context.IdToVariableBaseMapping[id] = astParameterNode;
@@ -774,31 +774,31 @@ namespace Ixvatro.Biml.SsisImporter
                         {
                             if (context.SsisImportOptions.ImportSsisAnnotations)
                             {
-                                astParameterNode.Annotations.Add(new AstAnnotationNode(astParameterNode) { AnnotationType = AnnotationType.Description, Text = source2.Value.Trim() });
+                                astParameterNode.Annotations.Add(new AstAnnotationNode(astParameterNode) { AnnotationType = AnnotationType.Description, Text = property.Value.Trim() });
                             }
                         }
                         else if (IgnoreCaseEquals(propertyName, "IncludeInDebugDump"))
                         {
                             // Only the value "100" sets Include. Any other value leaves the node's
                             // default.
-                            if (IgnoreCaseEquals(source2.Value.Trim(), "100"))
+                            if (IgnoreCaseEquals(property.Value.Trim(), "100"))
                             {
                                 astParameterNode.IncludeInDebugDump = Ixvatro.Languages.Biml.Task.IncludeInDebugDump.Include;
                             }
                         }
                         else if (IgnoreCaseEquals(propertyName, "Required"))
                         {
-                            astParameterNode.IsRequired = Utility.ParsePropertyValue<bool>(source2.Value.Trim(), AstParameterNode.IsRequiredDefaultValue);
+                            astParameterNode.IsRequired = Utility.ParsePropertyValue<bool>(property.Value.Trim(), AstParameterNode.IsRequiredDefaultValue);
                         }
                         else if (IgnoreCaseEquals(propertyName, "Sensitive"))
                         {
-                            astParameterNode.IsSensitive = Utility.ParsePropertyValue<bool>(source2.Value.Trim(), AstParameterNode.IsSensitiveDefaultValue);
+                            astParameterNode.IsSensitive = Utility.ParsePropertyValue<bool>(property.Value.Trim(), AstParameterNode.IsSensitiveDefaultValue);
                         }
                         else if (IgnoreCaseEquals(propertyName, "Value"))
                         {
                             // If the parameter has no DataType property, the value is converted
                             // with the node's default type.
-                            astParameterNode.Value = ParameterTranslator.GetParameterValue(source2.Value.Trim(), astParameterNode.DataType);
+                            astParameterNode.Value = ParameterTranslator.GetParameterValue(property.Value.Trim(), astParameterNode.DataType);
                         }
                     }
                 }

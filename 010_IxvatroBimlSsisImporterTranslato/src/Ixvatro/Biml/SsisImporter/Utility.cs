@@ -1047,19 +1047,19 @@ namespace Ixvatro.Biml.SsisImporter
                         var projectParameters = context.SsisImportResults.PackageProjects.Where(i =>
                                 i.Packages.Any(j => j.Package == package))
                             .SelectMany(i => i.Parameters).ToList();
-                        var projectParameter2 =
+                        var projectParameterByQualifiedName =
                             projectParameters.FirstOrDefault(i => i.QualifiedName == variableName);
 
-                        if (projectParameter2 != null)
+                        if (projectParameterByQualifiedName != null)
                         {
-                            return projectParameter2;
+                            return projectParameterByQualifiedName;
                         }
 
-                        var projectParameter3 = projectParameters.FirstOrDefault(i => i.Name == variableName);
+                        var projectParameterByName = projectParameters.FirstOrDefault(i => i.Name == variableName);
 
-                        if (projectParameter3 != null)
+                        if (projectParameterByName != null)
                         {
-                            return projectParameter3;
+                            return projectParameterByName;
                         }
                     }
 
