@@ -52,12 +52,12 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Components.Sources
 
             if (format == 0)
             {
-                var delimited_text_format = new AstAdfDelimitedTextFormatNode(source);
+                var delimitedTextFormat = new AstAdfDelimitedTextFormatNode(source);
                 // Only delimited text reads the column delimiter and header settings.
-                delimited_text_format.ColumnDelimiter = Utility.GetSsisPropertyValue(component, "Column Delimiter", AstAdfDelimitedTextFormatNode.ColumnDelimiterDefaultValue);
-                delimited_text_format.FirstRowAsHeader = Utility.GetSsisPropertyValue(component, "First Row as Column Names", AstAdfDelimitedTextFormatNode.FirstRowAsHeaderDefaultValue);
+                delimitedTextFormat.ColumnDelimiter = Utility.GetSsisPropertyValue(component, "Column Delimiter", AstAdfDelimitedTextFormatNode.ColumnDelimiterDefaultValue);
+                delimitedTextFormat.FirstRowAsHeader = Utility.GetSsisPropertyValue(component, "First Row as Column Names", AstAdfDelimitedTextFormatNode.FirstRowAsHeaderDefaultValue);
 
-                source.Format = delimited_text_format;
+                source.Format = delimitedTextFormat;
             }
             
             // Each connection overwrites the previous one, so only the last connection is kept; a
