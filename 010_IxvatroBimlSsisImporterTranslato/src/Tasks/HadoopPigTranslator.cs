@@ -17,7 +17,7 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Tasks
         /// Registered as the translator for tasks whose component id matches this mapping; the node
         /// it returns is attached under the given parent item.
         /// </summary>
-        [ComponentTranslatorMapping(ScdComponentId)]
+        [ComponentTranslatorMapping(HadoopPigTaskComponentId)]
         public static AstNode Translate(IExecutable executable, IFrameworkItem parentItem, Context context)
         {
             return TranslateHadoopPigTask(executable, parentItem, context);

@@ -7,12 +7,12 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Tasks
 
     internal static partial class HadoopHiveTranslator
     {
-        private const string ScdComponentId = "";
+        private const string HadoopHiveTaskComponentId = "";
     }
 
     internal static partial class HadoopPigTranslator
     {
-        private const string ScdComponentId = "";
+        private const string HadoopPigTaskComponentId = "";
     }
 
     internal static partial class UpdateStatisticsTranslator
