@@ -1,5 +1,3 @@
-using Ixvatro.Flow.FlowFramework.Engine.Kernel;
-
 namespace Ixvatro.Flow.FlowFramework.Engine.IR
 {
     /// <summary>The IR after parsing: the documents of the XmlIR it came from plus the root of the AST built from them.</summary>
