@@ -978,13 +978,13 @@ namespace Ixvatro.Languages.Biml.DataFactory
             var leftIndexCount = 0;
             if (neighbourElement != null)
             {
-                leftIndexCount = XmlEmitter.GetLeftIndexCount(neighbourElement);
+                leftIndexCount = XmlEmitter.GetLeftIndentCount(neighbourElement);
             }
             else if (listElement != null)
             {
                 // With no neighbour, the new item sits one indent level deeper than its list
                 // element.
-                leftIndexCount = XmlEmitter.GetLeftIndexCount(listElement) + 1;
+                leftIndexCount = XmlEmitter.GetLeftIndentCount(listElement) + 1;
             }
             var xElement = new XElement(xName);
             // A null script is stored as an empty element rather than being omitted, so element
@@ -1169,11 +1169,11 @@ namespace Ixvatro.Languages.Biml.DataFactory
             var leftIndexCount = 0;
             if (neighbourElement != null)
             {
-                leftIndexCount = XmlEmitter.GetLeftIndexCount(neighbourElement);
+                leftIndexCount = XmlEmitter.GetLeftIndentCount(neighbourElement);
             }
             else if (listElement != null)
             {
-                leftIndexCount = XmlEmitter.GetLeftIndexCount(listElement) + 1;
+                leftIndexCount = XmlEmitter.GetLeftIndentCount(listElement) + 1;
             }
             var xElement = new XElement(xName);
             xElement.Value = this.PostSqlScripts == null ? null : this.PostSqlScripts[index] == null ? string.Empty : this.PostSqlScripts[index].ToString();
@@ -1362,11 +1362,11 @@ namespace Ixvatro.Languages.Biml.DataFactory
             var leftIndexCount = 0;
             if (neighbourElement != null)
             {
-                leftIndexCount = XmlEmitter.GetLeftIndexCount(neighbourElement);
+                leftIndexCount = XmlEmitter.GetLeftIndentCount(neighbourElement);
             }
             else if (listElement != null)
             {
-                leftIndexCount = XmlEmitter.GetLeftIndexCount(listElement) + 1;
+                leftIndexCount = XmlEmitter.GetLeftIndentCount(listElement) + 1;
             }
             item.ParentItem = this;
             var blueprintBuilder = new CulturedStringBuilder();

@@ -42,7 +42,7 @@ namespace Ixvatro.Languages.Biml.DataFactory
 
         public override AstAdfDatasetBaseNode DatasetBase { get { return Dataset; } }
         
-        [AstXNameBinding(schemaName: "DatasetName", propertyRole: PropertyRole.Primary, enumType: SchemaType.None)]
+        [AstXNameBinding(schemaName: "DatasetName", propertyRole: PropertyRole.Primary, schemaType: SchemaType.None)]
         public AstAdfMagnetoDatasetNode Dataset
         {
             get { return _dataset; }

@@ -500,11 +500,11 @@ namespace Ixvatro.Languages.Biml.DataFactory
             {
                 // A sibling's indentation is reused. With no sibling, the new element is indented
                 // one level deeper than the list element; with neither, indentation is 0.
-                indentCount = XmlEmitter.GetLeftIndexCount(previousSibling);
+                indentCount = XmlEmitter.GetLeftIndentCount(previousSibling);
             }
             else if (listElement != null)
             {
-                indentCount = XmlEmitter.GetLeftIndexCount(listElement) + 1; // indent one inside of the parent if we can.
+                indentCount = XmlEmitter.GetLeftIndentCount(listElement) + 1; // indent one inside of the parent if we can.
             }
 
             item.ParentItem = this;
@@ -705,11 +705,11 @@ namespace Ixvatro.Languages.Biml.DataFactory
 
             if (previousSibling != null)
             {
-                indentCount = XmlEmitter.GetLeftIndexCount(previousSibling);
+                indentCount = XmlEmitter.GetLeftIndentCount(previousSibling);
             }
             else if (listElement != null)
             {
-                indentCount = XmlEmitter.GetLeftIndexCount(listElement) + 1; // indent one inside of the parent if we can.
+                indentCount = XmlEmitter.GetLeftIndentCount(listElement) + 1; // indent one inside of the parent if we can.
             }
 
             item.ParentItem = this;
@@ -895,11 +895,11 @@ namespace Ixvatro.Languages.Biml.DataFactory
 
             if (previousSibling != null)
             {
-                indentCount = XmlEmitter.GetLeftIndexCount(previousSibling);
+                indentCount = XmlEmitter.GetLeftIndentCount(previousSibling);
             }
             else if (listElement != null)
             {
-                indentCount = XmlEmitter.GetLeftIndexCount(listElement) + 1; // indent one inside of the parent if we can.
+                indentCount = XmlEmitter.GetLeftIndentCount(listElement) + 1; // indent one inside of the parent if we can.
             }
 
             item.ParentItem = this;

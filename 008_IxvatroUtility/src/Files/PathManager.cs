@@ -17,7 +17,7 @@ namespace Ixvatro.Utility.Files
         {
             get
             {
-                var baseDirectory = string.IsNullOrWhiteSpace(ScriptBuilder.OverridenBaseTempDirectory) ? Path.GetTempPath() : ScriptBuilder.OverridenBaseTempDirectory;
+                var baseDirectory = string.IsNullOrWhiteSpace(ScriptBuilder.OverriddenBaseTempDirectory) ? Path.GetTempPath() : ScriptBuilder.OverriddenBaseTempDirectory;
                 return Path.Combine(baseDirectory, "Ixvatro", "TemplateTemp");
             }
         }

@@ -91,7 +91,7 @@ namespace Ixvatro.Flow.FlowFramework.Engine
         }
 
         /// <summary>The indent depth of the element: tabs, or groups of four spaces, after the last line break before it.</summary>
-        public static int GetLeftIndexCount(XElement element)
+        public static int GetLeftIndentCount(XElement element)
         {
             var text = LeadingWhitespace(element);
             text = text.Substring(text.LastIndexOf('\n') + 1);
@@ -101,7 +101,7 @@ namespace Ixvatro.Flow.FlowFramework.Engine
         /// <summary>Whitespace for a new line indented <paramref name="additionalIndent"/> deeper than <paramref name="element"/>.</summary>
         public static XText GetLeftPadding(this XElement element, int additionalIndent, bool addNewLine, bool useTabSpacing = true)
         {
-            var depth = GetLeftIndexCount(element) + additionalIndent;
+            var depth = GetLeftIndentCount(element) + additionalIndent;
             return new XText((addNewLine ? Environment.NewLine : string.Empty) + (useTabSpacing ? new string('\t', depth) : new string(' ', depth * 4)));
         }
 

@@ -21,11 +21,11 @@ namespace Ixvatro.Flow.FlowFramework.Markup
             XName = schemaName;
         }
 
-        public AstXNameBindingAttribute(string schemaName, PropertyRole propertyRole, SchemaType enumType = SchemaType.None, bool shouldAddToCollection = false)
+        public AstXNameBindingAttribute(string schemaName, PropertyRole propertyRole, SchemaType schemaType = SchemaType.None, bool shouldAddToCollection = false)
         {
             XName = schemaName;
             PropertyRole = propertyRole;
-            SchemaType = enumType;
+            SchemaType = schemaType;
             ShouldAddToCollection = shouldAddToCollection;
         }
 

@@ -310,7 +310,7 @@ namespace Ixvatro.Biml.Engine
 
 					if (!string.IsNullOrWhiteSpace(tempDirValue))
 					{
-						ScriptBuilder.OverridenBaseTempDirectory = tempDirValue;
+						ScriptBuilder.OverriddenBaseTempDirectory = tempDirValue;
 					}
 				}
 

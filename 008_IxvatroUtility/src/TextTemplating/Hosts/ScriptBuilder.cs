@@ -6,6 +6,6 @@ namespace Ixvatro.Utility.TextTemplating.Hosts
         /// The folder under which template (BimlScript) temp files are written, in place of the
         /// system temp folder; null when not overridden (--tempPath sets it).
         /// </summary>
-        public static string OverridenBaseTempDirectory { get; set; }
+        public static string OverriddenBaseTempDirectory { get; set; }
     }
 }
