@@ -377,18 +377,18 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Dataflow
             outputProperty.Properties.AddSimple(context, "name", sourceNode.Name, null, true, sourceNode?.GetType(), "Name");
 
             AstAdfDataflowDefinedDatasetSourceNode definedDataSet = sourceNode as AstAdfDataflowDefinedDatasetSourceNode;
-            AstAdfDataflowInlineAvroSourceNode inlineAvroDataSet1 = sourceNode as AstAdfDataflowInlineAvroSourceNode;
-            AstAdfDataflowInlineOrcSourceNode inlineOrcDataSet2 = sourceNode as AstAdfDataflowInlineOrcSourceNode;
-            AstAdfDataflowInlineDelimitedSourceNode inlineDelimitedDataSet3 = sourceNode as AstAdfDataflowInlineDelimitedSourceNode;
-            AstAdfDataflowInlineJsonSourceNode inlineJsonDataSet4 = sourceNode as AstAdfDataflowInlineJsonSourceNode;
-            AstAdfDataflowInlineExcelSourceNode inlineExcelDataSet5 = sourceNode as AstAdfDataflowInlineExcelSourceNode;
-            AstAdfDataflowInlineAzureMySqlSourceNode inlineAzureMySqlDataSource6 = sourceNode as AstAdfDataflowInlineAzureMySqlSourceNode;
-            AstAdfDataflowInlineAzureSqlMiSourceNode inlineAzureSqlMiDataSource7 = sourceNode as AstAdfDataflowInlineAzureSqlMiSourceNode;
-            AstAdfDataflowInlineAzureSqlSourceNode inlineAzureSqlDataSource8 = sourceNode as AstAdfDataflowInlineAzureSqlSourceNode;
-            AstAdfDataflowInlineSqlServerSourceNode inlineSqlServerDataSource9 = sourceNode as AstAdfDataflowInlineSqlServerSourceNode;
-            AstAdfDataflowInlineSnowflakeSourceNode inlineSnowflakeDataSource10 = sourceNode as AstAdfDataflowInlineSnowflakeSourceNode;
-            AstAdfDataflowInlineSynapseSourceNode inlineSynapseDataSource11 = sourceNode as AstAdfDataflowInlineSynapseSourceNode;
-            AstAdfDataflowInlineAzurePostgreSqlSourceNode inlineAzurePostgreSqlDataSource12 = sourceNode as AstAdfDataflowInlineAzurePostgreSqlSourceNode;
+            AstAdfDataflowInlineAvroSourceNode inlineAvroDataSet = sourceNode as AstAdfDataflowInlineAvroSourceNode;
+            AstAdfDataflowInlineOrcSourceNode inlineOrcDataSet = sourceNode as AstAdfDataflowInlineOrcSourceNode;
+            AstAdfDataflowInlineDelimitedSourceNode inlineDelimitedDataSet = sourceNode as AstAdfDataflowInlineDelimitedSourceNode;
+            AstAdfDataflowInlineJsonSourceNode inlineJsonDataSet = sourceNode as AstAdfDataflowInlineJsonSourceNode;
+            AstAdfDataflowInlineExcelSourceNode inlineExcelDataSet = sourceNode as AstAdfDataflowInlineExcelSourceNode;
+            AstAdfDataflowInlineAzureMySqlSourceNode inlineAzureMySqlDataSource = sourceNode as AstAdfDataflowInlineAzureMySqlSourceNode;
+            AstAdfDataflowInlineAzureSqlMiSourceNode inlineAzureSqlMiDataSource = sourceNode as AstAdfDataflowInlineAzureSqlMiSourceNode;
+            AstAdfDataflowInlineAzureSqlSourceNode inlineAzureSqlDataSource = sourceNode as AstAdfDataflowInlineAzureSqlSourceNode;
+            AstAdfDataflowInlineSqlServerSourceNode inlineSqlServerDataSource = sourceNode as AstAdfDataflowInlineSqlServerSourceNode;
+            AstAdfDataflowInlineSnowflakeSourceNode inlineSnowflakeDataSource = sourceNode as AstAdfDataflowInlineSnowflakeSourceNode;
+            AstAdfDataflowInlineSynapseSourceNode inlineSynapseDataSource = sourceNode as AstAdfDataflowInlineSynapseSourceNode;
+            AstAdfDataflowInlineAzurePostgreSqlSourceNode inlineAzurePostgreSqlDataSource = sourceNode as AstAdfDataflowInlineAzurePostgreSqlSourceNode;
             AstAdfDataflowInlineDeltaSourceNode inlineDeltaDataSet = sourceNode as AstAdfDataflowInlineDeltaSourceNode;
             AstAdfDataflowInlineXmlSourceNode xmlSource = sourceNode as AstAdfDataflowInlineXmlSourceNode;
 
@@ -401,113 +401,113 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Dataflow
                 parentList.Properties.Add(outputProperty);
                 dataflow.AddArmTemplateDependency(definedDataSet.Dataset.ArmTemplateId);
             }
-            else if (inlineAvroDataSet1 != null)
+            else if (inlineAvroDataSet != null)
             {
                 NestedTypeProperty linkedServiceProperty = new NestedTypeProperty(outputProperty) { Name = "linkedService" };
                 linkedServiceProperty.Properties.AddSimple(context, "type", "LinkedServiceReference", null, true, typeof(string));
-                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineAvroDataSet1.LinkedService.Name, null, true, inlineAvroDataSet1?.LinkedService?.GetType(), "Name");
+                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineAvroDataSet.LinkedService.Name, null, true, inlineAvroDataSet?.LinkedService?.GetType(), "Name");
                 outputProperty.Properties.Add(linkedServiceProperty);
                 parentList.Properties.Add(outputProperty);
-                dataflow.AddArmTemplateDependency(inlineAvroDataSet1.LinkedService.ArmTemplateId);
+                dataflow.AddArmTemplateDependency(inlineAvroDataSet.LinkedService.ArmTemplateId);
             }
-            else if (inlineOrcDataSet2 != null)
+            else if (inlineOrcDataSet != null)
             {
                 NestedTypeProperty linkedServiceProperty = new NestedTypeProperty(outputProperty) { Name = "linkedService" };
                 linkedServiceProperty.Properties.AddSimple(context, "type", "LinkedServiceReference", null, true, typeof(string));
-                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineOrcDataSet2.LinkedService.Name, null, true, inlineOrcDataSet2?.LinkedService?.GetType(), "Name");
+                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineOrcDataSet.LinkedService.Name, null, true, inlineOrcDataSet?.LinkedService?.GetType(), "Name");
                 outputProperty.Properties.Add(linkedServiceProperty);
                 parentList.Properties.Add(outputProperty);
-                dataflow.AddArmTemplateDependency(inlineOrcDataSet2.LinkedService.ArmTemplateId);
+                dataflow.AddArmTemplateDependency(inlineOrcDataSet.LinkedService.ArmTemplateId);
             }
-            else if (inlineDelimitedDataSet3 != null)
+            else if (inlineDelimitedDataSet != null)
             {
                 NestedTypeProperty linkedServiceProperty = new NestedTypeProperty(outputProperty) { Name = "linkedService" };
                 linkedServiceProperty.Properties.AddSimple(context, "type", "LinkedServiceReference", null, true, typeof(string));
-                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineDelimitedDataSet3.LinkedService.Name, null, true, inlineDelimitedDataSet3?.LinkedService?.GetType(), "Name");
+                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineDelimitedDataSet.LinkedService.Name, null, true, inlineDelimitedDataSet?.LinkedService?.GetType(), "Name");
                 outputProperty.Properties.Add(linkedServiceProperty);
                 parentList.Properties.Add(outputProperty);
-                dataflow.AddArmTemplateDependency(inlineDelimitedDataSet3.LinkedService.ArmTemplateId);
+                dataflow.AddArmTemplateDependency(inlineDelimitedDataSet.LinkedService.ArmTemplateId);
             }
-            else if (inlineJsonDataSet4 != null)
+            else if (inlineJsonDataSet != null)
             {
                 NestedTypeProperty linkedServiceProperty = new NestedTypeProperty(outputProperty) { Name = "linkedService" };
                 linkedServiceProperty.Properties.AddSimple(context, "type", "LinkedServiceReference", null, true, typeof(string));
-                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineJsonDataSet4.LinkedService.Name, null, true, inlineJsonDataSet4?.LinkedService?.GetType(), "Name");
+                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineJsonDataSet.LinkedService.Name, null, true, inlineJsonDataSet?.LinkedService?.GetType(), "Name");
                 outputProperty.Properties.Add(linkedServiceProperty);
                 parentList.Properties.Add(outputProperty);
-                dataflow.AddArmTemplateDependency(inlineJsonDataSet4.LinkedService.ArmTemplateId);
+                dataflow.AddArmTemplateDependency(inlineJsonDataSet.LinkedService.ArmTemplateId);
             }
-            else if (inlineExcelDataSet5 != null)
+            else if (inlineExcelDataSet != null)
             {
                 NestedTypeProperty linkedServiceProperty = new NestedTypeProperty(outputProperty) { Name = "linkedService" };
                 linkedServiceProperty.Properties.AddSimple(context, "type", "LinkedServiceReference", null, true, typeof(string));
-                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineExcelDataSet5.LinkedService.Name, null, true, inlineExcelDataSet5?.LinkedService?.GetType(), "Name");
+                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineExcelDataSet.LinkedService.Name, null, true, inlineExcelDataSet?.LinkedService?.GetType(), "Name");
                 outputProperty.Properties.Add(linkedServiceProperty);
                 parentList.Properties.Add(outputProperty);
-                dataflow.AddArmTemplateDependency(inlineExcelDataSet5.LinkedService.ArmTemplateId);
+                dataflow.AddArmTemplateDependency(inlineExcelDataSet.LinkedService.ArmTemplateId);
             }
-            else if (inlineAzureMySqlDataSource6 != null)
+            else if (inlineAzureMySqlDataSource != null)
             {
                 NestedTypeProperty linkedServiceProperty = new NestedTypeProperty(outputProperty) { Name = "linkedService" };
                 linkedServiceProperty.Properties.AddSimple(context, "type", "LinkedServiceReference", null, true, typeof(string));
-                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineAzureMySqlDataSource6.LinkedService.Name, null, true, inlineAzureMySqlDataSource6?.LinkedService?.GetType(), "Name");
+                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineAzureMySqlDataSource.LinkedService.Name, null, true, inlineAzureMySqlDataSource?.LinkedService?.GetType(), "Name");
                 outputProperty.Properties.Add(linkedServiceProperty);
                 parentList.Properties.Add(outputProperty);
-                dataflow.AddArmTemplateDependency(inlineAzureMySqlDataSource6.LinkedService.ArmTemplateId);
+                dataflow.AddArmTemplateDependency(inlineAzureMySqlDataSource.LinkedService.ArmTemplateId);
             }
-            else if (inlineAzureSqlMiDataSource7 != null)
+            else if (inlineAzureSqlMiDataSource != null)
             {
                 NestedTypeProperty linkedServiceProperty = new NestedTypeProperty(outputProperty) { Name = "linkedService" };
                 linkedServiceProperty.Properties.AddSimple(context, "type", "LinkedServiceReference", null, true, typeof(string));
-                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineAzureSqlMiDataSource7.LinkedService.Name, null, true, inlineAzureSqlMiDataSource7?.LinkedService?.GetType(), "Name");
+                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineAzureSqlMiDataSource.LinkedService.Name, null, true, inlineAzureSqlMiDataSource?.LinkedService?.GetType(), "Name");
                 outputProperty.Properties.Add(linkedServiceProperty);
                 parentList.Properties.Add(outputProperty);
-                dataflow.AddArmTemplateDependency(inlineAzureSqlMiDataSource7.LinkedService.ArmTemplateId);
+                dataflow.AddArmTemplateDependency(inlineAzureSqlMiDataSource.LinkedService.ArmTemplateId);
             }
-            else if (inlineAzureSqlDataSource8 != null)
+            else if (inlineAzureSqlDataSource != null)
             {
                 NestedTypeProperty linkedServiceProperty = new NestedTypeProperty(outputProperty) { Name = "linkedService" };
                 linkedServiceProperty.Properties.AddSimple(context, "type", "LinkedServiceReference", null, true, typeof(string));
-                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineAzureSqlDataSource8.LinkedService.Name, null, true, inlineAzureSqlDataSource8?.LinkedService?.GetType(), "Name");
+                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineAzureSqlDataSource.LinkedService.Name, null, true, inlineAzureSqlDataSource?.LinkedService?.GetType(), "Name");
                 outputProperty.Properties.Add(linkedServiceProperty);
                 parentList.Properties.Add(outputProperty);
-                dataflow.AddArmTemplateDependency(inlineAzureSqlDataSource8.LinkedService.ArmTemplateId);
+                dataflow.AddArmTemplateDependency(inlineAzureSqlDataSource.LinkedService.ArmTemplateId);
             }
-            else if (inlineSqlServerDataSource9 != null)
+            else if (inlineSqlServerDataSource != null)
             {
                 NestedTypeProperty linkedServiceProperty = new NestedTypeProperty(outputProperty) { Name = "linkedService" };
                 linkedServiceProperty.Properties.AddSimple(context, "type", "LinkedServiceReference", null, true, typeof(string));
-                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineSqlServerDataSource9.LinkedService.Name, null, true, inlineSqlServerDataSource9?.LinkedService?.GetType(), "Name");
+                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineSqlServerDataSource.LinkedService.Name, null, true, inlineSqlServerDataSource?.LinkedService?.GetType(), "Name");
                 outputProperty.Properties.Add(linkedServiceProperty);
                 parentList.Properties.Add(outputProperty);
-                dataflow.AddArmTemplateDependency(inlineSqlServerDataSource9.LinkedService.ArmTemplateId);
+                dataflow.AddArmTemplateDependency(inlineSqlServerDataSource.LinkedService.ArmTemplateId);
             }
-            else if (inlineSnowflakeDataSource10 != null)
+            else if (inlineSnowflakeDataSource != null)
             {
                 NestedTypeProperty linkedServiceProperty = new NestedTypeProperty(outputProperty) { Name = "linkedService" };
                 linkedServiceProperty.Properties.AddSimple(context, "type", "LinkedServiceReference", null, true, typeof(string));
-                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineSnowflakeDataSource10.LinkedService.Name, null, true, inlineSnowflakeDataSource10?.LinkedService?.GetType(), "Name");
+                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineSnowflakeDataSource.LinkedService.Name, null, true, inlineSnowflakeDataSource?.LinkedService?.GetType(), "Name");
                 outputProperty.Properties.Add(linkedServiceProperty);
                 parentList.Properties.Add(outputProperty);
-                dataflow.AddArmTemplateDependency(inlineSnowflakeDataSource10.LinkedService.ArmTemplateId);
+                dataflow.AddArmTemplateDependency(inlineSnowflakeDataSource.LinkedService.ArmTemplateId);
             }
-            else if (inlineSynapseDataSource11 != null)
+            else if (inlineSynapseDataSource != null)
             {
                 NestedTypeProperty linkedServiceProperty = new NestedTypeProperty(outputProperty) { Name = "linkedService" };
                 linkedServiceProperty.Properties.AddSimple(context, "type", "LinkedServiceReference", null, true, typeof(string));
-                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineSynapseDataSource11.LinkedService.Name, null, true, inlineSynapseDataSource11?.LinkedService?.GetType(), "Name");
+                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineSynapseDataSource.LinkedService.Name, null, true, inlineSynapseDataSource?.LinkedService?.GetType(), "Name");
                 outputProperty.Properties.Add(linkedServiceProperty);
                 parentList.Properties.Add(outputProperty);
-                dataflow.AddArmTemplateDependency(inlineSynapseDataSource11.LinkedService.ArmTemplateId);
+                dataflow.AddArmTemplateDependency(inlineSynapseDataSource.LinkedService.ArmTemplateId);
             }
-            else if (inlineAzurePostgreSqlDataSource12 != null)
+            else if (inlineAzurePostgreSqlDataSource != null)
             {
                 NestedTypeProperty linkedServiceProperty = new NestedTypeProperty(outputProperty) { Name = "linkedService" };
                 linkedServiceProperty.Properties.AddSimple(context, "type", "LinkedServiceReference", null, true, typeof(string));
-                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineAzurePostgreSqlDataSource12.LinkedService.Name, null, true, inlineAzurePostgreSqlDataSource12?.LinkedService?.GetType(), "Name");
+                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineAzurePostgreSqlDataSource.LinkedService.Name, null, true, inlineAzurePostgreSqlDataSource?.LinkedService?.GetType(), "Name");
                 outputProperty.Properties.Add(linkedServiceProperty);
                 parentList.Properties.Add(outputProperty);
-                dataflow.AddArmTemplateDependency(inlineAzurePostgreSqlDataSource12.LinkedService.ArmTemplateId);
+                dataflow.AddArmTemplateDependency(inlineAzurePostgreSqlDataSource.LinkedService.ArmTemplateId);
             }
             else if (inlineDeltaDataSet != null)
             {
@@ -546,17 +546,17 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Dataflow
             outputProperty.Properties.AddSimple(context, "name", sinkNode.Name, null, true, typeof(string));
 
             AstAdfDataflowDefinedDatasetSinkNode definedDataSet = sinkNode as AstAdfDataflowDefinedDatasetSinkNode;
-            AstAdfDataflowInlineAvroSinkNode inlineAvroDataSet1 = sinkNode as AstAdfDataflowInlineAvroSinkNode;
-            AstAdfDataflowInlineOrcSinkNode inlineOrcDataSet2 = sinkNode as AstAdfDataflowInlineOrcSinkNode;
-            AstAdfDataflowInlineDelimitedSinkNode inlineDelimitedDataSet3 = sinkNode as AstAdfDataflowInlineDelimitedSinkNode;
-            AstAdfDataflowInlineJsonSinkNode inlineJsonDataSet4 = sinkNode as AstAdfDataflowInlineJsonSinkNode;
-            AstAdfDataflowInlineAzureMySqlSinkNode inlineAzureMySqlDataSet5 = sinkNode as AstAdfDataflowInlineAzureMySqlSinkNode;
-            AstAdfDataflowInlineAzureSqlMiSinkNode inlineAzureSqlMiDataSet6 = sinkNode as AstAdfDataflowInlineAzureSqlMiSinkNode;
-            AstAdfDataflowInlineAzureSqlSinkNode inlineAzureSqlDataSet7 = sinkNode as AstAdfDataflowInlineAzureSqlSinkNode;
-            AstAdfDataflowInlineSqlServerSinkNode inlineSqlServerDataSet8 = sinkNode as AstAdfDataflowInlineSqlServerSinkNode;
-            AstAdfDataflowInlineSnowflakeSinkNode inlineSnowflakeDataSet9 = sinkNode as AstAdfDataflowInlineSnowflakeSinkNode;
-            AstAdfDataflowInlineSynapseSinkNode inlineSynapseDataSet10 = sinkNode as AstAdfDataflowInlineSynapseSinkNode;
-            AstAdfDataflowInlineAzurePostgreSqlSinkNode inlineAzurePostgreSqlDataSet11 = sinkNode as AstAdfDataflowInlineAzurePostgreSqlSinkNode;
+            AstAdfDataflowInlineAvroSinkNode inlineAvroDataSet = sinkNode as AstAdfDataflowInlineAvroSinkNode;
+            AstAdfDataflowInlineOrcSinkNode inlineOrcDataSet = sinkNode as AstAdfDataflowInlineOrcSinkNode;
+            AstAdfDataflowInlineDelimitedSinkNode inlineDelimitedDataSet = sinkNode as AstAdfDataflowInlineDelimitedSinkNode;
+            AstAdfDataflowInlineJsonSinkNode inlineJsonDataSet = sinkNode as AstAdfDataflowInlineJsonSinkNode;
+            AstAdfDataflowInlineAzureMySqlSinkNode inlineAzureMySqlDataSet = sinkNode as AstAdfDataflowInlineAzureMySqlSinkNode;
+            AstAdfDataflowInlineAzureSqlMiSinkNode inlineAzureSqlMiDataSet = sinkNode as AstAdfDataflowInlineAzureSqlMiSinkNode;
+            AstAdfDataflowInlineAzureSqlSinkNode inlineAzureSqlDataSet = sinkNode as AstAdfDataflowInlineAzureSqlSinkNode;
+            AstAdfDataflowInlineSqlServerSinkNode inlineSqlServerDataSet = sinkNode as AstAdfDataflowInlineSqlServerSinkNode;
+            AstAdfDataflowInlineSnowflakeSinkNode inlineSnowflakeDataSet = sinkNode as AstAdfDataflowInlineSnowflakeSinkNode;
+            AstAdfDataflowInlineSynapseSinkNode inlineSynapseDataSet = sinkNode as AstAdfDataflowInlineSynapseSinkNode;
+            AstAdfDataflowInlineAzurePostgreSqlSinkNode inlineAzurePostgreSqlDataSet = sinkNode as AstAdfDataflowInlineAzurePostgreSqlSinkNode;
             AstAdfDataflowInlineDeltaSinkNode inlineDeltaDataSet = sinkNode as AstAdfDataflowInlineDeltaSinkNode;
 
             if (definedDataSet != null)
@@ -584,104 +584,104 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Dataflow
                 parentList.Properties.Add(outputProperty);
                 dataflow.AddArmTemplateDependency(definedDataSet.Dataset.ArmTemplateId);
             }
-            else if (inlineAvroDataSet1 != null)
+            else if (inlineAvroDataSet != null)
             {
                 NestedTypeProperty linkedServiceProperty = new NestedTypeProperty(outputProperty) { Name = "linkedService" };
                 linkedServiceProperty.Properties.AddSimple(context, "type", "LinkedServiceReference", null, true, typeof(string));
-                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineAvroDataSet1.LinkedService.Name, null, true, inlineAvroDataSet1?.LinkedService?.GetType(), "Name");
+                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineAvroDataSet.LinkedService.Name, null, true, inlineAvroDataSet?.LinkedService?.GetType(), "Name");
                 outputProperty.Properties.Add(linkedServiceProperty);
                 parentList.Properties.Add(outputProperty);
-                dataflow.AddArmTemplateDependency(inlineAvroDataSet1.LinkedService.ArmTemplateId);
+                dataflow.AddArmTemplateDependency(inlineAvroDataSet.LinkedService.ArmTemplateId);
             }
-            else if (inlineOrcDataSet2 != null)
+            else if (inlineOrcDataSet != null)
             {
                 NestedTypeProperty linkedServiceProperty = new NestedTypeProperty(outputProperty) { Name = "linkedService" };
                 linkedServiceProperty.Properties.AddSimple(context, "type", "LinkedServiceReference", null, true, typeof(string));
-                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineOrcDataSet2.LinkedService.Name, null, true, inlineOrcDataSet2?.LinkedService?.GetType(), "Name");
+                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineOrcDataSet.LinkedService.Name, null, true, inlineOrcDataSet?.LinkedService?.GetType(), "Name");
                 outputProperty.Properties.Add(linkedServiceProperty);
                 parentList.Properties.Add(outputProperty);
-                dataflow.AddArmTemplateDependency(inlineOrcDataSet2.LinkedService.ArmTemplateId);
+                dataflow.AddArmTemplateDependency(inlineOrcDataSet.LinkedService.ArmTemplateId);
             }
-            else if (inlineDelimitedDataSet3 != null)
+            else if (inlineDelimitedDataSet != null)
             {
                 NestedTypeProperty linkedServiceProperty = new NestedTypeProperty(outputProperty) { Name = "linkedService" };
                 linkedServiceProperty.Properties.AddSimple(context, "type", "LinkedServiceReference", null, true, typeof(string));
-                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineDelimitedDataSet3.LinkedService.Name, null, true, inlineDelimitedDataSet3?.LinkedService?.GetType(), "Name");
+                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineDelimitedDataSet.LinkedService.Name, null, true, inlineDelimitedDataSet?.LinkedService?.GetType(), "Name");
                 outputProperty.Properties.Add(linkedServiceProperty);
                 parentList.Properties.Add(outputProperty);
-                dataflow.AddArmTemplateDependency(inlineDelimitedDataSet3.LinkedService.ArmTemplateId);
+                dataflow.AddArmTemplateDependency(inlineDelimitedDataSet.LinkedService.ArmTemplateId);
             }
-            else if (inlineJsonDataSet4 != null)
+            else if (inlineJsonDataSet != null)
             {
                 NestedTypeProperty linkedServiceProperty = new NestedTypeProperty(outputProperty) { Name = "linkedService" };
                 linkedServiceProperty.Properties.AddSimple(context, "type", "LinkedServiceReference", null, true, typeof(string));
-                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineJsonDataSet4.LinkedService.Name, null, true, inlineJsonDataSet4?.LinkedService?.GetType(), "Name");
+                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineJsonDataSet.LinkedService.Name, null, true, inlineJsonDataSet?.LinkedService?.GetType(), "Name");
                 outputProperty.Properties.Add(linkedServiceProperty);
                 parentList.Properties.Add(outputProperty);
-                dataflow.AddArmTemplateDependency(inlineJsonDataSet4.LinkedService.ArmTemplateId);
+                dataflow.AddArmTemplateDependency(inlineJsonDataSet.LinkedService.ArmTemplateId);
             }
-            else if (inlineAzureMySqlDataSet5 != null)
+            else if (inlineAzureMySqlDataSet != null)
             {
                 NestedTypeProperty linkedServiceProperty = new NestedTypeProperty(outputProperty) { Name = "linkedService" };
                 linkedServiceProperty.Properties.AddSimple(context, "type", "LinkedServiceReference", null, true, typeof(string));
-                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineAzureMySqlDataSet5.LinkedService.Name, null, true, inlineAzureMySqlDataSet5?.LinkedService?.GetType(), "Name");
+                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineAzureMySqlDataSet.LinkedService.Name, null, true, inlineAzureMySqlDataSet?.LinkedService?.GetType(), "Name");
                 outputProperty.Properties.Add(linkedServiceProperty);
                 parentList.Properties.Add(outputProperty);
-                dataflow.AddArmTemplateDependency(inlineAzureMySqlDataSet5.LinkedService.ArmTemplateId);
+                dataflow.AddArmTemplateDependency(inlineAzureMySqlDataSet.LinkedService.ArmTemplateId);
             }
-            else if (inlineAzureSqlMiDataSet6 != null)
+            else if (inlineAzureSqlMiDataSet != null)
             {
                 NestedTypeProperty linkedServiceProperty = new NestedTypeProperty(outputProperty) { Name = "linkedService" };
                 linkedServiceProperty.Properties.AddSimple(context, "type", "LinkedServiceReference", null, true, typeof(string));
-                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineAzureSqlMiDataSet6.LinkedService.Name, null, true, inlineAzureSqlMiDataSet6?.LinkedService?.GetType(), "Name");
+                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineAzureSqlMiDataSet.LinkedService.Name, null, true, inlineAzureSqlMiDataSet?.LinkedService?.GetType(), "Name");
                 outputProperty.Properties.Add(linkedServiceProperty);
                 parentList.Properties.Add(outputProperty);
-                dataflow.AddArmTemplateDependency(inlineAzureSqlMiDataSet6.LinkedService.ArmTemplateId);
+                dataflow.AddArmTemplateDependency(inlineAzureSqlMiDataSet.LinkedService.ArmTemplateId);
             }
-            else if (inlineAzureSqlDataSet7 != null)
+            else if (inlineAzureSqlDataSet != null)
             {
                 NestedTypeProperty linkedServiceProperty = new NestedTypeProperty(outputProperty) { Name = "linkedService" };
                 linkedServiceProperty.Properties.AddSimple(context, "type", "LinkedServiceReference", null, true, typeof(string));
-                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineAzureSqlDataSet7.LinkedService.Name, null, true, inlineAzureSqlDataSet7?.LinkedService?.GetType(), "Name");
+                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineAzureSqlDataSet.LinkedService.Name, null, true, inlineAzureSqlDataSet?.LinkedService?.GetType(), "Name");
                 outputProperty.Properties.Add(linkedServiceProperty);
                 parentList.Properties.Add(outputProperty);
-                dataflow.AddArmTemplateDependency(inlineAzureSqlDataSet7.LinkedService.ArmTemplateId);
+                dataflow.AddArmTemplateDependency(inlineAzureSqlDataSet.LinkedService.ArmTemplateId);
             }
-            else if (inlineSqlServerDataSet8 != null)
+            else if (inlineSqlServerDataSet != null)
             {
                 NestedTypeProperty linkedServiceProperty = new NestedTypeProperty(outputProperty) { Name = "linkedService" };
                 linkedServiceProperty.Properties.AddSimple(context, "type", "LinkedServiceReference", null, true, typeof(string));
-                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineSqlServerDataSet8.LinkedService.Name, null, true, inlineSqlServerDataSet8?.LinkedService?.GetType(), "Name");
+                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineSqlServerDataSet.LinkedService.Name, null, true, inlineSqlServerDataSet?.LinkedService?.GetType(), "Name");
                 outputProperty.Properties.Add(linkedServiceProperty);
                 parentList.Properties.Add(outputProperty);
-                dataflow.AddArmTemplateDependency(inlineSqlServerDataSet8.LinkedService.ArmTemplateId);
+                dataflow.AddArmTemplateDependency(inlineSqlServerDataSet.LinkedService.ArmTemplateId);
             }
-            else if (inlineSnowflakeDataSet9 != null)
+            else if (inlineSnowflakeDataSet != null)
             {
                 NestedTypeProperty linkedServiceProperty = new NestedTypeProperty(outputProperty) { Name = "linkedService" };
                 linkedServiceProperty.Properties.AddSimple(context, "type", "LinkedServiceReference", null, true, typeof(string));
-                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineSnowflakeDataSet9.LinkedService.Name, null, true, inlineSnowflakeDataSet9?.LinkedService?.GetType(), "Name");
+                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineSnowflakeDataSet.LinkedService.Name, null, true, inlineSnowflakeDataSet?.LinkedService?.GetType(), "Name");
                 outputProperty.Properties.Add(linkedServiceProperty);
                 parentList.Properties.Add(outputProperty);
-                dataflow.AddArmTemplateDependency(inlineSnowflakeDataSet9.LinkedService.ArmTemplateId);
+                dataflow.AddArmTemplateDependency(inlineSnowflakeDataSet.LinkedService.ArmTemplateId);
             }
-            else if (inlineSynapseDataSet10 != null)
+            else if (inlineSynapseDataSet != null)
             {
                 NestedTypeProperty linkedServiceProperty = new NestedTypeProperty(outputProperty) { Name = "linkedService" };
                 linkedServiceProperty.Properties.AddSimple(context, "type", "LinkedServiceReference", null, true, typeof(string));
-                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineSynapseDataSet10.LinkedService.Name, null, true, inlineSynapseDataSet10?.LinkedService?.GetType(), "Name");
+                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineSynapseDataSet.LinkedService.Name, null, true, inlineSynapseDataSet?.LinkedService?.GetType(), "Name");
                 outputProperty.Properties.Add(linkedServiceProperty);
                 parentList.Properties.Add(outputProperty);
-                dataflow.AddArmTemplateDependency(inlineSynapseDataSet10.LinkedService.ArmTemplateId);
+                dataflow.AddArmTemplateDependency(inlineSynapseDataSet.LinkedService.ArmTemplateId);
             }
-            else if (inlineAzurePostgreSqlDataSet11 != null)
+            else if (inlineAzurePostgreSqlDataSet != null)
             {
                 NestedTypeProperty linkedServiceProperty = new NestedTypeProperty(outputProperty) { Name = "linkedService" };
                 linkedServiceProperty.Properties.AddSimple(context, "type", "LinkedServiceReference", null, true, typeof(string));
-                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineAzurePostgreSqlDataSet11.LinkedService.Name, null, true, inlineAzurePostgreSqlDataSet11?.LinkedService?.GetType(), "Name");
+                linkedServiceProperty.Properties.AddSimple(context, "referenceName", inlineAzurePostgreSqlDataSet.LinkedService.Name, null, true, inlineAzurePostgreSqlDataSet?.LinkedService?.GetType(), "Name");
                 outputProperty.Properties.Add(linkedServiceProperty);
                 parentList.Properties.Add(outputProperty);
-                dataflow.AddArmTemplateDependency(inlineAzurePostgreSqlDataSet11.LinkedService.ArmTemplateId);
+                dataflow.AddArmTemplateDependency(inlineAzurePostgreSqlDataSet.LinkedService.ArmTemplateId);
             }
             else if (inlineDeltaDataSet != null)
             {
