@@ -65,16 +65,16 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Datasets
             {
                 // A single container holds one nested entry per parameter, named after that
                 // parameter.
-                var nestedTypeProperty1 = new NestedTypeProperty(dataset.Properties);
+                var parameters = new NestedTypeProperty(dataset.Properties);
                 foreach (var p in datasetNode.Parameters)
                 {
-                    var nestedTypeProperty2 = new NestedTypeProperty(nestedTypeProperty1)
+                    var parameter = new NestedTypeProperty(parameters)
                     {
                         Name = p.Name
                     };
                     // The parameter type is the lower-cased name of its DataType value. For
                     // example, a value whose ToString is "String" is written as "string".
-                    nestedTypeProperty2.Properties.AddSimple(context, "type", p.DataType.ToString().ToLower(), null, true, typeof(string));
+                    parameter.Properties.AddSimple(context, "type", p.DataType.ToString().ToLower(), null, true, typeof(string));
                     // A default value is written only when Value has visible text. Null, empty and
                     // whitespace-only values leave out "defaultValue" completely rather than
                     // writing an empty default.
@@ -82,14 +82,14 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Datasets
                     {
                         // The last two arguments name the source node type and its "Value"
                         // property, which pairs this output value with the property it came from.
-                        nestedTypeProperty2.Properties.AddSimple(context, "defaultValue", p.Value, null, true, p?.GetType(), "Value");
+                        parameter.Properties.AddSimple(context, "defaultValue", p.Value, null, true, p?.GetType(), "Value");
                     }
 
                     // Parameters are added in the node's enumeration order, one nested entry each.
-                    nestedTypeProperty1.Properties.Add(nestedTypeProperty2);
+                    parameters.Properties.Add(parameter);
                 }
 
-                dataset.Properties.Parameters = nestedTypeProperty1;
+                dataset.Properties.Parameters = parameters;
             }
 
             // The folder is emitted only when AdfFolder has visible text. A blank folder leaves
@@ -128,34 +128,34 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Datasets
         {
             foreach (var schemaElement in datasetSchema)
             {
-                var nestedTypeProperty1 = new NestedTypeProperty(dataset.Properties.Schema as Flow.FlowFramework.Model.IFrameworkItem);
+                var schemaEntry = new NestedTypeProperty(dataset.Properties.Schema as Flow.FlowFramework.Model.IFrameworkItem);
 
-                nestedTypeProperty1.Properties.AddSimple(context, "name", schemaElement.Name, null, true, schemaElement?.GetType(), "Name");
+                schemaEntry.Properties.AddSimple(context, "name", schemaElement.Name, null, true, schemaElement?.GetType(), "Name");
                 // Converts the element's data type, together with its raw type, length, precision
                 // and scale, into the mapping type string. It also returns length, precision and
                 // scale as strings, and any of them can be null when it does not apply.
                 string type = schemaElement.DataType.AdfCopyActivityMappingDataTypeEnumToString(schemaElement.RawDataType, schemaElement.RawLength, schemaElement.RawPrecision, schemaElement.RawScale, out string length, out string precision, out string scale);
-                nestedTypeProperty1.Properties.AddSimple(context, "type", type, null, true, typeof(string));
+                schemaEntry.Properties.AddSimple(context, "type", type, null, true, typeof(string));
                 // Each of length, precision and scale is emitted only when the conversion returned
                 // it, so a type with no length gets no "length" key rather than an empty one.
                 if (length != null)
                 {
                     // Length, precision and scale are stored as strings but are declared with type
                     // int for output.
-                    nestedTypeProperty1.Properties.AddSimple(context, "length", length, null, true, typeof(int));
+                    schemaEntry.Properties.AddSimple(context, "length", length, null, true, typeof(int));
                 }
 
                 if (precision != null)
                 {
-                    nestedTypeProperty1.Properties.AddSimple(context, "precision", precision, null, true, typeof(int));
+                    schemaEntry.Properties.AddSimple(context, "precision", precision, null, true, typeof(int));
                 }
 
                 if (scale != null)
                 {
-                    nestedTypeProperty1.Properties.AddSimple(context, "scale", scale, null, true, typeof(int));
+                    schemaEntry.Properties.AddSimple(context, "scale", scale, null, true, typeof(int));
                 }
 
-                dataset.Properties.Schema.Add(nestedTypeProperty1);
+                dataset.Properties.Schema.Add(schemaEntry);
             }
         }
 
@@ -167,14 +167,14 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Datasets
         {
             if (compressionNode != null)
             {
-                var nestedTypeProperty1 = new NestedTypeProperty(dataset.Properties.TypeProperties) { Name = "compression" };
+                var compression = new NestedTypeProperty(dataset.Properties.TypeProperties) { Name = "compression" };
                 // The type and level are each passed with their default values from
                 // AstAdfFileCompressionNode, alongside the node property each one came from.
-                nestedTypeProperty1.Properties.AddSimple(context, "type", compressionNode.CompressionType, AstAdfFileCompressionNode.CompressionTypeDefaultValue, true, compressionNode?.GetType(), "CompressionType");
-                nestedTypeProperty1.Properties.AddSimple(context, "level", compressionNode.CompressionLevel, AstAdfFileCompressionNode.CompressionLevelDefaultValue, true, compressionNode?.GetType(), "CompressionLevel");
+                compression.Properties.AddSimple(context, "type", compressionNode.CompressionType, AstAdfFileCompressionNode.CompressionTypeDefaultValue, true, compressionNode?.GetType(), "CompressionType");
+                compression.Properties.AddSimple(context, "level", compressionNode.CompressionLevel, AstAdfFileCompressionNode.CompressionLevelDefaultValue, true, compressionNode?.GetType(), "CompressionLevel");
                 // Compression is appended after whatever TypeProperties already holds, so where in
                 // the output it appears depends on when the caller runs this.
-                dataset.Properties.TypeProperties.Properties.Add(nestedTypeProperty1);
+                dataset.Properties.TypeProperties.Properties.Add(compression);
             }
         }
 

@@ -26,13 +26,13 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Sources
             NestedTypeProperty nestedTypeProperty = ModifiedDateTimeSourceBaseTranslator.GetSource(context, parentItem, sourceNode);
             // Blob settings go inside the storeSettings object built by the base translator; if
             // the base did not produce one, type and prefix are not written at all.
-            NestedTypeProperty nestedTypeProperty2 = nestedTypeProperty.Properties.FirstOrDefault((TypePropertyBase x) => x.Name == "storeSettings") as NestedTypeProperty;
-            if (nestedTypeProperty2 != null)
+            NestedTypeProperty storeSettings = nestedTypeProperty.Properties.FirstOrDefault((TypePropertyBase x) => x.Name == "storeSettings") as NestedTypeProperty;
+            if (storeSettings != null)
             {
                 // The store type string is looked up from the version resources by the node's
                 // runtime type name plus "_Type", so each version can name it differently.
-                nestedTypeProperty2.Properties.AddSimple(context, "type", context.VersionResource.GetString(sourceNode.GetType().Name + "_Type"), null, true, typeof(string));
-                nestedTypeProperty2.Properties.AddSimple(context, "prefix", sourceNode.Prefix, AstAdfAzureBlobSourceNode.PrefixDefaultValue, false, sourceNode?.GetType(), "Prefix");
+                storeSettings.Properties.AddSimple(context, "type", context.VersionResource.GetString(sourceNode.GetType().Name + "_Type"), null, true, typeof(string));
+                storeSettings.Properties.AddSimple(context, "prefix", sourceNode.Prefix, AstAdfAzureBlobSourceNode.PrefixDefaultValue, false, sourceNode?.GetType(), "Prefix");
             }
             return nestedTypeProperty;
         }
@@ -55,8 +55,8 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Sources
             if (sourceNode.PartitionOption != AdfSqlPartitionOption.None.ToString())
             {
                 AstAdfSqlPartitionSettingsNode partitionSettingsBaseNode = sourceNode.PartitionSettings;
-                NestedTypeProperty partitionSettingsBaseNode2 = nestedTypeProperty.Properties.GetPartitionSettingsBaseNode(context, partitionSettingsBaseNode);
-                nestedTypeProperty.Properties.Add(partitionSettingsBaseNode2);
+                NestedTypeProperty partitionSettings = nestedTypeProperty.Properties.GetPartitionSettingsBaseNode(context, partitionSettingsBaseNode);
+                nestedTypeProperty.Properties.Add(partitionSettings);
             }
             return nestedTypeProperty;
         }
@@ -87,21 +87,21 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Sources
             // otherwise the source carries the tabular base properties alone.
             if (sourceNode.UnloadSettings != null)
             {
-                NestedTypeProperty nestedTypeProperty2 = new NestedTypeProperty(nestedTypeProperty);
-                nestedTypeProperty2.Name = "redshiftUnloadSettings";
-                NestedTypeProperty nestedTypeProperty3 = new NestedTypeProperty(nestedTypeProperty2);
-                nestedTypeProperty3.Name = "s3LinkedServiceName";
+                NestedTypeProperty unloadSettings = new NestedTypeProperty(nestedTypeProperty);
+                unloadSettings.Name = "redshiftUnloadSettings";
+                NestedTypeProperty s3LinkedService = new NestedTypeProperty(unloadSettings);
+                s3LinkedService.Name = "s3LinkedServiceName";
                 // The linked service reference is always written, even with a default value,
                 // because the reference is required whenever unload settings are present.
-                nestedTypeProperty3.Properties.AddSimple(context, "referenceName", sourceNode.UnloadSettings.LinkedService.Name, null, true, sourceNode?.UnloadSettings?.LinkedService?.GetType(), "Name");
-                nestedTypeProperty3.Properties.AddSimple(context, "type", "LinkedServiceReference", null, true, typeof(string));
+                s3LinkedService.Properties.AddSimple(context, "referenceName", sourceNode.UnloadSettings.LinkedService.Name, null, true, sourceNode?.UnloadSettings?.LinkedService?.GetType(), "Name");
+                s3LinkedService.Properties.AddSimple(context, "type", "LinkedServiceReference", null, true, typeof(string));
                 // The referenced S3 linked service becomes a deployment dependency of the parent
                 // item, so it is deployed before the pipeline that uses it.
                 TranslatorExtensions.AddArmTemplateDependency(parentItem, sourceNode.UnloadSettings.LinkedService.ArmTemplateId);
-                nestedTypeProperty2.Properties.Add(nestedTypeProperty3);
+                unloadSettings.Properties.Add(s3LinkedService);
                 // The bucket name is always written, even when it equals its default.
-                nestedTypeProperty2.Properties.AddSimple(context, "bucketName", sourceNode.UnloadSettings.Bucket, AstAdfAmazonRedshiftSourceUnloadSettingsNode.BucketDefaultValue, true, sourceNode?.UnloadSettings?.GetType(), "Bucket");
-                nestedTypeProperty.Properties.Add(nestedTypeProperty2);
+                unloadSettings.Properties.AddSimple(context, "bucketName", sourceNode.UnloadSettings.Bucket, AstAdfAmazonRedshiftSourceUnloadSettingsNode.BucketDefaultValue, true, sourceNode?.UnloadSettings?.GetType(), "Bucket");
+                nestedTypeProperty.Properties.Add(unloadSettings);
             }
             return nestedTypeProperty;
         }

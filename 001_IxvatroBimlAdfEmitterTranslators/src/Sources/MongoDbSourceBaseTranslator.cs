@@ -44,12 +44,12 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Sources
 				};
 				foreach (AstAdfCopySourceAdditionalColumnNode additionalColumn in sourceNode.AdditionalColumns)
 				{
-					NestedTypeProperty nestedTypeProperty2 = new NestedTypeProperty(typePropertyList);
+					NestedTypeProperty additionalColumnProperty = new NestedTypeProperty(typePropertyList);
 					// Name and value pass a null default with the flag set, unlike the optional
 					// settings above, so they are emitted for every column.
-					nestedTypeProperty2.Properties.AddSimple(context, "name", additionalColumn.Name, null, true, additionalColumn?.GetType(), "Name");
-					nestedTypeProperty2.Properties.AddSimple(context, "value", additionalColumn.Value, null, true, additionalColumn?.GetType(), "Value");
-					typePropertyList.Properties.Add(nestedTypeProperty2);
+					additionalColumnProperty.Properties.AddSimple(context, "name", additionalColumn.Name, null, true, additionalColumn?.GetType(), "Name");
+					additionalColumnProperty.Properties.AddSimple(context, "value", additionalColumn.Value, null, true, additionalColumn?.GetType(), "Value");
+					typePropertyList.Properties.Add(additionalColumnProperty);
 				}
 				sourceProperty.Properties.Add(typePropertyList);
 			}

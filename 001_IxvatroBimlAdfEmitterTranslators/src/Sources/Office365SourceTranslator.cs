@@ -38,7 +38,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Sources
 			// outputColumns list.
 			if (sourceNode.OutputColumns.Count > 0)
 			{
-				TypePropertyList typePropertyList2 = new TypePropertyList(sourceProperty)
+				TypePropertyList outputColumns = new TypePropertyList(sourceProperty)
 				{
 					Name = "outputColumns"
 				};
@@ -46,9 +46,9 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Sources
 				{
 					// Each column adds a bare "name" property directly to the list rather than
 					// wrapping it in a nested object per column.
-					typePropertyList2.Properties.AddSimple(context, "name", outputColumn.Name, null, true, outputColumn?.GetType(), "Name");
+					outputColumns.Properties.AddSimple(context, "name", outputColumn.Name, null, true, outputColumn?.GetType(), "Name");
 				}
-				sourceProperty.Properties.Add(typePropertyList2);
+				sourceProperty.Properties.Add(outputColumns);
 			}
 			return sourceProperty;
 		}

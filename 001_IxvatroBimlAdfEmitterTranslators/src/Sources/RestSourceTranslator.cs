@@ -37,15 +37,15 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Sources
 			// additionalHeaders object.
 			if (sourceNode.AdditionalHeaders != null && sourceNode.AdditionalHeaders.Count > 0)
 			{
-				NestedTypeProperty nestedTypeProperty2 = new NestedTypeProperty(sourceProperty)
+				NestedTypeProperty additionalHeaders = new NestedTypeProperty(sourceProperty)
 				{
 					Name = "additionalHeaders"
 				};
 				foreach (AstAdfWebActivityKeyValueNode additionalHeader in sourceNode.AdditionalHeaders)
 				{
-					nestedTypeProperty2.Properties.AddSimple(context, additionalHeader.Name, additionalHeader.Value, null, true, additionalHeader?.GetType(), "Value");
+					additionalHeaders.Properties.AddSimple(context, additionalHeader.Name, additionalHeader.Value, null, true, additionalHeader?.GetType(), "Value");
 				}
-				sourceProperty.Properties.Add(nestedTypeProperty2);
+				sourceProperty.Properties.Add(additionalHeaders);
 			}
 			// requestInterval is written after headers, which puts it between headers and
 			// additionalColumns in the output.
@@ -60,10 +60,10 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Sources
 				};
 				foreach (AstAdfCopySourceAdditionalColumnNode additionalColumn in sourceNode.AdditionalColumns)
 				{
-					NestedTypeProperty nestedTypeProperty3 = new NestedTypeProperty(typePropertyList);
-					nestedTypeProperty3.Properties.AddSimple(context, "name", additionalColumn.Name, null, true, additionalColumn?.GetType(), "Name");
-					nestedTypeProperty3.Properties.AddSimple(context, "value", additionalColumn.Value, null, true, additionalColumn?.GetType(), "Value");
-					typePropertyList.Properties.Add(nestedTypeProperty3);
+					NestedTypeProperty additionalColumnProperty = new NestedTypeProperty(typePropertyList);
+					additionalColumnProperty.Properties.AddSimple(context, "name", additionalColumn.Name, null, true, additionalColumn?.GetType(), "Name");
+					additionalColumnProperty.Properties.AddSimple(context, "value", additionalColumn.Value, null, true, additionalColumn?.GetType(), "Value");
+					typePropertyList.Properties.Add(additionalColumnProperty);
 				}
 				sourceProperty.Properties.Add(typePropertyList);
 			}

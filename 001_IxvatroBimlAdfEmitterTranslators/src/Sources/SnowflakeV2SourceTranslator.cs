@@ -13,15 +13,15 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Sources
 		internal static NestedTypeProperty GetSource(Context context, IFrameworkItem parentItem, AstAdfSnowflakeV2SourceNode sourceNode)
 		{
 			NestedTypeProperty nestedTypeProperty = QueryableSourceBaseTranslator.GetSource(context, parentItem, sourceNode);
-			NestedTypeProperty nestedTypeProperty2 = new NestedTypeProperty(nestedTypeProperty)
+			NestedTypeProperty exportSettings = new NestedTypeProperty(nestedTypeProperty)
 			{
 				Name = "exportSettings"
 			};
 			// The V2 source writes the same fixed export type as V1.
-			nestedTypeProperty2.Properties.AddSimple(context, "type", "SnowflakeExportCopyCommand", null, true, typeof(string));
+			exportSettings.Properties.AddSimple(context, "type", "SnowflakeExportCopyCommand", null, true, typeof(string));
 			if (sourceNode.AdditionalCopyOptions != null && sourceNode.AdditionalCopyOptions.Count > 0)
 			{
-				NestedTypeProperty nestedTypeProperty3 = new NestedTypeProperty(nestedTypeProperty2)
+				NestedTypeProperty additionalCopyOptions = new NestedTypeProperty(exportSettings)
 				{
 					Name = "additionalCopyOptions"
 				};
@@ -29,23 +29,23 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Sources
 				{
 					// Option names become the property keys directly, so an empty or repeated Name
 					// passes through unchecked.
-					nestedTypeProperty3.Properties.AddSimple(context, additionalCopyOption.Name, additionalCopyOption.Value, null, true, additionalCopyOption?.GetType(), "Value");
+					additionalCopyOptions.Properties.AddSimple(context, additionalCopyOption.Name, additionalCopyOption.Value, null, true, additionalCopyOption?.GetType(), "Value");
 				}
-				nestedTypeProperty2.Properties.Add(nestedTypeProperty3);
+				exportSettings.Properties.Add(additionalCopyOptions);
 			}
 			// A present format options node always produces the block, even if it is empty.
 			if (sourceNode.AdditionalFormatOptions != null)
 			{
-				NestedTypeProperty nestedTypeProperty4 = new NestedTypeProperty(nestedTypeProperty2)
+				NestedTypeProperty additionalFormatOptions = new NestedTypeProperty(exportSettings)
 				{
 					Name = "additionalFormatOptions"
 				};
-				nestedTypeProperty4.Properties.AddSimple(context, "TIME_FORMAT", sourceNode.AdditionalFormatOptions.TimeFormat, AstAdfSnowflakeAdditionalFormatOptionsNode.TimeFormatDefaultValue, false, sourceNode?.AdditionalFormatOptions?.GetType(), "TimeFormat");
-				nestedTypeProperty4.Properties.AddSimple(context, "DATE_FORMAT", sourceNode.AdditionalFormatOptions.DateFormat, AstAdfSnowflakeAdditionalFormatOptionsNode.DateFormatDefaultValue, false, sourceNode?.AdditionalFormatOptions?.GetType(), "DateFormat");
-				nestedTypeProperty4.Properties.AddSimple(context, "TIMESTAMP_FORMAT", sourceNode.AdditionalFormatOptions.TimestampFormat, AstAdfSnowflakeAdditionalFormatOptionsNode.TimestampFormatDefaultValue, false, sourceNode?.AdditionalFormatOptions?.GetType(), "TimestampFormat");
-				nestedTypeProperty2.Properties.Add(nestedTypeProperty4);
+				additionalFormatOptions.Properties.AddSimple(context, "TIME_FORMAT", sourceNode.AdditionalFormatOptions.TimeFormat, AstAdfSnowflakeAdditionalFormatOptionsNode.TimeFormatDefaultValue, false, sourceNode?.AdditionalFormatOptions?.GetType(), "TimeFormat");
+				additionalFormatOptions.Properties.AddSimple(context, "DATE_FORMAT", sourceNode.AdditionalFormatOptions.DateFormat, AstAdfSnowflakeAdditionalFormatOptionsNode.DateFormatDefaultValue, false, sourceNode?.AdditionalFormatOptions?.GetType(), "DateFormat");
+				additionalFormatOptions.Properties.AddSimple(context, "TIMESTAMP_FORMAT", sourceNode.AdditionalFormatOptions.TimestampFormat, AstAdfSnowflakeAdditionalFormatOptionsNode.TimestampFormatDefaultValue, false, sourceNode?.AdditionalFormatOptions?.GetType(), "TimestampFormat");
+				exportSettings.Properties.Add(additionalFormatOptions);
 			}
-			nestedTypeProperty.Properties.Add(nestedTypeProperty2);
+			nestedTypeProperty.Properties.Add(exportSettings);
 			return nestedTypeProperty;
 		}
 	}
