@@ -99,9 +99,9 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Activities
             activity.TypeProperties.Properties.Add(libraryList);
         }
 
-        private static TypePropertyBase TranslateCranLibNode(Context context, IFrameworkItem parent, AstAdfDatabricksCranLibraryNode cranLibrayNode)
+        private static TypePropertyBase TranslateCranLibNode(Context context, IFrameworkItem parent, AstAdfDatabricksCranLibraryNode cranLibraryNode)
         {
-            return TranslatePackageRepoNode(context, parent, cranLibrayNode, "cran");
+            return TranslatePackageRepoNode(context, parent, cranLibraryNode, "cran");
         }
 
         /// <summary>

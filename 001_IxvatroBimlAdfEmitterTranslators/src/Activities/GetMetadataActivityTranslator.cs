@@ -47,12 +47,12 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Activities
             {
                 // Translates the whole source just to take its "storeSettings" entry; the other
                 // source properties are discarded.
-                TypePropertyBase storeSettiings = DatasetSourceBaseTranslator.Translate(context, activity.TypeProperties, activityNode.SourceDataset)
+                TypePropertyBase storeSettings = DatasetSourceBaseTranslator.Translate(context, activity.TypeProperties, activityNode.SourceDataset)
                                                                              .Properties.FirstOrDefault(x => x.Name == "storeSettings");
 
                 // When the source has no "storeSettings", a null entry is added to the property
                 // list.
-                activity.TypeProperties.Properties.Add(storeSettiings as NestedTypeProperty);
+                activity.TypeProperties.Properties.Add(storeSettings as NestedTypeProperty);
             }
 
             return activity;

@@ -87,23 +87,23 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.LinkedServices
             // passed along with them.
             returnLinkedService.Properties.TypeProperties.AddSimple(context, "encryptedCredential", linkedServiceNode.EncryptedCredential, AstAdfLinkedServiceBaseNode.EncryptedCredentialDefaultValue, false, linkedServiceNode?.GetType(), nameof(AstAdfLinkedServiceBaseNode.EncryptedCredential));
 
-            foreach (var additioinalProperty in linkedServiceNode.AdditionalConnectionProperties)
+            foreach (var additionalProperty in linkedServiceNode.AdditionalConnectionProperties)
             {
                 // The name is only camel-cased at its first letter. "ConnectTimeout" becomes
                 // "connectTimeout" and "URL" becomes "uRL". A name that already starts lower case
                 // is used as written.
-                var adfName = ToCamelCase(additioinalProperty.Name);
+                var adfName = ToCamelCase(additionalProperty.Name);
                 Type inferredType = null;
                 // Works out a JSON type for each extra property from its string value alone. Bool
                 // is tried before int: "true" or "False" becomes bool, since bool.TryParse ignores
                 // case. "1" is not a bool, so it becomes int. "3.5", "2147483648" (past int range)
                 // and "abc" match neither, so inferredType stays null and the value goes out as
                 // given.
-                if (bool.TryParse(additioinalProperty.Value, out var boolValue))
+                if (bool.TryParse(additionalProperty.Value, out var boolValue))
                 {
                     inferredType = typeof(bool);
                 }
-                else if (int.TryParse(additioinalProperty.Value, out var intValue))
+                else if (int.TryParse(additionalProperty.Value, out var intValue))
                 {
                     inferredType = typeof(int);
                 }
@@ -111,7 +111,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.LinkedServices
                 // Passes a null default and true for the flag that the encryptedCredential call
                 // above sets to false. Every user-supplied extra setting goes through the same
                 // path, whatever its name.
-                returnLinkedService.Properties.TypeProperties.AddSimple(context, adfName, additioinalProperty.Value, (string)null, true, inferredType);
+                returnLinkedService.Properties.TypeProperties.AddSimple(context, adfName, additionalProperty.Value, (string)null, true, inferredType);
             }
 
             return returnLinkedService;

@@ -244,9 +244,9 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Sinks
                 return AzureSqlMiSinkTranslator.GetSink(context, parentItem, sqlMiSink);
             }
 
-            if (sinkNode is AstAdfAzurePostgreSqlSinkNode posgreSqlSink)
+            if (sinkNode is AstAdfAzurePostgreSqlSinkNode postgreSqlSink)
             {
-                return AzurePostgreSqlSinkTranslator.GetSink(context, parentItem, posgreSqlSink);
+                return AzurePostgreSqlSinkTranslator.GetSink(context, parentItem, postgreSqlSink);
             }
 
             if (sinkNode is AstAdfAzureSearchIndexSinkNode searchIndexSink)

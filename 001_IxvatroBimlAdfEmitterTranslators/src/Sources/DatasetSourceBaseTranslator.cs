@@ -131,9 +131,9 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Sources
                     return AzurePostgreSqlSourceTranslator.GetSource(context, parentItem,
                         azurePostgreSqlSourceNode);
 
-                case AstAdfAzureSqlDatabaseSourceNode azureDblSourceNode:
+                case AstAdfAzureSqlDatabaseSourceNode azureSqlDatabaseSourceNode:
                     return AzureSqlDatabaseSourceTranslator.GetSource(context, parentItem,
-                        azureDblSourceNode);
+                        azureSqlDatabaseSourceNode);
 
                 case AstAdfAzureSqlDataWarehouseSourceNode azureDataWarehouseSourceNode:
                     return AzureSqlDataWarehouseSourceTranslator.GetSource(context, parentItem,
@@ -145,9 +145,9 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Sources
                     return AzureMariaDbSourceTranslator.GetSource(context, parentItem,
                         azureMariaDbSourceNode);
 
-                case AstAdfAzureSqlMiSourceNode azureDbmiSourceNode:
+                case AstAdfAzureSqlMiSourceNode azureSqlMiSourceNode:
                     return AzureSqlMiSourceTranslator.GetSource(context, parentItem,
-                        azureDbmiSourceNode);
+                        azureSqlMiSourceNode);
 
                 case AstAdfAzureTableSourceNode azureTableSourceNode:
                     return AzureTableSourceTranslator.GetSource(context, parentItem,
@@ -199,9 +199,9 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Sources
                     return EloquaSourceTranslator.GetSource(context, parentItem,
                         eloquaSourceNode);
 
-                case AstAdfFabricSqlDatabaseSourceNode fabricSqlnSourceNode:
+                case AstAdfFabricSqlDatabaseSourceNode fabricSqlDatabaseSourceNode:
                     return FabricSqlDatabaseSourceTranslator.GetSource(context, parentItem,
-                        fabricSqlnSourceNode);
+                        fabricSqlDatabaseSourceNode);
 
                 case AstAdfFileShareSourceNode fileShareSourceNode:
                     return FileShareSourceTranslator.GetSource(context, parentItem,

@@ -113,7 +113,7 @@ namespace Ixvatro.Biml.AdfEmitter.Converters
 
             foreach (var bo in resolvedBindings)
             {
-                bo.sourceProperty.SetValue(bo.soureObject, _guidTable[bo.targetGuid]);
+                bo.sourceProperty.SetValue(bo.sourceObject, _guidTable[bo.targetGuid]);
             }
 
             return target;
@@ -256,7 +256,7 @@ namespace Ixvatro.Biml.AdfEmitter.Converters
                                 _bindingObjects.Add(new BindingObject
                                 {
                                     sourceProperty = pi,
-                                    soureObject = obj as Ixvatro.Languages.Biml.AstNode,
+                                    sourceObject = obj as Ixvatro.Languages.Biml.AstNode,
                                     targetGuid = t.ToString()
                                 });
                             }

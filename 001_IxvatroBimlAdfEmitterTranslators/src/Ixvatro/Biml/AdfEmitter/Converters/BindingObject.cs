@@ -8,7 +8,7 @@ namespace Ixvatro.Biml.AdfEmitter.Converters
     /// </summary>
     public class BindingObject
     {
-        public AstNode soureObject { get; set; }
+        public AstNode sourceObject { get; set; }
         public PropertyInfo sourceProperty { get; set; }
         public string targetGuid { get; set; }
     }
