@@ -334,9 +334,9 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Sinks
                 return SalesforceSinkTranslator.GetSink(context, parentItem, salesforceSink);
             }
 
-            if (sinkNode is AstAdfSalesforceServiceCloudSinkNode scforAppsSink)
+            if (sinkNode is AstAdfSalesforceServiceCloudSinkNode salesforceServiceCloudSink)
             {
-                return SalesforceServiceCloudSinkTranslator.GetSink(context, parentItem, scforAppsSink);
+                return SalesforceServiceCloudSinkTranslator.GetSink(context, parentItem, salesforceServiceCloudSink);
             }
 
             if (sinkNode is AstAdfSapCloudForCustomerSinkNode sapCloudCustomerSink)

@@ -111,13 +111,13 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Sources
 
                 // Gen1 and Gen2 data lake nodes are distinct types, and each is routed to its own
                 // translator.
-                case AstAdfAzureDataLakeGen1SourceNode azureDatabricksLakeGen1SourceNode:
+                case AstAdfAzureDataLakeGen1SourceNode azureDataLakeGen1SourceNode:
                     return AzureDataLakeGen1SourceTranslator.GetSource(context, parentItem,
-                        azureDatabricksLakeGen1SourceNode);
+                        azureDataLakeGen1SourceNode);
 
-                case AstAdfAzureDataLakeGen2SourceNode azureDatabricksLakeGen2SourceNode:
+                case AstAdfAzureDataLakeGen2SourceNode azureDataLakeGen2SourceNode:
                     return AzureDataLakeGen2SourceTranslator.GetSource(context, parentItem,
-                        azureDatabricksLakeGen2SourceNode);
+                        azureDataLakeGen2SourceNode);
 
                 case AstAdfAzureFileStorageSourceNode azureFileStorageSourceNode:
                     return AzureFileStorageSourceTranslator.GetSource(context, parentItem,
@@ -175,9 +175,9 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Sources
 
                 // Every case passes the same context and parentItem, so the resulting block is
                 // attached under the caller's item whichever translator handles it.
-                case AstAdfDb2SourceNode cosmosDbSourceNode:
+                case AstAdfDb2SourceNode db2SourceNode:
                     return Db2SourceTranslator.GetSource(context, parentItem,
-                        cosmosDbSourceNode);
+                        db2SourceNode);
 
                 case AstAdfDrillSourceNode drillSourceNode:
                     return DrillSourceTranslator.GetSource(context, parentItem,
@@ -297,9 +297,9 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Sources
                     return MySqlSourceTranslator.GetSource(context, parentItem,
                         mySqlSourceNode);
 
-                case AstAdfNetezzaSourceNode netezzaV2SourceNode:
+                case AstAdfNetezzaSourceNode netezzaSourceNode:
                     return NetezzaSourceTranslator.GetSource(context, parentItem,
-                        netezzaV2SourceNode);
+                        netezzaSourceNode);
 
                 case AstAdfODataSourceNode oDataSourceNode:
                     return ODataSourceTranslator.GetSource(context, parentItem,

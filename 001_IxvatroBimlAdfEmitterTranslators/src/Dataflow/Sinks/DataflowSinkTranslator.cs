@@ -102,8 +102,8 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Dataflow.Sinks
         {
             switch (sinkNode)
             {
-                case AstAdfDataflowDefinedDatasetSinkNode avroSinkNode:
-                    return DefinedDataflowDatasetSinkTranslator.GetScript(avroSinkNode);
+                case AstAdfDataflowDefinedDatasetSinkNode definedDatasetSinkNode:
+                    return DefinedDataflowDatasetSinkTranslator.GetScript(definedDatasetSinkNode);
 
                 case AstAdfDataflowInlineAvroSinkNode avroSinkNode:
                     return InlineAvroSinkTranslator.GetScript(avroSinkNode);
