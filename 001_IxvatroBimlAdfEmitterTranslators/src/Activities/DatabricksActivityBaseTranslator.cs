@@ -108,7 +108,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Activities
         /// Wraps the package entry in an unnamed outer object, giving an element shaped like
         /// {"cran": {"package": ..., "repo": ...}}.
         /// </summary>
-        private static TypePropertyBase TranslatePackageRepoNode(Context context, IFrameworkItem parent, AstAdfDatabricksPackageRepoLibraryBaseNode librayNode, string name)
+        private static TypePropertyBase TranslatePackageRepoNode(Context context, IFrameworkItem parent, AstAdfDatabricksPackageRepoLibraryBaseNode libraryNode, string name)
         {
             var parentNode = new NestedTypeProperty(parent);
 
@@ -118,8 +118,8 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Activities
             };
 
             // Package and repo are both required for cran and pypi libraries.
-            node.Properties.AddSimple(context, "package", librayNode.Package, AstAdfDatabricksPackageRepoLibraryBaseNode.PackageDefaultValue, notNull: true, containingType: librayNode?.GetType(), containingProperty: "Package");
-            node.Properties.AddSimple(context, "repo", librayNode.Repo, AstAdfDatabricksPackageRepoLibraryBaseNode.RepoDefaultValue, notNull: true, containingType: librayNode?.GetType(), containingProperty: "Repo");
+            node.Properties.AddSimple(context, "package", libraryNode.Package, AstAdfDatabricksPackageRepoLibraryBaseNode.PackageDefaultValue, notNull: true, containingType: libraryNode?.GetType(), containingProperty: "Package");
+            node.Properties.AddSimple(context, "repo", libraryNode.Repo, AstAdfDatabricksPackageRepoLibraryBaseNode.RepoDefaultValue, notNull: true, containingType: libraryNode?.GetType(), containingProperty: "Repo");
 
             parentNode.Properties.Add(node);
             return parentNode;
