@@ -63,19 +63,19 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Dataflow.Sources.SourceSettings
             // The override default marks the value as unset; a string that fails to parse is also
             // dropped silently rather than raising an error.
             if (settingsNode.LastModifiedStart != AstAdfDataflowDocumentSourceSettingsNode.LastModifiedStartDataflowOverrideTypeDefaultValue &&
-                DateTime.TryParse(settingsNode.LastModifiedStart, out var _date))
+                DateTime.TryParse(settingsNode.LastModifiedStart, out var lastModifiedStart))
             {
                 // DateTimeOffset built from a parsed DateTime uses the local offset unless the
                 // kind is UTC, so for example 2020-01-01T00:00:00Z gives 1577836800 seconds.
-                var date = new DateTimeOffset(_date);
+                var date = new DateTimeOffset(lastModifiedStart);
                 var val = date.ToUnixTimeSeconds();
                 builder.AppendLine(string.Format("modifiedAfter:(toTimestamp({0})),", val));
             }
 
             if (settingsNode.LastModifiedEnd != AstAdfDataflowDocumentSourceSettingsNode.LastModifiedEndDataflowOverrideTypeDefaultValue &&
-                DateTime.TryParse(settingsNode.LastModifiedEnd, out var _date1))
+                DateTime.TryParse(settingsNode.LastModifiedEnd, out var lastModifiedEnd))
             {
-                var date = new DateTimeOffset(_date1);
+                var date = new DateTimeOffset(lastModifiedEnd);
                 var val = date.ToUnixTimeSeconds();
                 builder.AppendLine(string.Format("modifiedBefore:(toTimestamp({0})),", val));
             }

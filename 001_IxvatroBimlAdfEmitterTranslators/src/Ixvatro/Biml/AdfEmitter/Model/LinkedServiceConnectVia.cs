@@ -465,10 +465,10 @@ public partial class LinkedServiceConnectVia : AstNode
 	#region Compare Methods
 	public override bool StructureEquals(object value)
 	{
-		LinkedServiceConnectVia value2 = value as LinkedServiceConnectVia;
+		LinkedServiceConnectVia typedValue = value as LinkedServiceConnectVia;
 		
 		// Null or any other type yields false rather than throwing.
-		return value2 != null && StructureEquals(value2);
+		return typedValue != null && StructureEquals(typedValue);
 	}
 	
 	private bool StructureEquals(LinkedServiceConnectVia value)
