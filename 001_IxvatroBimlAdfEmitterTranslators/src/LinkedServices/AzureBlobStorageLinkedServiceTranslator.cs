@@ -15,12 +15,12 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.LinkedServices
         /// </summary>
         internal static Model.LinkedService GetLinkedService(Context context, AstAdfAzureBlobStorageLinkedServiceNode linkedServiceNode)
         {
-            // 25006: If authentication method is connection string and connection string doesn't contain endpointsuffix attribute explicitly then add the value from backend to connection string
+            // If authentication method is connection string and connection string doesn't contain endpointsuffix attribute explicitly then add the value from backend to connection string
             if ((linkedServiceNode.AuthenticationMethod == AdfAzureBlobStorageAuthenticationMethod.ConnectionString.ToString()) 
                 && (!string.IsNullOrEmpty(linkedServiceNode.Endpoint))
                 && (!linkedServiceNode.ConnectionString.ToLower().Contains("endpointsuffix")))
             {
-                // Fix issue-24683: If connection string ends with ';' then remove the extra ';'.
+                // If connection string ends with ';' then remove the extra ';'.
                 if (linkedServiceNode.ConnectionString.EndsWith(";"))
                 {
                     // Remove the last character
