@@ -10,7 +10,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Sources
     {
     	internal static NestedTypeProperty GetSource(Context context, Ixvatro.Flow.FlowFramework.Model.IFrameworkItem parentItem, AstAdfAzureCosmosDbSourceNode sourceNode)
         {
-            NestedTypeProperty nestedTypeProperty = AdditionalColumnsSourceBaseTranslator.GetSource(context, parentItem, (AstAdfAdditionalColumnsSourceBaseNode) sourceNode);
+            NestedTypeProperty nestedTypeProperty = AdditionalColumnsSourceBaseTranslator.GetSource(context, parentItem, sourceNode);
             // Page size and datetime detection are left out when they match their defaults, on top
             // of the additional-columns base properties.
             nestedTypeProperty.Properties.AddSimple(context, "pageSize", sourceNode.PageSize, AstAdfAzureCosmosDbSourceNode.PageSizeDefaultValue, false, sourceNode?.GetType(), "PageSize");
@@ -44,7 +44,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Sources
         {
             // SQL Server sources pass "sqlReaderQuery" so the query is written under that name
             // instead of the "query" used by other queryable sources.
-            NestedTypeProperty nestedTypeProperty = TabularSourceBaseTranslator.GetSource(context, parentItem, (AstAdfTabularSourceBaseNode) sourceNode, "sqlReaderQuery");
+            NestedTypeProperty nestedTypeProperty = TabularSourceBaseTranslator.GetSource(context, parentItem, sourceNode, "sqlReaderQuery");
             nestedTypeProperty.Properties.AddSimple(context, "sqlReaderStoredProcedureName", sourceNode.StoredProcedure, AstAdfSqlServerSourceBaseNode.StoredProcedureDefaultValue, false, sourceNode?.GetType(), "StoredProcedure");
             nestedTypeProperty.Properties.AddStoredProcedureParametersProperty(context, "storedProcedureParameters", sourceNode.StoredProcedureParameters);
             // ProduceAdditionalTypes has no default, so it is written whenever it is set.
@@ -82,7 +82,7 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Sources
     {
     	internal static NestedTypeProperty GetSource(Context context, Ixvatro.Flow.FlowFramework.Model.IFrameworkItem parentItem, AstAdfAmazonRedshiftSourceNode sourceNode)
         {
-            NestedTypeProperty nestedTypeProperty = TabularSourceBaseTranslator.GetSource(context, parentItem, (AstAdfTabularSourceBaseNode) sourceNode);
+            NestedTypeProperty nestedTypeProperty = TabularSourceBaseTranslator.GetSource(context, parentItem, sourceNode);
             // The redshiftUnloadSettings object is emitted only when unload settings exist;
             // otherwise the source carries the tabular base properties alone.
             if (sourceNode.UnloadSettings != null)
