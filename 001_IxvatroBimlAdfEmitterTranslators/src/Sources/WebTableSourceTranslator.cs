@@ -20,20 +20,20 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Sources
             // than an empty list.
             if(sourceNode.AdditionalColumns != null && sourceNode.AdditionalColumns.Count > 0)
             {
-                var columnNodes = new TypePropertyList(source){Name = "additionalColumns"};
+                var additionalColumns = new TypePropertyList(source){Name = "additionalColumns"};
 
                 foreach(var columnNode in sourceNode.AdditionalColumns)
                 {
-                    var list = new NestedTypeProperty(columnNodes);
+                    var additionalColumnProperty = new NestedTypeProperty(additionalColumns);
                     // Name and value have no default to compare against, and the extra true
                     // argument is passed to AddSimple for both fields.
-                    list.Properties.AddSimple(context, "name", columnNode.Name, null, true);
-                    list.Properties.AddSimple(context, "value", columnNode.Value, null, true);
+                    additionalColumnProperty.Properties.AddSimple(context, "name", columnNode.Name, null, true);
+                    additionalColumnProperty.Properties.AddSimple(context, "value", columnNode.Value, null, true);
 
-                    columnNodes.Properties.Add(list);
+                    additionalColumns.Properties.Add(additionalColumnProperty);
                 }
 
-                source.Properties.Add(columnNodes);
+                source.Properties.Add(additionalColumns);
             }
 
             return source;
