@@ -180,8 +180,6 @@ namespace Ixvatro.Languages.Biml.DataFactory
         {
             get
             {
-                // Must match the -1 set in InitializeAstNode and the -1 checks in GetJson and
-                // GetBimlAttributeFragment.
                 return -1;
             }
         }
@@ -509,7 +507,7 @@ namespace Ixvatro.Languages.Biml.DataFactory
 		#region Init
         private void InitializeAstNode()
         {
-            _rowsLimit = -1;
+            _rowsLimit = RowsLimitDefaultValue;
         }
         public override string GetSchemaLocalName()
         {
@@ -620,7 +618,7 @@ namespace Ixvatro.Languages.Biml.DataFactory
                 builder.AppendFormat("{0}\"{1}\": {2}", includeLeadingComma ? "," : string.Empty, camelCaseNames ? "inferDriftedColumnTypes" : "InferDriftedColumnTypes", InferDriftedColumnTypes.ToString().ToLowerInvariant());
                 includeLeadingComma = true;
             }
-            if (RowsLimit != -1 || includeDefaultValues)
+            if (RowsLimit != RowsLimitDefaultValue || includeDefaultValues)
             {
                 builder.AppendFormat("{0}\"{1}\": {2}", includeLeadingComma ? "," : string.Empty, camelCaseNames ? "rowsLimit" : "RowsLimit", RowsLimit.ToString(CultureInfo.InvariantCulture));
                 includeLeadingComma = true;
@@ -811,7 +809,7 @@ namespace Ixvatro.Languages.Biml.DataFactory
             {
                 builder.Append(" InferDriftedColumnTypes=\"{0}\"", InferDriftedColumnTypes.ToString().ToLowerInvariant());
             }
-            if (RowsLimit != -1)
+            if (RowsLimit != RowsLimitDefaultValue)
             {
                 builder.Append(" RowsLimit=\"{0}\"", UnencodedXml.EscapeXmlAttribute(RowsLimit.ToString(CultureInfo.InvariantCulture)));
             }

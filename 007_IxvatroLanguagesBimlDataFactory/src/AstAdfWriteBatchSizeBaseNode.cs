@@ -226,9 +226,7 @@ namespace Ixvatro.Languages.Biml.DataFactory
         #region InitializeProperties
         private void InitializeAstNode()
         {
-            // -1 matches WriteBatchSizeDefaultValue and the -1 checks in GetJson and
-            // GetBimlAttributeFragment; change them together.
-            _writeBatchSize = -1;
+            _writeBatchSize = WriteBatchSizeDefaultValue;
         }
         #endregion
         #region Reset Properties
@@ -335,7 +333,7 @@ namespace Ixvatro.Languages.Biml.DataFactory
             
             // The default -1 is left out unless default values are requested. The number is
             // written without quotes, for example "writeBatchSize": 500.
-            if (WriteBatchSize != -1 || includeDefaultValues)
+            if (WriteBatchSize != WriteBatchSizeDefaultValue || includeDefaultValues)
             {
                 builder.AppendFormat("{0}\"{1}\": {2}", includeLeadingComma ? "," : string.Empty, camelCaseNames ? "writeBatchSize" : "WriteBatchSize", WriteBatchSize.ToString(CultureInfo.InvariantCulture));
                 // Tells the callers that come after that a property has been written, so the next
@@ -493,7 +491,7 @@ namespace Ixvatro.Languages.Biml.DataFactory
         {
             base.GetBimlAttributeFragment(builder);
             // Left out at -1, so a node that never had a value round-trips with no attribute.
-            if (WriteBatchSize != -1)
+            if (WriteBatchSize != WriteBatchSizeDefaultValue)
             {
                 builder.Append(" WriteBatchSize=\"{0}\"", WriteBatchSize.ToString(CultureInfo.InvariantCulture).EscapeXmlAttribute());
             }
