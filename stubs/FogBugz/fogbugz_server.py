@@ -107,6 +107,11 @@ class Site:
         a.update({k: f[k] for k in ("sHeadline", "sBody", "sTags") if k in f})
         return [("wikipage", [("ixWikiPage", f["ixWikiPage"])])]
 
+    def cmd_deleteArticle(self, f):
+        self.find(self.articles, f, "ixWikiPage")
+        del self.articles[f["ixWikiPage"]]
+        return []
+
     def cmd_viewTemplate(self, f):
         t = self.find(self.templates, f, "ixTemplate")
         return [("template", [("ixTemplate", f["ixTemplate"])] + list(t.items()))]

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Net.Http;
 using System.Text.RegularExpressions;
+using System.Xml.XPath;
 using Ixvatro.Utility.Publisher.FogBugz;
 using Xunit;
 
@@ -96,6 +97,21 @@ namespace Ixvatro.Tests.Utility
             var page = _server.Get(url);
             Assert.Contains("<b>columns</b>", page);
             Assert.DoesNotContain("Placeholder", page);
+        }
+
+        [Fact]
+        public void ArticleDeleteRemovesTheArticleAndKeepsTheTemplates()
+        {
+            var engine = new FogBugzEngine(_server.BaseUrl) { ExceptionOnErrorResponse = true };
+            engine.LogOn(FogBugzServer.Email, FogBugzServer.Password);
+            var wiki = engine.Execute("newWiki", new System.Collections.Generic.Dictionary<string, string> { { "s", "Delete" } });
+            var template = wiki.XPathSelectElement("/response/wiki/ixTemplate").Value;
+            var page = wiki.XPathSelectElement("/response/wiki/ixWikiPageRoot").Value;
+
+            Ixvatro.Utility.Publisher.FogBugz.Wiki.Article.Load(engine, page).Delete();
+            Assert.StartsWith("Error 10: ", Assert.Throws<InvalidOperationException>(() => engine.Execute("viewArticle", new System.Collections.Generic.Dictionary<string, string> { { "ixWikiPage", page } })).Message);
+            Assert.StartsWith("Error 10: ", Assert.Throws<InvalidOperationException>(() => Ixvatro.Utility.Publisher.FogBugz.Wiki.Article.Delete(engine, page)).Message);
+            engine.Execute("viewTemplate", new System.Collections.Generic.Dictionary<string, string> { { "ixTemplate", template } });
         }
 
         [Fact]

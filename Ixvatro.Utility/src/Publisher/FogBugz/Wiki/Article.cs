@@ -107,9 +107,9 @@ namespace Ixvatro.Utility.Publisher.FogBugz.Wiki
         /// </summary>
         public void Delete()
         {
-            var body = new Dictionary<string, string> { { "ixTemplate", Id } };
+            var body = new Dictionary<string, string> { { "ixWikiPage", Id } };
 
-            FogBugzEngine.Execute("deleteTemplate", body);
+            FogBugzEngine.Execute("deleteArticle", body);
         }
 
         /// <summary>
@@ -119,9 +119,9 @@ namespace Ixvatro.Utility.Publisher.FogBugz.Wiki
         /// <param name="id"></param>
         public static void Delete(FogBugzEngine fogBugzEngine, string id)
         {
-            var body = new Dictionary<string, string> { { "ixTemplate", id } };
+            var body = new Dictionary<string, string> { { "ixWikiPage", id } };
 
-            fogBugzEngine.Execute("deleteTemplate", body);
+            fogBugzEngine.Execute("deleteArticle", body);
         }
 
         #endregion // FogBugz Operations
