@@ -333,7 +333,7 @@ namespace Ixvatro.Languages.Biml.DataFactory
 			this.GetBimlAttributeFragment(builder);
 			if (includeDefaultNamespace)
 			{
-				builder.Append(" xmlns=\"http://schemas.example/biml.xsd\"");
+				builder.Append(" xmlns=\"http://schemas.ixvatro.com/biml.xsd\"");
 			}
 			if (!this.HasAnyBimlChildNodes())
 			{

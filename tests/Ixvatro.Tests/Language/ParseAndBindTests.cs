@@ -111,6 +111,10 @@ namespace Ixvatro.Tests.Language
             Assert.Equal(element.Name, written.Name);
             Assert.Equal("true", (string)written.Attribute("EnableReliableLogging"));
             Assert.Equal("Warning", (string)written.Attribute("LogLevel"));
+
+            builder = new CulturedStringBuilder();
+            new AstAdfGlobalParametersKeyValueNode(null) { Name = "P" }.GetBimlFragment(builder, 0, true);
+            Assert.Equal(Ns, XElement.Parse(builder.ToString()).Name.NamespaceName);
         }
 
         [Fact]
