@@ -320,7 +320,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
             {
                 // Adds the default namespace only on the element this call writes; children are
                 // written without it.
-                builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+                builder.Append(" xmlns=\"http://schemas.ixvatro.com/biml.xsd\"");
             };
             if ((this.HasAnyBimlChildNodes() == false))
             {

@@ -378,7 +378,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
             {
                 // Only the outermost fragment should ask for the default namespace; nested
                 // fragments inherit it.
-                builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+                builder.Append(" xmlns=\"http://schemas.ixvatro.com/biml.xsd\"");
             }
             // With no child nodes the element is self-closed, so no empty closing tag is emitted.
             if ((this.HasAnyBimlChildNodes() == false))

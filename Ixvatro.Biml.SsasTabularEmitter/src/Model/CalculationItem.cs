@@ -638,7 +638,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
 			{
 				// The namespace is added only when the caller asks for it, as a root element would
 				// need.
-				builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+				builder.Append(" xmlns=\"http://schemas.ixvatro.com/biml.xsd\"");
 			}
 			// With no child nodes the element closes itself, so no empty closing tag is written.
 			if (!HasAnyBimlChildNodes())

@@ -1883,7 +1883,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
 			// or open.
 			GetBimlAttributeFragment(builder);
 			// If assigning a default Namespace, include it in the parent element's attribute
-			if (includeDefaultNamespace) builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+			if (includeDefaultNamespace) builder.Append(" xmlns=\"http://schemas.ixvatro.com/biml.xsd\"");
 
 			// Without child nodes, the element self-closes, for example <Column Name="x" />.
 			// Otherwise it gets a separate closing tag.

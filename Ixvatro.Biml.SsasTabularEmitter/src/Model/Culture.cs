@@ -440,7 +440,7 @@ public class Culture : NamedItem
         // it; children are always written with false.
         if (includeDefaultNamespace)
         {
-            builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+            builder.Append(" xmlns=\"http://schemas.ixvatro.com/biml.xsd\"");
         }
         // A culture with no child nodes is written as a self-closing element.
         if (!this.HasAnyBimlChildNodes())

@@ -678,7 +678,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
             // The default namespace is added only when the caller asks for it, normally for a root
             // element.
             if (includeDefaultNamespace)
-                builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+                builder.Append(" xmlns=\"http://schemas.ixvatro.com/biml.xsd\"");
             
             if (!this.HasAnyBimlChildNodes())
             {

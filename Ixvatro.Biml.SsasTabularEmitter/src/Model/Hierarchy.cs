@@ -985,7 +985,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
 			{
 				// The namespace is added only at the root of a fragment; levels are written with
 				// this set to false so it is not repeated.
-				builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+				builder.Append(" xmlns=\"http://schemas.ixvatro.com/biml.xsd\"");
 			}
 			// A node with no levels and no base children is written as a self-closing element.
 			if (!HasAnyBimlChildNodes())

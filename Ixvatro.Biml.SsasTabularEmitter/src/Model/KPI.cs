@@ -892,7 +892,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
 			// outermost element.
 			if(includeDefaultNamespace)
 			{
-				builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+				builder.Append(" xmlns=\"http://schemas.ixvatro.com/biml.xsd\"");
 			}
 			// With no child nodes the element is self-closed, and no closing tag is written.
 			if(!HasAnyBimlChildNodes())

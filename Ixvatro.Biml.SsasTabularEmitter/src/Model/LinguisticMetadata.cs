@@ -277,7 +277,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
             this.GetBimlAttributeFragment(builder);
             if (includeDefaultNamespace)
             {
-                builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+                builder.Append(" xmlns=\"http://schemas.ixvatro.com/biml.xsd\"");
             }
             // Without child nodes the element is self-closed, so Content appears only as an
             // attribute.

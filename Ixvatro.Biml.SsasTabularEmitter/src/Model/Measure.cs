@@ -1244,7 +1244,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model{
             // closing names always match.
             builder.Append(indentCount, "<{0}", schemaLocalName);
             GetBimlAttributeFragment(builder);
-            if (includeDefaultNamespace) builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+            if (includeDefaultNamespace) builder.Append(" xmlns=\"http://schemas.ixvatro.com/biml.xsd\"");
 
             // With no children, the element is self-closed and GetBimlChildFragment is never
             // called.

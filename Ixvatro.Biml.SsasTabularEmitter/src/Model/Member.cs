@@ -662,7 +662,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
             {
                 // This namespace is written only when the caller requests it, normally on the
                 // outermost element of a fragment.
-                builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+                builder.Append(" xmlns=\"http://schemas.ixvatro.com/biml.xsd\"");
             }
 
             // With no child nodes, the element is self-closed on one line. Otherwise the children

@@ -321,7 +321,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model {
 			// The namespace is added only for the element the caller marks, normally the root of
 			// the fragment.
 			if ((includeDefaultNamespace == true)) {
-				builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+				builder.Append(" xmlns=\"http://schemas.ixvatro.com/biml.xsd\"");
 			}
 
 			// A node with no child nodes is written as a self-closing element.

@@ -1597,7 +1597,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
             {
                 // The namespace is written after the attributes and only on this element. Children
                 // are emitted with includeDefaultNamespace set to false, so it is declared once.
-                builder.Append(@" xmlns=""http://schemas.microsoft.com/analysisservices/2003/engine""");
+                builder.Append(@" xmlns=""http://schemas.ixvatro.com/biml.xsd""");
             }
             // This must agree with GetBimlChildFragment. When it returns false the element is
             // self-closed and no child fragment is written at all.

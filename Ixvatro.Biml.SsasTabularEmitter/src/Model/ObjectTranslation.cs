@@ -499,7 +499,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
             builder.Append(indentCount, "<{0}", schemaLocalName);
             GetBimlAttributeFragment(builder);
             if (includeDefaultNamespace)
-                builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+                builder.Append(" xmlns=\"http://schemas.ixvatro.com/biml.xsd\"");
 
             // A node with no child content is closed as a self-closing tag. Otherwise child
             // elements are indented one level deeper and a matching end tag is written.

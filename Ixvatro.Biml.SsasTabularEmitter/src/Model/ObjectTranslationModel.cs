@@ -484,7 +484,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
             this.GetBimlAttributeFragment(builder);
             if (includeDefaultNamespace)
             {
-                builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+                builder.Append(" xmlns=\"http://schemas.ixvatro.com/biml.xsd\"");
             }
 
             // A node with no children at all, here or inherited, is written as a self-closing

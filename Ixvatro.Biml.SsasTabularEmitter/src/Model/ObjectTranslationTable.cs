@@ -659,7 +659,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
             this.GetBimlAttributeFragment(builder);
             if (includeDefaultNamespace)
             {
-                builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+                builder.Append(" xmlns=\"http://schemas.ixvatro.com/biml.xsd\"");
             }
             // With no child nodes the element is closed in place as <Name ... />, and no child
             // fragment is written.

@@ -677,7 +677,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
             var elementName = GetSchemaLocalName();
             builder.Append(indentCount, "<{0}", elementName);
             GetBimlAttributeFragment(builder);
-            if (includeDefaultNamespace) builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+            if (includeDefaultNamespace) builder.Append(" xmlns=\"http://schemas.ixvatro.com/biml.xsd\"");
             if (!HasAnyBimlChildNodes()) 
             { 
                 builder.AppendLine(" />"); 

@@ -672,7 +672,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
             // only the outermost fragment does so.
             if (includeDefaultNamespace)
             {
-                builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+                builder.Append(" xmlns=\"http://schemas.ixvatro.com/biml.xsd\"");
             }
 
             // A node without child nodes is closed as a self-closing element, and no end tag is

@@ -366,7 +366,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
 
             if (includeDefaultNamespace)
             {
-                builder.Append(@" xmlns=""http://schemas.microsoft.com/analysisservices/2003/engine""");
+                builder.Append(@" xmlns=""http://schemas.ixvatro.com/biml.xsd""");
             }
 
             // With no child nodes, a self-closing tag is written and no closing tag follows.

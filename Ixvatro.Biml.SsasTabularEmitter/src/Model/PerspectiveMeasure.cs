@@ -341,7 +341,7 @@ base.DuplicateInto(targetItem, duplicateMapping);
             {
                 // Only the outermost fragment needs to declare the namespace; nested fragments
                 // inherit it.
-                builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+                builder.Append(" xmlns=\"http://schemas.ixvatro.com/biml.xsd\"");
             }
             // Without child nodes the element is self-closed, and no closing tag is written.
             if(!HasAnyBimlChildNodes())

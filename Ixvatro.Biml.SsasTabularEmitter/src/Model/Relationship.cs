@@ -1030,7 +1030,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
 			{
 				// The namespace attribute is added only when the caller asks, so it can be given
 				// once, on the outermost element written.
-				builder.Append(@" xmlns=""http://schemas.microsoft.com/analysisservices/2003/engine""");
+				builder.Append(@" xmlns=""http://schemas.ixvatro.com/biml.xsd""");
 			}
 
 			if (!this.HasAnyBimlChildNodes())

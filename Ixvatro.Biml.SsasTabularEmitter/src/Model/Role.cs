@@ -834,7 +834,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
 
             if (includeDefaultNamespace)
             {
-                builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+                builder.Append(" xmlns=\"http://schemas.ixvatro.com/biml.xsd\"");
             }
 
             // A role with no child content is closed in self-closing form, as in "<Role ... />".

@@ -350,7 +350,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
             {
                 // The namespace is added only when the caller asks for it, typically for a
                 // fragment written as a standalone root.
-                builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+                builder.Append(" xmlns=\"http://schemas.ixvatro.com/biml.xsd\"");
             }
 
             // Use self closing if possible.

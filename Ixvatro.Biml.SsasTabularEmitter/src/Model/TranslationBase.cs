@@ -545,7 +545,7 @@ namespace Ixvatro.Biml.SsasTabularEmitter.Model
             builder.Append(indentCount, "<{0}", schemaLocalName);
             GetBimlAttributeFragment(builder);
             if (includeDefaultNamespace)
-                builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+                builder.Append(" xmlns=\"http://schemas.ixvatro.com/biml.xsd\"");
 
             // Unless the base class reports child nodes, a translation is written as a single
             // self-closing element that carries all of its values as attributes.

@@ -290,5 +290,19 @@ namespace Ixvatro.Tests.Tabular
             Assert.Equal(new[] { "Name", "Code" }, tables.Select(t => t.GetProperty("columns")[0].GetProperty("name").GetString()));
             Assert.All(tables, t => Assert.Equal("calculationGroup", t.GetProperty("partitions")[0].GetProperty("source").GetProperty("type").GetString()));
         }
+
+        [Fact]
+        public void MarkupFragmentsAskedForTheDefaultNamespaceAreInTheBimlNamespace()
+        {
+            var measure = new Ixvatro.Biml.SsasTabularEmitter.Model.Measure(null) { Name = "Total", Expression = "SUM(Sales[Amount])" };
+            var permission = new Ixvatro.Biml.SsasTabularEmitter.Model.TablePermission(null) { Name = "Sales", FilterExpression = "TRUE()" };
+
+            foreach (var node in new Ixvatro.Biml.SsasTabularEmitter.Model.AstNode[] { measure, permission })
+            {
+                var builder = new Ixvatro.Utility.Common.CulturedStringBuilder();
+                node.GetBimlFragment(builder, 0, true);
+                Assert.Equal(AstNode.BimlNamespace, System.Xml.Linq.XElement.Parse(builder.ToString()).Name.NamespaceName);
+            }
+        }
     }
 }
