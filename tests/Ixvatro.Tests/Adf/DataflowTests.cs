@@ -371,6 +371,19 @@ namespace Ixvatro.Tests.Adf
             Assert.EndsWith("quoteAll: true) ~> CsvOut", script);
         }
 
+        /// <summary>An error-handling sink writes each of its flags once.</summary>
+        [Fact]
+        public void ErrorHandlingSinkWritesEachFlagOnce()
+        {
+            var lines = ScriptLines(@"
+          <Sources><AdfDataflowDefinedDatasetSource Name=""OrdersIn"" DatasetName=""Orders"" /></Sources>
+          <Sinks><AdfDataflowDefinedDatasetSink Name=""Checked"" DatasetName=""Customers"" InputStreamName=""OrdersIn.Output"">
+            <AdfDataflowErrorHandlingSinkSettings ErrorRowHandling=""AllErrors"" OutputRejectedData=""true"" ErrorHandlingLinkedServiceName=""Lake"" />
+          </AdfDataflowDefinedDatasetSink></Sinks>");
+
+            Assert.Equal(new[] { "outputRejectedData: true,", "reportSuccessOnError: false," }, lines.Where(l => l.StartsWith("outputRejectedData") || l.StartsWith("reportSuccessOnError")));
+        }
+
         private static string Text(StringBuilder builder)
         {
             return builder.ToString().Replace("\r\n", "\n");

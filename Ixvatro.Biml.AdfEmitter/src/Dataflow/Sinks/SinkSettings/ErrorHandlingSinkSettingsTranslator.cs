@@ -15,12 +15,6 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.Dataflow.Sinks.SinkSettings
             // The SQL-script text already ends in a newline, so AppendLine adds a blank line.
             stringWriter.AppendLine(SqlScriptSinkSettingsTranslator.GetScript(settingsNode));
 
-            // Written straight as lowercase true/false, ahead of and apart from the
-            // AddScriptProperty call for the same name below.
-            stringWriter.AppendLine("outputRejectedData: " + settingsNode.OutputRejectedData.ToString().ToLowerInvariant() + ",");
-
-            stringWriter.AppendLine("reportSuccessOnError: " + settingsNode.ReportSuccessOnError.ToString().ToLowerInvariant() + ",");
-
             // outputRejectedData
             stringWriter.AddScriptProperty("outputRejectedData",
                 settingsNode.OutputRejectedData,
