@@ -333,6 +333,16 @@ namespace Ixvatro.Tests.Adf
             Assert.Equal(JTokenType.Null, content["properties"]["activities"][0]["typeProperties"]["waitTimeInSeconds"].Type);
         }
 
+        /// <summary>A trigger's Biml fragment declares the Biml namespace.</summary>
+        [Fact]
+        public void TriggerBimlFragmentCarriesTheBimlNamespace()
+        {
+            var builder = new Ixvatro.Utility.Common.CulturedStringBuilder();
+            new Ixvatro.Biml.AdfEmitter.Model.Trigger(null).GetBimlFragment(builder, 0, true);
+
+            Assert.Contains(" xmlns=\"http://schemas.ixvatro.com/biml.xsd\"", builder.ToString());
+        }
+
         /// <summary>An event trigger lists its events; a tumbling window trigger names its pipeline and the trigger it depends on.</summary>
         [Fact]
         public void TriggersCarryTheirEventsPipelinesAndDependencies()

@@ -1049,7 +1049,7 @@ namespace Ixvatro.Biml.AdfEmitter.Model {
             // The namespace attribute is added after the other attributes and only on this
             // element; child fragments are not asked to repeat it.
             if (includeDefaultNamespace) {
-                builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+                builder.Append(" xmlns=\"http://schemas.ixvatro.com/biml.xsd\"");
             }
             // With no child nodes the element is self-closed. Otherwise the children are indented
             // one level deeper and a matching closing tag is written at the original indent.

@@ -414,7 +414,7 @@ namespace Ixvatro.Biml.AdfEmitter.Model
             {
                 // The namespace attribute is written only on the outermost fragment when the
                 // caller asks for it.
-                builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+                builder.Append(" xmlns=\"http://schemas.ixvatro.com/biml.xsd\"");
             }
             // End If
 

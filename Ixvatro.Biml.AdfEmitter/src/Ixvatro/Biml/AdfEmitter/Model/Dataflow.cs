@@ -471,7 +471,7 @@ namespace Ixvatro.Biml.AdfEmitter.Model
 
 				if (includeDefaultNamespace)
 				{
-					builder.Append(@" xmlns=""http://schemas.microsoft.com/analysisservices/2003/engine""");
+					builder.Append(@" xmlns=""http://schemas.ixvatro.com/biml.xsd""");
 				}
 
 				// The element becomes self-closing when there are no children, so no empty closing

@@ -574,7 +574,7 @@ namespace Ixvatro.Biml.AdfEmitter.Model
 
 			if (includeDefaultNamespace)
 			{
-				builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+				builder.Append(" xmlns=\"http://schemas.ixvatro.com/biml.xsd\"");
 			}
 
 			// With no child nodes the element closes itself, giving for example

@@ -317,7 +317,7 @@ namespace Ixvatro.Biml.AdfEmitter.Model
       	    builder.Append(indentCount, "<{0}", schemaLocalName);
 			GetBimlAttributeFragment(builder);
 			
-			if(includeDefaultNamespace) builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+			if(includeDefaultNamespace) builder.Append(" xmlns=\"http://schemas.ixvatro.com/biml.xsd\"");
 			
 			if (!HasAnyBimlChildNodes())
       		{

@@ -527,7 +527,7 @@ namespace Ixvatro.Biml.AdfEmitter.Model
             {
                 // Adds the default namespace declaration only when the caller asks for it,
                 // normally for a root fragment.
-                builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+                builder.Append(" xmlns=\"http://schemas.ixvatro.com/biml.xsd\"");
             }
             // Without child nodes the element is self-closed, so no closing tag is written.
             if (!HasAnyBimlChildNodes())

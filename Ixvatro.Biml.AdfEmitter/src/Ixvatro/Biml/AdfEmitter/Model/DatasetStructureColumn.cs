@@ -628,7 +628,7 @@ namespace Ixvatro.Biml.AdfEmitter.Model
             GetBimlAttributeFragment(builder);
             if (includeDefaultNamespace)
             {
-                builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+                builder.Append(" xmlns=\"http://schemas.ixvatro.com/biml.xsd\"");
             }
             if (!HasAnyBimlChildNodes())
             {

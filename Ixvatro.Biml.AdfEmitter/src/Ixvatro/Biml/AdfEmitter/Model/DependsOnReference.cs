@@ -450,7 +450,7 @@ namespace Ixvatro.Biml.AdfEmitter.Model
 
             if (includeDefaultNamespace)
             {
-                builder.Append(@" xmlns=""http://schemas.microsoft.com/analysisservices/2003/engine""");
+                builder.Append(@" xmlns=""http://schemas.ixvatro.com/biml.xsd""");
             }
 
             // With no conditions the element is written self-closing, and no child writer runs.

@@ -1342,7 +1342,7 @@ namespace Ixvatro.Biml.AdfEmitter.Model
             this.GetBimlAttributeFragment(builder);
             if (includeDefaultNamespace)
             {
-                builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+                builder.Append(" xmlns=\"http://schemas.ixvatro.com/biml.xsd\"");
             }
 
             // Only emit the closing "angle bracket + newline" if we have child fragments to emit.

@@ -480,7 +480,7 @@ namespace Ixvatro.Biml.AdfEmitter.Model {
             builder.Append(indentCount, "<{0}", new object[] {schemaElementName});
             this.GetBimlAttributeFragment(builder);
             if (includeDefaultNamespace) {
-                builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+                builder.Append(" xmlns=\"http://schemas.ixvatro.com/biml.xsd\"");
             }
 
             // An element with no child nodes is written self-closed. Otherwise Parameters is

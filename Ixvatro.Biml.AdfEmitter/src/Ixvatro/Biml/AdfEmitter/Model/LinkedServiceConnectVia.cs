@@ -565,7 +565,7 @@ public partial class LinkedServiceConnectVia : AstNode
 	    
 	    if(includeDefaultNamespace)
 	    {
-	        builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+	        builder.Append(" xmlns=\"http://schemas.ixvatro.com/biml.xsd\"");
 	    }
 	
 	    bool hasBimlChildren = HasAnyBimlChildNodes();

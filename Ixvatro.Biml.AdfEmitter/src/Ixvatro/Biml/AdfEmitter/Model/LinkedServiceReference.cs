@@ -554,7 +554,7 @@ namespace Ixvatro.Biml.AdfEmitter.Model
             // always written with false, so it appears at most on the outermost element.
             if (includeDefaultNamespace)
             {
-                builder.Append(" xmlns=\"http://schemas.microsoft.com/analysisservices/2003/engine\"");
+                builder.Append(" xmlns=\"http://schemas.ixvatro.com/biml.xsd\"");
             }
             if (!HasAnyBimlChildNodes())
             {

@@ -383,7 +383,7 @@ public class IntegrationRuntime
         string schemaName = GetSchemaLocalName();
         builder.Append(indentCount, "<{0}", schemaName);
         GetBimlAttributeFragment(builder);
-        if (includeDefaultNamespace) builder.Append(@" xmlns=""http://schemas.microsoft.com/analysisservices/2003/engine""");
+        if (includeDefaultNamespace) builder.Append(@" xmlns=""http://schemas.ixvatro.com/biml.xsd""");
         // With no child elements the tag is self-closed, e.g. <IntegrationRuntime ... />.
         if (!HasAnyBimlChildNodes())
         {
@@ -777,7 +777,7 @@ public class LinkedService
         string schemaName = GetSchemaLocalName();
         builder.Append(indentCount, "<{0}", schemaName);
         GetBimlAttributeFragment(builder);
-        if (includeDefaultNamespace) builder.Append(@" xmlns=""http://schemas.microsoft.com/analysisservices/2003/engine""");
+        if (includeDefaultNamespace) builder.Append(@" xmlns=""http://schemas.ixvatro.com/biml.xsd""");
         // With no child elements the tag is self-closed.
         if (!HasAnyBimlChildNodes())
         {
