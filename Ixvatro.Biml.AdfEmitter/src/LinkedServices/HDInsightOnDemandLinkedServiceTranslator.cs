@@ -61,13 +61,22 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.LinkedServices
                 // additionalLinkedServices
                 if (linkedServiceNode.AdditionalLinkedServices != null && linkedServiceNode.AdditionalLinkedServices.Count > 0)
                 {
-                    // Only the empty list property is added here; none of the entries in
-                    // AdditionalLinkedServices are written into it, and no dependency is recorded
-                    // for them.
+                    // Each entry is written as a linked service reference and, like the storage
+                    // reference above, recorded as an ARM template dependency.
                     var additionalLinkedServicesProperty = new TypePropertyList(linkedService)
                     {
                         Name = "additionalLinkedServices"
                     };
+
+                    foreach (AstAdfLinkedServiceReferenceNode x in linkedServiceNode.AdditionalLinkedServices)
+                    {
+                        var additionalLinkedServiceProperty = new NestedTypeProperty(additionalLinkedServicesProperty);
+                        additionalLinkedServiceProperty.Properties.AddSimple(context, "referenceName", x.LinkedService.Name, null, true, typeof(string));
+                        additionalLinkedServiceProperty.Properties.AddSimple(context, "type", "LinkedServiceReference", null, true, typeof(string));
+                        additionalLinkedServicesProperty.Properties.Add(additionalLinkedServiceProperty);
+
+                        linkedService.AddArmTemplateDependency(x.LinkedService.ArmTemplateId);
+                    }
 
                     linkedService.Properties.TypeProperties.Properties.Add(additionalLinkedServicesProperty);
                 }

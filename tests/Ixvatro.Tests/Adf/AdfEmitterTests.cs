@@ -170,6 +170,23 @@ namespace Ixvatro.Tests.Adf
             Assert.Contains("[concat(variables('factoryId'), '/linkedServices/Lake')]", resources["[concat(parameters('factoryName'), '/OnDemand')]"]["dependsOn"].Select(d => (string)d));
         }
 
+        /// <summary>An on-demand cluster names each additional linked service it is given, and deploys after them.</summary>
+        [Fact]
+        public void OnDemandClusterKeepsItsAdditionalLinkedServices()
+        {
+            var onDemand = @"
+        <AdfHdInsightOnDemandLinkedService Name=""OnDemand"" LinkedServiceName=""Lake"" ClusterSize=""4"" TimeToLive=""00:15:00"" Version=""4.0"" HostSubscriptionId=""s"" ClusterResourceGroup=""g"" Tenant=""t"">
+          <AdditionalLinkedServices><LinkedServiceReference LinkedServiceName=""Warehouse"" /><LinkedServiceReference LinkedServiceName=""Vault"" /></AdditionalLinkedServices>
+        </AdfHdInsightOnDemandLinkedService>";
+            var output = Run(Factory.Replace("</LinkedServices>", onDemand + "\n      </LinkedServices>"), AdfBuildMode.MultipleJsonFiles | AdfBuildMode.ArmTemplate);
+
+            Assert.Empty(_context.ValidationReporter.Errors);
+            var additional = Read(Path.Combine(output, "linkedService", "OnDemand.json"))["properties"]["typeProperties"]["additionalLinkedServices"];
+            Assert.Equal(new[] { "Warehouse:LinkedServiceReference", "Vault:LinkedServiceReference" }, additional.Select(a => a["referenceName"] + ":" + a["type"]));
+            var resources = Read(Path.Combine(output, "ArmTemplate", "arm_template.json"))["resources"].ToDictionary(r => (string)r["name"]);
+            Assert.Contains("[concat(variables('factoryId'), '/linkedServices/Vault')]", resources["[concat(parameters('factoryName'), '/OnDemand')]"]["dependsOn"].Select(d => (string)d));
+        }
+
         [Fact]
         public void LinkedTemplatesFollowTheDependencyWaves()
         {
