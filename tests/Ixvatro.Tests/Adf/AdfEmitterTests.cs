@@ -187,6 +187,33 @@ namespace Ixvatro.Tests.Adf
             Assert.Contains("[concat(variables('factoryId'), '/linkedServices/Vault')]", resources["[concat(parameters('factoryName'), '/OnDemand')]"]["dependsOn"].Select(d => (string)d));
         }
 
+        /// <summary>With no key supplied, the function bridge key is a fresh secret, not one made from the unique string that also names the public resources.</summary>
+        [Fact]
+        public void FunctionBridgeKeyIsNotDerivedFromTheUniqueString()
+        {
+            Func<string, string> parameterKey = key =>
+            {
+                var builder = new System.Text.StringBuilder("{\"factoryName\":{}");
+                Ixvatro.Biml.AdfEmitter.IR.ArmTemplate.BimlFlexAzureFunctionBridgeEmitter.EmitArmParameters(builder, null, key, "18c2f0a1b3");
+                return (string)JObject.Parse(builder.Append("}").ToString())["BimlFlexAzureFunctionBridgeSettings"]["value"]["FunctionKey"];
+            };
+            Func<string> resourceKey = () =>
+            {
+                var context = new Ixvatro.Biml.AdfEmitter.IR.Context(_context, _directory, AdfVersion.Native, false, true);
+                var keyResource = Ixvatro.Biml.AdfEmitter.IR.ArmTemplate.BimlFlexAzureFunctionBridgeEmitter.GetGenericArmResources(context, null, null, "18c2f0a1b3").Last();
+                return keyResource.Properties.Properties.OfType<Ixvatro.Biml.AdfEmitter.Model.TypeProperty>().Single(p => p.Name == "value").Value;
+            };
+
+            foreach (var key in new Func<string>[] { () => parameterKey(null), () => parameterKey(" "), resourceKey })
+            {
+                var first = key();
+                Assert.DoesNotContain("18c2f0a1b3", first);
+                Assert.True(first.Length >= 32);
+                Assert.NotEqual(first, key());
+            }
+            Assert.Equal("supplied", parameterKey("supplied"));
+        }
+
         [Fact]
         public void LinkedTemplatesFollowTheDependencyWaves()
         {

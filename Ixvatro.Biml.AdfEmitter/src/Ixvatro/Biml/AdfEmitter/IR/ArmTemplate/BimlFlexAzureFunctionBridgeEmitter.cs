@@ -4,6 +4,7 @@ namespace Ixvatro.Biml.AdfEmitter.IR.ArmTemplate
     using System;
     using System.Collections.Generic;
     using System.Linq;
+    using System.Security.Cryptography;
     using System.Text;
     using Translators;
 
@@ -40,9 +41,10 @@ namespace Ixvatro.Biml.AdfEmitter.IR.ArmTemplate
         {
             var appInsightsName = GetResourceName("SAFB-AI-", "-AI", azureBridgeFunctionName, uniqueString);
             var functionAppName = GetResourceName("SAFB-", "", azureBridgeFunctionName, uniqueString);
-            // The key falls back to the prefix plus the unique string when no key is supplied, so
-            // the same unique string yields the same key on every run.
-            var functionKey = GetResourceName("FunctionKey-", "", azureBridgeFunctionKey, uniqueString);
+            // The key falls back to the prefix plus a fresh random secret when no key is supplied;
+            // the unique string also names the public resources, so a key made from it could be
+            // derived by anyone.
+            var functionKey = GetResourceName("FunctionKey-", "", azureBridgeFunctionKey, Convert.ToHexString(RandomNumberGenerator.GetBytes(32)));
             var webFarmName = GetResourceName("SAFB-WF-", "-WF", azureBridgeFunctionName, uniqueString);
             // Storage account names allow only lowercase letters and digits, so case is folded and
             // hyphens and underscores are stripped after the name is built. For example, user name
@@ -359,8 +361,8 @@ namespace Ixvatro.Biml.AdfEmitter.IR.ArmTemplate
             else
             {
                 // Outside template mode the key value is derived here in the same way as in
-                // EmitArmParameters, so both paths yield the same key for the same inputs.
-                var functionKey = GetResourceName("FunctionKey-", "", azureBridgeFunctionKey, uniqueString);
+                // EmitArmParameters: a supplied key as given, otherwise a fresh random secret.
+                var functionKey = GetResourceName("FunctionKey-", "", azureBridgeFunctionKey, Convert.ToHexString(RandomNumberGenerator.GetBytes(32)));
                 genericResource.Properties.Properties.AddSimple(context, "value", functionKey);
             }
 
