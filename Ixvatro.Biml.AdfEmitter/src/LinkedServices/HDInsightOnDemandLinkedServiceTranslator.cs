@@ -68,14 +68,14 @@ namespace Ixvatro.Biml.AdfEmitter.Translators.LinkedServices
                         Name = "additionalLinkedServices"
                     };
 
-                    foreach (AstAdfLinkedServiceReferenceNode x in linkedServiceNode.AdditionalLinkedServices)
+                    foreach (AstAdfLinkedServiceReferenceNode additionalLinkedService in linkedServiceNode.AdditionalLinkedServices)
                     {
                         var additionalLinkedServiceProperty = new NestedTypeProperty(additionalLinkedServicesProperty);
-                        additionalLinkedServiceProperty.Properties.AddSimple(context, "referenceName", x.LinkedService.Name, null, true, typeof(string));
+                        additionalLinkedServiceProperty.Properties.AddSimple(context, "referenceName", additionalLinkedService.LinkedService.Name, null, true, typeof(string));
                         additionalLinkedServiceProperty.Properties.AddSimple(context, "type", "LinkedServiceReference", null, true, typeof(string));
                         additionalLinkedServicesProperty.Properties.Add(additionalLinkedServiceProperty);
 
-                        linkedService.AddArmTemplateDependency(x.LinkedService.ArmTemplateId);
+                        linkedService.AddArmTemplateDependency(additionalLinkedService.LinkedService.ArmTemplateId);
                     }
 
                     linkedService.Properties.TypeProperties.Properties.Add(additionalLinkedServicesProperty);
