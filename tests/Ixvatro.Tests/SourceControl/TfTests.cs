@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -46,6 +47,22 @@ namespace Ixvatro.Tests.SourceControl
                 var details = tf.GetCommitInfoWithChanges(root, "1", null);
                 Assert.Equal("ann", details.Author);
                 Assert.Equal(new[] { a, Path.GetDirectoryName(b), b }, details.Changes.Select(c => c.Path).OrderBy(p => p, System.StringComparer.Ordinal));
+            }
+        }
+
+        [Fact]
+        public void ChangesetWithPathFirstItemsKeepsTheItemsAroundABranch()
+        {
+            using (var env = new SccTestEnvironment())
+            {
+                var root = Workspace(env);
+                var items = "$/Proj/a.biml  edit\n$/Proj/b.biml  branch\n$/Proj/c.biml  delete\n";
+                var exe = env.Write("tf-paths-first", "#!/bin/sh\nprintf 'Changeset: 7\\nUser: ann\\nDate: 2024-01-02 10:00:00\\n\\nComment:\\n  branch\\n\\nItems:\\n%s' '" + items + "'\n");
+                File.SetUnixFileMode(exe, UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
+
+                var changes = new Tf(SccTestEnvironment.TfOptions(exe)).GetCommitInfoWithChanges(root, "7", null).Changes;
+                Assert.Equal(new[] { (Path.Combine(root, "a.biml"), SourceControlStatus.Checkout), (Path.Combine(root, "c.biml"), SourceControlStatus.Delete) },
+                             changes.Select(c => (c.Path, c.Status)));
             }
         }
 

@@ -272,9 +272,8 @@ namespace Ixvatro.Biml.Extensions.SourceControl
                             // We detect the least common denominator, meaning the last one in the words
                             // We discount the rename from inside the larger ones. 
                             var lower = line.ToLower();
-                            // Whichever keyword appears furthest right decides the status. Several
-                            // branches can match when two of the LastIndexOf results are equal,
-                            // for example both -1.
+                            // Whichever keyword appears furthest right decides the status. A line
+                            // with none of the keywords, such as a branch, is skipped.
                             int add = lower.LastIndexOf("add");
                             int delete = lower.LastIndexOf("delete");
                             int modified = lower.LastIndexOf("modified");
@@ -284,6 +283,10 @@ namespace Ixvatro.Biml.Extensions.SourceControl
                             int editAndRename = lower.LastIndexOf("rename, edit");
                             int oldRenamePath = lower.LastIndexOf("delete, source rename");
                             var maxValue = new List<int> { add, delete, modified, edit, renameOnly, renameAndModified, editAndRename, oldRenamePath }.Max();
+                            if (maxValue < 0)
+                            {
+                                continue;
+                            }
 
                             if (maxValue == add)
                             {
