@@ -96,7 +96,7 @@ namespace Ixvatro.Tests.SourceControl
                 Assert.Empty(git.GetOutgoingCommits(b));
 
                 var incoming = git.Fetch(theirs).Single();
-                Assert.Equal((commit.Id, "b.biml"), (incoming.Id, incoming.Changes.Single().Path));
+                Assert.Equal((commit.Id, "b.biml", SourceControlStatus.Add), (incoming.Id, incoming.Changes.Single().Path, incoming.Changes.Single().Status));
                 Assert.True(git.Update(new[] { theirs }).Succeeded);
                 Assert.Equal("new", File.ReadAllText(Path.Combine(env.Root, "theirs", "b.biml")));
                 Assert.Equal(2, git.GetCommitHistory(theirs).Count);

@@ -628,10 +628,10 @@ namespace Ixvatro.Biml.Extensions.SourceControl
                     Id = commit.Sha
                 };
 
-                // Each incoming commit's tree is compared with the local HEAD tree. The listed
-                // changes are therefore the difference from the local tip, not the changes made by
-                // that commit alone.
-                var changes = repo.Diff.Compare<TreeChanges>(commit.Tree, tree);
+                // The local HEAD tree is compared with each incoming commit's tree. The listed
+                // changes are therefore the difference from the local tip to that commit, not the
+                // changes made by that commit alone.
+                var changes = repo.Diff.Compare<TreeChanges>(tree, commit.Tree);
                 List<SourceControlItemChange> changeItems = new List<SourceControlItemChange>();
 
                 foreach (var change in changes)
