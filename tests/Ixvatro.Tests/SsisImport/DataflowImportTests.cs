@@ -431,6 +431,65 @@ namespace Ixvatro.Tests.SsisImport
             Assert.Equal(new[] { 0, 50 }, format.Columns.Select(i => i.Length));
         }
 
+        /// <summary>Two sorted sources joined on Id; the left source's Note is not read by the join, the right Id is a key the join does not output.</summary>
+        internal static readonly string MergeJoinPackage = System.Text.RegularExpressions.Regex.Replace(Package, "<pipeline .*</pipeline>", @"<pipeline version=""1"">
+  <components>
+    <component refId=""Package\Load\Left"" componentClassID=""Microsoft.OLEDBSource"" name=""Left"">
+      <properties><property dataType=""System.String"" name=""SqlCommand"">SELECT Id, Name, Note FROM dbo.L ORDER BY Id</property><property dataType=""System.Int32"" name=""AccessMode"">2</property></properties>
+      <connections><connection refId=""Package\Load\Left.Connections[OleDbConnection]"" connectionManagerRefId=""Package.ConnectionManagers[Dw]"" name=""OleDbConnection"" /></connections>
+      <outputs><output refId=""Package\Load\Left.Outputs[Output]"" isSorted=""true"" name=""Output""><outputColumns>
+        <outputColumn refId=""Package\Load\Left.Outputs[Output].Columns[Id]"" dataType=""i4"" lineageId=""Package\Load\Left.Outputs[Output].Columns[Id]"" name=""Id"" sortKeyPosition=""1"" />
+        <outputColumn refId=""Package\Load\Left.Outputs[Output].Columns[Name]"" dataType=""wstr"" length=""50"" lineageId=""Package\Load\Left.Outputs[Output].Columns[Name]"" name=""Name"" />
+        <outputColumn refId=""Package\Load\Left.Outputs[Output].Columns[Note]"" dataType=""wstr"" length=""50"" lineageId=""Package\Load\Left.Outputs[Output].Columns[Note]"" name=""Note"" />
+      </outputColumns><externalMetadataColumns /></output><output refId=""Package\Load\Left.Outputs[Error]"" isErrorOut=""true"" name=""Error""><externalMetadataColumns /></output></outputs>
+    </component>
+    <component refId=""Package\Load\Right"" componentClassID=""Microsoft.OLEDBSource"" name=""Right"">
+      <properties><property dataType=""System.String"" name=""SqlCommand"">SELECT Id, Region FROM dbo.R ORDER BY Id</property><property dataType=""System.Int32"" name=""AccessMode"">2</property></properties>
+      <connections><connection refId=""Package\Load\Right.Connections[OleDbConnection]"" connectionManagerRefId=""Package.ConnectionManagers[Dw]"" name=""OleDbConnection"" /></connections>
+      <outputs><output refId=""Package\Load\Right.Outputs[Output]"" isSorted=""true"" name=""Output""><outputColumns>
+        <outputColumn refId=""Package\Load\Right.Outputs[Output].Columns[Id]"" dataType=""i4"" lineageId=""Package\Load\Right.Outputs[Output].Columns[Id]"" name=""Id"" sortKeyPosition=""1"" />
+        <outputColumn refId=""Package\Load\Right.Outputs[Output].Columns[Region]"" dataType=""wstr"" length=""20"" lineageId=""Package\Load\Right.Outputs[Output].Columns[Region]"" name=""Region"" />
+      </outputColumns><externalMetadataColumns /></output><output refId=""Package\Load\Right.Outputs[Error]"" isErrorOut=""true"" name=""Error""><externalMetadataColumns /></output></outputs>
+    </component>
+    <component refId=""Package\Load\Join"" componentClassID=""Microsoft.MergeJoin"" name=""Join"">
+      <properties><property dataType=""System.Int32"" name=""JoinType"">2</property><property dataType=""System.Int32"" name=""NumKeyColumns"">1</property></properties>
+      <inputs>
+        <input refId=""Package\Load\Join.Inputs[Merge Join Left Input]"" name=""Merge Join Left Input""><inputColumns>
+          <inputColumn refId=""Package\Load\Join.Inputs[Merge Join Left Input].Columns[Id]"" cachedName=""Id"" lineageId=""Package\Load\Left.Outputs[Output].Columns[Id]"" />
+          <inputColumn refId=""Package\Load\Join.Inputs[Merge Join Left Input].Columns[Name]"" cachedName=""Name"" lineageId=""Package\Load\Left.Outputs[Output].Columns[Name]"" />
+        </inputColumns><externalMetadataColumns /></input>
+        <input refId=""Package\Load\Join.Inputs[Merge Join Right Input]"" name=""Merge Join Right Input""><inputColumns>
+          <inputColumn refId=""Package\Load\Join.Inputs[Merge Join Right Input].Columns[Id]"" cachedName=""Id"" lineageId=""Package\Load\Right.Outputs[Output].Columns[Id]"" />
+          <inputColumn refId=""Package\Load\Join.Inputs[Merge Join Right Input].Columns[Region]"" cachedName=""Region"" lineageId=""Package\Load\Right.Outputs[Output].Columns[Region]"" />
+        </inputColumns><externalMetadataColumns /></input>
+      </inputs>
+      <outputs><output refId=""Package\Load\Join.Outputs[Merge Join Output]"" name=""Merge Join Output""><outputColumns>
+        <outputColumn refId=""Package\Load\Join.Outputs[Merge Join Output].Columns[Id]"" dataType=""i4"" lineageId=""Package\Load\Join.Outputs[Merge Join Output].Columns[Id]"" name=""Id"" sortKeyPosition=""1""><properties><property containsID=""true"" dataType=""System.Int32"" name=""InputColumnID"">#{Package\Load\Join.Inputs[Merge Join Left Input].Columns[Id]}</property></properties></outputColumn>
+        <outputColumn refId=""Package\Load\Join.Outputs[Merge Join Output].Columns[CustomerName]"" dataType=""wstr"" length=""50"" lineageId=""Package\Load\Join.Outputs[Merge Join Output].Columns[CustomerName]"" name=""CustomerName""><properties><property containsID=""true"" dataType=""System.Int32"" name=""InputColumnID"">#{Package\Load\Join.Inputs[Merge Join Left Input].Columns[Name]}</property></properties></outputColumn>
+        <outputColumn refId=""Package\Load\Join.Outputs[Merge Join Output].Columns[Region]"" dataType=""wstr"" length=""20"" lineageId=""Package\Load\Join.Outputs[Merge Join Output].Columns[Region]"" name=""Region""><properties><property containsID=""true"" dataType=""System.Int32"" name=""InputColumnID"">#{Package\Load\Join.Inputs[Merge Join Right Input].Columns[Region]}</property></properties></outputColumn>
+      </outputColumns><externalMetadataColumns /></output></outputs>
+    </component>
+  </components>
+  <paths>
+    <path refId=""Package\Load.Paths[L]"" endId=""Package\Load\Join.Inputs[Merge Join Left Input]"" startId=""Package\Load\Left.Outputs[Output]"" />
+    <path refId=""Package\Load.Paths[R]"" endId=""Package\Load\Join.Inputs[Merge Join Right Input]"" startId=""Package\Load\Right.Outputs[Output]"" />
+  </paths>
+</pipeline>", System.Text.RegularExpressions.RegexOptions.Singleline);
+
+        [Fact]
+        public void MergeJoinKeysRenamesAndUnreadColumnsEachAppearOnce()
+        {
+            Run(MergeJoinPackage);
+            Assert.Equal(new string[0], _context.ValidationReporter.Errors.Select(i => i.Message));
+            var t = Assert.IsType<AstDataflowTaskNode>(Assert.Single(Assert.Single(Run(null, Directory.GetFiles(Path.Combine(_directory, "out"), "*.biml", SearchOption.AllDirectories)).Packages).Tasks)).Transformations;
+            Assert.Equal(new string[0], _context.ValidationReporter.Errors.Select(i => i.Message));
+
+            var join = Assert.IsType<AstMergeJoinNode>(t[2]);
+            Assert.Equal(("Id", "Id"), Assert.Single(join.JoinKeys.Select(i => (i.LeftColumn, i.RightColumn))));
+            Assert.Equal(new[] { "Name>CustomerName", "Note-" }, join.LeftInputPath.Columns.Select(i => i.SourceColumn + (i.IsUsed ? ">" + i.TargetColumn : "-")));
+            Assert.Equal(new[] { "Id-" }, join.RightInputPath.Columns.Select(i => i.SourceColumn + (i.IsUsed ? ">" + i.TargetColumn : "-")));
+        }
+
         [Fact]
         public void OfflineSchemaRecordsTheColumnsOfEachQueryOnItsConnection()
         {

@@ -47,18 +47,19 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Components.Transforms
             child.TreatNullsAsEqual = Utility.GetSsisPropertyValue(component, "TreatNullsAsEqual", AstMergeJoinNode.TreatNullsAsEqualDefaultValue);
             child.MaxBuffersPerInput = Utility.GetSsisPropertyValue(component, "MaxBuffersPerInput", AstMergeJoinNode.MaxBuffersPerInputDefaultValue);
 
-            // These collect the IDs of input columns that already have a mapping, so the
+            // These collect the input columns that already have a mapping, so the
             // unused-column pass below can skip them.
-            HashSet<int> leftInputColumnMappings = new HashSet<int>();
-            HashSet<int> rightInputColumnMappings = new HashSet<int>();
+            HashSet<InputColumn> leftInputColumnMappings = new HashSet<InputColumn>();
+            HashSet<InputColumn> rightInputColumnMappings = new HashSet<InputColumn>();
 
-            // Each output column points back to its source through InputColumnID. The ID is
-            // searched in both inputs, and the input where it is found decides the side.
+            // Each output column points back to its source through InputColumnID (the numeric ID,
+            // or #{refId} from the 2012 format on). The ID is searched in both inputs, and the
+            // input where it is found decides the side.
             foreach (var outputColumn in component.outputs[0].outputColumns)
             {
-                int inputColumnID = Utility.GetSsisPropertyValue(outputColumn, "InputColumnID", -1);
-                var leftInputColumn = component.inputs[0].inputColumns.FirstOrDefault(item => item.ID == inputColumnID);
-                var rightInputColumn = component.inputs[1].inputColumns.FirstOrDefault(item => item.ID == inputColumnID);
+                string inputColumnID = GetInputColumnId(outputColumn);
+                var leftInputColumn = component.inputs[0].inputColumns.FirstOrDefault(item => context.DataflowIdManager.GetId(context, item) == inputColumnID);
+                var rightInputColumn = component.inputs[1].inputColumns.FirstOrDefault(item => context.DataflowIdManager.GetId(context, item) == inputColumnID);
 
                 //Process sort keys
                 if (outputColumn.SortKeyPosition != 0)
@@ -109,8 +110,8 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Components.Transforms
 
                         // The output column is looked up again by each side's input column ID,
                         // because the current output column refers to only one of the two sides.
-                        AddColumnMapping(child, child.LeftInputPath.Columns, context, FindOutputColumn(component.outputs[0], leftInputColumn.ID), leftInputColumn, leftInputColumnMappings);
-                        AddColumnMapping(child, child.RightInputPath.Columns, context, FindOutputColumn(component.outputs[0], rightInputColumn.ID), rightInputColumn, rightInputColumnMappings);
+                        AddColumnMapping(child, child.LeftInputPath.Columns, context, FindOutputColumn(component.outputs[0], context.DataflowIdManager.GetId(context, leftInputColumn)), leftInputColumn, leftInputColumnMappings);
+                        AddColumnMapping(child, child.RightInputPath.Columns, context, FindOutputColumn(component.outputs[0], context.DataflowIdManager.GetId(context, rightInputColumn)), rightInputColumn, rightInputColumnMappings);
                     }
                 }
                 else if (leftInputColumn != null)
@@ -137,10 +138,10 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Components.Transforms
 
         /// <summary>
         /// Adds a rename mapping only when the source name differs from the output name. The input
-        /// ID is recorded whenever the output column exists, so a column with the same name still
-        /// counts as used.
+        /// column is recorded whenever the output column exists, so a column with the same name
+        /// still counts as used.
         /// </summary>
-        private static void AddColumnMapping(AstMergeJoinNode astMergeJoinNode, IList columns, Context context, OutputColumn outputColumn, InputColumn inputColumn, HashSet<int> inputColumnMappings)
+        private static void AddColumnMapping(AstMergeJoinNode astMergeJoinNode, IList columns, Context context, OutputColumn outputColumn, InputColumn inputColumn, HashSet<InputColumn> inputColumnMappings)
         {
             if (outputColumn != null)
             {
@@ -154,19 +155,19 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Components.Transforms
                     inputColumnNode.SortKeyPosition = outputColumn.SortKeyPosition;
                     columns.Add(inputColumnNode);
                 }
-                inputColumnMappings.Add(inputColumn.ID);
+                inputColumnMappings.Add(inputColumn);
             }
         }
 
         /// <summary>
-        /// Adds every input column whose ID is not in the mapping set as an unused mapping, with no
-        /// target column.
+        /// Adds every input column not in the mapping set as an unused mapping, with no target
+        /// column.
         /// </summary>
-        private static void ProcessUnusedColumns(IFrameworkItem parentItem, IList columns, Input input, Context context, HashSet<int> inputColumnMappings)
+        private static void ProcessUnusedColumns(IFrameworkItem parentItem, IList columns, Input input, Context context, HashSet<InputColumn> inputColumnMappings)
         {
             foreach (var inputColumn in input.inputColumns)
             {
-                if (!inputColumnMappings.Contains(inputColumn.ID))
+                if (!inputColumnMappings.Contains(inputColumn))
                 {
                     OutputColumn temp = context.DataflowIdManager.GetOutputColumn(inputColumn.LineageId);
                     var name = string.IsNullOrEmpty(inputColumn.Name) ? temp.Name : inputColumn.Name;
@@ -183,11 +184,11 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Components.Transforms
         /// Returns the first output column whose InputColumnID equals the given ID, or null if none
         /// does.
         /// </summary>
-        private static OutputColumn FindOutputColumn(Output output, int inputColumnID)
+        private static OutputColumn FindOutputColumn(Output output, string inputColumnID)
         {
             foreach (var outputColumn in output.outputColumns)
             {
-                int outputInputColumnId = Utility.GetSsisPropertyValue(outputColumn, "InputColumnID", -1);
+                string outputInputColumnId = GetInputColumnId(outputColumn);
 
                 if (inputColumnID == outputInputColumnId)
                     return outputColumn;
@@ -196,5 +197,11 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Components.Transforms
             return null;
         }
 
+        /// <summary>The InputColumnID property as the id GetId gives the input column: "-1" when absent, the "#{...}" wrapper stripped.</summary>
+        private static string GetInputColumnId(OutputColumn outputColumn)
+        {
+            string id = Utility.GetSsisPropertyValue(outputColumn, "InputColumnID", "-1");
+            return id.StartsWith("#{", StringComparison.Ordinal) && id.EndsWith("}", StringComparison.Ordinal) ? id.Substring(2, id.Length - 3) : id;
+        }
     }
 }
