@@ -68,13 +68,13 @@ namespace Ixvatro.Biml.SsisImporter.Translator
                 taskNode.DisableEventHandlers = Utility.GetSsisPropertyValue(executable, "DisableEventHandlers", AstTaskNode.DisableEventHandlersDefaultValue);
             }
 
+            taskNode.Language = LanguageTranslator.Translate(Utility.GetSsisPropertyValue(executable, "LocaleID", (int)AstTaskNode.LanguageDefaultValue));
+
             // Ouch, our default really should be the default value from the .NET framework...
             if (taskNode is AstPackageNode && taskNode.Language == Languages.Biml.Cube.Language.Unknown)
             {
                 taskNode.Language = Languages.Biml.Cube.Language.Default;
             }
-
-            taskNode.Language = LanguageTranslator.Translate(Utility.GetSsisPropertyValue(executable, "LocaleID", (int)AstTaskNode.LanguageDefaultValue));
 
             // Variables are added before the ExecValueVariable lookup, so that lookup can find
             // variables declared on this same node.

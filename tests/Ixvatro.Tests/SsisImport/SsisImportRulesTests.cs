@@ -59,6 +59,8 @@ namespace Ixvatro.Tests.SsisImport
             Assert.Empty(status.Errors);
             var package = Assert.Single(results.Packages);
             Assert.Equal("Nightly", package.Name);
+            // No LocaleID: a package takes the default language, not Unknown.
+            Assert.Equal(Ixvatro.Languages.Biml.Cube.Language.Default, package.Language);
             Assert.Equal("Monday", Assert.Single(package.Variables).Value);
             var steps = Assert.IsType<AstContainerTaskNode>(Assert.Single(package.Tasks));
             var second = Assert.IsType<AstExecuteSqlTaskNode>(steps.Tasks[1]);
@@ -66,6 +68,16 @@ namespace Ixvatro.Tests.SsisImport
             var input = Assert.Single(second.PrecedenceConstraints.Inputs);
             Assert.Same(steps.Tasks[0].OutputPath, input.OutputPath);
             Assert.Equal(TaskEvaluationOperationValue.Failure, input.EvaluationValue);
+        }
+
+        [Fact]
+        public void MissingChildElementGivesTheDefaultAskedFor()
+        {
+            var method = typeof(ImportStatus).Assembly.GetType("Ixvatro.Biml.SsisImporter.Utility").GetMethods().Single(i => i.Name == "GetElementValue" && i.GetParameters().Length == 3).MakeGenericMethod(typeof(int));
+            var element = System.Xml.Linq.XElement.Parse("<Request><Timeout>30</Timeout></Request>");
+
+            Assert.Equal(30, method.Invoke(null, new object[] { element, (System.Xml.Linq.XName)"Timeout", 5 }));
+            Assert.Equal(5, method.Invoke(null, new object[] { element, (System.Xml.Linq.XName)"Retries", 5 }));
         }
 
         [Fact]

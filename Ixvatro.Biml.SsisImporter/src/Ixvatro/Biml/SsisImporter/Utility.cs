@@ -934,8 +934,7 @@ namespace Ixvatro.Biml.SsisImporter
 
             if (subElement == null)
             {
-                // A missing element yields default(T), not the given defaultValue.
-                return default(T);
+                return defaultValue;
             }
 
             return ParsePropertyValue(subElement.Value, defaultValue);
