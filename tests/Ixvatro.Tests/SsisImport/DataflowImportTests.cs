@@ -490,6 +490,43 @@ namespace Ixvatro.Tests.SsisImport
             Assert.Equal(new[] { "Id-" }, join.RightInputPath.Columns.Select(i => i.SourceColumn + (i.IsUsed ? ">" + i.TargetColumn : "-")));
         }
 
+        /// <summary>The merge join package with the Left source feeding, in place of the join, component T whose input is In; returns T imported and parsed back.</summary>
+        private AstTransformationNode ImportLeftInto(string component)
+        {
+            Run(System.Text.RegularExpressions.Regex.Replace(MergeJoinPackage, @"<component refId=""Package\\Load\\Right"".*</paths>", component.Replace("T.", @"Package\Load\T.").Replace("Left.", @"Package\Load\Left.") + @"</components><paths><path refId=""Package\Load.Paths[L]"" endId=""Package\Load\T.Inputs[In]"" startId=""Package\Load\Left.Outputs[Output]"" /></paths>", System.Text.RegularExpressions.RegexOptions.Singleline));
+            Assert.Equal(new string[0], _context.ValidationReporter.Errors.Select(i => i.Message));
+            var t = Assert.IsType<AstDataflowTaskNode>(Assert.Single(Assert.Single(Run(null, Directory.GetFiles(Path.Combine(_directory, "out"), "*.biml", SearchOption.AllDirectories)).Packages).Tasks)).Transformations;
+            Assert.Equal(new string[0], _context.ValidationReporter.Errors.Select(i => i.Message));
+            return t[1];
+        }
+
+        [Fact]
+        public void UnpivotColumnsGoToTheDestinationColumnTheirRefIdNames()
+        {
+            string Column(string name) => @"<inputColumn refId=""T.Inputs[In].Columns[" + name + @"]"" cachedName=""" + name + @""" lineageId=""Left.Outputs[Output].Columns[" + name + @"]""><properties><property containsID=""true"" dataType=""System.Int32"" name=""DestinationColumn"">#{T.Outputs[Out].Columns[Text]}</property><property dataType=""System.String"" name=""PivotKeyValue"">" + name + "</property></properties></inputColumn>";
+            var unpivot = Assert.IsType<AstUnpivotNode>(ImportLeftInto(@"<component refId=""T"" componentClassID=""Microsoft.UnPivot"" name=""T"">
+      <inputs><input refId=""T.Inputs[In]"" name=""In""><inputColumns>" + Column("Name") + Column("Note") + @"</inputColumns><externalMetadataColumns /></input></inputs>
+      <outputs><output refId=""T.Outputs[Out]"" name=""Out""><outputColumns>
+        <outputColumn refId=""T.Outputs[Out].Columns[Text]"" dataType=""wstr"" length=""50"" lineageId=""T.Outputs[Out].Columns[Text]"" name=""Text"" />
+        <outputColumn refId=""T.Outputs[Out].Columns[Field]"" dataType=""wstr"" length=""10"" lineageId=""T.Outputs[Out].Columns[Field]"" name=""Field""><properties><property dataType=""System.Boolean"" name=""PivotKey"">true</property></properties></outputColumn>
+      </outputColumns><externalMetadataColumns /></output></outputs>
+    </component>"));
+            Assert.Equal(new[] { "Name>Text", "Note>Text" }, unpivot.Columns.Select(i => i.SourceColumn + ">" + i.TargetColumn));
+        }
+
+        [Fact]
+        public void ExportColumnFindsTheDataColumnItsRefIdNames()
+        {
+            var export = Assert.IsType<AstExportColumnNode>(ImportLeftInto(@"<component refId=""T"" componentClassID=""Microsoft.Extractor"" name=""T"">
+      <inputs><input refId=""T.Inputs[In]"" name=""In""><inputColumns>
+        <inputColumn refId=""T.Inputs[In].Columns[Name]"" cachedName=""Name"" lineageId=""Left.Outputs[Output].Columns[Name]"" />
+        <inputColumn refId=""T.Inputs[In].Columns[Note]"" cachedName=""Note"" lineageId=""Left.Outputs[Output].Columns[Note]""><properties><property containsID=""true"" dataType=""System.Int32"" name=""FileDataColumnID"">#{T.Inputs[In].Columns[Name]}</property></properties></inputColumn>
+      </inputColumns><externalMetadataColumns /></input></inputs>
+      <outputs><output refId=""T.Outputs[Out]"" name=""Out""><externalMetadataColumns /></output><output refId=""T.Outputs[Error]"" isErrorOut=""true"" name=""Error""><externalMetadataColumns /></output></outputs>
+    </component>"));
+            Assert.Equal(("Name", "Note"), Assert.Single(export.Columns.Select(i => (i.ExtractColumn, i.FilePathColumn))));
+        }
+
         [Fact]
         public void OfflineSchemaRecordsTheColumnsOfEachQueryOnItsConnection()
         {

@@ -39,18 +39,18 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Components.Transforms
 			foreach (Biml.SsisEmitter.Model.Dataflow.InputColumn inputColumn in component.inputs[0].inputColumns)
 			{
 				// A FileDataColumnID of 0, or a missing property, means this input column supplies
-				// no file path and gets no mapping.
-				int fileDataColumnId = Utility.GetSsisPropertyValue(inputColumn, "FileDataColumnID", 0);
+				// no file path and gets no mapping. From the 2012 format on it is #{refId}.
+				string fileDataColumnId = Utility.GetSsisPropertyValue(inputColumn, "FileDataColumnID", "0");
 
 				//0 means ignored
-				if (fileDataColumnId > 0)
+				if (fileDataColumnId != "0")
 				{
 					AstExportColumnMappingNode mapping = new AstExportColumnMappingNode(astExportColumnNode) {ForceDisableIncrementalChangeTracking = Utility.ForceDisableIncrementalChangeTracking};
 
 					// The data column is looked up by component-local ID among the same input's
 					// columns. If no ID matches, extractColumn is null and the next line throws.
 					var extractColumn =
-						component.inputs[0].inputColumns.FirstOrDefault(item => item.ID == fileDataColumnId);
+						component.inputs[0].inputColumns.FirstOrDefault(item => fileDataColumnId == context.DataflowIdManager.GetId(context, item) || fileDataColumnId == "#{" + item.RefId + "}");
 
 					mapping.ExtractColumn = context.DataflowIdManager.GetOutputColumnName(extractColumn.LineageId);
 					// The column being iterated holds the file path. The column it points to holds

@@ -47,10 +47,11 @@ namespace Ixvatro.Biml.SsisImporter.Translator.Components.Transforms
 				columnNode.SortKeyPosition = outputColumn.SortKeyPosition;
 				columnNode.SourceColumn = outputColumn.Name;
 
-				int destinationColumnId = Utility.GetSsisPropertyValue(inputColumn, "DestinationColumn", -1);
-				// DestinationColumn holds the numeric ID of an output column. When it is missing
-				// (-1) or matches nothing, the target falls back to the source column name.
-				OutputColumn destinationColumn = component.outputs[0].outputColumns.FirstOrDefault(column => column.ID == destinationColumnId);
+				string destinationColumnId = Utility.GetSsisPropertyValue(inputColumn, "DestinationColumn", "-1");
+				// DestinationColumn holds the ID of an output column (#{refId} from the 2012 format
+				// on). When it is missing (-1) or matches nothing, the target falls back to the
+				// source column name.
+				OutputColumn destinationColumn = component.outputs[0].outputColumns.FirstOrDefault(column => column == context.DataflowIdManager.GetOutputColumn(destinationColumnId));
 
 				if (destinationColumn != null)
 				{
