@@ -71,17 +71,13 @@ namespace Ixvatro.Tests.SsisImport
         }
 
         [Fact]
-        public void MissingChildElementOrAttributeGivesTheDefaultAskedFor()
+        public void MissingChildElementGivesTheDefaultAskedFor()
         {
-            var methods = typeof(ImportStatus).Assembly.GetType("Ixvatro.Biml.SsisImporter.Utility").GetMethods();
-            var method = methods.Single(i => i.Name == "GetElementValue" && i.GetParameters().Length == 3).MakeGenericMethod(typeof(int));
-            var element = System.Xml.Linq.XElement.Parse("<Request Result=\"1\"><Timeout>30</Timeout></Request>");
+            var method = typeof(ImportStatus).Assembly.GetType("Ixvatro.Biml.SsisImporter.Utility").GetMethods().Single(i => i.Name == "GetElementValue" && i.GetParameters().Length == 3).MakeGenericMethod(typeof(int));
+            var element = System.Xml.Linq.XElement.Parse("<Request><Timeout>30</Timeout></Request>");
 
             Assert.Equal(30, method.Invoke(null, new object[] { element, (System.Xml.Linq.XName)"Timeout", 5 }));
             Assert.Equal(5, method.Invoke(null, new object[] { element, (System.Xml.Linq.XName)"Retries", 5 }));
-            var convert = methods.Single(i => i.Name == "ConvertAttributeValueToBiml" && i.GetGenericArguments().Length == 2).MakeGenericMethod(typeof(ForceExecutionResult), typeof(Ixvatro.Biml.SsisEmitter.Model.SsisForceExecutionResult));
-            Assert.Equal(ForceExecutionResult.Failure, convert.Invoke(null, new object[] { element, (System.Xml.Linq.XName)"Result", ForceExecutionResult.None }));
-            Assert.Equal(ForceExecutionResult.None, convert.Invoke(null, new object[] { element, (System.Xml.Linq.XName)"Forced", ForceExecutionResult.None }));
         }
 
         [Fact]

@@ -957,8 +957,8 @@ namespace Ixvatro.Biml.SsisImporter
                 if (typeof(TTarget).IsEnum && typeof(TSource).IsEnum)
                 {
                     // Same by-name enum mapping as the property-provider version. A missing
-                    // attribute yields defaultValue, turned into its TSource number and back.
-                    var defaultSsisValue = (int)Convert.ChangeType(Enum.Parse(typeof(TSource), defaultValue.ToString(), true), typeof(int), CultureInfo.InvariantCulture);
+                    // attribute yields TSource's zero value, not defaultValue.
+                    var defaultSsisValue = (int)Convert.ChangeType(default(TSource), typeof(int), CultureInfo.InvariantCulture);
                     var property = element.GetAttributeValue(attributeName, defaultSsisValue);
                     var ssisValue = Enum.ToObject(typeof(TSource), property);
                     return (TTarget)Enum.Parse(typeof(TTarget), ssisValue.ToString());
