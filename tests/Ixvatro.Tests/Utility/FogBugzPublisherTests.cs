@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net.Http;
 using System.Text.RegularExpressions;
 using System.Xml.XPath;
 using Ixvatro.Utility.Publisher.FogBugz;
+using Ixvatro.Utility.Publisher.FogBugz.Wiki;
 using Xunit;
 
 namespace Ixvatro.Tests.Utility
@@ -104,14 +106,14 @@ namespace Ixvatro.Tests.Utility
         {
             var engine = new FogBugzEngine(_server.BaseUrl) { ExceptionOnErrorResponse = true };
             engine.LogOn(FogBugzServer.Email, FogBugzServer.Password);
-            var wiki = engine.Execute("newWiki", new System.Collections.Generic.Dictionary<string, string> { { "s", "Delete" } });
+            var wiki = engine.Execute("newWiki", new Dictionary<string, string> { { "s", "Delete" } });
             var template = wiki.XPathSelectElement("/response/wiki/ixTemplate").Value;
             var page = wiki.XPathSelectElement("/response/wiki/ixWikiPageRoot").Value;
 
-            Ixvatro.Utility.Publisher.FogBugz.Wiki.Article.Load(engine, page).Delete();
-            Assert.StartsWith("Error 10: ", Assert.Throws<InvalidOperationException>(() => engine.Execute("viewArticle", new System.Collections.Generic.Dictionary<string, string> { { "ixWikiPage", page } })).Message);
-            Assert.StartsWith("Error 10: ", Assert.Throws<InvalidOperationException>(() => Ixvatro.Utility.Publisher.FogBugz.Wiki.Article.Delete(engine, page)).Message);
-            engine.Execute("viewTemplate", new System.Collections.Generic.Dictionary<string, string> { { "ixTemplate", template } });
+            Article.Load(engine, page).Delete();
+            Assert.StartsWith("Error 10: ", Assert.Throws<InvalidOperationException>(() => engine.Execute("viewArticle", new Dictionary<string, string> { { "ixWikiPage", page } })).Message);
+            Assert.StartsWith("Error 10: ", Assert.Throws<InvalidOperationException>(() => Article.Delete(engine, page)).Message);
+            engine.Execute("viewTemplate", new Dictionary<string, string> { { "ixTemplate", template } });
         }
 
         [Fact]
@@ -122,7 +124,7 @@ namespace Ixvatro.Tests.Utility
 
             var engine = new FogBugzEngine(_server.BaseUrl) { ExceptionOnErrorResponse = true };
             engine.LogOn(FogBugzServer.Email, FogBugzServer.Password);
-            var error = Assert.Throws<InvalidOperationException>(() => engine.Execute("viewArticle", new System.Collections.Generic.Dictionary<string, string> { { "ixWikiPage", "999" } }));
+            var error = Assert.Throws<InvalidOperationException>(() => engine.Execute("viewArticle", new Dictionary<string, string> { { "ixWikiPage", "999" } }));
             Assert.StartsWith("Error 10: ", error.Message);
             engine.LogOff();
             Assert.StartsWith("Error 3: ", Assert.Throws<InvalidOperationException>(() => engine.Execute("listArticles")).Message);
