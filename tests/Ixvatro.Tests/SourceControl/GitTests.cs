@@ -97,7 +97,8 @@ namespace Ixvatro.Tests.SourceControl
 
                 var incoming = git.Fetch(theirs).Single();
                 Assert.Equal((commit.Id, "b.biml", SourceControlStatus.Add), (incoming.Id, incoming.Changes.Single().Path, incoming.Changes.Single().Status));
-                Assert.True(git.Update(new[] { theirs }).Succeeded);
+                // The pull runs with no signature set, as before any commit.
+                Assert.True(new Git(new SourceControlOptions()).Update(new[] { theirs }).Succeeded);
                 Assert.Equal("new", File.ReadAllText(Path.Combine(env.Root, "theirs", "b.biml")));
                 Assert.Equal(2, git.GetCommitHistory(theirs).Count);
             }

@@ -468,7 +468,9 @@ namespace Ixvatro.Biml.Extensions.SourceControl
                 {
                     using (var repository = new Repository(Repository.Discover(path)))
                     {
-                        // Credential information to fetch
+                        // Credential information to fetch; an unset name or email takes Commit's defaults
+                        Options.SignatureName = string.IsNullOrWhiteSpace(Options.SignatureName) ? "Default" : Options.SignatureName;
+                        Options.SignatureEmail = string.IsNullOrWhiteSpace(Options.SignatureEmail) ? "No Email Provided" : Options.SignatureEmail;
                         Signature signature = new Signature(Options.SignatureName, Options.SignatureEmail, DateTimeOffset.Now);
 
                         // Pull
