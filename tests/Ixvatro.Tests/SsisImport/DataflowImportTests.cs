@@ -58,7 +58,7 @@ namespace Ixvatro.Tests.SsisImport
                 <connection refId=""Package\Load\Customers.Connections[OleDbConnection]"" connectionManagerID=""Package.ConnectionManagers[Dw]"" connectionManagerRefId=""Package.ConnectionManagers[Dw]"" name=""OleDbConnection"" />
               </connections>
               <outputs>
-                <output refId=""Package\Load\Customers.Outputs[OLE DB Source Output]"" name=""OLE DB Source Output"">
+                <output refId=""Package\Load\Customers.Outputs[OLE DB Source Output]"" errorRowDisposition=""IgnoreFailure"" name=""OLE DB Source Output"">
                   <outputColumns>
                     <outputColumn refId=""Package\Load\Customers.Outputs[OLE DB Source Output].Columns[Id]"" dataType=""i4"" errorOrTruncationOperation=""Conversion"" errorRowDisposition=""FailComponent"" externalMetadataColumnId=""Package\Load\Customers.Outputs[OLE DB Source Output].ExternalColumns[Id]"" lineageId=""Package\Load\Customers.Outputs[OLE DB Source Output].Columns[Id]"" name=""Id"" truncationRowDisposition=""FailComponent"" />
                     <outputColumn refId=""Package\Load\Customers.Outputs[OLE DB Source Output].Columns[CustomerName]"" dataType=""wstr"" length=""50"" errorOrTruncationOperation=""Conversion"" errorRowDisposition=""FailComponent"" externalMetadataColumnId=""Package\Load\Customers.Outputs[OLE DB Source Output].ExternalColumns[Name]"" lineageId=""Package\Load\Customers.Outputs[OLE DB Source Output].Columns[CustomerName]"" name=""CustomerName"" truncationRowDisposition=""FailComponent"" />
@@ -348,6 +348,9 @@ namespace Ixvatro.Tests.SsisImport
             Assert.Same(root.Connections.Single(i => i.Name == "Dw"), source.Connection);
             Assert.Equal("SELECT Id, Name, Amount FROM dbo.Customer", Assert.IsType<AstDirectResourceNode>(source.Query).Body);
             Assert.Equal(("Name", "CustomerName"), Assert.Single(source.Columns.Select(i => (i.SourceColumn, i.TargetColumn))));
+            // The source output's IgnoreFailure differs from its default though no column of it does.
+            var outputOverride = Assert.IsType<AstDataflowOutputPathOverrideNode>(Assert.Single(source.DataflowOverrides));
+            Assert.Equal((source.OutputPath, ErrorRowDisposition.IgnoreFailure), (outputOverride.OutputPath, outputOverride.ErrorRowDisposition));
             var band = Assert.Single(Assert.IsType<AstDerivedColumnListNode>(t[1]).Columns);
             Assert.Equal(("Band", System.Data.DbType.String, 5, "Amount > 100 ? \"Big\" : \"Small\""), (band.Name, band.DataType, band.Length, band.Expression));
             Assert.Equal("Band == \"Big\"", Assert.Single(Assert.IsType<AstConditionalSplitNode>(t[2]).OutputPaths).Expression);
